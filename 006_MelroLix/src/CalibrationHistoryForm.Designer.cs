@@ -1,0 +1,306 @@
+namespace MelroLix
+{
+  partial class CalibrationHistoryForm
+  {
+    /// <summary>
+    /// 필수 디자이너 변수입니다.
+    /// </summary>
+    private System.ComponentModel.IContainer components = null;
+
+    /// <summary>
+    /// 사용 중인 모든 리소스를 정리합니다.
+    /// </summary>
+    /// <param name="disposing">관리되는 리소스를 삭제해야 하면 true이고, 그렇지 않으면 false입니다.</param>
+    protected override void Dispose(bool disposing)
+    {
+      if (disposing && (components != null))
+      {
+        components.Dispose();
+      }
+      base.Dispose(disposing);
+    }
+
+    #region Windows Form 디자이너에서 생성한 코드
+
+    /// <summary>
+    /// 디자이너 지원에 필요한 메서드입니다. 
+    /// 이 메서드의 내용을 코드 편집기로 수정하지 마세요.
+    /// </summary>
+    private void InitializeComponent()
+    {
+      this.components = new System.ComponentModel.Container();
+      System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(CalibrationHistoryForm));
+      System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle1 = new System.Windows.Forms.DataGridViewCellStyle();
+      System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle2 = new System.Windows.Forms.DataGridViewCellStyle();
+      System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle3 = new System.Windows.Forms.DataGridViewCellStyle();
+      System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle4 = new System.Windows.Forms.DataGridViewCellStyle();
+      System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle5 = new System.Windows.Forms.DataGridViewCellStyle();
+      this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
+      this.PageTitle = new System.Windows.Forms.Label();
+      this.SearchToolStrip = new System.Windows.Forms.ToolStrip();
+      this.toolStripLabel2 = new System.Windows.Forms.ToolStripLabel();
+      this.SearchWord = new System.Windows.Forms.ToolStripTextBox();
+      this.Search = new System.Windows.Forms.ToolStripButton();
+      this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
+      this.CreateNew = new System.Windows.Forms.ToolStripButton();
+      this.Delete = new System.Windows.Forms.ToolStripButton();
+      this.SearchResults = new System.Windows.Forms.ToolStripLabel();
+      this.ItemTable = new System.Windows.Forms.DataGridView();
+      this.HistoryBindingSource = new System.Windows.Forms.BindingSource(this.components);
+      this.DeleteColumn = new System.Windows.Forms.DataGridViewCheckBoxColumn();
+      this.IdColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
+      this.NameColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
+      this.Column1 = new System.Windows.Forms.DataGridViewTextBoxColumn();
+      this.CalibrationDateColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
+      this.RemarksColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
+      this.ErrorRateColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
+      this.ManagerColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
+      this.CreateTimeColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
+      this.tableLayoutPanel1.SuspendLayout();
+      this.SearchToolStrip.SuspendLayout();
+      ((System.ComponentModel.ISupportInitialize)(this.ItemTable)).BeginInit();
+      ((System.ComponentModel.ISupportInitialize)(this.HistoryBindingSource)).BeginInit();
+      this.SuspendLayout();
+      // 
+      // tableLayoutPanel1
+      // 
+      resources.ApplyResources(this.tableLayoutPanel1, "tableLayoutPanel1");
+      this.tableLayoutPanel1.Controls.Add(this.PageTitle, 0, 0);
+      this.tableLayoutPanel1.Controls.Add(this.SearchToolStrip, 0, 1);
+      this.tableLayoutPanel1.Controls.Add(this.ItemTable, 0, 2);
+      this.tableLayoutPanel1.Name = "tableLayoutPanel1";
+      // 
+      // PageTitle
+      // 
+      resources.ApplyResources(this.PageTitle, "PageTitle");
+      this.PageTitle.Image = global::MelroLix.Properties.Resources.pass_fail_24px;
+      this.PageTitle.Name = "PageTitle";
+      // 
+      // SearchToolStrip
+      // 
+      this.SearchToolStrip.AllowMerge = false;
+      this.SearchToolStrip.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
+      this.SearchToolStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.toolStripLabel2,
+            this.SearchWord,
+            this.Search,
+            this.toolStripSeparator1,
+            this.CreateNew,
+            this.Delete,
+            this.SearchResults});
+      resources.ApplyResources(this.SearchToolStrip, "SearchToolStrip");
+      this.SearchToolStrip.Name = "SearchToolStrip";
+      // 
+      // toolStripLabel2
+      // 
+      resources.ApplyResources(this.toolStripLabel2, "toolStripLabel2");
+      this.toolStripLabel2.Margin = new System.Windows.Forms.Padding(3, 1, 3, 2);
+      this.toolStripLabel2.Name = "toolStripLabel2";
+      // 
+      // SearchWord
+      // 
+      this.SearchWord.Name = "SearchWord";
+      resources.ApplyResources(this.SearchWord, "SearchWord");
+      this.SearchWord.KeyUp += new System.Windows.Forms.KeyEventHandler(this.SearchWord_KeyUp);
+      // 
+      // Search
+      // 
+      this.Search.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+      resources.ApplyResources(this.Search, "Search");
+      this.Search.Image = global::MelroLix.Properties.Resources.Search_glyph71GrayNoHalo_16x;
+      this.Search.Margin = new System.Windows.Forms.Padding(3, 1, 3, 2);
+      this.Search.Name = "Search";
+      this.Search.Click += new System.EventHandler(this.Search_Click);
+      // 
+      // toolStripSeparator1
+      // 
+      this.toolStripSeparator1.Margin = new System.Windows.Forms.Padding(3, 0, 3, 0);
+      this.toolStripSeparator1.Name = "toolStripSeparator1";
+      resources.ApplyResources(this.toolStripSeparator1, "toolStripSeparator1");
+      // 
+      // CreateNew
+      // 
+      resources.ApplyResources(this.CreateNew, "CreateNew");
+      this.CreateNew.Image = global::MelroLix.Properties.Resources.Add_16x;
+      this.CreateNew.Margin = new System.Windows.Forms.Padding(3, 1, 3, 2);
+      this.CreateNew.Name = "CreateNew";
+      this.CreateNew.Click += new System.EventHandler(this.CreateNew_Click);
+      // 
+      // Delete
+      // 
+      resources.ApplyResources(this.Delete, "Delete");
+      this.Delete.Image = global::MelroLix.Properties.Resources.StatusOffline_stop_16x;
+      this.Delete.Margin = new System.Windows.Forms.Padding(3, 1, 3, 2);
+      this.Delete.Name = "Delete";
+      this.Delete.Click += new System.EventHandler(this.Delete_Click);
+      // 
+      // SearchResults
+      // 
+      this.SearchResults.Alignment = System.Windows.Forms.ToolStripItemAlignment.Right;
+      this.SearchResults.Margin = new System.Windows.Forms.Padding(3, 1, 3, 2);
+      this.SearchResults.Name = "SearchResults";
+      resources.ApplyResources(this.SearchResults, "SearchResults");
+      // 
+      // ItemTable
+      // 
+      this.ItemTable.AllowUserToAddRows = false;
+      this.ItemTable.AllowUserToDeleteRows = false;
+      this.ItemTable.AllowUserToResizeRows = false;
+      dataGridViewCellStyle1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(222)))), ((int)(((byte)(226)))), ((int)(((byte)(230)))));
+      this.ItemTable.AlternatingRowsDefaultCellStyle = dataGridViewCellStyle1;
+      this.ItemTable.AutoGenerateColumns = false;
+      this.ItemTable.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.Fill;
+      this.ItemTable.CellBorderStyle = System.Windows.Forms.DataGridViewCellBorderStyle.None;
+      this.ItemTable.ColumnHeadersBorderStyle = System.Windows.Forms.DataGridViewHeaderBorderStyle.Single;
+      resources.ApplyResources(this.ItemTable, "ItemTable");
+      this.ItemTable.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
+            this.DeleteColumn,
+            this.IdColumn,
+            this.NameColumn,
+            this.Column1,
+            this.CalibrationDateColumn,
+            this.RemarksColumn,
+            this.ErrorRateColumn,
+            this.ManagerColumn,
+            this.CreateTimeColumn});
+      this.ItemTable.DataSource = this.HistoryBindingSource;
+      this.ItemTable.Name = "ItemTable";
+      this.ItemTable.RowHeadersBorderStyle = System.Windows.Forms.DataGridViewHeaderBorderStyle.Single;
+      dataGridViewCellStyle2.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
+      dataGridViewCellStyle2.BackColor = System.Drawing.SystemColors.Window;
+      dataGridViewCellStyle2.Font = new System.Drawing.Font("맑은 고딕", 9F);
+      dataGridViewCellStyle2.ForeColor = System.Drawing.SystemColors.WindowText;
+      dataGridViewCellStyle2.SelectionBackColor = System.Drawing.SystemColors.Highlight;
+      dataGridViewCellStyle2.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
+      dataGridViewCellStyle2.WrapMode = System.Windows.Forms.DataGridViewTriState.True;
+      this.ItemTable.RowHeadersDefaultCellStyle = dataGridViewCellStyle2;
+      this.ItemTable.RowHeadersVisible = false;
+      this.ItemTable.RowTemplate.Height = 34;
+      this.ItemTable.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+      this.ItemTable.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.ItemTable_CellContentClick);
+      this.ItemTable.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.ItemTable_CellDoubleClick);
+      this.ItemTable.SelectionChanged += new System.EventHandler(this.ItemTable_SelectionChanged);
+      // 
+      // HistoryBindingSource
+      // 
+      this.HistoryBindingSource.AllowNew = false;
+      this.HistoryBindingSource.Sort = "";
+      // 
+      // DeleteColumn
+      // 
+      dataGridViewCellStyle3.NullValue = false;
+      dataGridViewCellStyle3.Padding = new System.Windows.Forms.Padding(9, 0, 0, 0);
+      this.DeleteColumn.DefaultCellStyle = dataGridViewCellStyle3;
+      this.DeleteColumn.FillWeight = 30F;
+      resources.ApplyResources(this.DeleteColumn, "DeleteColumn");
+      this.DeleteColumn.Name = "DeleteColumn";
+      // 
+      // IdColumn
+      // 
+      this.IdColumn.DataPropertyName = "CalibrationId";
+      this.IdColumn.FillWeight = 40F;
+      resources.ApplyResources(this.IdColumn, "IdColumn");
+      this.IdColumn.Name = "IdColumn";
+      this.IdColumn.ReadOnly = true;
+      // 
+      // NameColumn
+      // 
+      this.NameColumn.DataPropertyName = "MeterName";
+      this.NameColumn.FillWeight = 150F;
+      resources.ApplyResources(this.NameColumn, "NameColumn");
+      this.NameColumn.Name = "NameColumn";
+      this.NameColumn.ReadOnly = true;
+      // 
+      // Column1
+      // 
+      this.Column1.DataPropertyName = "BuildingName";
+      this.Column1.FillWeight = 120F;
+      resources.ApplyResources(this.Column1, "Column1");
+      this.Column1.Name = "Column1";
+      this.Column1.ReadOnly = true;
+      // 
+      // CalibrationDateColumn
+      // 
+      this.CalibrationDateColumn.DataPropertyName = "CalibrationDate";
+      dataGridViewCellStyle4.Format = "d";
+      this.CalibrationDateColumn.DefaultCellStyle = dataGridViewCellStyle4;
+      resources.ApplyResources(this.CalibrationDateColumn, "CalibrationDateColumn");
+      this.CalibrationDateColumn.Name = "CalibrationDateColumn";
+      this.CalibrationDateColumn.ReadOnly = true;
+      // 
+      // RemarksColumn
+      // 
+      this.RemarksColumn.DataPropertyName = "Remarks";
+      this.RemarksColumn.FillWeight = 200F;
+      resources.ApplyResources(this.RemarksColumn, "RemarksColumn");
+      this.RemarksColumn.Name = "RemarksColumn";
+      this.RemarksColumn.ReadOnly = true;
+      // 
+      // ErrorRateColumn
+      // 
+      this.ErrorRateColumn.DataPropertyName = "ErrorRateText";
+      this.ErrorRateColumn.FillWeight = 60F;
+      resources.ApplyResources(this.ErrorRateColumn, "ErrorRateColumn");
+      this.ErrorRateColumn.Name = "ErrorRateColumn";
+      this.ErrorRateColumn.ReadOnly = true;
+      // 
+      // ManagerColumn
+      // 
+      this.ManagerColumn.DataPropertyName = "Manager";
+      this.ManagerColumn.FillWeight = 60F;
+      resources.ApplyResources(this.ManagerColumn, "ManagerColumn");
+      this.ManagerColumn.Name = "ManagerColumn";
+      this.ManagerColumn.ReadOnly = true;
+      // 
+      // CreateTimeColumn
+      // 
+      this.CreateTimeColumn.DataPropertyName = "CreateTime";
+      dataGridViewCellStyle5.Format = "g";
+      dataGridViewCellStyle5.NullValue = null;
+      this.CreateTimeColumn.DefaultCellStyle = dataGridViewCellStyle5;
+      resources.ApplyResources(this.CreateTimeColumn, "CreateTimeColumn");
+      this.CreateTimeColumn.Name = "CreateTimeColumn";
+      this.CreateTimeColumn.ReadOnly = true;
+      // 
+      // CalibrationHistoryForm
+      // 
+      resources.ApplyResources(this, "$this");
+      this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+      this.Controls.Add(this.tableLayoutPanel1);
+      this.Name = "CalibrationHistoryForm";
+      this.Shown += new System.EventHandler(this.CalibrationHistoryForm_Shown);
+      this.tableLayoutPanel1.ResumeLayout(false);
+      this.tableLayoutPanel1.PerformLayout();
+      this.SearchToolStrip.ResumeLayout(false);
+      this.SearchToolStrip.PerformLayout();
+      ((System.ComponentModel.ISupportInitialize)(this.ItemTable)).EndInit();
+      ((System.ComponentModel.ISupportInitialize)(this.HistoryBindingSource)).EndInit();
+      this.ResumeLayout(false);
+
+    }
+
+    #endregion
+
+    private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
+    private System.Windows.Forms.ToolStrip SearchToolStrip;
+    private System.Windows.Forms.ToolStripButton CreateNew;
+    private System.Windows.Forms.ToolStripButton Delete;
+    private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
+    private System.Windows.Forms.ToolStripLabel toolStripLabel2;
+    private System.Windows.Forms.ToolStripTextBox SearchWord;
+    private System.Windows.Forms.ToolStripButton Search;
+    private System.Windows.Forms.ToolStripLabel SearchResults;
+    private System.Windows.Forms.DataGridView ItemTable;
+    private System.Windows.Forms.BindingSource HistoryBindingSource;
+    private System.Windows.Forms.Label PageTitle;
+    private System.Windows.Forms.DataGridViewCheckBoxColumn DeleteColumn;
+    private System.Windows.Forms.DataGridViewTextBoxColumn IdColumn;
+    private System.Windows.Forms.DataGridViewTextBoxColumn NameColumn;
+    private System.Windows.Forms.DataGridViewTextBoxColumn Column1;
+    private System.Windows.Forms.DataGridViewTextBoxColumn CalibrationDateColumn;
+    private System.Windows.Forms.DataGridViewTextBoxColumn RemarksColumn;
+    private System.Windows.Forms.DataGridViewTextBoxColumn ErrorRateColumn;
+    private System.Windows.Forms.DataGridViewTextBoxColumn ManagerColumn;
+    private System.Windows.Forms.DataGridViewTextBoxColumn CreateTimeColumn;
+  }
+}

@@ -1,0 +1,13 @@
+/*
+ * Selects a cost range by day, month, year or custom period.
+ */
+namespace MelroLix
+{
+    internal enum CostRangeMode
+    {
+        Daily,
+        Monthly,
+        Yearly,
+        Period
+    }
+}
