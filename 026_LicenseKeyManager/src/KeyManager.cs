@@ -86,7 +86,7 @@ namespace LicenseKeyManager
                     if (headers.Length == 3 &&
                         headers[0] == "Renmevik License System" &&
                         headers[1] == "RENMEVIK" &&
-                        headers[2] == Enum.GetName(typeof(LicenseKeyVersion),LicenseKeyVersion.ver1) &&
+                        headers[2] == Enum.GetName(typeof(LicenseKeyVersion),LicenseKeyVersion.V1) &&
                         splits.Length == 5)
                     { 
                         info = new LicenseInfo()
@@ -154,7 +154,7 @@ namespace LicenseKeyManager
             header.Append(string.Format("{0}", version));
 
             var builder = new StringBuilder();
-            if (version == LicenseKeyVersion.ver1)
+            if (version == LicenseKeyVersion.V1)
             {
                 builder.Append(header.ToString());
                 builder.Append("|");
@@ -289,6 +289,11 @@ namespace LicenseKeyManager
         BEMS_Professional = 5,
         BEMS_Enterprise = 6,
         ZEBS = 7,
+        SMRENERGY = 8,
+        BluFlexKIS = 9,
+        ElectEnergy = 10,
+        FireProtection = 11,
+        SecureZone = 12,
 
         Master = 1003
     }
@@ -300,6 +305,8 @@ namespace LicenseKeyManager
         InvalidSystem = 2,
         Already = 3,
         InvalidLicense = 4,
+        Failure = 6,
+        Illegal = 7,
 
         Unknown = 5
     }
