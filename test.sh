@@ -16,9 +16,9 @@ status=0
 for d in "${dlls[@]}"; do
   n=$(basename "$d" .dll)
   if [ -n "${DISPLAY:-}" ]; then
-    mono "$runner" "$d" -xml "tests/results/$n.xml" -noappdomain -parallel none || status=1
+    timeout 900 mono "$runner" "$d" -xml "tests/results/$n.xml" -noappdomain -parallel none || status=1
   else
-    xvfb-run -a -s "-screen 0 1600x1000x24" mono "$runner" "$d" -xml "tests/results/$n.xml" -noappdomain -parallel none || status=1
+    timeout 900 xvfb-run -a -s "-screen 0 1600x1000x24" mono "$runner" "$d" -xml "tests/results/$n.xml" -noappdomain -parallel none || status=1
   fi
 done
 python3 - "$status" tests/results/*.xml <<'PY'

@@ -138,7 +138,7 @@ namespace Renmevik.Drivers.VeldaVio
             // registers that SetData reads at 16 and 17.
             Sequence.Add(new ModbusReadFrame()
             {
-                ReadType = ModbusReadType.InputRegisters,
+                ReadType = ModbusReadType.InputRegister,
                 StartAddress = 0,
                 Quantity = 18
             });
@@ -148,6 +148,7 @@ namespace Renmevik.Drivers.VeldaVio
         {
             // The handler is attached only when polling starts, so reads update Gas only from then
             // on.
+            ModbusDataRead -= Rs485kit_ModbusDataRead;
             ModbusDataRead += Rs485kit_ModbusDataRead;
         }
 

@@ -124,7 +124,7 @@ namespace Renmevik.Drivers.VeldaVio
             // uses.
             Sequence.Add(new ModbusReadFrame()
             {
-                ReadType = ModbusReadType.InputRegisters,
+                ReadType = ModbusReadType.InputRegister,
                 StartAddress = 0,
                 Quantity = 16
             });
@@ -133,6 +133,7 @@ namespace Renmevik.Drivers.VeldaVio
         protected override void BeforeStartPolling()
         {
             // The handler is attached here, so readings are updated only after polling begins.
+            ModbusDataRead -= dmvc100GAS_ModbusDataRead;
             ModbusDataRead += dmvc100GAS_ModbusDataRead;
         }
 

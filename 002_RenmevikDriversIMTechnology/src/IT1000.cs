@@ -117,7 +117,7 @@ namespace Renmevik.Drivers.IMTechnology
             // two per reading.
             this.Sequence.Add(new ModbusReadFrame
             {
-                ReadType = ModbusReadType.HoldingRegisters,
+                ReadType = ModbusReadType.HoldingRegister,
                 StartAddress = 0,
                 Quantity = 16
             });
@@ -125,6 +125,7 @@ namespace Renmevik.Drivers.IMTechnology
 
         protected override void BeforeStartPolling()
         {
+            this.ModbusDataRead -= IT1000_ModbusDataRead;
             this.ModbusDataRead += IT1000_ModbusDataRead;
         }
 

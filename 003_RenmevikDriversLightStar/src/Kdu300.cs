@@ -103,11 +103,12 @@ namespace Renmevik.Drivers.LightStar
 		#region Protected 함수 정의
 		protected override void InitializeSequence()
 		{
-			Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.ReadInputRegister, StartAddress = 0, Quantity = 60 });
+			Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.InputRegister, StartAddress = 0, Quantity = 60 });
 		}
 
 		protected override void BeforeStartPolling()
 		{
+			ModbusDataRead -= Kdu300_ModbusDataRead;
 			ModbusDataRead += Kdu300_ModbusDataRead;
 		}
 		#endregion

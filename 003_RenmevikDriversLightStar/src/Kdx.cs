@@ -92,11 +92,12 @@ namespace Renmevik.Drivers.LightStar
 		{
 			// Quantity 17 covers indexes 0 to 16, which matches the highest index, 16, that
 			// SetData reads.
-			Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.ReadInputRegister, StartAddress = 0, Quantity = 17 });
+			Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.InputRegister, StartAddress = 0, Quantity = 17 });
 		}
 
 		protected override void BeforeStartPolling()
 		{
+			ModbusDataRead -= Kdx_ModbusDataRead;
 			ModbusDataRead += Kdx_ModbusDataRead;
 		}
 		#endregion

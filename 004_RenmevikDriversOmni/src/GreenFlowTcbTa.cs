@@ -7,7 +7,6 @@
  * the frames.
  */
 using System;
-using Renmevik.Communications.Modbus;
 
 namespace Renmevik.Drivers.Omni
 {

@@ -6,7 +6,6 @@
  * names and order as GreenFlowTcbTa.
  */
 using System;
-using Renmevik.Communications.Modbus;
 
 namespace Renmevik.Drivers.Omni
 {
@@ -139,6 +138,7 @@ namespace Renmevik.Drivers.Omni
 
         protected override void BeforeStartPolling()
         {
+            this.ModbusDataRead -= this.TcbTa_ModbusDataRead;
             this.ModbusDataRead += this.TcbTa_ModbusDataRead;
         }
 

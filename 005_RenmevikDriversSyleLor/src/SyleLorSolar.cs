@@ -107,7 +107,7 @@ namespace Renmevik.Drivers.SyleLor
             // value, which SetData splits into fixed pairs.
             Sequence.Add(new ModbusReadFrame
             {
-                ReadType = ModbusReadType.ReadHoldingRegisters, // Function Code(0x03)
+                ReadType = ModbusReadType.HoldingRegister, // Function Code(0x03)
                 StartAddress = 0x00,                            // Start Address(0x0000)
                 Quantity = 12                                   // Quantity of Registers(0x000C) ** 6개 항목은 2개의 레지스터로 구성되어 있으므로 12이다.
             });
@@ -117,6 +117,7 @@ namespace Renmevik.Drivers.SyleLor
         {
             // Subscribing here rather than in the constructor means a freshly built or cloned
             // driver updates nothing until polling starts.
+            ModbusDataRead -= SyleLorSolar_ModbusDataRead;
             ModbusDataRead += SyleLorSolar_ModbusDataRead;
         }
 

@@ -8,7 +8,6 @@
  * metric in `_trendMetrics` and rebuilds the view through `Render`.
  */
 using MelroLix.ZeroEnergy;
-using MelroLix.ZeroEnergy.AirQuality;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

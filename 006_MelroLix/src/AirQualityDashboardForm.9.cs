@@ -11,9 +11,6 @@
  */
 #nullable disable
 #pragma warning disable CA1416
-using MelroLix.Data;
-using MelroLix.Managers;
-using MelroLix.Models;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

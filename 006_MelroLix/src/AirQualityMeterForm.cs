@@ -6,7 +6,6 @@
  * is kept in the unbound checkbox column 0. That column follows grid selection and a header
  * checkbox laid over the column header, and delete and duplicate act only on the checked rows.
  */
-using MelroLix.Drivers;
 using MelroLix.Properties;
 using MelroLix.ViewModels;
 using System;
@@ -138,7 +137,7 @@ namespace MelroLix
                 AlarmSource source; 
                 AlarmLevel level;
                 string contents;
-                if (addResult.State == ActionState.Succeed)
+                if (addResult.State == ActionState.Success)
                 {
                     source = AlarmSource.InputDataModify;
                     level = AlarmLevel.Information;
@@ -215,7 +214,7 @@ namespace MelroLix
                 AlarmSource source; 
                 AlarmLevel level;
                 string contents;
-                if (addResult.State == ActionState.Succeed)
+                if (addResult.State == ActionState.Success)
                 {
                     source = AlarmSource.InputDataModify;
                     level = AlarmLevel.Information;
@@ -250,7 +249,7 @@ namespace MelroLix
                 AlarmSource source; 
                 AlarmLevel level;
                 string contents;
-                if (editResult.State == ActionState.Succeed)
+                if (editResult.State == ActionState.Success)
                 {
                     source = AlarmSource.InputDataModify;
                     level = AlarmLevel.Information;
@@ -294,7 +293,7 @@ namespace MelroLix
                             AlarmSource source;
                             AlarmLevel level;
                             string contents;
-                            if (removeResult.State == ActionState.Succeed)
+                            if (removeResult.State == ActionState.Success)
                             {
                                 // The meter is dropped from the data connection settings only
                                 // after the view model removal succeeded.
@@ -351,7 +350,7 @@ namespace MelroLix
                         var duplicate = item.Duplicate($"공기질 측정기_{randomizer.Next(1000, 9999)}");
                         var addResult = _viewModel.Add(duplicate);
                         
-                        if (addResult.State == ActionState.Succeed)
+                        if (addResult.State == ActionState.Success)
                         {
                             source = AlarmSource.InputDataModify;
                             level = AlarmLevel.Information;

@@ -8,10 +8,6 @@ using System.Data.Entity;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
-using Renmevik.Controls.Forms.Ntd1216;
-using Renmevik.Controls.Helpers;
-using Renmevik.Controls.Models;
-using Renmevik.Controls.Popups;
 
 namespace MelroLix
 {

@@ -52,14 +52,14 @@ namespace MelroLix
         }
 
         /// <summary>
-        /// Only High and Warning have their own text. Every other level, including the Error level
-        /// used by database validation reports, maps to the third text.
+        /// Only Error and Warning have their own text. Every other level, such as Information,
+        /// maps to the third text.
         /// </summary>
         public static string GetLevelText(AlarmLevel alarmLevel)
         {
             switch (alarmLevel)
             {
-                case AlarmLevel.High: return Translation.AlarmLevel1;
+                case AlarmLevel.Error: return Translation.AlarmLevel1;
                 case AlarmLevel.Warning: return Translation.AlarmLevel2;
                 default: return Translation.AlarmLevel3;
             }

@@ -13,7 +13,6 @@ using System.Windows.Forms;
 using System.Data.Entity;
 using System.Data.Entity.Infrastructure;
 using System.Data.SqlClient;
-using PntMessageBox;
 
 namespace MelroLix
 {

@@ -105,7 +105,7 @@ namespace MelroLix
         AlarmLevel level;
         AlarmSource source;
         string msg;
-        if (result.State == ActionResult.ResultState.Success) {
+        if (result.State == ActionState.Success) {
           source = AlarmSource.InputDataModify;
           level = AlarmLevel.Information;
           msg = $"{Translation.ItemRegisteredMessage} '{newContract.MeterName}'";
@@ -163,7 +163,7 @@ namespace MelroLix
         AlarmSource source;
         string msg;
         var result = _viewModel.Add(form.CalibrationHistory);
-        if (result.State == ActionResult.ResultState.Success) {
+        if (result.State == ActionState.Success) {
           source = AlarmSource.InputDataModify;
           level = AlarmLevel.Information;
           msg = $"{Translation.ItemRegisteredMessage} '{form.CalibrationHistory.MeterName}'";
@@ -192,7 +192,7 @@ namespace MelroLix
         AlarmSource source;
         string msg;
         var result = _viewModel.Edit(form.CalibrationHistory);
-        if (result.State == ActionResult.ResultState.Success) {
+        if (result.State == ActionState.Success) {
           source = AlarmSource.InputDataModify;
           level = AlarmLevel.Information;
           msg = $"{Translation.ItemEditedMessage} '{form.CalibrationHistory.MeterName}'";
@@ -231,7 +231,7 @@ namespace MelroLix
               AlarmLevel level;
               AlarmSource source;
               string msg;
-              if (deleteResult.State == ActionResult.ResultState.Success) {
+              if (deleteResult.State == ActionState.Success) {
                 source = AlarmSource.InputDataModify;
                 level = AlarmLevel.Information;
                 msg = $"{Translation.ItemDeletedMessage} '{item.MeterName}' : '{item.CalibrationDate}'";

@@ -125,7 +125,7 @@ namespace MelroLix
                 AlarmLevel alarmLevel;
                 string msg;
 
-                if (result.State == ActionResult.Status.Success)
+                if (result.State == ActionState.Success)
                 {
                     // The sender is the edit dialog that carries the virtual-meter choices; if it
                     // is not a CalorimeterEditForm the cast gives null and ApplyVirtualCalorimeter
@@ -205,7 +205,7 @@ namespace MelroLix
                 AlarmLevel alarmLevel;
                 string msg;
 
-                if (result.State == ActionResult.Status.Success)
+                if (result.State == ActionState.Success)
                 {
                     ApplyVirtualCalorimeter(calorimeterEditForm);
                     alarmSource = AlarmSource.InputDataModify;
@@ -244,7 +244,7 @@ namespace MelroLix
                 AlarmLevel alarmLevel;
                 string msg;
 
-                if (result.State == ActionResult.Status.Success)
+                if (result.State == ActionState.Success)
                 {
                     ApplyVirtualCalorimeter(calorimeterEditForm);
                     alarmSource = AlarmSource.InputDataModify;
@@ -292,7 +292,7 @@ namespace MelroLix
                             AlarmLevel alarmLevel;
                             string msg;
 
-                            if (result.State == ActionResult.Status.Success)
+                            if (result.State == ActionState.Success)
                             {
                                 // The meter's data connection and any virtual value are dropped
                                 // only after a successful removal, and the settings are then saved
@@ -355,7 +355,7 @@ namespace MelroLix
                         Calorimeter copy = calorimeter.Duplicate(string.Format("열량계_{0}", random.Next(1000, 9999)));
                         ActionResult result = _viewModel.Add(copy);
 
-                        if (result.State == ActionResult.Status.Success)
+                        if (result.State == ActionState.Success)
                         {
                             alarmSource = AlarmSource.InputDataModify;
                             alarmLevel = AlarmLevel.Information;

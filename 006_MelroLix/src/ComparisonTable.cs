@@ -179,7 +179,10 @@ namespace MelroLix
         /// </summary>
         private void PastTitle_FontChanged(object sender, EventArgs e)
         {
-            UpdateFont();
+            // Mono raises FontChanged for an equal font too, so only a font that differs from the
+            // one UpdateFont sets is replaced; otherwise UpdateFont would call itself for ever.
+            if (!PastTitle.Font.Equals(new Font(Font.FontFamily, Font.Size)))
+                UpdateFont();
         }
         #endregion
     }

@@ -188,7 +188,7 @@ namespace MelroLix
                 this.Years.Visible = true;
                 this.Monthes.Visible = false;
             }
-            else if (comboBox.SelectedIndex == (int)SearchPeriod.CustomRange)
+            else if (comboBox.SelectedIndex == (int)SearchPeriod.Period)
             {
                 this.StartDatePicker.Visible = true;
                 this.Wave.Visible = true;
@@ -499,7 +499,7 @@ namespace MelroLix
                     1);
                 _ToTime = _FromTime.AddYears(1);
             }
-            else if (Ranges.SelectedIndex == (int)SearchPeriod.CustomRange)
+            else if (Ranges.SelectedIndex == (int)SearchPeriod.Period)
             {
                 _FromTime = StartDatePicker.Value.Date;
                 _ToTime = EndDatePicker.Value.Date;
@@ -716,7 +716,7 @@ namespace MelroLix
                 ConsumptionTable.Columns[2].Text = Translation.UserControl5 + " (%)";
                 ConsumptionTable.Columns[3].Text = "";
             }
-            else if (Ranges.SelectedIndex == (int)SearchPeriod.CustomRange)
+            else if (Ranges.SelectedIndex == (int)SearchPeriod.Period)
             {
                 ConsumptionTable.Columns[2].Text = "";
                 ConsumptionTable.Columns[3].Text = "";
@@ -1050,7 +1050,7 @@ namespace MelroLix
                         Years.SelectedIndex = DateTime.Today.Year - Program.SettingsManager.Settings.BaseYear;
                     }
                 }
-                else if (Ranges.SelectedIndex == (int)SearchPeriod.CustomRange)
+                else if (Ranges.SelectedIndex == (int)SearchPeriod.Period)
                 {
                     if (Program.SettingsManager.Settings.AutoRefresh)
                     {

@@ -148,7 +148,7 @@ namespace MelroLix
         AlarmSource source;
         AlarmLevel level;
         string message;
-        if (result.State == ActionState.OK)
+        if (result.State == ActionState.Success)
         {
           source = AlarmSource.InputDataModify;
           level = AlarmLevel.Information;
@@ -181,7 +181,7 @@ namespace MelroLix
         AlarmSource source;
         AlarmLevel level;
         string message;
-        if (result.State == ActionState.OK)
+        if (result.State == ActionState.Success)
         {
           source = AlarmSource.InputDataModify;
           level = AlarmLevel.Information;
@@ -225,7 +225,7 @@ namespace MelroLix
             if (coolingSetting != null)
             {
               ActionResult result = _viewModel.Remove(coolingSetting.CoolingSettingId);
-              if (result.State == ActionState.OK)
+              if (result.State == ActionState.Success)
               {
                 source = AlarmSource.InputDataModify;
                 level = AlarmLevel.Information;

@@ -12,6 +12,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Text;
+using MelroLix.ViewModels;
 
 namespace MelroLix
 {
@@ -168,7 +169,7 @@ namespace MelroLix
                 // Searching below replaces _ViewModel, so the next item raised this way is added
                 // through the refreshed view model.
                 var result = _ViewModel.Add(plan);
-                if (result.State == ActionResultState.Success)
+                if (result.State == ActionState.Success)
                 {
                     StringBuilder sb = new StringBuilder();
                     sb.Append($"{Translation.ItemRegisteredMessage}");
@@ -278,7 +279,7 @@ namespace MelroLix
                 string message;
 
                 var result = _ViewModel.Add(editForm.Plan);
-                if (result.State == ActionResultState.Success)
+                if (result.State == ActionState.Success)
                 {
                     StringBuilder sb = new StringBuilder();
                     sb.Append($"{Translation.ItemRegisteredMessage}");
@@ -323,7 +324,7 @@ namespace MelroLix
                 string message;
 
                 var result = _ViewModel.Edit(editForm.Plan);
-                if (result.State == ActionResultState.Success)
+                if (result.State == ActionState.Success)
                 {
                     StringBuilder sb = new StringBuilder();
                     sb.Append($"{Translation.ItemEditedMessage}");
@@ -373,7 +374,7 @@ namespace MelroLix
                         if (item != null)
                         {
                             var result = _ViewModel.Remove(item);
-                            if (result.State == ActionResultState.Success)
+                            if (result.State == ActionState.Success)
                             {
                                 StringBuilder sb = new StringBuilder();
                                 sb.Append($"{Translation.ItemDeletedMessage}");

@@ -239,7 +239,7 @@ namespace MelroLix
                 {
                     // 존재하지 않는 계측기일 경우
                     MeterNode mn = node as MeterNode;
-                    if (Core.GetMeterKind(mn.MeterId) == MeterKind.Invalid)
+                    if (Core.GetMeterKind(mn.MeterId) == MeterKind.None)
                         this.NodeEditor.Nodes.Remove(node);
                 }
             }

@@ -9,15 +9,6 @@ namespace MelroLix
 {
     public partial class DataSourceForm : Form
     {
-        private System.ComponentModel.IContainer components;
-        private ImageList NodeImageList;
-        private StatusStrip BottomStatusStrip;
-        private ToolStripStatusLabel StatusText;
-        private ToolStripStatusLabel ResultText;
-        private SplitContainer splitContainer1;
-        private TreeView DataSourceTree;
-        private DataGridView DataSourceView;
-
         public DataSourceForm()
         {
             InitializeComponent();

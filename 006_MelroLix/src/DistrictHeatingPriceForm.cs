@@ -155,7 +155,7 @@ namespace MelroLix
                 var price = (DistrictHeatingPrice)e.Item;
                 ActionResult result = _viewModel.Add(price);
 
-                if (result.State == ActionResultState.Success)
+                if (result.State == ActionState.Success)
                 {
                     // 성공적으로 DB에 추가되었다.
                     AlarmSource source = AlarmSource.InputDataModify;
@@ -266,7 +266,7 @@ namespace MelroLix
             {
                 ActionResult result = _viewModel.Add(form.DistrictHeatingPrice);
 
-                if (result.State == ActionResultState.Success)
+                if (result.State == ActionState.Success)
                 {
                     // 성공적으로 DB에 추가되었다.
                     AlarmSource source = AlarmSource.InputDataModify;
@@ -306,7 +306,7 @@ namespace MelroLix
             {
                 ActionResult result = _viewModel.Edit(form.DistrictHeatingPrice);
 
-                if (result.State == ActionResultState.Success)
+                if (result.State == ActionState.Success)
                 {
                     AlarmSource source = AlarmSource.InputDataModify;
                     AlarmLevel level = AlarmLevel.Information;
@@ -351,7 +351,7 @@ namespace MelroLix
                         {
                             ActionResult result = _viewModel.Remove(price.BillingYear, price.CalorimeterId);
 
-                            if (result.State == ActionResultState.Success)
+                            if (result.State == ActionState.Success)
                             {
                                 AlarmSource source = AlarmSource.InputDataModify;
                                 AlarmLevel level = AlarmLevel.Information;
@@ -411,7 +411,7 @@ namespace MelroLix
                         var copy = price.Duplicate();
                         ActionResult result = _viewModel.Add(copy);
 
-                        if (result.State == ActionResultState.Success)
+                        if (result.State == ActionState.Success)
                         {
                             AlarmSource source = AlarmSource.InputDataModify;
                             AlarmLevel level = AlarmLevel.Information;

@@ -7,7 +7,6 @@
  * to Program.AlarmManager: success as information, failure as a warning.
  */
 using MelroLix.ViewModels;
-using CY.Forms;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -161,7 +160,7 @@ namespace MelroLix
                 string message;
 
                 var result = _viewModel.Add(dlg.EfficiencyAnalyzer, dlg.SelectedPowers, dlg.SelectedGas, dlg.SelectedCalories);
-                if (result.State == ResultState.Success)
+                if (result.State == ActionState.Success)
                 {
                     source = AlarmSource.InputDataModify;
                     level = AlarmLevel.Information;
@@ -196,7 +195,7 @@ namespace MelroLix
                 string message;
 
                 var result = _viewModel.Edit(dlg.EfficiencyAnalyzer, dlg.SelectedPowers, dlg.SelectedGas, dlg.SelectedCalories);
-                if (result.State == ResultState.Success)
+                if (result.State == ActionState.Success)
                 {
                     source = AlarmSource.InputDataModify;
                     level = AlarmLevel.Information;
@@ -246,7 +245,7 @@ namespace MelroLix
                         {
                             var result = _viewModel.Remove(efficiencyAnalyzer.EfficiencyAnalyzerId);
 
-                            if (result.State == ResultState.Success)
+                            if (result.State == ActionState.Success)
                             {
                                 // The id leaves the data connection settings only after the
                                 // database removal succeeds.

@@ -7,7 +7,6 @@
  * Program.AlarmManager, as information on success or as a warning on failure; failures are also
  * shown in a message box, and the grid is searched again afterwards.
  */
-using MelroLix.Models;
 using MelroLix.Properties;
 using MelroLix.ViewModels;
 using Renmevik.Controls;
@@ -174,7 +173,7 @@ namespace MelroLix
                 string message;
 
                 ActionResult result = _viewModel.Add(threshold);
-                if (result.State == DataStateType.OK)
+                if (result.State == ActionState.Success)
                 {
                     StringBuilder sb = new StringBuilder();
 
@@ -275,7 +274,7 @@ namespace MelroLix
                 string message;
 
                 ActionResult result = _viewModel.Add(frm.Threshold);
-                if (result.State == DataStateType.OK)
+                if (result.State == ActionState.Success)
                 {
                     StringBuilder sb = new StringBuilder();
 
@@ -319,7 +318,7 @@ namespace MelroLix
                 string message;
 
                 ActionResult result = _viewModel.Edit(frm.Threshold);
-                if (result.State == DataStateType.OK)
+                if (result.State == ActionState.Success)
                 {
                     StringBuilder sb = new StringBuilder();
 
@@ -373,7 +372,7 @@ namespace MelroLix
                             // shows its message and moves on to the next row. The grid is searched
                             // again only once, after the loop.
                             ActionResult result = _viewModel.Remove(threshold);
-                            if (result.State == DataStateType.OK)
+                            if (result.State == ActionState.Success)
                             {
                                 StringBuilder sb = new StringBuilder();
 

@@ -130,7 +130,7 @@ namespace MelroLix
 
 				var actionResult = _viewModel.Add(element);
 
-				if (actionResult.State == StateCode.Success)
+				if (actionResult.State == ActionState.Success)
 				{
 					Program.AlarmManager.Report(this, AlarmSource.InputDataModify, AlarmLevel.Information, $"설비 '{element.EquipmentName}'이(가) 등록되었습니다.");
 				}
@@ -192,7 +192,7 @@ namespace MelroLix
 			{
 				var actionResult = _viewModel.Add(editForm.Equipment);
 
-				if (actionResult.State == StateCode.Success)
+				if (actionResult.State == ActionState.Success)
 				{
 					Program.AlarmManager.Report(this, AlarmSource.InputDataModify, AlarmLevel.Information, $"설비 '{editForm.Equipment.EquipmentName}'이(가) 등록되었습니다.");
 				}
@@ -220,7 +220,7 @@ namespace MelroLix
 			{
 				var actionResult = _viewModel.Edit(editForm.Equipment);
 
-				if (actionResult.State == StateCode.Success)
+				if (actionResult.State == ActionState.Success)
 				{
 					Program.AlarmManager.Report(this, AlarmSource.InputDataModify, AlarmLevel.Information, $"설비 '{editForm.Equipment.EquipmentName}'의 정보가 수정되었습니다.");
 				}
@@ -255,7 +255,7 @@ namespace MelroLix
 						{
 							var actionResult = _viewModel.Remove(equipment.EquipmentId);
 
-							if (actionResult.State == StateCode.Success)
+							if (actionResult.State == ActionState.Success)
 							{
 								// The meter entry in the data connection settings is removed only
 								// when the remove succeeded, so a failed row keeps its settings.
@@ -302,7 +302,7 @@ namespace MelroLix
 						var newEquipment = equipment.Duplicate($"설비_{random.Next(1000, 9999)}");
 
 						var actionResult = _viewModel.Add(newEquipment);
-						if (actionResult.State == StateCode.Success)
+						if (actionResult.State == ActionState.Success)
 						{
 							Program.AlarmManager.Report(this, AlarmSource.InputDataModify, AlarmLevel.Information, $"설비 '{equipment.EquipmentName}'이(가) '{newEquipment.EquipmentName}'로 복제되었습니다.");
 						}

@@ -26,9 +26,9 @@ namespace MelroLix
         public System.Drawing.Image EnergyLevelIcon { get => GetEventLevelIcon(); }
 
         /// <summary>
-        /// AlarmSource.None shows as "-" rather than as a name.
+        /// AlarmSource.NotUse shows as "-" rather than as a name.
         /// </summary>
-        public string SourceText => this.Source == (int)AlarmSource.None ? "-" : AlarmManager.SourceToString((AlarmSource)this.Source);
+        public string SourceText => this.Source == (int)AlarmSource.NotUse ? "-" : AlarmManager.SourceToString((AlarmSource)this.Source);
 
         private System.Drawing.Image GetEventLevelIcon()
         {

@@ -8,7 +8,6 @@
  * duplicated. New units come from FuelCellEditForm, whose Continue button adds entries through an
  * event while the dialog stays open.
  */
-using MelroLix.Constants;
 using MelroLix.ViewModels;
 using Renmevik.Drivers.RalreTix;
 using System;
@@ -132,7 +131,7 @@ namespace MelroLix
                 AlarmLevel alarmLevel;
                 string alarmMessage;
 
-                if (result.State == Constants.DbActionResult.Success)
+                if (result.State == ActionState.Success)
                 {
                     alarmSource = AlarmSource.InputDataModify;
                     alarmLevel = AlarmLevel.Information;
@@ -211,7 +210,7 @@ namespace MelroLix
                 AlarmLevel alarmLevel;
                 string alarmMessage;
 
-                if (result.State == DbActionResult.Success)
+                if (result.State == ActionState.Success)
                 {
                     alarmSource = AlarmSource.InputDataModify;
                     alarmLevel = AlarmLevel.Information;
@@ -250,7 +249,7 @@ namespace MelroLix
                 AlarmLevel alarmLevel;
                 string alarmMessage;
 
-                if (result.State == DbActionResult.Success)
+                if (result.State == ActionState.Success)
                 {       
                     alarmSource = AlarmSource.InputDataModify;
                     alarmLevel = AlarmLevel.Information;
@@ -299,7 +298,7 @@ namespace MelroLix
 
                             // On success, the unit's device connection entry is also removed from
                             // the settings using the same id.
-                            if (deleteResult.State == Constants.DbActionResult.Success)
+                            if (deleteResult.State == ActionState.Success)
                             {
                                 alarmSource = AlarmSource.InputDataModify;
                                 alarmLevel = AlarmLevel.Information;
@@ -361,7 +360,7 @@ namespace MelroLix
                         AlarmLevel alarmLevel;
                         string alarmMessage;
 
-                        if (result.State == Constants.DbActionResult.Success)
+                        if (result.State == ActionState.Success)
                         {
                             alarmSource = AlarmSource.InputDataModify;
                             alarmLevel = AlarmLevel.Information;

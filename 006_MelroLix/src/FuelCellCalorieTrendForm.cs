@@ -7,7 +7,6 @@
  * comma-separated file. Several methods branch on the Ranges index, so their four cases must stay
  * in step.
  */
-using MelroLix.Controllers;
 using MelroLix.ViewModels;
 using System;
 using System.Collections.Generic;

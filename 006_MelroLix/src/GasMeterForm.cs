@@ -193,7 +193,7 @@ namespace 	MelroLix
 				AlarmSource source;
 				AlarmLevel level;
 				var msg = string.Empty;
-				if (result.State == FailureState.Success)
+				if (result.State == ActionState.Success)
 				{
 					source = AlarmSource.InputDataModify;
 					level = AlarmLevel.Information;
@@ -281,7 +281,7 @@ namespace 	MelroLix
 				AlarmSource source;
 				AlarmLevel level;
 				var msg = string.Empty;
-				if (result.State == FailureState.Success)
+				if (result.State == ActionState.Success)
 				{
 					source = AlarmSource.InputDataModify;
 					level = AlarmLevel.Information;
@@ -322,7 +322,7 @@ namespace 	MelroLix
 				AlarmSource source;
 				AlarmLevel level;
 				var msg = string.Empty;
-				if (result.State == FailureState.Success)
+				if (result.State == ActionState.Success)
 				{
 					source = AlarmSource.InputDataModify;
 					level = AlarmLevel.Information;
@@ -375,7 +375,7 @@ namespace 	MelroLix
 						{
 							var response = _viewModel.Remove(gasMeter.GasMeterId);
 
-							if (response.State == FailureState.Success)
+							if (response.State == ActionState.Success)
 							{
 								// On success the meter's id is also removed from the data
 								// connection settings.
@@ -442,7 +442,7 @@ namespace 	MelroLix
 						// the loop moves on to the next row.
 						var newItem = data.Duplicate(name);
 						var result = _viewModel.Add(newItem);
-						if (result.State == FailureState.Success)
+						if (result.State == ActionState.Success)
 						{
 							source = AlarmSource.InputDataModify;
 							level = AlarmLevel.Information;
@@ -541,7 +541,7 @@ namespace 	MelroLix
 							if (meter != null)
 							{
 								var state = _viewModel.Add(meter);
-								if (state.State == FailureState.Success)
+								if (state.State == ActionState.Success)
 								{
 									success++;
 								}

@@ -137,7 +137,7 @@ namespace MelroLix
                 // Success logs an information alarm with the billing year. Failure logs a warning
                 // with the view model's message and also shows that message in an error box. Every
                 // change path below uses the same pattern.
-                if (result.State == ResultState.Success)
+                if (result.State == ActionState.Success)
                 {
                     alarmSource = AlarmSource.InputDataModify;
                     alarmLevel = AlarmLevel.Information;
@@ -241,7 +241,7 @@ namespace MelroLix
                 AlarmLevel alarmLevel;
                 string alarmMessage;
 
-                if (result.State == ResultState.Success)
+                if (result.State == ActionState.Success)
                 {
                     alarmSource = AlarmSource.InputDataModify;
                     alarmLevel = AlarmLevel.Information;
@@ -280,7 +280,7 @@ namespace MelroLix
                 AlarmLevel alarmLevel;
                 string alarmMessage;
 
-                if (result.State == ResultState.Success)
+                if (result.State == ActionState.Success)
                 {
                     alarmSource = AlarmSource.InputDataModify;
                     alarmLevel = AlarmLevel.Information;
@@ -329,7 +329,7 @@ namespace MelroLix
                             AlarmLevel alarmLevel;
                             string alarmMessage;
 
-                            if (removeResult.State == ResultState.Success)
+                            if (removeResult.State == ActionState.Success)
                             {
                                 alarmSource = AlarmSource.InputDataModify;
                                 alarmLevel = AlarmLevel.Information;
@@ -388,7 +388,7 @@ namespace MelroLix
                         AlarmLevel alarmLevel;
                         string alarmMessage;
 
-                        if (result.State == ResultState.Success)
+                        if (result.State == ActionState.Success)
                         {
                             alarmSource = AlarmSource.InputDataModify;
                             alarmLevel = AlarmLevel.Information;

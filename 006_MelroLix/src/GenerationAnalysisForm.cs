@@ -386,7 +386,7 @@ namespace MelroLix
                 _toTime = _fromTime.AddYears(1);
             }
             //기간검색
-            else if (Ranges.SelectedIndex == (int)SearchPeriod.Range)
+            else if (Ranges.SelectedIndex == (int)SearchPeriod.Period)
             {
                 _fromTime = StartDatePicker.Value.Date;
                 _toTime = EndDatePicker.Value.Date;
@@ -623,7 +623,7 @@ namespace MelroLix
                     {
                         sw.WriteLine($"{Translation.UserControl5}(%),{_viewModel.FirstComparison},,,");
                     }
-                    else if (Ranges.SelectedIndex == (int)SearchPeriod.Range)
+                    else if (Ranges.SelectedIndex == (int)SearchPeriod.Period)
                     {
                         sw.WriteLine($"{Translation.UserControl6}(%),{_viewModel.FirstComparison},,,");
                         sw.WriteLine($"{Translation.UserControl7}(%),{_viewModel.SecondComparison},,,");
@@ -642,7 +642,7 @@ namespace MelroLix
                     {
                         sw.WriteLine(Translation.Month + "," + Translation.CurrentYear + "(kWh)," + Translation.PreviousYear + "(kWh),,");
                     }
-                    else if (Ranges.SelectedIndex == (int)SearchPeriod.Range)
+                    else if (Ranges.SelectedIndex == (int)SearchPeriod.Period)
                     {
                         sw.WriteLine(Translation.Time + "," + Translation.Production + "(kWh),,,");
                     }

@@ -141,7 +141,7 @@ namespace MelroLix
                 AlarmLevel alarmLevel;
                 string alarmMessage;
                 var result = _viewModel.Add(geothermal);
-                if (result.State == ActionState.OK)
+                if (result.State == ActionState.Success)
                 {
                     alarmSource = AlarmSource.InputDataModify;
                     alarmLevel = AlarmLevel.Information;
@@ -215,7 +215,7 @@ namespace MelroLix
                 AlarmLevel alarmLevel;
                 string alarmMessage;
                 var result = _viewModel.Add(CreatingForm.Geothermal);
-                if (result.State == ActionState.OK)
+                if (result.State == ActionState.Success)
                 {
                     alarmSource = AlarmSource.InputDataModify;
                     alarmLevel = AlarmLevel.Information;
@@ -253,7 +253,7 @@ namespace MelroLix
                 AlarmLevel alarmLevel;
                 string alarmMessage;
                 var result = _viewModel.Edit(EditingForm.Geothermal);
-                if (result.State == ActionState.OK)
+                if (result.State == ActionState.Success)
                 {
                     alarmSource = AlarmSource.InputDataModify;
                     alarmLevel = AlarmLevel.Information;
@@ -295,7 +295,7 @@ namespace MelroLix
                         if (geothermal != null)
                         {
                             var result = _viewModel.Remove(geothermal.GeothermalId);
-                            if (result.State == ActionState.OK)
+                            if (result.State == ActionState.Success)
                             {
                                 // Only after the database removal succeeds is the plant's id also
                                 // removed from the data connections held in settings.
@@ -356,7 +356,7 @@ namespace MelroLix
                         // draw of 4821 names the copy Translation.Geothermal followed by " 4821".
                         Geothermal duplicateGeothermal = geothermal.Duplicate(string.Format("{0} {1}", Translation.Geothermal, r.Next(1000, 9999)));
                         var result = _viewModel.Add(duplicateGeothermal);
-                        if (result.State == ActionState.OK)
+                        if (result.State == ActionState.Success)
                         {
                             alarmSource = AlarmSource.InputDataModify;
                             alarmLevel = AlarmLevel.Information;

@@ -8,7 +8,6 @@
  * grid shows the stored state. Searching must run, which the Shown event does, before any command
  * that uses _ViewModel.
  */
-using MelroLix.Code;
 using MelroLix.ViewModels;
 using System;
 using System.Drawing;
@@ -164,7 +163,7 @@ namespace MelroLix
                 AlarmLevel level;
                 string message;
 
-                if (result.State == ResultState.Successful)
+                if (result.State == ActionState.Success)
                 {
                     source = AlarmSource.InputDataModify;
                     level = AlarmLevel.Information;
@@ -235,7 +234,7 @@ namespace MelroLix
                 AlarmLevel level;
                 string message;
 
-                if (result.State == ResultState.Successful)
+                if (result.State == ActionState.Success)
                 {
                     source = AlarmSource.InputDataModify;
                     level = AlarmLevel.Information;
@@ -275,7 +274,7 @@ namespace MelroLix
                 AlarmLevel level;
                 string message;
 
-                if (result.State == ResultState.Successful)
+                if (result.State == ActionState.Success)
                 {
                     source = AlarmSource.InputDataModify;
                     level = AlarmLevel.Information;
@@ -320,7 +319,7 @@ namespace MelroLix
                             AlarmLevel level;
                             string message;
 
-                            if (result.State == ResultState.Successful)
+                            if (result.State == ActionState.Success)
                             {
                                 // A unit is removed from the data-connection settings only after
                                 // the view model has removed it, which keeps the settings in line
@@ -385,7 +384,7 @@ namespace MelroLix
                         AlarmLevel level;
                         string message;
 
-                        if (result.State == ResultState.Successful)
+                        if (result.State == ActionState.Success)
                         {
                             source = AlarmSource.InputDataModify;
                             level = AlarmLevel.Information;
@@ -478,7 +477,7 @@ namespace MelroLix
                             allItems++;
 
                             IndoorUnit item = IndoorUnit.Substitute(buildingSelect.BuildingId, tokens);
-                            if (item != null && _ViewModel.Add(item).State == ResultState.Successful)
+                            if (item != null && _ViewModel.Add(item).State == ActionState.Success)
                                 importedItems++;
                         }
                     }

@@ -26,7 +26,7 @@ namespace MelroLix
             _MeterId = meterId;
             _MeterKind = ZeroEnergy.Core.GetMeterKind(meterId);
 
-            if (MeterKind != ZeroEnergy.MeterKind.Unknow)
+            if (MeterKind != ZeroEnergy.MeterKind.None)
             {
                 Title = ZeroEnergy.Core.GetMeterName(meterId);
                 InitializeOptions();

@@ -9,6 +9,7 @@
  */
 using Renmevik.Drivers;
 using System;
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace MelroLix

@@ -12,7 +12,6 @@ using System.Linq;
 using System.Data;
 using System.Drawing;
 using Renmevik.Drivers.Bacnet;
-using MelroLix.HVAC;
 using MelroLix.ZeroEnergy;
 
 namespace MelroLix

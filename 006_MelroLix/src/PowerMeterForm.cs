@@ -147,7 +147,7 @@ namespace MelroLix
                 string message;
                 ActionResult actionResult = _viewModel.Add(powerMeter);
 
-                if (actionResult.State == ActionResultState.Success)
+                if (actionResult.State == ActionState.Success)
                 {
                     source = AlarmSource.InputDataModify;
                     level = AlarmLevel.Information;
@@ -220,7 +220,7 @@ namespace MelroLix
                 string message;
                 ActionResult actionResult = _viewModel.Add(editForm.PowerMeter);
 
-                if (actionResult.State == ActionResultState.Success)
+                if (actionResult.State == ActionState.Success)
                 {
                     source = AlarmSource.InputDataModify;
                     level = AlarmLevel.Information;
@@ -257,7 +257,7 @@ namespace MelroLix
                 string message;
                 ActionResult actionResult = _viewModel.Edit(editForm.PowerMeter);
 
-                if (actionResult.State == ActionResultState.Success)
+                if (actionResult.State == ActionState.Success)
                 {
                     source = AlarmSource.InputDataModify;
                     level = AlarmLevel.Information;
@@ -302,7 +302,7 @@ namespace MelroLix
                         {
                             ActionResult actionResult = _viewModel.Remove(powerMeter.PowerMeterId);
 
-                            if (actionResult.State == ActionResultState.Success)
+                            if (actionResult.State == ActionState.Success)
                             {
                                 // The meter id is dropped from the data connection settings only
                                 // after the view model removal has succeeded.
@@ -365,7 +365,7 @@ namespace MelroLix
 
                         ActionResult actionResult = _viewModel.Add(newPowerMeter);
 
-                        if (actionResult.State == ActionResultState.Success)
+                        if (actionResult.State == ActionState.Success)
                         {
                             source = AlarmSource.InputDataModify;
                             level = AlarmLevel.Information;
@@ -469,7 +469,7 @@ namespace MelroLix
                             {
                                 ActionResult result = _viewModel.Add(powerMeter);
 
-                                if (result.State == ActionResultState.Success)
+                                if (result.State == ActionState.Success)
                                     putInliers++;
                             }
                             // Pauses the UI thread for 50 ms per row, so a file with 200 rows

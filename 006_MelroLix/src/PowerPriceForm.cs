@@ -9,9 +9,6 @@
 #region using
 
 using MelroLix.ViewModels;
-using MelroLix.Util;
-using Log.Util;
-using Message.Util;
 using System;
 using System.Collections.Generic;
 using System.Data.Entity;
@@ -20,8 +17,6 @@ using System.Data.Entity.Validation;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using RalneVoClassLibrary;
-using CommonExt.Languages;
 
 using MelroLix.Properties;
 
@@ -179,7 +174,7 @@ namespace MelroLix
                 string message;
 
                 var result = _viewModel.Add(powerPrice);
-                if (result.State == ViewModels.ActionState.Valid)
+                if (result.State == ViewModels.ActionState.Success)
                 {
                     source = AlarmSource.InputDataModify;
                     level = AlarmLevel.Information;
@@ -292,7 +287,7 @@ namespace MelroLix
 
                 var result = _viewModel.Add(powerPriceEditForm.PowerPrice);
 
-                if (result.State == ActionState.Valid)
+                if (result.State == ActionState.Success)
                 {
                     source = AlarmSource.InputDataModify;
                     level = AlarmLevel.Information;
@@ -336,7 +331,7 @@ namespace MelroLix
 
                 var result = _viewModel.Edit(powerPriceEditForm.PowerPrice);
 
-                if (result.State == ActionState.Valid)
+                if (result.State == ActionState.Success)
                 {
                     source = AlarmSource.InputDataModify;
                     level = AlarmLevel.Information;
@@ -383,7 +378,7 @@ namespace MelroLix
                         {
                             var result = _viewModel.Remove(item.BuildingId, item.BillingYear);
 
-                            if (result.State == ActionState.Valid)
+                            if (result.State == ActionState.Success)
                             {
                                 source = AlarmSource.InputDataModify;
                                 level = AlarmLevel.Information;
@@ -445,7 +440,7 @@ namespace MelroLix
 
                         var result = _viewModel.Add(tempPowerPrice);
 
-                        if (result.State == ActionState.Valid)
+                        if (result.State == ActionState.Success)
                         {
                             source = AlarmSource.InputDataModify;
                             level = AlarmLevel.Information;

@@ -8,7 +8,6 @@
  * column header.
  */
 using MelroLix.ViewModels;
-using MelroLix.Wrappers;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -128,7 +127,7 @@ namespace MelroLix
                 AlarmSource source;
                 AlarmLevel level;
                 string message;
-                if (_result.State == ActionState.Ok)
+                if (_result.State == ActionState.Success)
                 {
                     source = AlarmSource.InputDataModify;
                     level = AlarmLevel.Information;
@@ -197,7 +196,7 @@ namespace MelroLix
                 AlarmSource source;
                 AlarmLevel level;
                 string message;
-                if (response.State == ActionState.Ok)
+                if (response.State == ActionState.Success)
                 {
                     source = AlarmSource.InputDataModify;
                     level = AlarmLevel.Information;
@@ -228,7 +227,7 @@ namespace MelroLix
                 AlarmSource source;
                 AlarmLevel level;
                 string message;
-                if (response.State == ActionState.Ok)
+                if (response.State == ActionState.Success)
                 {
                     source = AlarmSource.InputDataModify;
                     level = AlarmLevel.Information;
@@ -275,7 +274,7 @@ namespace MelroLix
                             AlarmSource source;
                             AlarmLevel level;
                             string message;
-                            if (_result.State == ActionState.Ok)
+                            if (_result.State == ActionState.Success)
                             {
                                 source = AlarmSource.InputDataModify;
                                 level = AlarmLevel.Information;

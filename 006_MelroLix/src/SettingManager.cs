@@ -84,7 +84,7 @@ namespace MelroLix
 
                     switch (settingsState)
                     {
-                        case SettingsState.Success:
+                        case SettingsState.Normal:
                             Loaded?.Invoke(this, new EventArgs());
                             break;
                         case SettingsState.DatabaseError:

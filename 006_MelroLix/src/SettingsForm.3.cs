@@ -16,7 +16,6 @@ using Renmevik.Drivers;
 using Renmevik.Drivers.Bacnet;
 using Renmevik.Drivers.LightStar;
 using System.Security.Cryptography.X509Certificates;
-using Renmevik.Util;
 using System.Net.Http.Headers;
 
 namespace MelroLix

@@ -13,14 +13,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.Win32.TaskScheduler;
-using Renmevik.Data.Mysql;
-using Renmevik.Util;
-using Renmevik.ObjectListViewExt;
-using Renmevik.FileIO;
-using Renmevik.Drivers.Device;
-using Renmevik.PntNodeEditor;
-using Renmevik.PntMessageBox;
-using Renmevik.CustomControl;
 
 
 namespace MelroLix

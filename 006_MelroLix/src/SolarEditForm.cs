@@ -6,7 +6,6 @@
  * keeps the form open through FormClosing. This is how Continue saves one entry, raises
  * RaiseContinueEvent and clears the form for the next entry.
  */
-using Renmevik.Common.License;
 using System;
 using System.ComponentModel;
 using System.Data;

@@ -9,7 +9,6 @@
  * from that view model. Export writes the data from the latest view model and period.
  */
 using MelroLix.ViewModels;
-using PntMessageBox;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

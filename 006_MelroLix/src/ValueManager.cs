@@ -11,7 +11,6 @@ using System.Linq;
 using System.IO;
 using System.IO.Ports;
 using System.Threading.Tasks;
-using Renmevik.Helpers;
 using Renmevik.Drivers;
 using Renmevik.Drivers.LGElectronics;
 using Renmevik.Drivers.BeldeLia;

@@ -138,7 +138,7 @@ namespace MelroLix
                 AlarmLevel alarmLevel;
 
                 string message;
-                if (actionResult.State == ResultState.Same)
+                if (actionResult.State == ActionState.Success)
                 {
                     alarmSource = AlarmSource.InputDataModify;
                     alarmLevel = AlarmLevel.Information;
@@ -201,7 +201,7 @@ namespace MelroLix
                 string message;
                 // Same is taken as success, and any other state is treated as a failure whose
                 // message is shown and logged.
-                if (actionResult.State == ResultState.Same)
+                if (actionResult.State == ActionState.Success)
                 {
                     alarmSource = AlarmSource.InputDataModify;
                     alarmLevel = AlarmLevel.Information;
@@ -241,7 +241,7 @@ namespace MelroLix
                 AlarmLevel alarmLevel;
 
                 string message;
-                if (actionResult.State == ResultState.Same)
+                if (actionResult.State == ActionState.Success)
                 {
                     alarmSource = AlarmSource.InputDataModify;
                     alarmLevel = AlarmLevel.Information;
@@ -288,7 +288,7 @@ namespace MelroLix
                         {
                             var actionResult = _viewModel.Remove(term.WaterMeterId);
 
-                            if (actionResult.State == ResultState.Same)
+                            if (actionResult.State == ActionState.Success)
                             {
                                 // A removed meter is also taken out of the data connection
                                 // settings; when the removal fails, the settings keep it.
@@ -351,7 +351,7 @@ namespace MelroLix
                         WaterMeter dupWaterMeter = waterMeter.Duplicate($"수도량계 {rand.Next(1000, 9999)}");
                         var actionResult = _viewModel.Add(dupWaterMeter);
 
-                        if (actionResult.State == ResultState.Same)
+                        if (actionResult.State == ActionState.Success)
                         {
                             alarmSource = AlarmSource.InputDataModify;
                             alarmLevel = AlarmLevel.Information;

@@ -127,6 +127,7 @@ namespace Renmevik.Drivers.Rentetro
 
         protected override void BeforeStartPolling()
         {            
+            this.ModbusDataRead -= this.Yten_ModbusDataRead;
             this.ModbusDataRead += this.Yten_ModbusDataRead;
         }
 

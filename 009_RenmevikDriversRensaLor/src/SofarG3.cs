@@ -112,7 +112,7 @@ namespace Renmevik.Drivers.RensaLor
             // indexes too.
             Sequence.Add(new ModbusReadFrame()
             {
-                ReadType = ModbusReadType.HoldingRegisters,
+                ReadType = ModbusReadType.HoldingRegister,
                 StartAddress = 1668,
                 Quantity = 24,
             });
@@ -122,6 +122,7 @@ namespace Renmevik.Drivers.RensaLor
         {
             // Because the subscription is made here rather than in the constructor, responses are
             // decoded only once polling begins.
+            ModbusDataRead -= SofarG3_ModbusDataRead;
             ModbusDataRead += SofarG3_ModbusDataRead;
         }
 

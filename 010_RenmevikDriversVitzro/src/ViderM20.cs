@@ -106,14 +106,14 @@ namespace Renmevik.Drivers.Vitzro
         {
             base.Sequence.Add(new ModbusReadFrame()
             {
-                ReadType = ModbusReadType.ReadInputRegisters,
+                ReadType = ModbusReadType.InputRegister,
                 StartAddress = 0,
                 Quantity = 54
             });
 
             base.Sequence.Add(new ModbusReadFrame()
             {
-                ReadType = ModbusReadType.ReadInputRegisters,
+                ReadType = ModbusReadType.InputRegister,
                 StartAddress = 70,
                 Quantity = 48
             });
@@ -121,6 +121,7 @@ namespace Renmevik.Drivers.Vitzro
 
         protected override void BeforeStartPolling()
         {
+            base.ModbusDataRead -= new ModbusDataReadHandler(ViderM20_ModbusDataRead);
             base.ModbusDataRead += new ModbusDataReadHandler(ViderM20_ModbusDataRead);
         }
 

@@ -92,7 +92,7 @@ namespace Renmevik.Drivers.Vitzro
         {
             base.Sequence.Add(new ModbusReadFrame()
             {
-                ReadType = ModbusReadType.ReadInputRegisters,
+                ReadType = ModbusReadType.InputRegister,
                 StartAddress = 0,
                 Quantity = 36
             });
@@ -100,6 +100,7 @@ namespace Renmevik.Drivers.Vitzro
 
         protected override void BeforeStartPolling()
         {
+            base.ModbusDataRead -= new ModbusDataReadHandler(ViderM4_ModbusDataRead);
             base.ModbusDataRead += new ModbusDataReadHandler(ViderM4_ModbusDataRead);
         }
 

@@ -135,28 +135,28 @@ namespace Renmevik.Drivers.Vitzro
         {
             base.Sequence.Add(new ModbusReadFrame()
             {
-                ReadType = ModbusReadType.ReadInputRegisters,
+                ReadType = ModbusReadType.InputRegister,
                 StartAddress = 0,
                 Quantity = 74
             });
 
             base.Sequence.Add(new ModbusReadFrame()
             {
-                ReadType = ModbusReadType.ReadInputRegisters,
+                ReadType = ModbusReadType.InputRegister,
                 StartAddress = 1280, // 0x0500
                 Quantity = 48
             });
 
             base.Sequence.Add(new ModbusReadFrame()
             {
-                ReadType = ModbusReadType.ReadInputRegisters,
+                ReadType = ModbusReadType.InputRegister,
                 StartAddress = 2560, // 0x0A00
                 Quantity = 48
             });
 
             base.Sequence.Add(new ModbusReadFrame()
             {
-                ReadType = ModbusReadType.ReadInputRegisters,
+                ReadType = ModbusReadType.InputRegister,
                 StartAddress = 2816, // 0x0B00
                 Quantity = 18
             });
@@ -164,6 +164,7 @@ namespace Renmevik.Drivers.Vitzro
 
         protected override void BeforeStartPolling()
         {
+            base.ModbusDataRead -= new ModbusDataReadHandler(Vipam3000fi_ModbusDataRead);
             base.ModbusDataRead += new ModbusDataReadHandler(Vipam3000fi_ModbusDataRead);
         }
 

@@ -109,6 +109,7 @@ namespace Renmevik.Drivers.Vitzro
 
         protected override void BeforeStartPolling()
         {
+            ModbusDataRead -= Vipam3300c_ModbusDataRead;
             ModbusDataRead += Vipam3300c_ModbusDataRead;
         }
 

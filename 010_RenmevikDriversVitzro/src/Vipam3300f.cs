@@ -216,11 +216,11 @@ namespace Renmevik.Drivers.Vitzro
         }
 
         /// <summary>
-        /// Each call adds another subscription. Calling this twice would make every reply be parsed
-        /// twice until the finalizer removes one.
+        /// Removing first keeps a single subscription when polling starts again.
         /// </summary>
         protected override void BeforeStartPolling()
         {
+            ModbusDataRead -= Vipam3300f_ModbusDataRead;
             ModbusDataRead += Vipam3300f_ModbusDataRead;
         }
 

@@ -125,6 +125,7 @@ namespace Renmevik.Drivers.Vitzro
 
         protected override void BeforeStartPolling()
         {
+            ModbusDataRead -= Vipam3500_ModbusDataRead;
             ModbusDataRead += Vipam3500_ModbusDataRead;
         }
 

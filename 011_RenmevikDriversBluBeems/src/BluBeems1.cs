@@ -120,7 +120,7 @@ namespace Renmevik.Drivers.BluBeems
             // up to register 59, which is why 60 registers are requested.
             Sequence.Add(new ModbusReadFrame
             {
-                ReadType = ModbusReadType.ReadHoldingRegisters,
+                ReadType = ModbusReadType.HoldingRegister,
                 StartAddress = 0,
                 Quantity = 60
             });
@@ -132,6 +132,7 @@ namespace Renmevik.Drivers.BluBeems
         {
             // The handler is attached only here, so register blocks are decoded only after polling
             // has been started. The finalizer removes this subscription.
+            ModbusDataRead -= BluBeems1_ModbusDataRead;
             ModbusDataRead += BluBeems1_ModbusDataRead;
         }
 

@@ -220,14 +220,14 @@ namespace Renmevik.Drivers.BluBeems
             // 2 registers = 24.
             Sequence.Add(new ModbusReadFrame
             {
-                ReadType = ModbusReadType.ReadHoldingRegisters,
+                ReadType = ModbusReadType.HoldingRegister,
                 StartAddress = 0,
                 Quantity = 24
             });
             // Registers 48 to 53, decoded by SetVoltage.
             Sequence.Add(new ModbusReadFrame
             {
-                ReadType = ModbusReadType.ReadHoldingRegisters,
+                ReadType = ModbusReadType.HoldingRegister,
                 StartAddress = 48,
                 Quantity = 6
             });
@@ -235,21 +235,21 @@ namespace Renmevik.Drivers.BluBeems
             // as the energy block.
             Sequence.Add(new ModbusReadFrame
             {
-                ReadType = ModbusReadType.ReadHoldingRegisters,
+                ReadType = ModbusReadType.HoldingRegister,
                 StartAddress = 60,
                 Quantity = 24
             });
             // Registers 108 to 131, the per-phase power factors.
             Sequence.Add(new ModbusReadFrame
             {
-                ReadType = ModbusReadType.ReadHoldingRegisters,
+                ReadType = ModbusReadType.HoldingRegister,
                 StartAddress = 108,
                 Quantity = 24
             });
             // Registers 156 to 179, the per-phase active power.
             Sequence.Add(new ModbusReadFrame
             {
-                ReadType = ModbusReadType.ReadHoldingRegisters,
+                ReadType = ModbusReadType.HoldingRegister,
                 StartAddress = 156,
                 Quantity = 24
             });
@@ -258,19 +258,19 @@ namespace Renmevik.Drivers.BluBeems
             // active power from 332.
             Sequence.Add(new ModbusReadFrame
             {
-                ReadType = ModbusReadType.ReadHoldingRegisters,
+                ReadType = ModbusReadType.HoldingRegister,
                 StartAddress = 300,
                 Quantity = 8
             });
             Sequence.Add(new ModbusReadFrame
             {
-                ReadType = ModbusReadType.ReadHoldingRegisters,
+                ReadType = ModbusReadType.HoldingRegister,
                 StartAddress = 316,
                 Quantity = 8
             });
             Sequence.Add(new ModbusReadFrame
             {
-                ReadType = ModbusReadType.ReadHoldingRegisters,
+                ReadType = ModbusReadType.HoldingRegister,
                 StartAddress = 332,
                 Quantity = 8
             });
@@ -281,6 +281,7 @@ namespace Renmevik.Drivers.BluBeems
         {
             // The handler is attached only here, so no block is decoded before polling starts. The
             // finalizer removes this subscription.
+            ModbusDataRead -= BluBeems4_ModbusDataRead;
             ModbusDataRead += BluBeems4_ModbusDataRead;
         }
 

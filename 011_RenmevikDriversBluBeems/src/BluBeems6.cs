@@ -186,23 +186,24 @@ namespace Renmevik.Drivers.BluBeems
         /// </summary>
         protected override void InitializeSequence()
         {
-            Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.Holding, StartAddress = 0, Quantity = 36 });
+            Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.HoldingRegister, StartAddress = 0, Quantity = 36 });
             // Only six registers, or three values, which SetVoltage copies to all six channels.
-            Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.Holding, StartAddress = 48, Quantity = 6 });
-            Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.Holding, StartAddress = 60, Quantity = 36 });
-            Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.Holding, StartAddress = 108, Quantity = 36 });
-            Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.Holding, StartAddress = 156, Quantity = 36 });
+            Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.HoldingRegister, StartAddress = 48, Quantity = 6 });
+            Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.HoldingRegister, StartAddress = 60, Quantity = 36 });
+            Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.HoldingRegister, StartAddress = 108, Quantity = 36 });
+            Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.HoldingRegister, StartAddress = 156, Quantity = 36 });
             // Each of the last three frames carries one value per channel, for channels 1 to 6.
-            Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.Holding, StartAddress = 300, Quantity = 12 });
-            Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.Holding, StartAddress = 316, Quantity = 12 });
-            Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.Holding, StartAddress = 332, Quantity = 12 });
+            Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.HoldingRegister, StartAddress = 300, Quantity = 12 });
+            Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.HoldingRegister, StartAddress = 316, Quantity = 12 });
+            Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.HoldingRegister, StartAddress = 332, Quantity = 12 });
         }
 
         /// <summary>
-        /// Each call adds another subscription, and every subscription decodes each frame again.
+        /// Removing first keeps a single subscription when polling starts again.
         /// </summary>
         protected override void BeforeStartPolling()
         {
+            ModbusDataRead -= BluBeems6_ModbusDataRead;
             ModbusDataRead += BluBeems6_ModbusDataRead;
         }
 

@@ -269,27 +269,28 @@ namespace Renmevik.Drivers.BluBeems
         {
             // 48 registers are 24 floats, 8 channels × 3 phases at two registers per value;
             // current, power factor and active power use the same size.
-            Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.ReadHoldingRegister, StartAddress = 0, Quantity = 48 });
+            Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.HoldingRegister, StartAddress = 0, Quantity = 48 });
             // Only 6 registers, three floats, one per phase; SetVoltage copies these three values
             // into every channel.
-            Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.ReadHoldingRegister, StartAddress = 48, Quantity = 6 });
-            Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.ReadHoldingRegister, StartAddress = 60, Quantity = 48 });
-            Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.ReadHoldingRegister, StartAddress = 108, Quantity = 48 });
-            Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.ReadHoldingRegister, StartAddress = 156, Quantity = 48 });
+            Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.HoldingRegister, StartAddress = 48, Quantity = 6 });
+            Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.HoldingRegister, StartAddress = 60, Quantity = 48 });
+            Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.HoldingRegister, StartAddress = 108, Quantity = 48 });
+            Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.HoldingRegister, StartAddress = 156, Quantity = 48 });
             // 16 registers are 8 floats, one per channel; the frames at 316 and 332 use the same
             // layout.
-            Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.ReadHoldingRegister, StartAddress = 300, Quantity = 16 });
-            Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.ReadHoldingRegister, StartAddress = 316, Quantity = 16 });
-            Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.ReadHoldingRegister, StartAddress = 332, Quantity = 16 });
+            Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.HoldingRegister, StartAddress = 300, Quantity = 16 });
+            Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.HoldingRegister, StartAddress = 316, Quantity = 16 });
+            Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.HoldingRegister, StartAddress = 332, Quantity = 16 });
         }
 
         /// <summary>
         /// Subscribing here rather than in the constructor means a driver that never starts
-        /// polling, including a fresh clone, has no handler attached; each call adds one more
-        /// subscription, and the handler then runs once per subscription for every frame.
+        /// polling, including a fresh clone, has no handler attached; removing
+        /// first keeps a single subscription when polling starts again.
         /// </summary>
         protected override void BeforeStartPolling()
         {
+            ModbusDataRead -= BluBeems8_ModbusDataRead;
             ModbusDataRead += BluBeems8_ModbusDataRead;
         }
 

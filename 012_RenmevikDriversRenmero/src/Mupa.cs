@@ -155,6 +155,7 @@ namespace Renmevik.Drivers.Renmero
         {
             // Without this subscription, responses still arrive but MeasureValue keeps its initial
             // zeros.
+            ModbusDataRead -= Mupa_ModbusDataRead;
             ModbusDataRead += Mupa_ModbusDataRead;
         }
 

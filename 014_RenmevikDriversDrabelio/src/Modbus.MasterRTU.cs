@@ -490,13 +490,14 @@ namespace Renmevik.Drivers.Drabelio
         {
             // Reads 26 words for 25 points because TotalYield takes two registers. Addresses 0 to
             // 25 line up with the registers[0] to registers[25] that SetData reads.
-            this.Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.HoldingRegisters, StartAddress = 0, Quantity = 26 });
+            this.Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.HoldingRegister, StartAddress = 0, Quantity = 26 });
         }
 
         protected override void BeforeStartPolling()
         {
             // Subscribes each time polling starts, so the handler runs on every response for as
             // long as it stays attached.
+            this.ModbusDataRead -= this.DrabelioRtu_ModbusDataRead;
             this.ModbusDataRead += this.DrabelioRtu_ModbusDataRead;
         }
 

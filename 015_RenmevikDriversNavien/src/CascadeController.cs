@@ -94,13 +94,14 @@ namespace Renmevik.Drivers.Navien
             // insertion here must be mirrored there. The quantities set how long each reply array
             // is: 34 registers cover indices 1 to 33 read by SetHeatingData, and 16 cover index 15
             // read by SetHotWaterSupplyData.
-            Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.ReadInputRegisters, StartAddress = 0x0000, Quantity = 34 });
-            Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.ReadCoils, StartAddress = 0x0040, Quantity = 32 });
-            Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.ReadInputRegisters, StartAddress = 0x0BB8, Quantity = 16 });
-            Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.ReadCoils, StartAddress = 0x0BC8, Quantity = 16 });
+            Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.InputRegister, StartAddress = 0x0000, Quantity = 34 });
+            Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.Coil, StartAddress = 0x0040, Quantity = 32 });
+            Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.InputRegister, StartAddress = 0x0BB8, Quantity = 16 });
+            Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.Coil, StartAddress = 0x0BC8, Quantity = 16 });
         }
         protected override void BeforeStartPolling()
         {
+            ModbusDataRead -= new ModbusDataReadHandler(CascadeController_ModbusDataRead);
             ModbusDataRead += new ModbusDataReadHandler(CascadeController_ModbusDataRead);
         }
 

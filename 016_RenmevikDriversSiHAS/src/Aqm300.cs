@@ -231,6 +231,7 @@ namespace Renmevik.Drivers.SiHAS
         protected override void BeforeStartPolling()
         {
             // The handler is attached only when polling starts, so no readings change before then.
+            this.ModbusDataRead -= Aqm300_ModbusDataRead;
             this.ModbusDataRead += Aqm300_ModbusDataRead;
         }
 

@@ -115,10 +115,11 @@ namespace Renmevik.Drivers.Ekos
 		}
 		protected override void InitializeSequence()
 		{
-			Sequence.Add(new ModbusReadFrame() { ReadType = ModbusReadType.HoldingRegisters, StartAddress = 34, Quantity = 64 });
+			Sequence.Add(new ModbusReadFrame() { ReadType = ModbusReadType.HoldingRegister, StartAddress = 34, Quantity = 64 });
 		}
 		protected override void BeforeStartPolling()
 		{
+			ModbusDataRead -= EkSeries_ModbusDataRead;
 			ModbusDataRead += EkSeries_ModbusDataRead;
 		}
 		private void EkSeries_ModbusDataRead(object sender, ModbusDataReadEventArgs e)

@@ -178,6 +178,7 @@ namespace Renmevik.Drivers.BluEco
 		/// </summary>
 		protected override void BeforeStartPolling()
 		{
+			ModbusDataRead -= new ModbusDataReadHandler(CO_ModbusDataRead);
 			ModbusDataRead += new ModbusDataReadHandler(CO_ModbusDataRead);
 		}
 

@@ -177,6 +177,7 @@ namespace Renmevik.Drivers.BluEco
 		/// </summary>
 		protected override void BeforeStartPolling()
 		{
+			ModbusDataRead -= new ModbusDataReadHandler(D100_ModbusDataRead);
 			ModbusDataRead += new ModbusDataReadHandler(D100_ModbusDataRead);
 		}
 

@@ -259,6 +259,7 @@ namespace Renmevik.Drivers.BluEco
 		/// </summary>
 		protected override void BeforeStartPolling()
 		{
+			ModbusDataRead -= new ModbusDataReadHandler(D200_ModbusDataRead);
 			ModbusDataRead += new ModbusDataReadHandler(D200_ModbusDataRead);
 		}
 

@@ -302,6 +302,7 @@ namespace Renmevik.Drivers.BluEco
 		/// </summary>
 		protected override void BeforeStartPolling()
 		{
+			ModbusDataRead -= new ModbusDataReadHandler(R250_ModbusDataRead);
 			ModbusDataRead += new ModbusDataReadHandler(R250_ModbusDataRead);
 		}
 

@@ -216,6 +216,7 @@ namespace Renmevik.Drivers.BluEco
 		/// </summary>
 		protected override void BeforeStartPolling()
 		{
+			ModbusDataRead -= new ModbusDataReadHandler(S150_ModbusDataRead);
 			ModbusDataRead += new ModbusDataReadHandler(S150_ModbusDataRead);
 		}
 

@@ -174,6 +174,7 @@ namespace Renmevik.Drivers.BluEco
 		/// </summary>
 		protected override void BeforeStartPolling()
 		{
+			ModbusDataRead -= new ModbusDataReadHandler(S50_ModbusDataRead);
 			ModbusDataRead += new ModbusDataReadHandler(S50_ModbusDataRead);
 		}
 

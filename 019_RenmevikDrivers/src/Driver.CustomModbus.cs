@@ -117,6 +117,7 @@ namespace Renmevik.Drivers
         protected override void BeforeStartPolling()
         {
             SequenceSynchronization();
+            ModbusDataRead -= CustomModbus_ModbusDataRead;
             ModbusDataRead += CustomModbus_ModbusDataRead;
         }
 

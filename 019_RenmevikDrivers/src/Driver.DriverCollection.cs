@@ -1,8 +1,8 @@
 /*
  * Holds drivers in a list where both DriverId and Name must be unique. Add and Insert refuse a
  * driver whose id or name is already present, and IsDuplicated checks a name against every entry
- * except one position so that renames can be validated. The explicit generic enumerator is what
- * lets the Guid and name lookups call LINQ Any on this collection. Update copies only Name and
+ * except one position so that renames can be validated. The public generic enumerator is what
+ * lets the Guid and name lookups call LINQ Any and foreach read IDriver on this collection. Update copies only Name and
  * Enabled into the entry already stored.
  */
 using System;
@@ -21,7 +21,7 @@ namespace Renmevik.Drivers
         /// Casts each stored item to IDriver, which gives CollectionBase a typed sequence for LINQ
         /// and foreach.
         /// </summary>
-        IEnumerator<IDriver> IEnumerable<IDriver>.GetEnumerator()
+        public new IEnumerator<IDriver> GetEnumerator()
         {
             foreach (IDriver driver in List)
             {

@@ -103,7 +103,7 @@ namespace Renmevik.Drivers
                 }
                 else if (Format == ModbusRegisterFormat.Int16)
                 {
-                    _Value = Convert.ToInt16(tmp[0]);
+                    _Value = unchecked((short)tmp[0]);
                     NotifyPropertyChanged("Value");
                 }
             }

@@ -11,7 +11,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO.BACnet;
-using System.IO.BACnet.Storage;
 using System.Linq;
 using System.Runtime.Serialization;
 using System.Threading;
@@ -318,7 +317,7 @@ namespace Renmevik.Drivers.Bacnet
                 ReadInterval = this.ReadInterval,
             };
 
-            foreach (var item in this._BacnetObjects)
+            foreach (BacnetObject item in this._BacnetObjects)
                 clone.BacnetObjects.Add(item.Clone());
 
             return clone;

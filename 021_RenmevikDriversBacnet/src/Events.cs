@@ -7,6 +7,10 @@ using System.IO.BACnet;
 
 namespace Renmevik.Drivers.Bacnet
 {
+    public delegate void IamRespondedEventHandler(object sender, IamRespondedEventArgs e);
+
+    public delegate void BacnetReadEventHandler(object sender, BacnetReadEventArgs e);
+
     public class IamRespondedEventArgs : EventArgs
     {
         private readonly BacnetAddress bacnetAddress;

@@ -111,7 +111,7 @@ namespace Renmevik.Drivers.Raltato
             // 15.
             base.Sequence.Add(new ModbusReadFrame()
             {
-                ReadType = ModbusReadType.AnalogInput,
+                ReadType = ModbusReadType.InputRegister,
                 StartAddress = 8000,
                 Quantity = 16
             });
@@ -119,6 +119,7 @@ namespace Renmevik.Drivers.Raltato
 
         protected override void BeforeStartPolling()
         {
+            base.ModbusDataRead -= Sf2200c_ModbusDataRead;
             base.ModbusDataRead += Sf2200c_ModbusDataRead;
         }
 

@@ -20,7 +20,7 @@ namespace Renmevik.Drivers.LGElectronics
 
         public List<IndoorUnitStatus> IndoorUnitStatuses { get; }
 
-        public AcpFive() : base("ACP5")
+        public AcpFive() : base("ACP5", 0)
         {
             RequestInterval = 500;
             IndoorUnitStatuses = new List<IndoorUnitStatus>();
@@ -82,6 +82,7 @@ namespace Renmevik.Drivers.LGElectronics
 
         protected override void BeforeStartPolling()
         {
+            ModbusDataRead -= AcpFive_ModbusDataRead;
             ModbusDataRead += AcpFive_ModbusDataRead;
         }
 
@@ -96,13 +97,13 @@ namespace Renmevik.Drivers.LGElectronics
             {
                 Sequence.Add(new ModbusReadFrame()
                 {
-                    ReadType = ModbusReadType.ReadCoils,
+                    ReadType = ModbusReadType.Coil,
                     StartAddress = unit.GetStartAddress(),
                     Quantity = CoilCount,
                 });
                 Sequence.Add(new ModbusReadFrame()
                 {
-                    ReadType = ModbusReadType.ReadHoldingRegisters,
+                    ReadType = ModbusReadType.HoldingRegister,
                     StartAddress = unit.GetStartAddress(),
                     Quantity = RegisterCount,
                 });
@@ -153,10 +154,10 @@ namespace Renmevik.Drivers.LGElectronics
                 {
                     switch (e.ReadFrame.ReadType)
                     {
-                        case ModbusReadType.ReadCoils:
+                        case ModbusReadType.Coil:
                             unit.UpdateValue(e.Coils);
                             return;
-                        case ModbusReadType.ReadHoldingRegisters:
+                        case ModbusReadType.HoldingRegister:
                             unit.UpdateValue(e.Registers);
                             return;
                         default:

@@ -6,8 +6,6 @@
  * reading and its label.
  */
 using System;
-using Renmevik.Drivers.Monitoring.Modbus;
-using Renmevik.Drivers.Products;
 
 namespace Renmevik.Drivers.TeltaRel
 {
@@ -126,11 +124,12 @@ namespace Renmevik.Drivers.TeltaRel
         protected override void InitializeSequence()
         {
             // The quantity of 26 must reach index 25, the highest index SetData reads.
-            Sequence.Add(new ModbusReadFrame() { ReadType = ModbusReadType.ReadInputRegister, StartAddress = 0, Quantity = 26 });
+            Sequence.Add(new ModbusReadFrame() { ReadType = ModbusReadType.InputRegister, StartAddress = 0, Quantity = 26 });
         }
 
         protected override void BeforeStartPolling()
         {
+            ModbusDataRead -= Wmup_ModbusDataRead;
             ModbusDataRead += Wmup_ModbusDataRead;
         }
 

@@ -121,7 +121,7 @@ namespace Renmevik.Drivers.LorlaVan
             // daily power, then three two-register values.
             Sequence.Add(new ModbusReadFrame
             {
-                ReadType = ModbusReadType.Input,
+                ReadType = ModbusReadType.InputRegister,
                 StartAddress = 0,
                 Quantity = 8
             });
@@ -129,6 +129,7 @@ namespace Renmevik.Drivers.LorlaVan
 
         protected override void BeforeStartPolling()
         {
+            ModbusDataRead -= LorlaVanSolar_ModbusDataRead;
             ModbusDataRead += LorlaVanSolar_ModbusDataRead;
         }
 

@@ -107,6 +107,7 @@ namespace Renmevik.Drivers.TalleTra
 
         protected override void BeforeStartPolling()
         {
+            base.ModbusDataRead -= Jufm_ModbusDataRead;
             base.ModbusDataRead += Jufm_ModbusDataRead;
         }
 

@@ -118,13 +118,14 @@ namespace Renmevik.Drivers.BeldeLia
             // decodes.
             Sequence.Add(new ModbusReadFrame
             {
-                ReadType = ModbusReadType.ReadHoldingRegisters, // Function Code = 03  Hexadecimal
+                ReadType = ModbusReadType.HoldingRegister, // Function Code = 03  Hexadecimal
                 StartAddress = 0x0000,
                 Quantity = 36,
             });
         }
         protected override void BeforeStartPolling()
         {
+            ModbusDataRead -= Tfm100p_ModbusDataRead;
             ModbusDataRead += Tfm100p_ModbusDataRead;
         }
         private void Tfm100p_ModbusDataRead(object sender, ModbusDataReadEventArgs e)

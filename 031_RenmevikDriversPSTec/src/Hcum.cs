@@ -140,7 +140,7 @@ namespace Renmevik.Drivers.PSTec {
         protected override void InitializeSequence() {
             // 0 레지스터부터 20 레지스터 읽기 프레임을 추가
             Sequence.Add(new ModbusReadFrame() {
-                ReadType = ModbusReadType.ReadSingleRegister,
+                ReadType = ModbusReadType.HoldingRegister,
                 StartAddress = 0,
                 Quantity = 20
             });
@@ -151,6 +151,7 @@ namespace Renmevik.Drivers.PSTec {
         /// </summary>
         protected override void BeforeStartPolling() {
             // ModbusDataRead 이벤트 핸들러 등록
+            this.ModbusDataRead -= new ModbusDataReadHandler(Hcum_ModbusDataRead);
             this.ModbusDataRead += new ModbusDataReadHandler(Hcum_ModbusDataRead);
         }
         #endregion

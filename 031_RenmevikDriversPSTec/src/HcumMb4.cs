@@ -159,7 +159,7 @@ namespace Renmevik.Drivers.PSTec
             {
                 Sequence.Add(new ModbusReadFrame()
                 {
-                    ReadType = ModbusReadType.ReadSingleRegister,
+                    ReadType = ModbusReadType.HoldingRegister,
                     StartAddress = address,
                     Quantity = 2
                 });

@@ -112,6 +112,7 @@ namespace Renmevik.Drivers.JalmeVio
 
 		protected override void BeforeStartPolling()
 		{
+			this.ModbusDataRead -= this.JalmeVioSystem_ModbusDataRead;
 			this.ModbusDataRead += this.JalmeVioSystem_ModbusDataRead;
 		}
 		#endregion

@@ -130,8 +130,8 @@ namespace Renmevik.Drivers.LSElectric
         /// </summary>
         protected override void BeforeStartPolling()
         {
-            // Each call subscribes again, and a second subscription would decode every reply
-            // twice.
+            // Removing first keeps a single subscription when polling starts again.
+            this.ModbusDataRead -= this.Gimac2_ModbusDataRead;
             this.ModbusDataRead += this.Gimac2_ModbusDataRead;
         }
 

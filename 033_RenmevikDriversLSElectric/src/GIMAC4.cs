@@ -13,6 +13,7 @@ namespace Renmevik.Drivers.LSElectric
     /// <summary>
     /// LS GIMAC-Ⅳ
     /// </summary>
+    [Serializable]
     public class Gimac4 : ModbusTcpDriver
     {
         /// <summary>
@@ -128,8 +129,8 @@ namespace Renmevik.Drivers.LSElectric
         /// </summary>
         protected override void BeforeStartPolling()
         {
-            // Calling this more than once would subscribe the handler again and decode each reply
-            // once per subscription.
+            // Removing first keeps a single subscription when polling starts again.
+            this.ModbusDataRead -= this.Gimac4_ModbusDataRead;
             this.ModbusDataRead += this.Gimac4_ModbusDataRead;
         }
 

@@ -130,8 +130,8 @@ namespace Renmevik.Drivers.LSElectric
         /// </summary>
         protected override void BeforeStartPolling()
         {
-            // Every call adds one more subscription, and each subscription decodes every reply
-            // again.
+            // Removing first keeps a single subscription when polling starts again.
+            this.ModbusDataRead -= this.Gipam1000DG_ModbusDataRead;
             this.ModbusDataRead += this.Gipam1000DG_ModbusDataRead;
         }
 

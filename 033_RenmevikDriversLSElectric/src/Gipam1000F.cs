@@ -122,7 +122,7 @@ namespace Renmevik.Drivers.LSElectric
             this.Sequence.Add(
                 new ModbusReadFrame()
                 {
-                    ReadType = ModbusReadType.HoldingRegisters,
+                    ReadType = ModbusReadType.HoldingRegister,
                     StartAddress = 1000,
                     Quantity = 58
                 });
@@ -132,7 +132,7 @@ namespace Renmevik.Drivers.LSElectric
             this.Sequence.Add(
                 new ModbusReadFrame()
                 {
-                    ReadType = ModbusReadType.HoldingRegisters,
+                    ReadType = ModbusReadType.HoldingRegister,
                     StartAddress = 1108,
                     Quantity = 18
                 });
@@ -144,6 +144,7 @@ namespace Renmevik.Drivers.LSElectric
         /// </summary>
         protected override void BeforeStartPolling()
         {
+            this.ModbusDataRead -= this.Gipam1000F_ModbusDataRead;
             this.ModbusDataRead += this.Gipam1000F_ModbusDataRead;
         }
 

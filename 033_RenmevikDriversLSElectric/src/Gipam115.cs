@@ -108,7 +108,7 @@ namespace Renmevik.Drivers.LSElectric
             this.Sequence.Add(
                 new ModbusReadFrame()
                 {
-                    ReadType = ModbusReadType.HoldingRegisters,
+                    ReadType = ModbusReadType.HoldingRegister,
                     StartAddress = 0,
                     Quantity = 38
                 });
@@ -119,6 +119,7 @@ namespace Renmevik.Drivers.LSElectric
         /// </summary>
         protected override void BeforeStartPolling()
         {
+            this.ModbusDataRead -= this.Gipam115_ModbusDataRead;
             this.ModbusDataRead += this.Gipam115_ModbusDataRead;
         }
         

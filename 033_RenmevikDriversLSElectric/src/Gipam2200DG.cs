@@ -111,7 +111,7 @@ namespace Renmevik.Drivers.LSElectric
             this.Sequence.Add(
                 new ModbusReadFrame()
                 {
-                    ReadType = ModbusReadType.HoldingRegisters,
+                    ReadType = ModbusReadType.HoldingRegister,
                     StartAddress = 0,
                     Quantity = 56
                 });
@@ -122,6 +122,7 @@ namespace Renmevik.Drivers.LSElectric
         /// </summary>
         protected override void BeforeStartPolling()
         {
+            this.ModbusDataRead -= this.Gipam2200DG_ModbusDataRead;
             this.ModbusDataRead += this.Gipam2200DG_ModbusDataRead;
         }
 

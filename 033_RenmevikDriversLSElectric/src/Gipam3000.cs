@@ -117,7 +117,7 @@ namespace Renmevik.Drivers.LSElectric
             this.Sequence.Add(
                 new ModbusReadFrame()
                 {
-                    ReadType = ModbusReadType.HoldingRegisters,
+                    ReadType = ModbusReadType.HoldingRegister,
                     StartAddress = 1000,
                     Quantity = 60
                 });
@@ -127,7 +127,7 @@ namespace Renmevik.Drivers.LSElectric
             this.Sequence.Add(
                 new ModbusReadFrame()
                 {
-                    ReadType = ModbusReadType.HoldingRegisters,
+                    ReadType = ModbusReadType.HoldingRegister,
                     StartAddress = 1126,
                     Quantity = 18
                 });
@@ -138,6 +138,7 @@ namespace Renmevik.Drivers.LSElectric
         /// </summary>
         protected override void BeforeStartPolling()
         {
+            this.ModbusDataRead -= this.Gipam3000_ModbusDataRead;
             this.ModbusDataRead += this.Gipam3000_ModbusDataRead;
         }
 

@@ -135,7 +135,7 @@ namespace Renmevik.Drivers.LSElectric
             this.Sequence.Add(
                 new ModbusReadFrame()
                 {
-                    ReadType = ModbusReadType.HoldingRegisters,
+                    ReadType = ModbusReadType.HoldingRegister,
                     StartAddress = 4000,
                     Quantity = 12
                 });
@@ -146,6 +146,7 @@ namespace Renmevik.Drivers.LSElectric
         /// </summary>
         protected override void BeforeStartPolling()
         {
+            this.ModbusDataRead -= this.HcumCdm_ModbusDataRead;
             this.ModbusDataRead += this.HcumCdm_ModbusDataRead;
         }
 

@@ -140,7 +140,7 @@ namespace Renmevik.Drivers.LSElectric
             this.Sequence.Add(
                 new ModbusReadFrame()
                 { 
-                    ReadType = ModbusReadType.HoldingRegisters,
+                    ReadType = ModbusReadType.HoldingRegister,
                     StartAddress = 4000,
                     Quantity = 14
                 });
@@ -151,6 +151,7 @@ namespace Renmevik.Drivers.LSElectric
         /// </summary>
         protected override void BeforeStartPolling()
         {
+            this.ModbusDataRead -= this.HcumDmAm_ModbusDataRead;
             this.ModbusDataRead += this.HcumDmAm_ModbusDataRead;
         }
 

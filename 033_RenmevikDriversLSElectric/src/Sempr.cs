@@ -107,7 +107,7 @@ namespace Renmevik.Drivers.LSElectric
             this.Sequence.Add(
                 new ModbusReadFrame()
                 {
-                    ReadType = ModbusReadType.HoldingRegisters,
+                    ReadType = ModbusReadType.HoldingRegister,
                     StartAddress = 0,
                     Quantity = 24
                 });
@@ -115,6 +115,7 @@ namespace Renmevik.Drivers.LSElectric
 
         protected override void BeforeStartPolling()
         {
+            this.ModbusDataRead -= this.Sempr_ModbusDataRead;
             this.ModbusDataRead += this.Sempr_ModbusDataRead;
         }
 

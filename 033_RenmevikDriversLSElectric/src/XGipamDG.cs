@@ -130,7 +130,7 @@ namespace Renmevik.Drivers.LSElectric
             // + k; SetElectricPower1 uses all indices 0 to 33.
             Sequence.Add(new ModbusReadFrame()
             {
-                ReadType = ModbusReadType.ReadInputRegisters,
+                ReadType = ModbusReadType.InputRegister,
                 StartAddress = 0x0022,
                 Quantity = 0x0022
             });
@@ -139,7 +139,7 @@ namespace Renmevik.Drivers.LSElectric
             // the last one, so a smaller Quantity would index past the array.
             Sequence.Add(new ModbusReadFrame()
             {
-                ReadType = ModbusReadType.ReadInputRegisters,
+                ReadType = ModbusReadType.InputRegister,
                 StartAddress = 0x00B6,
                 Quantity = 0x004E
             });
@@ -147,6 +147,7 @@ namespace Renmevik.Drivers.LSElectric
 
         protected override void BeforeStartPolling()
         {
+            ModbusDataRead -= new ModbusDataReadHandler(XgipamDG_ModbusDataRead);
             ModbusDataRead += new ModbusDataReadHandler(XgipamDG_ModbusDataRead);
         }
 

@@ -126,7 +126,7 @@ namespace Renmevik.Drivers.LSElectric
             // SetElectricPower1 reads indices 0 to 33, the whole block.
             Sequence.Add(new ModbusReadFrame()
             {
-                ReadType = ModbusReadType.ReadInputRegisters,
+                ReadType = ModbusReadType.InputRegister,
                 StartAddress = 0x0018,
                 Quantity = 0x0022
             });
@@ -135,7 +135,7 @@ namespace Renmevik.Drivers.LSElectric
             // this Quantity is the minimum it can handle.
             Sequence.Add(new ModbusReadFrame()
             {
-                ReadType = ModbusReadType.ReadInputRegisters,
+                ReadType = ModbusReadType.InputRegister,
                 StartAddress = 0x00A2,
                 Quantity = 0x004E
             });
@@ -143,6 +143,7 @@ namespace Renmevik.Drivers.LSElectric
 
         protected override void BeforeStartPolling()
         {
+            ModbusDataRead -= new ModbusDataReadHandler(XgipamF_ModbusDataRead);
             ModbusDataRead += new ModbusDataReadHandler(XgipamF_ModbusDataRead);
         }
 

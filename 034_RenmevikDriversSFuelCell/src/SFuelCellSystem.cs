@@ -102,7 +102,7 @@ namespace Renmevik.Drivers.SFuelCell
 		{
 			Sequence.Add(new ModbusReadFrame
 			{
-				ReadType = ModbusReadType.ReadInputRegisters,
+				ReadType = ModbusReadType.InputRegister,
 				StartAddress = 0,
 				Quantity = 19
 			});
@@ -110,6 +110,7 @@ namespace Renmevik.Drivers.SFuelCell
 
 		protected override void BeforeStartPolling()
 		{
+			ModbusDataRead -= SFuelCellSystem_ModbusDataRead;
 			ModbusDataRead += SFuelCellSystem_ModbusDataRead;
 		}
 

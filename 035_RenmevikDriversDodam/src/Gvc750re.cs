@@ -4,8 +4,6 @@
  * GetPointValue and GetPointName then expose the readings by index 0 to 7.
  */
 using System;
-using Renmevik.Drivers.Base;
-using Renmevik.Drivers.Devices;
 
 namespace Renmevik.Drivers.Dodam
 {
@@ -100,6 +98,7 @@ namespace Renmevik.Drivers.Dodam
 
         protected override void BeforeStartPolling()
         {
+            ModbusDataRead -= Gvc750re_ModbusDataRead;
             ModbusDataRead += Gvc750re_ModbusDataRead;
         }
 

@@ -121,7 +121,7 @@ namespace Renmevik.Drivers.PriviRix
             // Quantity 28 from address 0 covers exactly indices 0 to 27, which SetData reads.
             Sequence.Add(new ModbusReadFrame()
             {
-                ReadType = ModbusReadType.ReadInputRegisters,
+                ReadType = ModbusReadType.InputRegister,
                 StartAddress = (ushort)0,
                 Quantity = 28
             });
@@ -129,6 +129,7 @@ namespace Renmevik.Drivers.PriviRix
 
         protected override void BeforeStartPolling()
         {
+            ModbusDataRead -= NovelRtu_ModbusDataRead;
             ModbusDataRead += NovelRtu_ModbusDataRead;
         }
 

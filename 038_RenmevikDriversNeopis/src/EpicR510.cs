@@ -106,6 +106,7 @@ namespace Renmevik.Drivers.Neopis
 
         protected override void BeforeStartPolling()
         {
+            ModbusDataRead -= EpicR510_ModbusDataRead;
             ModbusDataRead += EpicR510_ModbusDataRead;
         }
 

@@ -101,6 +101,7 @@ namespace Renmevik.Drivers.Cyvaza
 
         protected override void BeforeStartPolling()
         {
+            ModbusDataRead -= Devc1400_ModbusDataRead;
             ModbusDataRead += Devc1400_ModbusDataRead;
         }
 

@@ -157,7 +157,7 @@ namespace Renmevik.Drivers.HyundaiElectric
         {
             Sequence.Add(new ModbusReadFrame
             {
-                ReadType = ModbusReadType.ReadHoldingRegisters,
+                ReadType = ModbusReadType.HoldingRegister,
                 StartAddress = 0,
                 Quantity = 92
             });
@@ -165,6 +165,7 @@ namespace Renmevik.Drivers.HyundaiElectric
 
         protected override void BeforeStartPolling()
         {
+            ModbusDataRead -= HgmapSE_ModbusDataRead;
             ModbusDataRead += HgmapSE_ModbusDataRead;
         }
 

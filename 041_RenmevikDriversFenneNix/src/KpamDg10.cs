@@ -104,10 +104,10 @@ namespace Renmevik.Drivers.FenneNix
         /// </summary>
         protected override void InitializeSequence()
         {
-            Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.ReadHoldingRegisters, StartAddress = 1000, Quantity = 42 });
-            Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.ReadHoldingRegisters, StartAddress = 1100, Quantity = 16 });
-            Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.ReadHoldingRegisters, StartAddress = 1200, Quantity = 36 });
-            Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.ReadHoldingRegisters, StartAddress = 1300, Quantity = 32 });
+            Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.HoldingRegister, StartAddress = 1000, Quantity = 42 });
+            Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.HoldingRegister, StartAddress = 1100, Quantity = 16 });
+            Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.HoldingRegister, StartAddress = 1200, Quantity = 36 });
+            Sequence.Add(new ModbusReadFrame { ReadType = ModbusReadType.HoldingRegister, StartAddress = 1300, Quantity = 32 });
         }
         /// <summary>
         /// The handler is attached here rather than in the constructor, so replies are decoded only
@@ -115,6 +115,7 @@ namespace Renmevik.Drivers.FenneNix
         /// </summary>
         protected override void BeforeStartPolling()
         {
+            ModbusDataRead -= KpamDg10_ModbusDataRead;
             ModbusDataRead += KpamDg10_ModbusDataRead;
         }
 

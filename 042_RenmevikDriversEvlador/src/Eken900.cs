@@ -140,7 +140,7 @@ namespace Renmevik.Drivers.Evlador
 			// make it read past the array.
 			Sequence.Add(new ModbusReadFrame()
 			{
-				ReadType = ModbusReadType.ReadInputRegisters,
+				ReadType = ModbusReadType.InputRegister,
 				StartAddress = 6,
 				Quantity = 22
 			});
@@ -153,6 +153,7 @@ namespace Renmevik.Drivers.Evlador
 		{
 			// Attaching here rather than in the constructor means readings only start to update
 			// once polling begins.
+			ModbusDataRead -= new ModbusDataReadHandler(Eken900_ModbusDataRead);
 			ModbusDataRead += new ModbusDataReadHandler(Eken900_ModbusDataRead);
 		}
 		#endregion

@@ -104,6 +104,7 @@ namespace Renmevik.Drivers.AlteNex
 
 		protected override void BeforeStartPolling()
 		{
+			this.ModbusDataRead -= this.Smtd_ModbusDataRead;
 			this.ModbusDataRead += this.Smtd_ModbusDataRead;
 		}
 

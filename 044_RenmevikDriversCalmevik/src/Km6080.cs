@@ -87,6 +87,7 @@ namespace Renmevik.Drivers.Calmevik
 
         protected override void BeforeStartPolling()
         {
+            ModbusDataRead -= Km6080_ModbusDataRead;
             ModbusDataRead += Km6080_ModbusDataRead;
         }
 

@@ -81,7 +81,7 @@ namespace Renmevik.Drivers.Lasee
             // energy total, matching the indexes SetData reads.
             Sequence.Add(new ModbusReadFrame()
             {
-                ReadType = ModbusReadType.InputRegisters,
+                ReadType = ModbusReadType.InputRegister,
                 StartAddress = 0x0,
                 Quantity = 0x3
             });
@@ -90,6 +90,7 @@ namespace Renmevik.Drivers.Lasee
         protected override void BeforeStartPolling()
         {
             // Subscribing here means values update only once polling has started.
+            ModbusDataRead -= new ModbusDataReadHandler(LaseeSolar_ModbusDataRead);
             ModbusDataRead += new ModbusDataReadHandler(LaseeSolar_ModbusDataRead);
         }
 

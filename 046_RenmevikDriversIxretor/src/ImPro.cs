@@ -124,8 +124,8 @@ namespace Renmevik.Drivers.Ixretor
 
         protected override void BeforeStartPolling()
         {
-            // Each call adds another subscription, so after repeated calls SetData runs once per
-            // subscription on every read.
+            // Removing first keeps a single subscription when polling starts again.
+            ModbusDataRead -= ImPro_ModbusDataRead;
             ModbusDataRead += ImPro_ModbusDataRead;
         }
 

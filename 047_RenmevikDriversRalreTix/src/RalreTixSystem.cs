@@ -113,7 +113,7 @@ namespace Renmevik.Drivers.RalreTix
             // register 0 is read but ignored.
             Sequence.Add(new ModbusReadFrame()
             {
-                ReadType = ModbusReadType.ReadInputRegisters,
+                ReadType = ModbusReadType.InputRegister,
                 StartAddress = 0,
                 Quantity = 9
             });
@@ -121,6 +121,7 @@ namespace Renmevik.Drivers.RalreTix
 
         protected override void BeforeStartPolling()
         {
+            ModbusDataRead -= RalreTixSystem_ModbusDataRead;
             ModbusDataRead += RalreTixSystem_ModbusDataRead;
         }
 

@@ -9,7 +9,6 @@
 using System;
 using System.Collections.Generic;
 using System.Threading;
-using MelroLix.ZeroEnergy.Control;
 
 namespace MelroLix.ViewModels
 {

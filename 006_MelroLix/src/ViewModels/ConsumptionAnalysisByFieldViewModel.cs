@@ -123,7 +123,7 @@ namespace MelroLix.ViewModels
             // Hourly covers a single day, compared with the day before and with the same day a
             // year earlier; a start of 10 May compares with 9 May and with 10 May of the prior
             // year.
-            if (_period == SearchPeriod.Hourly)
+            if (_period == SearchPeriod.Daily)
             {
                 DateTime previousTime = _fromTime.AddDays(-1);
                 DateTime pastTime = _fromTime.AddYears(-1);
@@ -284,7 +284,7 @@ namespace MelroLix.ViewModels
 
             DateTime dateTotal = _fromTime;
             // Series lengths and labels follow the same pattern as DataBinding for each period.
-            if (_period == SearchPeriod.Hourly)
+            if (_period == SearchPeriod.Daily)
             {
                 for (int i = 0; i < 96; i++)
                 {

@@ -86,11 +86,11 @@ namespace MelroLix.ViewModels
         {
             // Hourly covers one day, compared with the day before and with the same day a year
             // earlier.
-            if (_Period == SearchPeriod.Hourly)
+            if (_Period == SearchPeriod.Daily)
             {
                 DateTime previousTime = _FromTime.AddDays(-1);
                 DateTime pastTime = _FromTime.AddYears(-1);
-                _Consumption = new EnergyConsumptionByGroup(_FromTime.Year, _FromTime.Month, _FromTime.Day, _MeterGroupId, isShowConversionData: true);
+                _Consumption = new EnergyConsumptionByGroup(_FromTime.Year, _FromTime.Month, _FromTime.Day, _MeterGroupId, detail: true);
                 EnergyConsumptionByGroup previous = new EnergyConsumptionByGroup(previousTime.Year, previousTime.Month, previousTime.Day, _MeterGroupId, true);
                 EnergyConsumptionByGroup past = new EnergyConsumptionByGroup(pastTime.Year, pastTime.Month, pastTime.Day, _MeterGroupId, true);
                 
@@ -244,7 +244,7 @@ namespace MelroLix.ViewModels
             DateTime dateTotal = _FromTime;
             // Series lengths mirror DataBinding. Yearly fills no past points, and any other period
             // fills none at all.
-            if (_Period == SearchPeriod.Hourly)
+            if (_Period == SearchPeriod.Daily)
             {
                 for (int i = 0; i < 96; i++)
                 {

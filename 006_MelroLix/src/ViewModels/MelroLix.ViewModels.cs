@@ -149,7 +149,7 @@ namespace MelroLix.ViewModels
                 switch (kind)
                 {
                     case MeterKind.Power:
-                        if (point.ValueType == DataValueType.Watt)
+                        if (point.ValueType == DataValueType.WattHour)
                         {
                             Core.GetPowerRecords(fromTime, toTime, point.MeterId).ForEach(f =>
                             {
@@ -518,7 +518,7 @@ namespace MelroLix.ViewModels
                     EventLogs = db.EventLog.Where(w => w.EventTime >= condition.StartTime).Where(w => w.EventTime <= condition.EndTime).Where(w => w.Message.Contains(condition.Keyword)).OrderByDescending(w => w.EventTime).ToList();
 
                     // 로그 발생지가 정해지지 않았을 경우 검색조건에서 로그 발생지는 제거
-                    if (condition.AlarmSource != AlarmSource.AllEvents)
+                    if (condition.AlarmSource != AlarmSource.NotUse)
                     {
                         EventLogs = EventLogs.Where(w => w.Source == alarmSource).ToList();
                     }

@@ -9,7 +9,6 @@
  */
 using MelroLix.ZeroEnergy;
 using Renmevik.Drivers;
-using Renmevik.Schedule.DB;
 using System;
 using System.Collections.Generic;
 using System.Linq;

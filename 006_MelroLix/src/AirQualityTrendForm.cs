@@ -1,0 +1,121 @@
+/*
+ * Shows one air-quality meter's recorded values of one sensor over the chosen period, from
+ * AirQualityTrendViewModel. Sensors are chosen by their position in the meter's sensor list.
+ */
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
+using MelroLix.ViewModels;
+using MelroLix.ZeroEnergy;
+using MelroLix;
+
+namespace MelroLix.Pages
+{
+    public partial class AirQualityTrendForm : Form
+    {
+        /// <summary>
+        /// Built by each search; the chart, the summary and the table show its results.
+        /// </summary>
+        private AirQualityTrendViewModel _viewModel;
+
+        public AirQualityTrendForm()
+        {
+            InitializeComponent();
+            ChartHelper.PrepareAll(this);
+
+            // Items follow SearchPeriod: Daily, Monthly, Yearly, Period.
+            Periods.DataSource = Enum.GetValues(typeof(SearchPeriod));
+            Buildings.DataSource = Core.GetBuildings(true);
+            Sensors.DataSource = Enumerable.Range(0, 9).Select(i => "Sensors.Items" + (i == 0 ? string.Empty : i.ToString())).ToList();
+        }
+
+        private void AirQualityTrendForm_Shown(object sender, EventArgs e)
+        {
+            Searching();
+        }
+
+        private void AirQualityTrendForm_FormClosing(object sender, FormClosingEventArgs e)
+        {
+        }
+
+        private void Buildings_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (Buildings.SelectedValue is Guid buildingId)
+                Items.DataSource = AirQualityTrendViewModel.GetAirQualityMeters(buildingId);
+        }
+
+        private void Search_Click(object sender, EventArgs e)
+        {
+            Searching();
+        }
+
+        /// <summary>
+        /// Turns the chosen period into a half-open range: the day, month or year holding FromDate,
+        /// or FromDate to ToDate inclusive for Period.
+        /// </summary>
+        private void CalculateDateRange(out DateTime fromTime, out DateTime toTime)
+        {
+            var from = FromDate.Value.Date;
+            switch ((SearchPeriod)Periods.SelectedItem)
+            {
+                case SearchPeriod.Daily:
+                    fromTime = from;
+                    toTime = from.AddDays(1);
+                    break;
+                case SearchPeriod.Monthly:
+                    fromTime = new DateTime(from.Year, from.Month, 1);
+                    toTime = fromTime.AddMonths(1);
+                    break;
+                case SearchPeriod.Yearly:
+                    fromTime = new DateTime(from.Year, 1, 1);
+                    toTime = fromTime.AddYears(1);
+                    break;
+                default:
+                    fromTime = from;
+                    toTime = ToDate.Value.Date.AddDays(1);
+                    break;
+            }
+        }
+
+        private void Searching()
+        {
+            Chart.Series.Clear();
+            Summary.Text = string.Empty;
+
+            if (!(Buildings.SelectedValue is Guid buildingId && Items.SelectedValue is Guid itemId))
+                return;
+
+            CalculateDateRange(out DateTime fromTime, out DateTime toTime);
+            var period = (SearchPeriod)Periods.SelectedItem;
+            UseWaitCursor = true;
+            try
+            {
+                _viewModel = new AirQualityTrendViewModel(fromTime, toTime, itemId, Sensors.SelectedIndex);
+            }
+            finally
+            {
+                UseWaitCursor = false;
+            }
+
+            AddSeries(Translation.Entries, _viewModel.PointValues);
+            Summary.Text = string.Join("   ", new[]
+            {
+                $"{Translation.NumberOfValues}: {_viewModel.Count:N1}"
+            });
+            Table.DataSource = Chart.Series.Count > 0 ? _viewModel.PointValues : null;
+            ChartHelper.Prepare(Chart);
+        }
+
+        private void AddSeries(string name, List<DataValue> points)
+        {
+            if (points == null)
+                return;
+
+            var series = new Series(name + " (" + Chart.Series.Count + ")") { ChartType = SeriesChartType.Line, BorderWidth = 2 };
+            Chart.Series.Add(series);
+            series.Points.DataBind(points, "Name", "Value", null);
+        }
+    }
+}

@@ -1,0 +1,175 @@
+namespace MelroLix
+{
+    partial class DailyPlanEditForm
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+                components.Dispose();
+            base.Dispose(disposing);
+        }
+
+        /// <summary>
+        /// One row per input: a caption label on the left, the input on the right. OK carries
+        /// DialogResult.OK, Continue DialogResult.Retry and Cancel closes the dialog.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.label0 = new System.Windows.Forms.Label();
+            this.Buildings = new System.Windows.Forms.ComboBox();
+            this.label1 = new System.Windows.Forms.Label();
+            this.Energies = new System.Windows.Forms.ComboBox();
+            this.label2 = new System.Windows.Forms.Label();
+            this.TargetDate = new System.Windows.Forms.DateTimePicker();
+            this.label3 = new System.Windows.Forms.Label();
+            this.ReductionTarget = new System.Windows.Forms.NumericUpDown();
+            this.Continue = new System.Windows.Forms.Button();
+            this.OK = new System.Windows.Forms.Button();
+            this.Cancel = new System.Windows.Forms.Button();
+            ((System.ComponentModel.ISupportInitialize)(this.ReductionTarget)).BeginInit();
+            this.SuspendLayout();
+            // 
+            // label0
+            // 
+            this.label0.AutoSize = true;
+            this.label0.Location = new System.Drawing.Point(12, 18);
+            this.label0.Name = "label0";
+            this.label0.Text = string.Empty;
+            // 
+            // Buildings
+            // 
+            this.Buildings.Location = new System.Drawing.Point(170, 15);
+            this.Buildings.Name = "Buildings";
+            this.Buildings.Size = new System.Drawing.Size(250, 23);
+            this.Buildings.TabIndex = 0;
+            this.Buildings.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.Buildings.DisplayMember = "BuildingName";
+            this.Buildings.ValueMember = "BuildingId";
+            // 
+            // label1
+            // 
+            this.label1.AutoSize = true;
+            this.label1.Location = new System.Drawing.Point(12, 51);
+            this.label1.Name = "label1";
+            this.label1.Text = Translation.Consumption;
+            // 
+            // Energies
+            // 
+            this.Energies.Location = new System.Drawing.Point(170, 48);
+            this.Energies.Name = "Energies";
+            this.Energies.Size = new System.Drawing.Size(250, 23);
+            this.Energies.TabIndex = 1;
+            this.Energies.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.Energies.DisplayMember = "EnergySourceName";
+            this.Energies.ValueMember = "EnergySourceId";
+            // 
+            // label2
+            // 
+            this.label2.AutoSize = true;
+            this.label2.Location = new System.Drawing.Point(12, 84);
+            this.label2.Name = "label2";
+            this.label2.Text = Translation.Day;
+            // 
+            // TargetDate
+            // 
+            this.TargetDate.Location = new System.Drawing.Point(170, 81);
+            this.TargetDate.Name = "TargetDate";
+            this.TargetDate.Size = new System.Drawing.Size(250, 23);
+            this.TargetDate.TabIndex = 2;
+            this.TargetDate.Format = System.Windows.Forms.DateTimePickerFormat.Short;
+            // 
+            // label3
+            // 
+            this.label3.AutoSize = true;
+            this.label3.Location = new System.Drawing.Point(12, 117);
+            this.label3.Name = "label3";
+            this.label3.Text = Translation.Ratio;
+            // 
+            // ReductionTarget
+            // 
+            this.ReductionTarget.Location = new System.Drawing.Point(170, 114);
+            this.ReductionTarget.Name = "ReductionTarget";
+            this.ReductionTarget.Size = new System.Drawing.Size(250, 23);
+            this.ReductionTarget.TabIndex = 3;
+            this.ReductionTarget.DecimalPlaces = 0;
+            this.ReductionTarget.Minimum = new decimal(0);
+            this.ReductionTarget.Maximum = new decimal(100);
+            this.ReductionTarget.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
+            // 
+            // Continue
+            // 
+            this.Continue.Location = new System.Drawing.Point(174, 157);
+            this.Continue.Name = "Continue";
+            this.Continue.Size = new System.Drawing.Size(80, 27);
+            this.Continue.TabIndex = 4;
+            this.Continue.UseVisualStyleBackColor = true;
+            this.Continue.DialogResult = System.Windows.Forms.DialogResult.Retry;
+            this.Continue.Click += new System.EventHandler(this.Continue_Click);
+            this.Continue.Text = "Continue.Text";
+            // 
+            // OK
+            // 
+            this.OK.Location = new System.Drawing.Point(262, 157);
+            this.OK.Name = "OK";
+            this.OK.Size = new System.Drawing.Size(80, 27);
+            this.OK.TabIndex = 5;
+            this.OK.UseVisualStyleBackColor = true;
+            this.OK.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.OK.Click += new System.EventHandler(this.OK_Click);
+            this.OK.Text = Translation.Registration;
+            // 
+            // Cancel
+            // 
+            this.Cancel.Location = new System.Drawing.Point(350, 157);
+            this.Cancel.Name = "Cancel";
+            this.Cancel.Size = new System.Drawing.Size(80, 27);
+            this.Cancel.TabIndex = 6;
+            this.Cancel.UseVisualStyleBackColor = true;
+            this.Cancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.Cancel.Text = "Cancel.Text";
+            // 
+            // DailyPlanEditForm
+            // 
+            this.AcceptButton = this.OK;
+            this.CancelButton = this.Cancel;
+            this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 15F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(440, 197);
+            this.Controls.Add(this.Buildings);
+            this.Controls.Add(this.Energies);
+            this.Controls.Add(this.TargetDate);
+            this.Controls.Add(this.ReductionTarget);
+            this.Controls.Add(this.label0);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.label2);
+            this.Controls.Add(this.label3);
+            this.Controls.Add(this.Continue);
+            this.Controls.Add(this.OK);
+            this.Controls.Add(this.Cancel);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "DailyPlanEditForm";
+            this.ShowInTaskbar = false;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.DailyPlanEditForm_FormClosing);
+            ((System.ComponentModel.ISupportInitialize)(this.ReductionTarget)).EndInit();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+
+        private System.Windows.Forms.Label label0;
+        private System.Windows.Forms.ComboBox Buildings;
+        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.ComboBox Energies;
+        private System.Windows.Forms.Label label2;
+        private System.Windows.Forms.DateTimePicker TargetDate;
+        private System.Windows.Forms.Label label3;
+        private System.Windows.Forms.NumericUpDown ReductionTarget;
+        private System.Windows.Forms.Button Continue;
+        private System.Windows.Forms.Button OK;
+        private System.Windows.Forms.Button Cancel;
+    }
+}

@@ -1,0 +1,91 @@
+/*
+ * The start page: the building's consumption and cost today, from HomeViewModel.
+ */
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
+using MelroLix.ViewModels;
+using MelroLix.ZeroEnergy;
+
+namespace MelroLix
+{
+    public partial class HomeForm : Form
+    {
+        /// <summary>
+        /// Built by each search; the chart, the summary and the table show its results.
+        /// </summary>
+        private HomeViewModel _viewModel;
+        /// <summary>
+        /// Kept so FormClosing can unsubscribe from the same MainForm.
+        /// </summary>
+        private Form _parent;
+
+        public HomeForm(Form parent)
+        {
+            InitializeComponent();
+            ChartHelper.PrepareAll(this);
+
+            Buildings.DataSource = Core.GetBuildings(true);
+
+            // Attached last, so a refresh never reaches a half-built page.
+            _parent = parent;
+            ((MainForm)parent).RaiseRefreshEvent += MainForm_RaiseRefreshEvent;
+        }
+
+        private void HomeForm_Shown(object sender, EventArgs e)
+        {
+            Searching();
+        }
+
+        private void HomeForm_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            ((MainForm)_parent).RaiseRefreshEvent -= MainForm_RaiseRefreshEvent;
+        }
+
+        private void MainForm_RaiseRefreshEvent(object sender, EventArgs e)
+        {
+            Searching();
+        }
+
+        private void Search_Click(object sender, EventArgs e)
+        {
+            Searching();
+        }
+
+        private void Searching()
+        {
+            Chart.Series.Clear();
+            Summary.Text = string.Empty;
+
+            if (!(Buildings.SelectedValue is Guid buildingId))
+                return;
+
+            UseWaitCursor = true;
+            try
+            {
+                _viewModel = new HomeViewModel(buildingId);
+            }
+            finally
+            {
+                UseWaitCursor = false;
+            }
+
+            AddSeries(Translation.Consumption, _viewModel.ConsumptionPoints);
+            AddSeries(Translation.Cost, _viewModel.CostPoints);
+            Table.DataSource = Chart.Series.Count > 0 ? _viewModel.ConsumptionPoints : null;
+            ChartHelper.Prepare(Chart);
+        }
+
+        private void AddSeries(string name, List<DataValue> points)
+        {
+            if (points == null)
+                return;
+
+            var series = new Series(name + " (" + Chart.Series.Count + ")") { ChartType = SeriesChartType.Line, BorderWidth = 2 };
+            Chart.Series.Add(series);
+            series.Points.DataBind(points, "Name", "Value", null);
+        }
+    }
+}

@@ -1,0 +1,280 @@
+namespace MelroLix
+{
+    partial class IndoorUnitEditForm
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+                components.Dispose();
+            base.Dispose(disposing);
+        }
+
+        /// <summary>
+        /// One row per input: a caption label on the left, the input on the right. OK carries
+        /// DialogResult.OK, Continue DialogResult.Retry and Cancel closes the dialog.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.label0 = new System.Windows.Forms.Label();
+            this.IndoorUnitName = new System.Windows.Forms.TextBox();
+            this.label1 = new System.Windows.Forms.Label();
+            this.Buildings = new System.Windows.Forms.ComboBox();
+            this.label2 = new System.Windows.Forms.Label();
+            this.Controllers = new System.Windows.Forms.ComboBox();
+            this.label3 = new System.Windows.Forms.Label();
+            this.UnitCode = new System.Windows.Forms.TextBox();
+            this.label4 = new System.Windows.Forms.Label();
+            this.PowerMeters = new System.Windows.Forms.ComboBox();
+            this.label5 = new System.Windows.Forms.Label();
+            this.GasMeters = new System.Windows.Forms.ComboBox();
+            this.label6 = new System.Windows.Forms.Label();
+            this.Manufacturer = new System.Windows.Forms.TextBox();
+            this.label7 = new System.Windows.Forms.Label();
+            this.ModelName = new System.Windows.Forms.TextBox();
+            this.label8 = new System.Windows.Forms.Label();
+            this.InstalledLocation = new System.Windows.Forms.TextBox();
+            this.Continue = new System.Windows.Forms.Button();
+            this.OK = new System.Windows.Forms.Button();
+            this.Cancel = new System.Windows.Forms.Button();
+            this.SuspendLayout();
+            // 
+            // label0
+            // 
+            this.label0.AutoSize = true;
+            this.label0.Location = new System.Drawing.Point(12, 18);
+            this.label0.Name = "label0";
+            this.label0.Text = string.Empty;
+            // 
+            // IndoorUnitName
+            // 
+            this.IndoorUnitName.Location = new System.Drawing.Point(170, 15);
+            this.IndoorUnitName.Name = "IndoorUnitName";
+            this.IndoorUnitName.Size = new System.Drawing.Size(250, 23);
+            this.IndoorUnitName.TabIndex = 0;
+            this.IndoorUnitName.MaxLength = 50;
+            // 
+            // label1
+            // 
+            this.label1.AutoSize = true;
+            this.label1.Location = new System.Drawing.Point(12, 51);
+            this.label1.Name = "label1";
+            this.label1.Text = string.Empty;
+            // 
+            // Buildings
+            // 
+            this.Buildings.Location = new System.Drawing.Point(170, 48);
+            this.Buildings.Name = "Buildings";
+            this.Buildings.Size = new System.Drawing.Size(250, 23);
+            this.Buildings.TabIndex = 1;
+            this.Buildings.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.Buildings.DisplayMember = "BuildingName";
+            this.Buildings.ValueMember = "BuildingId";
+            this.Buildings.SelectedIndexChanged += new System.EventHandler(this.Buildings_SelectedIndexChanged);
+            // 
+            // label2
+            // 
+            this.label2.AutoSize = true;
+            this.label2.Location = new System.Drawing.Point(12, 84);
+            this.label2.Name = "label2";
+            this.label2.Text = string.Empty;
+            // 
+            // Controllers
+            // 
+            this.Controllers.Location = new System.Drawing.Point(170, 81);
+            this.Controllers.Name = "Controllers";
+            this.Controllers.Size = new System.Drawing.Size(250, 23);
+            this.Controllers.TabIndex = 2;
+            this.Controllers.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.Controllers.DisplayMember = "Name";
+            this.Controllers.ValueMember = "Id";
+            // 
+            // label3
+            // 
+            this.label3.AutoSize = true;
+            this.label3.Location = new System.Drawing.Point(12, 117);
+            this.label3.Name = "label3";
+            this.label3.Text = string.Empty;
+            // 
+            // UnitCode
+            // 
+            this.UnitCode.Location = new System.Drawing.Point(170, 114);
+            this.UnitCode.Name = "UnitCode";
+            this.UnitCode.Size = new System.Drawing.Size(250, 23);
+            this.UnitCode.TabIndex = 3;
+            this.UnitCode.MaxLength = 50;
+            // 
+            // label4
+            // 
+            this.label4.AutoSize = true;
+            this.label4.Location = new System.Drawing.Point(12, 150);
+            this.label4.Name = "label4";
+            this.label4.Text = Translation.PowerMeter;
+            // 
+            // PowerMeters
+            // 
+            this.PowerMeters.Location = new System.Drawing.Point(170, 147);
+            this.PowerMeters.Name = "PowerMeters";
+            this.PowerMeters.Size = new System.Drawing.Size(250, 23);
+            this.PowerMeters.TabIndex = 4;
+            this.PowerMeters.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.PowerMeters.DisplayMember = "Name";
+            this.PowerMeters.ValueMember = "Id";
+            // 
+            // label5
+            // 
+            this.label5.AutoSize = true;
+            this.label5.Location = new System.Drawing.Point(12, 183);
+            this.label5.Name = "label5";
+            this.label5.Text = Translation.GasMeter;
+            // 
+            // GasMeters
+            // 
+            this.GasMeters.Location = new System.Drawing.Point(170, 180);
+            this.GasMeters.Name = "GasMeters";
+            this.GasMeters.Size = new System.Drawing.Size(250, 23);
+            this.GasMeters.TabIndex = 5;
+            this.GasMeters.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.GasMeters.DisplayMember = "Name";
+            this.GasMeters.ValueMember = "Id";
+            // 
+            // label6
+            // 
+            this.label6.AutoSize = true;
+            this.label6.Location = new System.Drawing.Point(12, 216);
+            this.label6.Name = "label6";
+            this.label6.Text = string.Empty;
+            // 
+            // Manufacturer
+            // 
+            this.Manufacturer.Location = new System.Drawing.Point(170, 213);
+            this.Manufacturer.Name = "Manufacturer";
+            this.Manufacturer.Size = new System.Drawing.Size(250, 23);
+            this.Manufacturer.TabIndex = 6;
+            this.Manufacturer.MaxLength = 50;
+            // 
+            // label7
+            // 
+            this.label7.AutoSize = true;
+            this.label7.Location = new System.Drawing.Point(12, 249);
+            this.label7.Name = "label7";
+            this.label7.Text = string.Empty;
+            // 
+            // ModelName
+            // 
+            this.ModelName.Location = new System.Drawing.Point(170, 246);
+            this.ModelName.Name = "ModelName";
+            this.ModelName.Size = new System.Drawing.Size(250, 23);
+            this.ModelName.TabIndex = 7;
+            this.ModelName.MaxLength = 50;
+            // 
+            // label8
+            // 
+            this.label8.AutoSize = true;
+            this.label8.Location = new System.Drawing.Point(12, 282);
+            this.label8.Name = "label8";
+            this.label8.Text = string.Empty;
+            // 
+            // InstalledLocation
+            // 
+            this.InstalledLocation.Location = new System.Drawing.Point(170, 279);
+            this.InstalledLocation.Name = "InstalledLocation";
+            this.InstalledLocation.Size = new System.Drawing.Size(250, 23);
+            this.InstalledLocation.TabIndex = 8;
+            this.InstalledLocation.MaxLength = 50;
+            // 
+            // Continue
+            // 
+            this.Continue.Location = new System.Drawing.Point(174, 322);
+            this.Continue.Name = "Continue";
+            this.Continue.Size = new System.Drawing.Size(80, 27);
+            this.Continue.TabIndex = 9;
+            this.Continue.UseVisualStyleBackColor = true;
+            this.Continue.DialogResult = System.Windows.Forms.DialogResult.Retry;
+            this.Continue.Click += new System.EventHandler(this.Continue_Click);
+            this.Continue.Text = "Continue.Text";
+            // 
+            // OK
+            // 
+            this.OK.Location = new System.Drawing.Point(262, 322);
+            this.OK.Name = "OK";
+            this.OK.Size = new System.Drawing.Size(80, 27);
+            this.OK.TabIndex = 10;
+            this.OK.UseVisualStyleBackColor = true;
+            this.OK.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.OK.Click += new System.EventHandler(this.OK_Click);
+            this.OK.Text = Translation.Registration;
+            // 
+            // Cancel
+            // 
+            this.Cancel.Location = new System.Drawing.Point(350, 322);
+            this.Cancel.Name = "Cancel";
+            this.Cancel.Size = new System.Drawing.Size(80, 27);
+            this.Cancel.TabIndex = 11;
+            this.Cancel.UseVisualStyleBackColor = true;
+            this.Cancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.Cancel.Text = "Cancel.Text";
+            // 
+            // IndoorUnitEditForm
+            // 
+            this.AcceptButton = this.OK;
+            this.CancelButton = this.Cancel;
+            this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 15F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(440, 362);
+            this.Controls.Add(this.IndoorUnitName);
+            this.Controls.Add(this.Buildings);
+            this.Controls.Add(this.Controllers);
+            this.Controls.Add(this.UnitCode);
+            this.Controls.Add(this.PowerMeters);
+            this.Controls.Add(this.GasMeters);
+            this.Controls.Add(this.Manufacturer);
+            this.Controls.Add(this.ModelName);
+            this.Controls.Add(this.InstalledLocation);
+            this.Controls.Add(this.label0);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.label2);
+            this.Controls.Add(this.label3);
+            this.Controls.Add(this.label4);
+            this.Controls.Add(this.label5);
+            this.Controls.Add(this.label6);
+            this.Controls.Add(this.label7);
+            this.Controls.Add(this.label8);
+            this.Controls.Add(this.Continue);
+            this.Controls.Add(this.OK);
+            this.Controls.Add(this.Cancel);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "IndoorUnitEditForm";
+            this.ShowInTaskbar = false;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.IndoorUnitEditForm_FormClosing);
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+
+        private System.Windows.Forms.Label label0;
+        private System.Windows.Forms.TextBox IndoorUnitName;
+        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.ComboBox Buildings;
+        private System.Windows.Forms.Label label2;
+        private System.Windows.Forms.ComboBox Controllers;
+        private System.Windows.Forms.Label label3;
+        private System.Windows.Forms.TextBox UnitCode;
+        private System.Windows.Forms.Label label4;
+        private System.Windows.Forms.ComboBox PowerMeters;
+        private System.Windows.Forms.Label label5;
+        private System.Windows.Forms.ComboBox GasMeters;
+        private System.Windows.Forms.Label label6;
+        private System.Windows.Forms.TextBox Manufacturer;
+        private System.Windows.Forms.Label label7;
+        private System.Windows.Forms.TextBox ModelName;
+        private System.Windows.Forms.Label label8;
+        private System.Windows.Forms.TextBox InstalledLocation;
+        private System.Windows.Forms.Button Continue;
+        private System.Windows.Forms.Button OK;
+        private System.Windows.Forms.Button Cancel;
+    }
+}

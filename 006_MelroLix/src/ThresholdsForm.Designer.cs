@@ -1,0 +1,111 @@
+namespace MelroLix
+{
+    partial class ThresholdsForm
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+                components.Dispose();
+            base.Dispose(disposing);
+        }
+
+        /// <summary>
+        /// The command bar on top and the list filling the page.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.SearchBar = new System.Windows.Forms.FlowLayoutPanel();
+            this.Buildings = new System.Windows.Forms.ComboBox();
+            this.Search = new System.Windows.Forms.Button();
+            this.ItemTable = new System.Windows.Forms.DataGridView();
+            this.NameColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.LimitColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.ValueColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            ((System.ComponentModel.ISupportInitialize)(this.ItemTable)).BeginInit();
+            this.SuspendLayout();
+            // 
+            // SearchBar
+            // 
+            this.SearchBar.Dock = System.Windows.Forms.DockStyle.Top;
+            this.SearchBar.Height = 36;
+            this.SearchBar.Name = "SearchBar";
+            this.SearchBar.Padding = new System.Windows.Forms.Padding(6);
+            this.SearchBar.Controls.Add(this.Buildings);
+            // 
+            // Buildings
+            // 
+            this.Buildings.Name = "Buildings";
+            this.Buildings.Size = new System.Drawing.Size(180, 23);
+            this.Buildings.TabIndex = 0;
+            this.Buildings.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.Buildings.DisplayMember = "BuildingName";
+            this.Buildings.ValueMember = "BuildingId";
+            this.Buildings.SelectedIndexChanged += new System.EventHandler(this.Buildings_SelectedIndexChanged);
+            this.SearchBar.Controls.Add(this.Search);
+            // 
+            // Search
+            // 
+            this.Search.Name = "Search";
+            this.Search.Size = new System.Drawing.Size(80, 23);
+            this.Search.TabIndex = 1;
+            this.Search.Text = Translation.Refresh;
+            this.Search.UseVisualStyleBackColor = true;
+            this.Search.Click += new System.EventHandler(this.Search_Click);
+            // 
+            // NameColumn
+            // 
+            this.NameColumn.DataPropertyName = "Name";
+            this.NameColumn.HeaderText = "Name";
+            this.NameColumn.Name = "NameColumn";
+            this.NameColumn.ReadOnly = true;
+            // 
+            // LimitColumn
+            // 
+            this.LimitColumn.DataPropertyName = "Limit";
+            this.LimitColumn.HeaderText = "Limit";
+            this.LimitColumn.Name = "LimitColumn";
+            this.LimitColumn.ReadOnly = true;
+            // 
+            // ValueColumn
+            // 
+            this.ValueColumn.DataPropertyName = "Value";
+            this.ValueColumn.HeaderText = "Value";
+            this.ValueColumn.Name = "ValueColumn";
+            this.ValueColumn.ReadOnly = true;
+            // 
+            // ItemTable
+            // 
+            this.ItemTable.AllowUserToAddRows = false;
+            this.ItemTable.AllowUserToDeleteRows = false;
+            this.ItemTable.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.Fill;
+            this.ItemTable.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.ItemTable.Name = "ItemTable";
+            this.ItemTable.ReadOnly = true;
+            this.ItemTable.RowHeadersVisible = false;
+            this.ItemTable.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.ItemTable.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] { this.NameColumn, this.LimitColumn, this.ValueColumn });
+            // 
+            // ThresholdsForm
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 15F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(1000, 700);
+            this.Controls.Add(this.ItemTable);
+            this.Controls.Add(this.SearchBar);
+            this.Name = "ThresholdsForm";
+            this.Shown += new System.EventHandler(this.ThresholdsForm_Shown);
+            ((System.ComponentModel.ISupportInitialize)(this.ItemTable)).EndInit();
+            this.ResumeLayout(false);
+        }
+
+        private System.Windows.Forms.FlowLayoutPanel SearchBar;
+        private System.Windows.Forms.ComboBox Buildings;
+        private System.Windows.Forms.Button Search;
+        private System.Windows.Forms.DataGridView ItemTable;
+        private System.Windows.Forms.DataGridViewTextBoxColumn NameColumn;
+        private System.Windows.Forms.DataGridViewTextBoxColumn LimitColumn;
+        private System.Windows.Forms.DataGridViewTextBoxColumn ValueColumn;
+    }
+}
