@@ -8,7 +8,7 @@ dotnet build MelroLix.sln -nologo -v q -clp:ErrorsOnly || { echo "0 passed, 1 fa
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
 [ -f stubs/start.sh ] && bash stubs/start.sh
 dlls=()
-for p in tests/*/*.Tests.csproj; do
+for p in $(dotnet sln MelroLix.sln list | grep '^tests/.*\.Tests\.csproj$'); do
   n=$(basename "$p" .csproj); dlls+=("$(dirname "$p")/bin/Debug/$n.dll")
 done
 rm -rf tests/results; mkdir -p tests/results

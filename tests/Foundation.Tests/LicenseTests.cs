@@ -22,9 +22,12 @@ namespace Foundation.Tests
         }
 
         [Fact]
-        public void NoLicenceInstalledFindsNoLicences()
+        public void WithNoLicenceInstalledTheProgramIsNotLicensed()
         {
             Assert.Empty(KeyManager.GetLicenses());
+            var checker = new MelroLix.LicenseChecker();
+            Assert.False(checker.Validated);
+            Assert.False(checker.IsBems);
         }
     }
 }
