@@ -237,6 +237,16 @@ namespace MelroLix
             // returned. _shutdownCompleted then makes that second FormClosing pass return at once
             // without cancelling.
             BeginInvoke((Action)Close);
+
+            // Mono drops a close while a modal dialog (a start-up check's message) disables this
+            // form, so the close is asked again until the form has gone.
+            while (true)
+            {
+                await Task.Delay(500);
+                if (IsDisposed || !Visible)
+                    break;
+                Close();
+            }
         }
 
         /// <summary>
@@ -304,8 +314,10 @@ namespace MelroLix
                 {
                     //Form 타이틀 초기화
                     form.MdiParent = this;
-                    form.WindowState = FormWindowState.Maximized;
+                    // Shown before maximizing: Mono raises Shown of a child shown maximized before
+                    // its tool-strip combo boxes are bound, and the pages search from Shown.
                     form.Show();
+                    form.WindowState = FormWindowState.Maximized;
                 }
 
                 // The countdown label shows only for monitoring pages with AutoRefresh on. For

@@ -34,7 +34,7 @@ namespace MelroLix
             // SearchBar
             // 
             this.SearchBar.Dock = System.Windows.Forms.DockStyle.Top;
-            this.SearchBar.Height = 36;
+            this.SearchBar.Height = 40;
             this.SearchBar.Name = "SearchBar";
             this.SearchBar.Padding = new System.Windows.Forms.Padding(6);
             this.SearchBar.Controls.Add(this.SearchWord);
@@ -49,7 +49,7 @@ namespace MelroLix
             // Search
             // 
             this.Search.Name = "Search";
-            this.Search.Size = new System.Drawing.Size(80, 23);
+            this.Search.Size = new System.Drawing.Size(80, 27);
             this.Search.TabIndex = 1;
             this.Search.Text = Translation.Refresh;
             this.Search.UseVisualStyleBackColor = true;
@@ -59,7 +59,7 @@ namespace MelroLix
             // CreateNew
             // 
             this.CreateNew.Name = "CreateNew";
-            this.CreateNew.Size = new System.Drawing.Size(80, 23);
+            this.CreateNew.Size = new System.Drawing.Size(80, 27);
             this.CreateNew.TabIndex = 2;
             this.CreateNew.Text = Translation.CreateNew;
             this.CreateNew.UseVisualStyleBackColor = true;
@@ -69,7 +69,7 @@ namespace MelroLix
             // Edit
             // 
             this.Edit.Name = "Edit";
-            this.Edit.Size = new System.Drawing.Size(80, 23);
+            this.Edit.Size = new System.Drawing.Size(80, 27);
             this.Edit.TabIndex = 3;
             this.Edit.Text = Translation.Edit;
             this.Edit.UseVisualStyleBackColor = true;
@@ -79,7 +79,7 @@ namespace MelroLix
             // Delete
             // 
             this.Delete.Name = "Delete";
-            this.Delete.Size = new System.Drawing.Size(80, 23);
+            this.Delete.Size = new System.Drawing.Size(80, 27);
             this.Delete.TabIndex = 4;
             this.Delete.Text = Translation.Delete;
             this.Delete.UseVisualStyleBackColor = true;

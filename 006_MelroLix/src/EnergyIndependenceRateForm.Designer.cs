@@ -36,7 +36,7 @@ namespace MelroLix
             // SearchBar
             // 
             this.SearchBar.Dock = System.Windows.Forms.DockStyle.Top;
-            this.SearchBar.Height = 36;
+            this.SearchBar.Height = 40;
             this.SearchBar.Name = "SearchBar";
             this.SearchBar.Padding = new System.Windows.Forms.Padding(6);
             this.SearchBar.Controls.Add(this.Buildings);
@@ -78,7 +78,7 @@ namespace MelroLix
             // Search
             // 
             this.Search.Name = "Search";
-            this.Search.Size = new System.Drawing.Size(80, 23);
+            this.Search.Size = new System.Drawing.Size(80, 27);
             this.Search.TabIndex = 4;
             this.Search.Text = Translation.Refresh;
             this.Search.UseVisualStyleBackColor = true;

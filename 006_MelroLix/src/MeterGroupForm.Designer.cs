@@ -36,7 +36,7 @@ namespace MelroLix
             // SearchBar
             // 
             this.SearchBar.Dock = System.Windows.Forms.DockStyle.Top;
-            this.SearchBar.Height = 36;
+            this.SearchBar.Height = 40;
             this.SearchBar.Name = "SearchBar";
             this.SearchBar.Padding = new System.Windows.Forms.Padding(6);
             this.SearchBar.Controls.Add(this.SearchWord);
@@ -51,7 +51,7 @@ namespace MelroLix
             // Search
             // 
             this.Search.Name = "Search";
-            this.Search.Size = new System.Drawing.Size(80, 23);
+            this.Search.Size = new System.Drawing.Size(80, 27);
             this.Search.TabIndex = 1;
             this.Search.Text = Translation.Refresh;
             this.Search.UseVisualStyleBackColor = true;
@@ -61,7 +61,7 @@ namespace MelroLix
             // CreateNew
             // 
             this.CreateNew.Name = "CreateNew";
-            this.CreateNew.Size = new System.Drawing.Size(80, 23);
+            this.CreateNew.Size = new System.Drawing.Size(80, 27);
             this.CreateNew.TabIndex = 2;
             this.CreateNew.Text = Translation.CreateNew;
             this.CreateNew.UseVisualStyleBackColor = true;
@@ -71,7 +71,7 @@ namespace MelroLix
             // Save
             // 
             this.Save.Name = "Save";
-            this.Save.Size = new System.Drawing.Size(80, 23);
+            this.Save.Size = new System.Drawing.Size(80, 27);
             this.Save.TabIndex = 3;
             this.Save.Text = Translation.SaveChanges;
             this.Save.UseVisualStyleBackColor = true;
@@ -81,7 +81,7 @@ namespace MelroLix
             // Members
             // 
             this.Members.Name = "Members";
-            this.Members.Size = new System.Drawing.Size(80, 23);
+            this.Members.Size = new System.Drawing.Size(80, 27);
             this.Members.TabIndex = 4;
             this.Members.Text = Translation.Meter;
             this.Members.UseVisualStyleBackColor = true;
@@ -91,7 +91,7 @@ namespace MelroLix
             // Delete
             // 
             this.Delete.Name = "Delete";
-            this.Delete.Size = new System.Drawing.Size(80, 23);
+            this.Delete.Size = new System.Drawing.Size(80, 27);
             this.Delete.TabIndex = 5;
             this.Delete.Text = Translation.Delete;
             this.Delete.UseVisualStyleBackColor = true;

@@ -99,7 +99,11 @@ namespace MelroLix
             AddSeries(Translation.CubicMeter, _viewModel.PointValues);
             Summary.Text = string.Join("   ", new[]
             {
-                $"{Translation.NumberOfValues}: {_viewModel.Count:N1}"
+                $"{Translation.FirstValue}: {_viewModel.FirstValue:N1}",
+                $"{Translation.LastValue}: {_viewModel.LastValue:N1}",
+                $"{Translation.Average}: {_viewModel.Average:N1}",
+                $"{Translation.Difference}: {_viewModel.Difference:N1}",
+                $"{Translation.NumberOfValues}: {_viewModel.Count:N0}"
             });
             Table.DataSource = Chart.Series.Count > 0 ? _viewModel.PointValues : null;
             ChartHelper.Prepare(Chart);

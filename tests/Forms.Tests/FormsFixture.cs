@@ -1,11 +1,16 @@
 /*
  * Gives Program the managers MainForm's start would, against the SQL Server stand-in with the
  * default settings, and one fresh database made by the program's own Helper.GenerateDatabase.
- * Message boxes the forms show are answered by closing them.
+ * Screens are driven as a user would: a page is shown, a button clicked, each dialog that opens is
+ * answered by the test (controls set, a button clicked) and message boxes are closed and counted.
+ * Everything runs on a thread of its own with a deadline, so a screen that waits for an answer the
+ * test did not give fails the test instead of hanging the run.
  */
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using MelroLix;
 
@@ -24,33 +29,96 @@ namespace Forms.Tests
             Helper.GenerateDatabase();
         }
 
-        public static object Call(object target, string method, params object[] args)
-        {
-            return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, args);
-        }
-
         public static T Control<T>(object form, string name)
         {
             return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
         }
 
         /// <summary>
-        /// Runs the action while a timer closes every message box it opens; returns how many it closed.
+        /// Clicks the named button (or tool-strip button) of the form, as a user would.
         /// </summary>
-        public static int AnsweringMessageBoxes(Action action)
+        public static void Click(object form, string name)
         {
-            int closed = 0;
-            using (var timer = new Timer { Interval = 100 })
+            var control = Control<object>(form, name);
+            if (control is ToolStripItem item) item.PerformClick();
+            else ((Button)control).PerformClick();
+        }
+
+        /// <summary>
+        /// Runs the screen on a thread of its own: shows the page, then runs the action on it. Each
+        /// dialog that opens gets the next answer; one left without an answer is cancelled. Message
+        /// boxes are closed and their captions returned. Fails after 60 s.
+        /// </summary>
+        public static List<string> Run<TPage>(Func<TPage> page, Action<TPage> action, params Action<Form>[] answers) where TPage : Form
+        {
+            var boxes = new List<string>();
+            Exception error = null;
+            // An exception a screen's handler throws fails the test instead of opening the error dialog.
+            ThreadExceptionEventHandler thrown = (s, e) => error = error ?? e.Exception;
+            var thread = new Thread(() =>
+            {
+                Application.ThreadException += thrown;
+                try
+                {
+                    using (var form = page())
+                    {
+                        form.Show();
+                        for (int i = 0; i < 20; i++) Application.DoEvents();
+                        boxes = Answering(() => action(form), answers);
+                    }
+                }
+                catch (Exception e) { error = e; }
+                finally { Application.ThreadException -= thrown; }
+            }) { IsBackground = true };
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            if (!thread.Join(60000))
+                throw new TimeoutException("The screen is still waiting after 60 s.");
+            if (error != null)
+                throw new TargetInvocationException(error);
+            return boxes;
+        }
+
+        static List<string> Answering(Action action, Action<Form>[] answers)
+        {
+            var boxes = new List<string>();
+            var busy = new HashSet<Form>();
+            var before = Application.OpenForms.Cast<Form>().ToList();
+            Exception failed = null;
+            int next = 0;
+            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
             {
                 timer.Tick += (s, e) =>
                 {
                     foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
-                        if (form.GetType().Name.Contains("MessageBox")) { form.Close(); closed++; }
+                    {
+                        if (before.Contains(form) || !form.Visible || busy.Contains(form))
+                            continue;
+                        if (form.GetType().Name.Contains("MessageBox"))
+                        {
+                            boxes.Add(form.Text);
+                            form.Close();
+                        }
+                        else if (next < answers.Length)
+                        {
+                            // Answered from the form's own loop, so a message box it opens is closed by a later tick.
+                            var answer = answers[next++];
+                            busy.Add(form);
+                            form.BeginInvoke(new Action(() => { try { answer(form); } catch (Exception x) { failed = x; } finally { busy.Remove(form); } }));
+                        }
+                        else
+                        {
+                            form.DialogResult = DialogResult.Cancel;
+                            form.Close();
+                        }
+                    }
                 };
                 timer.Start();
                 action();
             }
-            return closed;
+            if (failed != null)
+                throw new TargetInvocationException(failed);
+            return boxes;
         }
     }
 }

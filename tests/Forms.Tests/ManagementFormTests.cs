@@ -2,67 +2,112 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using MelroLix;
-using MelroLix.ViewModels;
+using MelroLix.ZeroEnergy;
 using Xunit;
 
 namespace Forms.Tests
 {
     public class ManagementFormTests : IClassFixture<FormsDatabase>
     {
-        static Building NewBuilding(string name)
+        static T Get<T>(object form, string name) => FormsDatabase.Control<T>(form, name);
+
+        static Building SeedBuilding(string name)
         {
-            var form = new BuildingEditForm(null);
-            FormsDatabase.Control<TextBox>(form, "BuildingName").Text = name;
-            Assert.True((bool)FormsDatabase.Call(form, "Registration"));
-            Assert.Equal(ActionState.Success, new BuildingViewModel(string.Empty).Add(form.Building).State);
-            return form.Building;
+            using (var db = new BemsEntities(Helper.ConnectionString))
+            {
+                var building = new Building
+                {
+                    BuildingName = name, Address = string.Empty, Floors = 1,
+                    BuildingTypeId = db.BuildingType.First().BuildingTypeId, PowerRatePlanId = db.PowerRatePlan.First().PowerRatePlanId
+                }.NewBuilding();
+                db.Building.Add(building);
+                db.SaveChanges();
+                return building;
+            }
         }
 
         [Fact]
         public void BuildingEditFormCreatesABuildingThatBuildingFormLists()
         {
-            NewBuilding("North hall");
+            bool listed = false;
+            var boxes = FormsDatabase.Run(() => new BuildingForm(), page =>
+            {
+                FormsDatabase.Click(page, "CreateNew");
+                listed = Get<DataGridView>(page, "ItemTable").Rows.Cast<DataGridViewRow>().Any(r => ((Building)r.DataBoundItem).BuildingName == "North hall");
+            },
+            dialog =>
+            {
+                Get<TextBox>(dialog, "BuildingName").Text = "North hall";
+                FormsDatabase.Click(dialog, "OK");
+            });
 
-            var page = new BuildingForm();
-            FormsDatabase.Call(page, "Searching");
-            var rows = FormsDatabase.Control<DataGridView>(page, "ItemTable").Rows.Cast<DataGridViewRow>();
-            Assert.Contains(rows, r => ((Building)r.DataBoundItem).BuildingName == "North hall");
+            Assert.Empty(boxes);
+            Assert.True(listed);
         }
 
         [Fact]
         public void MeterDialogRefusesAnEmptyName()
         {
-            NewBuilding("South hall");
-            var form = new PowerMeterEditForm(null);
-            bool accepted = true;
+            var building = SeedBuilding("South hall");
 
-            FormsDatabase.AnsweringMessageBoxes(() => accepted = (bool)FormsDatabase.Call(form, "Registration"));
+            var boxes = FormsDatabase.Run(() => new PowerMeterForm(), page => FormsDatabase.Click(page, "CreateNew"),
+                dialog => FormsDatabase.Click(dialog, "OK"));
 
-            Assert.False(accepted);
-            Assert.Equal(DialogResult.Retry, form.DialogResult);
+            Assert.Single(boxes);
+            Assert.Empty(Core.GetPowerMeters(building.BuildingId));
         }
 
         [Fact]
         public void PriceDialogSavesWhatWasTyped()
         {
-            var building = NewBuilding("East hall");
-            var meterForm = new GasMeterEditForm(null);
-            FormsDatabase.Control<TextBox>(meterForm, "GasMeterName").Text = "Boiler gas";
-            FormsDatabase.Control<ComboBox>(meterForm, "Buildings").SelectedValue = building.BuildingId;
-            FormsDatabase.Control<ComboBox>(meterForm, "EnergyPurposes").SelectedIndex = 0;
-            FormsDatabase.Control<ComboBox>(meterForm, "GasRatePlanTypes").SelectedIndex = 0;
-            Assert.True((bool)FormsDatabase.Call(meterForm, "Registration"));
-            Assert.Equal(ActionState.Success, new GasMeterViewModel(string.Empty).Add(meterForm.GasMeter).State);
-            var meter = MelroLix.ZeroEnergy.Core.GetGasMeters(building.BuildingId).Single();
+            var building = SeedBuilding("East hall");
+            var meter = new GasMeter { GasMeterName = "Boiler gas", BuildingId = building.BuildingId, CalibrationCycle = string.Empty };
+            using (var db = new BemsEntities(Helper.ConnectionString))
+            {
+                meter.EnergyPurposeId = db.EnergyPurpose.First().EnergyPurposeId;
+                meter.GasRatePlanTypeId = db.GasRatePlanType.First().GasRatePlanTypeId;
+                db.GasMeter.Add(meter = meter.NewGasMeter());
+                db.SaveChanges();
+            }
 
-            var form = new GasPriceEditForm(null);
-            FormsDatabase.Control<ComboBox>(form, "Buildings").SelectedValue = building.BuildingId;
-            FormsDatabase.Control<ComboBox>(form, "GasMeters").SelectedValue = meter.GasMeterId;
-            FormsDatabase.Control<NumericUpDown>(form, "SummerRate").Value = 812.5m;
-            Assert.True((bool)FormsDatabase.Call(form, "Registration"));
-            Assert.Equal(ActionState.Success, new GasPriceViewModel(building.BuildingId, DateTime.Today.Year).Add(form.GasPrice).State);
+            var boxes = FormsDatabase.Run(() => new GasPriceForm(), page => FormsDatabase.Click(page, "CreateNew"), dialog =>
+            {
+                Get<ComboBox>(dialog, "Buildings").SelectedValue = building.BuildingId;
+                Get<ComboBox>(dialog, "GasMeters").SelectedValue = meter.GasMeterId;
+                Get<NumericUpDown>(dialog, "SummerRate").Value = 812.5m;
+                FormsDatabase.Click(dialog, "OK");
+            });
 
-            Assert.Equal(812.5, MelroLix.ZeroEnergy.Core.GetGasPrice(meter.GasMeterId, DateTime.Today.Year).SummerRate);
+            Assert.Empty(boxes);
+            Assert.Equal(812.5, Core.GetGasPrice(meter.GasMeterId, DateTime.Today.Year).SummerRate);
+        }
+
+        [Fact]
+        public void TrendPageShowsTheRecordsOfTheChosenMeterAndDay()
+        {
+            var building = SeedBuilding("West hall");
+            var day = new DateTime(2024, 3, 5);
+            var meter = new WaterMeter { WaterMeterName = "Main water", BuildingId = building.BuildingId, CalibrationCycle = string.Empty }.NewWaterMeter();
+            using (var db = new BemsEntities(Helper.ConnectionString))
+            {
+                db.WaterMeter.Add(meter);
+                foreach (var (time, flow) in new[] { (day.AddHours(1), 10.0), (day.AddHours(2), 12.5), (day.AddDays(1).AddHours(1), 99.0) })
+                    db.WaterRecord.Add(new WaterRecord { WaterMeterId = meter.WaterMeterId, RecordTime = time, TotalFlow = flow, CreateTime = time });
+                db.SaveChanges();
+            }
+
+            double[] shown = null;
+            FormsDatabase.Run(() => new WaterTrendForm(), page =>
+            {
+                Get<ComboBox>(page, "Buildings").SelectedValue = building.BuildingId;
+                Get<ComboBox>(page, "Items").SelectedValue = meter.WaterMeterId;
+                Get<ComboBox>(page, "Periods").SelectedItem = SearchPeriod.Daily;
+                Get<DateTimePicker>(page, "FromDate").Value = day;
+                FormsDatabase.Click(page, "Search");
+                shown = Get<DataGridView>(page, "Table").Rows.Cast<DataGridViewRow>().Select(r => ((DataValue)r.DataBoundItem).Value ?? 0).ToArray();
+            });
+
+            Assert.Equal(new[] { 10.0, 12.5 }, shown);
         }
     }
 }

@@ -1,0 +1,89 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using MelroLix;
+using ModbusDevice;
+using Renmevik.Drivers;
+using Xunit;
+
+namespace Background.Tests
+{
+    public class RecordingTests : IClassFixture<BackgroundDatabase>
+    {
+        public RecordingTests(BackgroundDatabase db)
+        {
+            Bg.SettingsManager.Settings.Database = db.Name;
+        }
+
+        [Fact]
+        public void OneQuarterHourSlotStoresTheMetersCorrectsAReversalAndChecksTheMonthlyLimit()
+        {
+            // Two power meters read from the device: 1200 Wh (last stored 1000) and 400 Wh (last
+            // stored 500, so the cumulative value went backwards).
+            var device = new ModbusTcpDevice();
+            device.Set("hr@0=1200,400");
+            device.Start(0);
+            SettingObject settings = Bg.SettingsManager.Settings;
+            CustomModbus driver = MonitoringTests.Driver(device, 0, 1);
+            settings.Terminals.Add(driver);
+            Building building = MonitoringTests.AddBuilding();
+            PowerMeter rising = Meter(building, driver, 0), falling = Meter(building, driver, 1);
+            var alarms = new List<AlarmOccurredEventArgs>();
+            AlarmOccurredEventHandler collect = (s, e) => { lock (alarms) alarms.Add(e); };
+            Bg.AlarmManager.AlarmOccurred += collect;
+            var recorder = new RecordManager();
+            try
+            {
+                Bg.SettingsManager.StartMonitoring();
+                Assert.True(Bg.WaitFor(() => Bg.SettingsManager.GetDriverReceiveVersion(driver.DriverId) > 0));
+                DateTime slot = Bg.SetClockToQuarterHour();
+                DateTime before = slot.AddMinutes(-1);
+                MonitoringTests.Add(
+                    new PowerRecord { PowerMeterId = rising.PowerMeterId, WattHour = 1000, RecordTime = before, CreateTime = before },
+                    new PowerRecord { PowerMeterId = falling.PowerMeterId, WattHour = 500, RecordTime = before, CreateTime = before },
+                    // This month's power limit 0.1 kWh; the slot brings 0.2 kWh.
+                    new EnergyThreshold { BuildingId = building.BuildingId, EnergySourceId = 1, TargetYear = slot.Year, TargetMonth = slot.Month, UpperLimit = 0.1, CreateTime = before });
+
+                recorder.StartRecording();
+                Assert.True(Bg.WaitFor(() => { lock (alarms) return alarms.Any(a => a.Source == AlarmSource.Application && a.Message.Contains("0.200kWh")); }, 45));
+
+                using (var context = new BemsEntities(Helper.ConnectionString))
+                {
+                    var stored = context.PowerRecord.Where(r => r.RecordTime == slot).ToList();
+                    Assert.Equal(1200, stored.Single(r => r.PowerMeterId == rising.PowerMeterId).WattHour);
+                    Assert.Equal(500, stored.Single(r => r.PowerMeterId == falling.PowerMeterId).WattHour);
+                    MeterValueCorrectionLog log = context.Database.SqlQuery<MeterValueCorrectionLog>(
+                        "SELECT * FROM dbo.MeterValueCorrectionLog WHERE MeterId = @p0", falling.PowerMeterId).Single();
+                    Assert.Equal(new object[] { "Power", slot, 500.0, 400.0, 500.0 },
+                                 new object[] { log.MeterType, log.RecordTime, log.PreviousValue, log.ReceivedValue, log.StoredValue });
+                }
+                Assert.Contains(alarms, a => a.Source == AlarmSource.RecordingError && a.Message.Contains(falling.PowerMeterName));
+            }
+            finally
+            {
+                recorder.StopRecording();
+                TimeZoneInfo.ClearCachedData();
+                Bg.AlarmManager.AlarmOccurred -= collect;
+                Bg.SettingsManager.StopMonitoring();
+                device.Stop();
+                settings.Terminals.Clear();
+            }
+        }
+
+        static PowerMeter Meter(Building building, IDriver driver, int point)
+        {
+            var meter = new PowerMeter
+            {
+                PowerMeterId = Guid.NewGuid(), BuildingId = building.BuildingId, PowerMeterName = "M" + Guid.NewGuid().ToString("N"), EnergyPurposeId = 16,
+                HighCurrent = 1, LowCurrent = 1, HighVoltage = 1, LowVoltage = 1, ManagementLevel = 3, Enabled = true, CreateTime = DateTime.Now,
+            };
+            MonitoringTests.Add(meter);
+            Bg.SettingsManager.Settings.DataConnections.Add(new DataConnection
+            {
+                Input = new MeterNodePoint { Owner = meter.PowerMeterId, ValueType = PresentValueType.WattHour },
+                Output = new DriverNodePoint { Owner = driver.DriverId, PointIndex = point }
+            });
+            return meter;
+        }
+    }
+}
