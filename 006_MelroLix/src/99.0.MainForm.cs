@@ -314,6 +314,12 @@ namespace MelroLix
                 {
                     //Form 타이틀 초기화
                     form.MdiParent = this;
+                    // Mono lays a tool-strip text box out at the width of its text, so the pages'
+                    // search boxes would be 0 px wide; a minimum width keeps them usable.
+                    foreach (ToolStrip strip in form.Controls.Find("SearchToolStrip", true))
+                        foreach (ToolStripItem item in strip.Items)
+                            if (item is ToolStripTextBox box)
+                                box.TextBox.MinimumSize = new Size(200, 0);
                     // Shown before maximizing: Mono raises Shown of a child shown maximized before
                     // its tool-strip combo boxes are bound, and the pages search from Shown.
                     form.Show();
