@@ -110,7 +110,7 @@ namespace MelroLix
             if (points == null)
                 return;
 
-            var series = new Series(name + " (" + Chart.Series.Count + ")") { ChartType = SeriesChartType.Line, BorderWidth = 2 };
+            var series = new Series(name + " (" + Chart.Series.Count + ")") { ChartType = SeriesChartType.Line, BorderWidth = 2, MarkerStyle = MarkerStyle.Circle, MarkerSize = 6 };
             Chart.Series.Add(series);
             series.Points.DataBind(points, "Name", "Value", null);
         }
