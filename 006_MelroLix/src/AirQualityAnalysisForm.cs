@@ -63,34 +63,6 @@ namespace MelroLix
             Searching();
         }
 
-        /// <summary>
-        /// Turns the chosen period into a half-open range: the day, month or year holding FromDate,
-        /// or FromDate to ToDate inclusive for Period.
-        /// </summary>
-        private void CalculateDateRange(out DateTime fromTime, out DateTime toTime)
-        {
-            var from = FromDate.Value.Date;
-            switch ((SearchPeriod)Periods.SelectedItem)
-            {
-                case SearchPeriod.Daily:
-                    fromTime = from;
-                    toTime = from.AddDays(1);
-                    break;
-                case SearchPeriod.Monthly:
-                    fromTime = new DateTime(from.Year, from.Month, 1);
-                    toTime = fromTime.AddMonths(1);
-                    break;
-                case SearchPeriod.Yearly:
-                    fromTime = new DateTime(from.Year, 1, 1);
-                    toTime = fromTime.AddYears(1);
-                    break;
-                default:
-                    fromTime = from;
-                    toTime = ToDate.Value.Date.AddDays(1);
-                    break;
-            }
-        }
-
         private void Searching()
         {
             Chart.Series.Clear();
@@ -99,8 +71,8 @@ namespace MelroLix
             if (!(Buildings.SelectedValue is Guid buildingId && Items.SelectedValue is Guid itemId))
                 return;
 
-            CalculateDateRange(out DateTime fromTime, out DateTime toTime);
             var period = (SearchPeriod)Periods.SelectedItem;
+            period.GetSearchRange(FromDate.Value, ToDate.Value, out DateTime fromTime, out DateTime toTime);
             UseWaitCursor = true;
             try
             {
@@ -111,28 +83,18 @@ namespace MelroLix
                 UseWaitCursor = false;
             }
 
-            AddSeries(Translation.EnergyConsumption, _viewModel.EnergyConsumptionPoints);
-            AddSeries("TemperaturePoints", _viewModel.TemperaturePoints);
-            AddSeries("RelativeHumidityPoints", _viewModel.RelativeHumidityPoints);
-            AddSeries("CarbonDioxidePoints", _viewModel.CarbonDioxidePoints);
-            AddSeries("CarbonMonoxidePoints", _viewModel.CarbonMonoxidePoints);
-            AddSeries("ParticulateMatterTenPoints", _viewModel.ParticulateMatterTenPoints);
-            AddSeries("ParticulateMatterTwoPointFivePoints", _viewModel.ParticulateMatterTwoPointFivePoints);
-            AddSeries("ParticulateMatterOnePoints", _viewModel.ParticulateMatterOnePoints);
-            AddSeries("FormaldehydePoints", _viewModel.FormaldehydePoints);
-            AddSeries("TotalVolatileOrganicCompoundsPoints", _viewModel.TotalVolatileOrganicCompoundsPoints);
+            ChartHelper.AddSeries(Chart, Translation.EnergyConsumption, _viewModel.EnergyConsumptionPoints);
+            ChartHelper.AddSeries(Chart, "TemperaturePoints", _viewModel.TemperaturePoints);
+            ChartHelper.AddSeries(Chart, "RelativeHumidityPoints", _viewModel.RelativeHumidityPoints);
+            ChartHelper.AddSeries(Chart, "CarbonDioxidePoints", _viewModel.CarbonDioxidePoints);
+            ChartHelper.AddSeries(Chart, "CarbonMonoxidePoints", _viewModel.CarbonMonoxidePoints);
+            ChartHelper.AddSeries(Chart, "ParticulateMatterTenPoints", _viewModel.ParticulateMatterTenPoints);
+            ChartHelper.AddSeries(Chart, "ParticulateMatterTwoPointFivePoints", _viewModel.ParticulateMatterTwoPointFivePoints);
+            ChartHelper.AddSeries(Chart, "ParticulateMatterOnePoints", _viewModel.ParticulateMatterOnePoints);
+            ChartHelper.AddSeries(Chart, "FormaldehydePoints", _viewModel.FormaldehydePoints);
+            ChartHelper.AddSeries(Chart, "TotalVolatileOrganicCompoundsPoints", _viewModel.TotalVolatileOrganicCompoundsPoints);
             Table.DataSource = Chart.Series.Count > 0 ? _viewModel.EnergyConsumptionPoints : null;
             ChartHelper.Prepare(Chart);
-        }
-
-        private void AddSeries(string name, List<DataValue> points)
-        {
-            if (points == null)
-                return;
-
-            var series = new Series(name + " (" + Chart.Series.Count + ")") { ChartType = SeriesChartType.Line, BorderWidth = 2 };
-            Chart.Series.Add(series);
-            series.Points.DataBind(points, "Name", "Value", null);
         }
     }
 }

@@ -234,6 +234,25 @@ namespace MelroLix
             EnsureDrawableAxes(chart);
         }
 
+        /// <summary>
+        /// Adds the points as a line named after its place among the chart's series. A series of
+        /// one point gets markers, since a line alone would not show it.
+        /// </summary>
+        public static void AddSeries(Chart chart, string name, List<DataValue> points)
+        {
+            if (points == null)
+                return;
+
+            var series = new Series(name + " (" + chart.Series.Count + ")") { ChartType = SeriesChartType.Line, BorderWidth = 2 };
+            if (points.Count == 1)
+            {
+                series.MarkerStyle = MarkerStyle.Circle;
+                series.MarkerSize = 6;
+            }
+            chart.Series.Add(series);
+            series.Points.DataBind(points, "Name", "Value", null);
+        }
+
         // 화면 전체에 있는 디자이너 차트와 동적 차트를 그리기 직전에 방어합니다.
         public static void PrepareAll(Control parent)
         {

@@ -60,10 +60,10 @@ namespace MelroLix
                 UseWaitCursor = false;
             }
 
-            AddSeries(Translation.Power, _viewModel.PowerPoints);
-            AddSeries(Translation.Gas, _viewModel.GasPoints);
-            AddSeries(Translation.CubicMeter, _viewModel.WaterPoints);
-            AddSeries(Translation.Production, _viewModel.GenerationPoints);
+            ChartHelper.AddSeries(Chart, Translation.Power, _viewModel.PowerPoints);
+            ChartHelper.AddSeries(Chart, Translation.Gas, _viewModel.GasPoints);
+            ChartHelper.AddSeries(Chart, Translation.CubicMeter, _viewModel.WaterPoints);
+            ChartHelper.AddSeries(Chart, Translation.Production, _viewModel.GenerationPoints);
             Summary.Text = string.Join("   ", new[]
             {
                 $"{Translation.Power}: {_viewModel.PowerValue:N1}",
@@ -74,16 +74,6 @@ namespace MelroLix
             });
             Table.DataSource = Chart.Series.Count > 0 ? _viewModel.PowerPoints : null;
             ChartHelper.Prepare(Chart);
-        }
-
-        private void AddSeries(string name, List<DataValue> points)
-        {
-            if (points == null)
-                return;
-
-            var series = new Series(name + " (" + Chart.Series.Count + ")") { ChartType = SeriesChartType.Line, BorderWidth = 2 };
-            Chart.Series.Add(series);
-            series.Points.DataBind(points, "Name", "Value", null);
         }
     }
 }

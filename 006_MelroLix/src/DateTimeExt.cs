@@ -91,5 +91,33 @@ namespace MelroLix
             var day = new DateTime(d.Year, d.Month, d.Day, d.Hour, d.Minute, 0);
             return day;
         }
+
+        /// <summary>
+        /// Turns a search period into a half-open range: the day, month or year holding from, or
+        /// from to to inclusive for Period.
+        /// </summary>
+        public static void GetSearchRange(this SearchPeriod period, DateTime from, DateTime to, out DateTime fromTime, out DateTime toTime)
+        {
+            from = from.Date;
+            switch (period)
+            {
+                case SearchPeriod.Daily:
+                    fromTime = from;
+                    toTime = from.AddDays(1);
+                    break;
+                case SearchPeriod.Monthly:
+                    fromTime = new DateTime(from.Year, from.Month, 1);
+                    toTime = fromTime.AddMonths(1);
+                    break;
+                case SearchPeriod.Yearly:
+                    fromTime = new DateTime(from.Year, 1, 1);
+                    toTime = fromTime.AddYears(1);
+                    break;
+                default:
+                    fromTime = from;
+                    toTime = to.Date.AddDays(1);
+                    break;
+            }
+        }
     }
 }

@@ -43,34 +43,6 @@ namespace MelroLix
             Searching();
         }
 
-        /// <summary>
-        /// Turns the chosen period into a half-open range: the day, month or year holding FromDate,
-        /// or FromDate to ToDate inclusive for Period.
-        /// </summary>
-        private void CalculateDateRange(out DateTime fromTime, out DateTime toTime)
-        {
-            var from = FromDate.Value.Date;
-            switch ((SearchPeriod)Periods.SelectedItem)
-            {
-                case SearchPeriod.Daily:
-                    fromTime = from;
-                    toTime = from.AddDays(1);
-                    break;
-                case SearchPeriod.Monthly:
-                    fromTime = new DateTime(from.Year, from.Month, 1);
-                    toTime = fromTime.AddMonths(1);
-                    break;
-                case SearchPeriod.Yearly:
-                    fromTime = new DateTime(from.Year, 1, 1);
-                    toTime = fromTime.AddYears(1);
-                    break;
-                default:
-                    fromTime = from;
-                    toTime = ToDate.Value.Date.AddDays(1);
-                    break;
-            }
-        }
-
         private void Searching()
         {
             Chart.Series.Clear();
@@ -79,8 +51,8 @@ namespace MelroLix
             if (!(Buildings.SelectedValue is Guid buildingId))
                 return;
 
-            CalculateDateRange(out DateTime fromTime, out DateTime toTime);
             var period = (SearchPeriod)Periods.SelectedItem;
+            period.GetSearchRange(FromDate.Value, ToDate.Value, out DateTime fromTime, out DateTime toTime);
             UseWaitCursor = true;
             try
             {
@@ -91,8 +63,8 @@ namespace MelroLix
                 UseWaitCursor = false;
             }
 
-            AddSeries(Translation.GasCost, _viewModel.MonthlyCostPoints);
-            AddSeries(Translation.GasConsumption, _viewModel.MonthlyConsumptionPoints);
+            ChartHelper.AddSeries(Chart, Translation.GasCost, _viewModel.MonthlyCostPoints);
+            ChartHelper.AddSeries(Chart, Translation.GasConsumption, _viewModel.MonthlyConsumptionPoints);
             Summary.Text = string.Join("   ", new[]
             {
                 $"{Translation.SameMonthLastYear}: {_viewModel.SamePeriodLastYearCost:N1}",
@@ -101,16 +73,6 @@ namespace MelroLix
             });
             Table.DataSource = Chart.Series.Count > 0 ? _viewModel.MonthlyCostPoints : null;
             ChartHelper.Prepare(Chart);
-        }
-
-        private void AddSeries(string name, List<DataValue> points)
-        {
-            if (points == null)
-                return;
-
-            var series = new Series(name + " (" + Chart.Series.Count + ")") { ChartType = SeriesChartType.Line, BorderWidth = 2 };
-            Chart.Series.Add(series);
-            series.Points.DataBind(points, "Name", "Value", null);
         }
     }
 }

@@ -72,20 +72,10 @@ namespace MelroLix
                 UseWaitCursor = false;
             }
 
-            AddSeries(Translation.Consumption, _viewModel.ConsumptionPoints);
-            AddSeries(Translation.Cost, _viewModel.CostPoints);
+            ChartHelper.AddSeries(Chart, Translation.Consumption, _viewModel.ConsumptionPoints);
+            ChartHelper.AddSeries(Chart, Translation.Cost, _viewModel.CostPoints);
             Table.DataSource = Chart.Series.Count > 0 ? _viewModel.ConsumptionPoints : null;
             ChartHelper.Prepare(Chart);
-        }
-
-        private void AddSeries(string name, List<DataValue> points)
-        {
-            if (points == null)
-                return;
-
-            var series = new Series(name + " (" + Chart.Series.Count + ")") { ChartType = SeriesChartType.Line, BorderWidth = 2 };
-            Chart.Series.Add(series);
-            series.Points.DataBind(points, "Name", "Value", null);
         }
     }
 }

@@ -50,34 +50,6 @@ namespace MelroLix
             Searching();
         }
 
-        /// <summary>
-        /// Turns the chosen period into a half-open range: the day, month or year holding FromDate,
-        /// or FromDate to ToDate inclusive for Period.
-        /// </summary>
-        private void CalculateDateRange(out DateTime fromTime, out DateTime toTime)
-        {
-            var from = FromDate.Value.Date;
-            switch ((SearchPeriod)Periods.SelectedItem)
-            {
-                case SearchPeriod.Daily:
-                    fromTime = from;
-                    toTime = from.AddDays(1);
-                    break;
-                case SearchPeriod.Monthly:
-                    fromTime = new DateTime(from.Year, from.Month, 1);
-                    toTime = fromTime.AddMonths(1);
-                    break;
-                case SearchPeriod.Yearly:
-                    fromTime = new DateTime(from.Year, 1, 1);
-                    toTime = fromTime.AddYears(1);
-                    break;
-                default:
-                    fromTime = from;
-                    toTime = ToDate.Value.Date.AddDays(1);
-                    break;
-            }
-        }
-
         private void Searching()
         {
             Chart.Series.Clear();
@@ -86,8 +58,8 @@ namespace MelroLix
             if (!(Buildings.SelectedValue is Guid buildingId && Items.SelectedValue is Guid itemId))
                 return;
 
-            CalculateDateRange(out DateTime fromTime, out DateTime toTime);
             var period = (SearchPeriod)Periods.SelectedItem;
+            period.GetSearchRange(FromDate.Value, ToDate.Value, out DateTime fromTime, out DateTime toTime);
             UseWaitCursor = true;
             try
             {
@@ -98,7 +70,7 @@ namespace MelroLix
                 UseWaitCursor = false;
             }
 
-            AddSeries(Translation.Entries, _viewModel.PointValues);
+            ChartHelper.AddSeries(Chart, Translation.Entries, _viewModel.PointValues);
             Summary.Text = string.Join("   ", new[]
             {
                 $"{Translation.FirstValue}: {_viewModel.FirstValue:N1}",
@@ -109,16 +81,6 @@ namespace MelroLix
             });
             Table.DataSource = Chart.Series.Count > 0 ? _viewModel.PointValues : null;
             ChartHelper.Prepare(Chart);
-        }
-
-        private void AddSeries(string name, List<DataValue> points)
-        {
-            if (points == null)
-                return;
-
-            var series = new Series(name + " (" + Chart.Series.Count + ")") { ChartType = SeriesChartType.Line, BorderWidth = 2 };
-            Chart.Series.Add(series);
-            series.Points.DataBind(points, "Name", "Value", null);
         }
     }
 }

@@ -74,12 +74,12 @@ namespace MelroLix
                 UseWaitCursor = false;
             }
 
-            AddSeries(Translation.TheDay, _viewModel.ThisDayPoints);
-            AddSeries(Translation.TheDayBefore, _viewModel.LastDayPoints);
-            AddSeries(Translation.CurrentMonth, _viewModel.ThisMonthPoints);
-            AddSeries(Translation.PreviousMonth, _viewModel.LastMonthPoints);
-            AddSeries(Translation.CurrentYear, _viewModel.ThisYearPoints);
-            AddSeries(Translation.PreviousYear, _viewModel.LastYearPoints);
+            ChartHelper.AddSeries(Chart, Translation.TheDay, _viewModel.ThisDayPoints);
+            ChartHelper.AddSeries(Chart, Translation.TheDayBefore, _viewModel.LastDayPoints);
+            ChartHelper.AddSeries(Chart, Translation.CurrentMonth, _viewModel.ThisMonthPoints);
+            ChartHelper.AddSeries(Chart, Translation.PreviousMonth, _viewModel.LastMonthPoints);
+            ChartHelper.AddSeries(Chart, Translation.CurrentYear, _viewModel.ThisYearPoints);
+            ChartHelper.AddSeries(Chart, Translation.PreviousYear, _viewModel.LastYearPoints);
             Summary.Text = string.Join("   ", new[]
             {
                 $"{Translation.TheDayBefore}: {_viewModel.DayOnDay:N1}",
@@ -90,16 +90,6 @@ namespace MelroLix
             });
             Table.DataSource = Chart.Series.Count > 0 ? _viewModel.ThisDayPoints : null;
             ChartHelper.Prepare(Chart);
-        }
-
-        private void AddSeries(string name, List<DataValue> points)
-        {
-            if (points == null)
-                return;
-
-            var series = new Series(name + " (" + Chart.Series.Count + ")") { ChartType = SeriesChartType.Line, BorderWidth = 2 };
-            Chart.Series.Add(series);
-            series.Points.DataBind(points, "Name", "Value", null);
         }
     }
 }
