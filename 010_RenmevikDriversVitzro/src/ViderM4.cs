@@ -114,8 +114,8 @@ namespace Renmevik.Drivers.Vitzro
 
         /// <summary>
         /// Each value reads registers[n + 1] before registers[n]; for example, Voltage.PhaseR takes
-        /// 7 and then 6. Power and energy are decoded only as totals. Indices 22-23, 28-31 and
-        /// 34-35 are skipped, and 33 is the highest index used of the 36 read.
+        /// 7 and then 6. Power and energy are decoded only as totals. Indices 22-23 and 28-31 are
+        /// skipped, and 34-35, the last of the 36 read, hold the reverse energy.
         /// </summary>
         private void SetElectricPower1(ushort[] registers)
         {
@@ -136,6 +136,7 @@ namespace Renmevik.Drivers.Vitzro
             this.ElectricPower.TotalEnergy = this.RegistersToFloat(registers[25], registers[24]);
             this.ElectricPower.TotalLostEnergy = this.RegistersToFloat(registers[27], registers[26]);
             this.ElectricPower.AveragePowerFactor = this.RegistersToFloat(registers[33], registers[32]);
+            this.ElectricPower.TotalReverseEnergy = this.RegistersToFloat(registers[35], registers[34]);
         }
     }
 }

@@ -228,28 +228,29 @@ namespace Renmevik.Drivers.BluEco
 		/// <param name="e">이벤트 인자</param>
 		private void S150_ModbusDataRead(object sender, ModbusDataReadEventArgs e)
 		{
-			// Responses for other frames are ignored. Particulate values are read in reverse, PM1
-			// from Registers[4], PM2.5 from [5] and PM10 from [6], and all are stored unscaled.
+			// Responses for other frames are ignored. Registers[0] is address 2. Particulate values
+			// are read in reverse, PM1 from Registers[2], PM2.5 from [3] and PM10 from [4], and all
+			// are stored unscaled.
 			if (e.ReadFrame == Sequence[0])
 			{
-				// Temperature comes from Registers[2] as signed tenths. The first two bytes, the
+				// Temperature comes from Registers[0] as signed tenths. The first two bytes, the
 				// low 16 bits on a little-endian machine, are read as Int16, so 0xFFE2 gives -3.0
-				// ℃ and 241 gives 24.1 ℃. Humidity from Registers[3] is unsigned, so 480 gives
+				// ℃ and 241 gives 24.1 ℃. Humidity from Registers[1] is unsigned, so 480 gives
 				// 48.0 %.
-				var byte1 = BitConverter.GetBytes(e.Registers[2]);
+				var byte1 = BitConverter.GetBytes(e.Registers[0]);
 
 				short signed_ch1 = BitConverter.ToInt16(byte1, 0);
 
 				// 온도
 				Temperature = (signed_ch1 * 0.1);
 				// 습도
-				RelativeHumidity = e.Registers[3] * 0.1;
+				RelativeHumidity = e.Registers[1] * 0.1;
 				// 미세먼지
-				ParticulateMatterTen = e.Registers[6];
+				ParticulateMatterTen = e.Registers[4];
 				// 초미세먼지
-				ParticulateMatterTwoPointFive = e.Registers[5];
+				ParticulateMatterTwoPointFive = e.Registers[3];
 				// 극초미세먼지
-				ParticulateMatterOne = e.Registers[4];
+				ParticulateMatterOne = e.Registers[2];
 			}
 		}
 

@@ -170,7 +170,7 @@ namespace Renmevik.Drivers.LSElectric
             // array must hold at least 12 registers, or the indexing throws
             // IndexOutOfRangeException partway through, leaving the earlier properties already
             // updated.
-            this.Electricity = this.GetInt32(registers[0], registers[1]) * 10;
+            this.Electricity = this.GetInt32(registers[0], registers[1]) * 10.0;
             // A raw value of 1234 becomes 12.34; a high word of 0x8000 or more gives a negative
             // reading because GetInt32 is signed.
             this.Gas = this.GetInt32(registers[2], registers[3]) * 0.01;
@@ -184,7 +184,7 @@ namespace Renmevik.Drivers.LSElectric
             // on a new instance.
             if (registers.Length == 14)
             {
-                this.ReverseElectricity = this.GetInt32(registers[12], registers[13]) * 10;
+                this.ReverseElectricity = this.GetInt32(registers[12], registers[13]) * 10.0;
             }
         }
 
