@@ -1,10 +1,10 @@
 /*
  * Turns a user-configured list of Modbus points into read frames and feeds each read result back
  * into its point. When polling is about to start, SequenceSynchronization clears the inherited
- * Sequence and adds one frame per entry in Points, in the same order. The ModbusDataRead handler
- * then finds the frame's position in Sequence and writes the coils or registers into the point at
- * that same position, so point order and frame order must stay aligned. The point count kept by
- * the base class follows the collection through its ItemChanged event.
+ * Sequence and adds one frame per entry in Points, in the same order; Sequence refuses a frame equal
+ * to one it holds, so points that read the same registers share one frame. The ModbusDataRead
+ * handler writes the coils or registers into every point of the frame's kind at its start address.
+ * The point count kept by the base class follows the collection through its ItemChanged event.
  */
 using System;
 
@@ -51,9 +51,8 @@ namespace Renmevik.Drivers
         
         /// <summary>
         /// Copies _DriverId along with the connection settings, so the clone has the same id as the
-        /// source and DriverCollection.Add would reject it next to the source. Points are added as
-        /// the same object instances, so the clone and the source share point objects and their
-        /// values.
+        /// source and DriverCollection.Add would reject it next to the source. Each point is copied
+        /// into a new object of its kind with its settings (name, address, format, swap).
         /// </summary>
         public override object Clone()
         {
@@ -73,7 +72,10 @@ namespace Renmevik.Drivers
 
             foreach (IModbusData point in this.Points)
             {
-                obj.Points.Add(point);
+                var copy = (IModbusData)Activator.CreateInstance(point.GetType());
+                foreach (var property in point.GetType().GetProperties())
+                    if (property.CanWrite) property.SetValue(copy, property.GetValue(point));
+                obj.Points.Add(copy);
             }
 
             return obj;
@@ -122,30 +124,32 @@ namespace Renmevik.Drivers
         }
 
         /// <summary>
-        /// Uses the position of the frame in Sequence as the index into _Points, which holds only
-        /// because SequenceSynchronization adds frames in point order. A frame that is not found
-        /// gives -1 and is ignored.
+        /// Hands the reply to every point of the frame's kind (ModbusReadType order) at the frame's
+        /// start address; a register point takes only as many registers as its Format reads.
         /// </summary>
         private void CustomModbus_ModbusDataRead(object sender, ModbusDataReadEventArgs e)
         {
-            var index = Sequence.IndexOf(e.ReadFrame);
-            if (0 > index) return;
+            var kind = new[] { typeof(ModbusCoil), typeof(ModbusDiscreteInput), typeof(ModbusInputRegister), typeof(ModbusHoldingRegister) }[(int)e.ReadFrame.ReadType];
+            for (var index = 0; index < _Points.Count; index++)
+            {
+                if (_Points[index].GetType() != kind || _Points[index].Address != e.ReadFrame.StartAddress) continue;
 
-            // Coil and discrete input frames carry a bool array; the value is applied only when
-            // exactly one bool came back, matching the quantity of 1 used for these frames.
-            if (e.ReadFrame.ReadType == ModbusReadType.Coil || e.ReadFrame.ReadType == ModbusReadType.DiscreteInput)
-            {
-                // Boolean
-                if (e.Coils.Length == 1)
+                // Coil and discrete input frames carry a bool array; the value is applied only when
+                // exactly one bool came back, matching the quantity of 1 used for these frames.
+                if (e.ReadFrame.ReadType == ModbusReadType.Coil || e.ReadFrame.ReadType == ModbusReadType.DiscreteInput)
                 {
-                    _Points[index].SetValue(e.Coils[0]);
+                    // Boolean
+                    if (e.Coils.Length == 1)
+                    {
+                        _Points[index].SetValue(e.Coils[0]);
+                    }
                 }
-            }
-            else
-            {
-                // The whole register array is handed over, and the register point's SetValue picks
-                // the conversion from the array length and its Format.
-                _Points[index].SetValue(e.Registers);
+                else
+                {
+                    // The whole register array is handed over, and the register point's SetValue picks
+                    // the conversion from the array length and its Format.
+                    _Points[index].SetValue(e.Registers);
+                }
             }
         }
 

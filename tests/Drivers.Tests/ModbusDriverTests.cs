@@ -82,6 +82,27 @@ namespace Drivers.Tests
         }
 
         [Fact]
+        public void Duplicated_CustomModbus_polls_points_of_its_own_each_decoding_shared_registers()
+        {
+            // u and s read the same register; w (Uint32, swapped) reads {1, 2} as 0x00020001.
+            var device = Device("hr@0=65535,1,2");
+            var original = new CustomModbus();
+            original.Points.Add(new ModbusHoldingRegister { Name = "u", Address = 0, Format = ModbusRegisterFormat.Uint16 });
+            original.Points.Add(new ModbusHoldingRegister { Name = "s", Address = 0, Format = ModbusRegisterFormat.Int16 });
+            original.Points.Add(new ModbusHoldingRegister { Name = "w", Address = 1, Format = ModbusRegisterFormat.Uint32, Swap = true });
+            var copy = At((CustomModbus)original.Duplicate(), device);
+            var rx = 0;
+            copy.DataRead += (s, e) => { if (e.Packet.StartsWith("RX:")) Interlocked.Increment(ref rx); };
+
+            Run(copy, () => rx >= 2);
+            device.Stop();
+
+            Assert.Equal(new[] { "u", "s", "w" }, Enumerable.Range(0, 3).Select(copy.GetPointName));
+            Assert.Equal(new double[] { 65535, -1, 0x00020001 }, Enumerable.Range(0, 3).Select(copy.GetPointValue));
+            Assert.Equal(new double[] { 0, 0, 0 }, Enumerable.Range(0, 3).Select(original.GetPointValue));
+        }
+
+        [Fact]
         public void Exception_response_raises_ErrorOccurred_with_its_text()
         {
             var device = Device("hr@0=1");
