@@ -90,13 +90,12 @@ namespace Renmevik.Drivers.Dordario
             SolarPower.JsonData tagObj = JsonConvert.DeserializeObject<SolarPower.JsonData>(replace);
 
 
-            // int.Parse throws on a missing or non-numeric field, and the division is on ints, so
-            // "12345" becomes 12 before it is stored as a double; each assignment raises its own
-            // change event.
-            SolarPower.DayPower = int.Parse(tagObj.day) / 1000;
-            SolarPower.MonthPower = int.Parse(tagObj.month) / 1000;
-            SolarPower.YearPower = int.Parse(tagObj.year) / 1000;
-            SolarPower.TotalPower = int.Parse(tagObj.total) / 1000;
+            // double.Parse throws on a missing or non-numeric field, and "12345" Wh becomes
+            // 12.345 kWh; each assignment raises its own change event.
+            SolarPower.DayPower = double.Parse(tagObj.day) / 1000;
+            SolarPower.MonthPower = double.Parse(tagObj.month) / 1000;
+            SolarPower.YearPower = double.Parse(tagObj.year) / 1000;
+            SolarPower.TotalPower = double.Parse(tagObj.total) / 1000;
         }
         #endregion
     }

@@ -69,7 +69,7 @@ namespace Renmevik.Drivers.Dordario
         #region JSON Object..
         /// <summary>
         /// Property names are lowercase to match the JSON keys, and they are strings, so the driver
-        /// parses the numbers afterward with int.Parse.
+        /// parses the numbers afterward with double.Parse.
         /// </summary>
         internal class JsonData
         {

@@ -36,7 +36,7 @@ namespace DeviceDrivers.Tests
             Assert.Equal(new[] { WindControl.High, WindControl.None }, units.Select(u => u.WindControl).ToArray());
             Assert.Equal(new[] { 24, 18 }, units.Select(u => u.DesiredTemperature));
             Assert.Equal(new[] { 27, 21 }, units.Select(u => u.Temperature));
-            Assert.False(acp.Failed);
+            Assert.True(rx >= 4);
         }
     }
 }

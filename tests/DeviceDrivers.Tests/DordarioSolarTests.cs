@@ -9,13 +9,13 @@ namespace DeviceDrivers.Tests
     {
         private static SolarEndpoint Endpoint()
         {
-            var endpoint = new SolarEndpoint { Day = 12345, Month = 234567, Year = 3456789, Total = 45678901 };
+            var endpoint = new SolarEndpoint { Day = 12345, Month = 234567, Year = 3456789, Total = 3456789012 };
             endpoint.Start(0);
             return endpoint;
         }
 
         [Fact]
-        public void DordarioSolar_gets_the_endpoint_and_turns_Wh_into_whole_kWh()
+        public void DordarioSolar_gets_the_endpoint_and_turns_Wh_into_kWh()
         {
             var endpoint = Endpoint();
             var solar = new DordarioSolar { RequestUri = $"http://127.0.0.1:{endpoint.Port}/api/power", RequestInterval = 100 };
@@ -26,7 +26,7 @@ namespace DeviceDrivers.Tests
             endpoint.Stop();
 
             Assert.Equal(endpoint.Body(), bodies[0]);
-            Assert.Equal(new double[] { 12, 234, 3456, 45678 }, System.Array.ConvertAll(new[] { 0, 1, 2, 3 }, solar.GetPointValue));
+            Assert.Equal(new[] { 12.345, 234.567, 3456.789, 3456789.012 }, System.Array.ConvertAll(new[] { 0, 1, 2, 3 }, solar.GetPointValue));
         }
 
         [Fact]
