@@ -549,7 +549,7 @@ namespace Renmevik.Drivers.SqlServer
                             // counts as a success.
                             while (false == token.IsCancellationRequested && reader.Read())
                             {
-                                if (reader["PointName"] == null || reader["PointValue"] == null) { break; }
+                                if (reader["PointName"] == DBNull.Value || reader["PointValue"] == DBNull.Value) { continue; }
 
                                 string pointName = reader["PointName"].ToString();
                                 // A value that cannot be converted, such as non-numeric text,

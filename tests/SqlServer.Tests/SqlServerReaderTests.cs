@@ -32,12 +32,12 @@ namespace SqlServer.Tests
         }
 
         [Fact]
-        public void ReadLoopHandsOnRowsAsPointValues()
+        public void ReadLoopHandsOnRowsAsPointValuesPastANullValue()
         {
             Sql("master", "IF db_id(N'DriverTest') IS NULL CREATE DATABASE [DriverTest]");
             Sql("DriverTest", "IF OBJECT_ID(N'dbo.Readings', N'U') IS NOT NULL DROP TABLE dbo.Readings\n" +
-                "CREATE TABLE dbo.Readings (Tag nvarchar(50) NOT NULL PRIMARY KEY, Reading float NOT NULL)\n" +
-                "INSERT INTO dbo.Readings (Tag, Reading) VALUES (N'Boiler.Temp', 61.5), (N'Hall.Power', 1200)");
+                "CREATE TABLE dbo.Readings (Tag nvarchar(50) NOT NULL PRIMARY KEY, Reading float NULL)\n" +
+                "INSERT INTO dbo.Readings (Tag, Reading) VALUES (N'Boiler.Temp', 61.5), (N'Gate.Flow', NULL), (N'Hall.Power', 1200)");
 
             var reader = Reader(Password);
             var read = new ManualResetEventSlim();
