@@ -153,10 +153,18 @@ namespace Forms.Tests
         public void ThresholdMonitorSetsThisMonthsPowerAndTheLiveCo2AgainstTheirLimits()
         {
             List<object[]> rows = null;
-            FormsDatabase.Run(() => new ThresholdsForm(new MainForm()), page => rows = Grid(Get<DataGridView>(page, "ItemTable")));
+            bool[] red = null;
+            FormsDatabase.Run(() => new ThresholdsForm(new MainForm()), page =>
+            {
+                var table = Get<DataGridView>(page, "ItemTable");
+                rows = Grid(table);
+                red = table.Rows.Cast<DataGridViewRow>().Select(r => r.DefaultCellStyle.ForeColor == System.Drawing.Color.Red).ToArray();
+            });
 
             Assert.Equal(new object[] { 2.5, 3.0 }, rows[0].Skip(1)); // power: (4000 - 1000) Wh = 3 kWh this month
             Assert.Equal(new object[] { "Lobby air CO2", 1000.0, 1250.0 }, rows[2]);
+            // Power and CO2 above their limits; gas and the other sensors have no value or limit.
+            Assert.Equal(new[] { true, false, true, false, false, false, false }, red);
         }
 
         [Fact]
