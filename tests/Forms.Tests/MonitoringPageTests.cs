@@ -133,7 +133,8 @@ namespace Forms.Tests
         public void IndoorUnitMonitorShowsTheControllersReadings()
         {
             List<object[]> rows = null;
-            FormsDatabase.Run(() => new IndoorUnitMonitorForm(), page => rows = Grid(Get<DataGridView>(page, "IndoorUnitGridView")));
+            // Closed as a user closes it, which stops the page's one-second refresh.
+            FormsDatabase.Run(() => new IndoorUnitMonitorForm(), page => { rows = Grid(Get<DataGridView>(page, "IndoorUnitGridView")); page.Close(); });
 
             // Name, controller, unit code, room and set temperature.
             Assert.Equal(new object[] { "Room 1", "LG ACP", "00", "27.0℃", "24℃" }, rows.Single().Take(5));
@@ -143,7 +144,8 @@ namespace Forms.Tests
         public void EquipmentMonitorShowsTheLinkedPumpRunning()
         {
             List<object[]> rows = null;
-            FormsDatabase.Run(() => new EquipmentMonitorForm(), page => rows = Grid(Get<DataGridView>(page, "EquipmentGridView")));
+            // Closed as a user closes it, which stops the page's one-second refresh.
+            FormsDatabase.Run(() => new EquipmentMonitorForm(), page => { rows = Grid(Get<DataGridView>(page, "EquipmentGridView")); page.Close(); });
 
             Assert.Equal("Pump", rows.Single()[0]);
             Assert.Equal("가동", rows.Single()[2]);
