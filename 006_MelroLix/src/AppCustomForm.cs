@@ -3,6 +3,7 @@
  * in its title bar and icon and AboutForm on its page. OK saves them; they show from the next start.
  */
 using System;
+using System.Configuration;
 using System.IO;
 using System.Windows.Forms;
 
@@ -48,6 +49,9 @@ namespace MelroLix
             Properties.Settings.Default.AppName = AppName.Text.Trim();
             Properties.Settings.Default.Company = Company.Text.Trim();
             Properties.Settings.Default.AppIcon = AppIcon.Text;
+            // Mono's Save writes every user setting and leaves those never set empty, so each is set to its own value.
+            foreach (SettingsProperty property in Properties.Settings.Default.Properties)
+                Properties.Settings.Default[property.Name] = Properties.Settings.Default[property.Name];
             Properties.Settings.Default.Save();
         }
     }

@@ -223,6 +223,10 @@ namespace MelroLix
 			{
 				this.components.Dispose();
 			}
+			if (disposing && this._Driver != null)
+			{
+				this._Driver.IamResponded -= this.BacnetIpDriver_IamResponded;
+			}
 			base.Dispose(disposing);
 		}
 

@@ -9,7 +9,7 @@ using System.Collections.Generic;
 namespace MelroLix
 {
     [Serializable]
-    public class DataConnectionCollection : CollectionBase, IEnumerable<DataConnection>
+    public class DataConnectionCollection : CollectionBase, IEnumerable<DataConnection>, IEquatable<DataConnectionCollection>
     {
         public DataConnection this[int index]
         {
@@ -66,6 +66,29 @@ namespace MelroLix
                     InnerList.RemoveAt(i);
                 }
             }
+        }
+
+        public override bool Equals(object obj)
+        {
+            return Equals(obj as DataConnectionCollection);
+        }
+
+        public bool Equals(DataConnectionCollection other)
+        {
+            if (other != null && InnerList.Count == other.InnerList.Count)
+            {
+                for (int i = 0; i < InnerList.Count; i++)
+                {
+                    if (!InnerList[i].Equals(other.InnerList[i]))
+                    {
+                        return false;
+                    }
+                }
+
+                return true;
+            }
+
+            return false;
         }
     }
 }

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 namespace MelroLix
 {
     [Serializable]
-    public class DecimalValueCollection : CollectionBase, IEnumerable<DecimalValue>
+    public class DecimalValueCollection : CollectionBase, IEnumerable<DecimalValue>, IEquatable<DecimalValueCollection>
     {
         public DecimalValue this[int index]
         {
@@ -47,6 +47,29 @@ namespace MelroLix
         public void Remove(DecimalValue decimalValue)
         {
             InnerList.Remove(decimalValue);
+        }
+
+        public override bool Equals(object obj)
+        {
+            return Equals(obj as DecimalValueCollection);
+        }
+
+        public bool Equals(DecimalValueCollection other)
+        {
+            if (other != null && InnerList.Count == other.InnerList.Count)
+            {
+                for (int i = 0; i < InnerList.Count; i++)
+                {
+                    if (!InnerList[i].Equals(other.InnerList[i]))
+                    {
+                        return false;
+                    }
+                }
+
+                return true;
+            }
+
+            return false;
         }
     }
 }

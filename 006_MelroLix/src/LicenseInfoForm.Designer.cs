@@ -29,6 +29,7 @@ namespace MelroLix
             this.label5 = new System.Windows.Forms.Label();
             this.Validated = new System.Windows.Forms.CheckBox();
             this.OK = new System.Windows.Forms.Button();
+            this.MacAddresses = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
             // label0
@@ -57,9 +58,18 @@ namespace MelroLix
             // 
             this.PhysicalAddress.Location = new System.Drawing.Point(170, 48);
             this.PhysicalAddress.Name = "PhysicalAddress";
-            this.PhysicalAddress.Size = new System.Drawing.Size(250, 23);
+            this.PhysicalAddress.Size = new System.Drawing.Size(200, 23);
             this.PhysicalAddress.TabIndex = 1;
             this.PhysicalAddress.ReadOnly = true;
+            // 
+            // MacAddresses
+            // 
+            this.MacAddresses.Location = new System.Drawing.Point(375, 47);
+            this.MacAddresses.Name = "MacAddresses";
+            this.MacAddresses.Size = new System.Drawing.Size(45, 25);
+            this.MacAddresses.Text = "...";
+            this.MacAddresses.UseVisualStyleBackColor = true;
+            this.MacAddresses.Click += new System.EventHandler(this.MacAddresses_Click);
             // 
             // label2
             // 
@@ -140,6 +150,7 @@ namespace MelroLix
             this.ClientSize = new System.Drawing.Size(440, 263);
             this.Controls.Add(this.LicenseId);
             this.Controls.Add(this.PhysicalAddress);
+            this.Controls.Add(this.MacAddresses);
             this.Controls.Add(this.SystemType);
             this.Controls.Add(this.IssuedDate);
             this.Controls.Add(this.StartDate);
@@ -174,5 +185,6 @@ namespace MelroLix
         private System.Windows.Forms.Label label5;
         private System.Windows.Forms.CheckBox Validated;
         private System.Windows.Forms.Button OK;
+        private System.Windows.Forms.Button MacAddresses;
     }
 }

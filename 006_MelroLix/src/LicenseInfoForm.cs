@@ -1,6 +1,7 @@
 /*
  * Shows the licence the program runs under, as LicenseChecker found it: its id, the network address
- * it is bound to, the system type and its dates. Without a valid licence the fields stay empty.
+ * it is bound to, the system type and its dates. Without a valid licence the fields stay empty. The
+ * button beside the address shows this machine's Ethernet adapters (MacAddressForm).
  */
 using System;
 using System.Windows.Forms;
@@ -29,6 +30,12 @@ namespace MelroLix
         private void OK_Click(object sender, EventArgs e)
         {
             Close();
+        }
+
+        private void MacAddresses_Click(object sender, EventArgs e)
+        {
+            using (var form = new MacAddressForm())
+                form.ShowDialog(this);
         }
     }
 }

@@ -134,11 +134,6 @@ namespace MelroLix
 
             try
             {
-                lock (_receiveStateLock)
-                {
-                    _driverReceiveVersions.Clear();
-                }
-
                 lock (_driverErrorStateLock)
                 {
                     _driverErrorStates.Clear();
@@ -539,6 +534,7 @@ namespace MelroLix
             {
                 _driverReceiveVersions.Clear();
             }
+            SaveSettings();
         }
         #endregion
 

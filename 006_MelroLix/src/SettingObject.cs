@@ -23,7 +23,7 @@ namespace MelroLix
         public int StartPage { get; set; }
         public int BaseYear { get; set; } = DateTime.Now.Year;
         public int RefreshInterval { get; set; }
-        public int PinNumber { get; set; }
+        public int PinNumber { get; set; } = 123456;
         public string CultureName { get; set; } = string.Empty;
         public string ExternalUrl { get; set; } = string.Empty;
         public string CompactDashboardBackgroundImage { get; set; } = string.Empty;

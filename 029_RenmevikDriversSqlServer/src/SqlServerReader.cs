@@ -395,13 +395,13 @@ namespace Renmevik.Drivers.SqlServer
             try
             {
                 // Runs one synchronous read on the caller's thread with no cancellation. A failure
-                // is reported through ReportError and Failed instead of being thrown to the
-                // caller.
+                // is reported through ReportError and Failed, and then thrown to the caller.
                 Read(connString, CancellationToken.None);
             }
             catch (Exception e)
             {
                 ReportError(e);
+                throw;
             }
         }
 

@@ -60,7 +60,7 @@ namespace SqlServer.Tests
             var reader = Reader("wrong");
             string message = null;
             reader.ErrorOccurred += (s, e) => message = e.Message;
-            reader.InitializeDataPoints();
+            Assert.ThrowsAny<SqlException>(() => reader.InitializeDataPoints());
 
             Assert.True(reader.Failed);
             Assert.Contains("Login failed", message);

@@ -1,0 +1,179 @@
+/*
+ * Settings and help as a user reaches them (issue 14): saving with the default PIN, data links
+ * opened and closed unchanged, app customization, the BACnet point picker, the SQL Server reader's
+ * query editor, the adapters behind the licence and the manual beside the program.
+ */
+using System;
+using System.Configuration;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.NetworkInformation;
+using System.Net.Sockets;
+using System.Threading;
+using System.Windows.Forms;
+using BacnetDeviceStub;
+using MelroLix;
+using Renmevik.Drivers.Bacnet;
+using Renmevik.Drivers.SqlServer;
+using Xunit;
+
+namespace Forms.Tests
+{
+    public class SettingsJoinsTests : IClassFixture<FormsDatabase>, IDisposable
+    {
+        static readonly Type Program = typeof(SettingManager).Assembly.GetType("MelroLix.Program");
+        static SettingManager Manager => (SettingManager)Program.GetProperty("SettingsManager").GetValue(null);
+        static T Get<T>(object form, string name) => FormsDatabase.Control<T>(form, name);
+        readonly string _Directory = Environment.CurrentDirectory;
+
+        /// <summary>Default settings on the fixture's database; settings.bin goes to a folder of the test's own.</summary>
+        public SettingsJoinsTests()
+        {
+            Manager.Settings = new SettingObject { Database = Manager.Settings.Database };
+            Program.GetProperty("LicenseChecker").SetValue(null, new LicenseChecker());
+            Environment.CurrentDirectory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "settingsjoins-" + Guid.NewGuid().ToString("N"))).FullName;
+        }
+
+        public void Dispose()
+        {
+            Environment.CurrentDirectory = _Directory;
+        }
+
+        [Fact]
+        public void DefaultSettingsSave()
+        {
+            bool saved = false;
+            Manager.Saved += (s, e) => saved = true;
+            var boxes = FormsDatabase.Run(() => new SettingsForm(), page =>
+            {
+                FormsDatabase.Click(page, "SaveChanges");
+                while (Get<bool>(page, "_IsSavingSettings") && !saved) { Application.DoEvents(); Thread.Sleep(10); }
+            });
+
+            // The PIN box shows the default PIN, which the save takes.
+            Assert.DoesNotContain("PIN 코드", boxes);
+            Assert.True(saved);
+            var loaded = new SettingManager();
+            loaded.LoadSettings();
+            Assert.Equal(123456, loaded.Settings.PinNumber);
+        }
+
+        [Fact]
+        public void DataLinksClosedUnchangedLeaveNothingToSave()
+        {
+            Manager.Settings.DataConnections.Add(new DataConnection
+            {
+                Input = new MeterNodePoint { Owner = Guid.NewGuid(), ValueType = PresentValueType.WattHour },
+                Output = new DriverNodePoint { Owner = Guid.NewGuid(), PointIndex = 0 }
+            });
+
+            // The data-link editor is closed without a change, then Settings is closed.
+            var boxes = FormsDatabase.Run(() => new SettingsForm(), page =>
+            {
+                FormsDatabase.Click(page, "ViewDataLinks");
+                page.Close();
+            });
+
+            Assert.Empty(boxes);
+        }
+
+        [Fact]
+        public void AppCustomizationKeepsTheOtherSettings()
+        {
+            var settings = (ApplicationSettingsBase)typeof(SettingManager).Assembly.GetType("MelroLix.Properties.Settings").GetProperty("Default").GetValue(null);
+            string file = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.PerUserRoamingAndLocal).FilePath;
+            string icon = Path.Combine(_Directory, "app.ico");
+            File.Delete(file);
+            settings.Reload();
+            try
+            {
+                FormsDatabase.Run(() => new SettingsForm(), page => FormsDatabase.Click(page, "AppCustomization"), dialog =>
+                {
+                    Get<TextBox>(dialog, "AppName").Text = "North hall EMS";
+                    Get<TextBox>(dialog, "AppIcon").Text = icon;
+                    FormsDatabase.Click(dialog, "OK");
+                });
+
+                settings.Reload();
+                Assert.Equal(new object[] { "North hall EMS", icon, "3.8.0.6", 2025 },
+                             new[] { settings["AppName"], settings["AppIcon"], settings["AppVersion"], settings["BaseYear"] });
+            }
+            finally
+            {
+                File.Delete(file);
+                settings.Reload();
+            }
+        }
+
+        [Fact]
+        public void BacnetPickerLetsGoOfTheDriverWhenItCloses()
+        {
+            int port;
+            using (var probe = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+                port = ((IPEndPoint)probe.Client.LocalEndPoint).Port;
+            var deviceIp = IPAddress.Parse("127.0.0.2");
+            using (var device = new DeviceServer(deviceIp, port, DeviceServer.LoopbackBroadcast(deviceIp), 1001, "AHU-1", new[] { DeviceObject.Parse("AI:0:Supply Temp:21.5") }))
+            {
+                device.Start();
+                var driver = new BacnetIpDriver { Name = "AHU", Enabled = true, IpAddress = "127.0.0.1", PortNumber = port };
+                Manager.Settings.Terminals.Add(driver);
+                FormsDatabase.Run(() => new BacnetIpDriverEditForm(driver, true), page => FormsDatabase.Click(page, "EditPoints"),
+                    picker => FormsDatabase.Click(picker, "OK"));
+
+                // Monitoring restarts after the save and scans with the same driver; the I-Am reply
+                // reaches the driver's listeners once the closed picker has let go.
+                var answered = new ManualResetEventSlim();
+                driver.IamResponded += (s, e) => answered.Set();
+                try
+                {
+                    Manager.StartMonitoring();
+                    Assert.True(answered.Wait(5000));
+                }
+                finally { Manager.StopMonitoring(); }
+            }
+        }
+
+        [Fact]
+        public void SqlEditorShowsTheErrorOfAFailingQuery()
+        {
+            var reader = new SqlServerReader { DataSource = "127.0.0.1", InitialCatalog = Manager.Settings.Database, UserId = "sa", Password = "MelroLix123" };
+            string reported = null;
+            reader.ErrorOccurred += (s, e) => reported = e.Message;
+            string shown = null;
+
+            FormsDatabase.Run(() => new SqlEditorForm(reader), page =>
+            {
+                Get<RichTextBox>(page, "Editor").Text = "SELECT Nope FROM NoSuchTable";
+                FormsDatabase.Click(page, "Run");
+                shown = Get<RichTextBox>(page, "ResultMessage").Text;
+            });
+
+            Assert.NotNull(reported);
+            Assert.StartsWith(reported, shown);
+        }
+
+        [Fact]
+        public void LicenceInfoShowsThisMachinesAdapters()
+        {
+            string shown = null;
+            FormsDatabase.Run(() => new LicenseInfoForm(), page => FormsDatabase.Click(page, "MacAddresses"), dialog =>
+            {
+                shown = Get<RichTextBox>(dialog, "Prompter").Text;
+                FormsDatabase.Click(dialog, "OK");
+            });
+
+            Assert.NotNull(shown);
+            foreach (var nic in NetworkInterface.GetAllNetworkInterfaces().Where(n => n.NetworkInterfaceType == NetworkInterfaceType.Ethernet))
+                Assert.Contains(nic.Name, shown);
+        }
+
+        [Fact]
+        public void ManualShipsBesideTheProgram()
+        {
+            string manual = Path.Combine(Path.GetDirectoryName(typeof(SettingManager).Assembly.Location), "manual.pdf");
+
+            Assert.StartsWith("%PDF", File.ReadAllText(manual));
+        }
+    }
+}
