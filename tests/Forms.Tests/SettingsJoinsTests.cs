@@ -82,9 +82,8 @@ namespace Forms.Tests
         public void AppCustomizationKeepsTheOtherSettings()
         {
             var settings = (ApplicationSettingsBase)typeof(SettingManager).Assembly.GetType("MelroLix.Properties.Settings").GetProperty("Default").GetValue(null);
-            string file = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.PerUserRoamingAndLocal).FilePath;
             string icon = Path.Combine(_Directory, "app.ico");
-            File.Delete(file);
+            ClearUserSettings();
             settings.Reload();
             try
             {
@@ -101,9 +100,17 @@ namespace Forms.Tests
             }
             finally
             {
-                File.Delete(file);
+                ClearUserSettings();
                 settings.Reload();
             }
+        }
+
+        /// <summary>Removes the user settings file that the test host's settings are saved to.</summary>
+        static void ClearUserSettings()
+        {
+            string host = Path.GetFileName(System.Reflection.Assembly.GetEntryAssembly().Location);
+            foreach (string file in Directory.GetFiles(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "user.config", SearchOption.AllDirectories))
+                if (file.Contains(host)) File.Delete(file);
         }
 
         [Fact]
