@@ -49,7 +49,8 @@ namespace MelroLix
             Properties.Settings.Default.AppName = AppName.Text.Trim();
             Properties.Settings.Default.Company = Company.Text.Trim();
             Properties.Settings.Default.AppIcon = AppIcon.Text;
-            // Mono's Save writes every user setting and leaves those never set empty, so each is set to its own value.
+            // Mono's Save writes every user setting and leaves those never set empty, so each is set
+            // to its own value.
             foreach (SettingsProperty property in Properties.Settings.Default.Properties)
                 Properties.Settings.Default[property.Name] = Properties.Settings.Default[property.Name];
             Properties.Settings.Default.Save();
