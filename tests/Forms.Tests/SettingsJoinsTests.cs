@@ -48,6 +48,8 @@ namespace Forms.Tests
             var boxes = FormsDatabase.Run(() => new SettingsForm(), page =>
             {
                 FormsDatabase.Click(page, "SaveChanges");
+                // Waits for settings.bin, not for the save's end: Mono's WinForms context resumes
+                // awaits on the first UI thread, which an earlier test's screen may have ended.
                 while (Get<bool>(page, "_IsSavingSettings") && !saved) { Application.DoEvents(); Thread.Sleep(10); }
             });
 
