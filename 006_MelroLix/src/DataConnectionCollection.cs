@@ -5,11 +5,12 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace MelroLix
 {
     [Serializable]
-    public class DataConnectionCollection : CollectionBase, IEnumerable<DataConnection>, IEquatable<DataConnectionCollection>
+    public class DataConnectionCollection : CollectionBase, IEnumerable<DataConnection>
     {
         public DataConnection this[int index]
         {
@@ -70,25 +71,7 @@ namespace MelroLix
 
         public override bool Equals(object obj)
         {
-            return Equals(obj as DataConnectionCollection);
-        }
-
-        public bool Equals(DataConnectionCollection other)
-        {
-            if (other != null && InnerList.Count == other.InnerList.Count)
-            {
-                for (int i = 0; i < InnerList.Count; i++)
-                {
-                    if (!InnerList[i].Equals(other.InnerList[i]))
-                    {
-                        return false;
-                    }
-                }
-
-                return true;
-            }
-
-            return false;
+            return obj is DataConnectionCollection other && InnerList.ToArray().SequenceEqual(other.InnerList.ToArray());
         }
     }
 }

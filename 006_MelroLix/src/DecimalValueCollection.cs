@@ -1,11 +1,12 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace MelroLix
 {
     [Serializable]
-    public class DecimalValueCollection : CollectionBase, IEnumerable<DecimalValue>, IEquatable<DecimalValueCollection>
+    public class DecimalValueCollection : CollectionBase, IEnumerable<DecimalValue>
     {
         public DecimalValue this[int index]
         {
@@ -51,25 +52,7 @@ namespace MelroLix
 
         public override bool Equals(object obj)
         {
-            return Equals(obj as DecimalValueCollection);
-        }
-
-        public bool Equals(DecimalValueCollection other)
-        {
-            if (other != null && InnerList.Count == other.InnerList.Count)
-            {
-                for (int i = 0; i < InnerList.Count; i++)
-                {
-                    if (!InnerList[i].Equals(other.InnerList[i]))
-                    {
-                        return false;
-                    }
-                }
-
-                return true;
-            }
-
-            return false;
+            return obj is DecimalValueCollection other && InnerList.ToArray().SequenceEqual(other.InnerList.ToArray());
         }
     }
 }
