@@ -14,9 +14,11 @@ using Xunit;
 namespace Charts.Tests
 {
     /// <summary>
-    /// One building with a power meter (1, 2, 4 kWh read at 00:00, 00:15, 00:30 today: 3 kWh), a gas
-    /// meter (10, 11, 13 m³: 3 m³) and a district-heating meter (100, 150, 250 Mcal: 150 Mcal), and
-    /// prices that are the same in every season: power 100 a kWh, gas 10 (correction 1), heat 2.
+    /// One building (100 m²) with meters read at 00:00, 00:15 and 00:30 today: power 1, 2, 4 kWh
+    /// (3 kWh), gas 10, 11, 13 m³ (3 m³), district heat 1000, 1100, 1229 Mcal (229 Mcal, which is
+    /// 229000 / 2290 = 100 kWh), solar 10, 10.5, 11 kWh (1 kWh); the power meter also read 1 kWh on
+    /// this day two years ago and 2 kWh a year ago. Prices are the same in every season: power 100
+    /// a kWh, gas 10 (correction 1), heat 2 a Mcal.
     /// </summary>
     public class AnalysisDatabase : FormsDatabase
     {
@@ -25,6 +27,7 @@ namespace Charts.Tests
         public readonly PowerMeter Power;
         public readonly GasMeter Gas;
         public readonly Calorimeter Heat;
+        public readonly Solar Solar;
 
         public AnalysisDatabase()
         {
@@ -40,17 +43,21 @@ namespace Charts.Tests
                 db.PowerMeter.Add(Power);
                 db.GasMeter.Add(Gas);
                 db.Calorimeter.Add(Heat);
+                db.Solar.Add(Solar = new Solar { BuildingId = Building.BuildingId, SolarName = "Roof", SolarTypeId = 1 }.NewSolar());
                 db.PowerPrice.Add(new PowerPrice { BuildingId = Building.BuildingId, BillingYear = Day.Year, SummerRate = 100, WinterRate = 100, OtherRate = 100 }.NewPowerPrice());
                 db.GasPrice.Add(new GasPrice { GasMeterId = Gas.GasMeterId, BillingYear = Day.Year, VolumeCorrectionFactor = 1, BatchRate = 10 }.NewGasPrice());
                 db.DistrictHeatingPrice.Add(new DistrictHeatingPrice { CalorimeterId = Heat.CalorimeterId, BillingYear = Day.Year, SummerRate = 2, OtherRate = 2 }.NewDistrictHeatingPrice());
-                var readings = new[] { (1.0, 10.0, 100.0), (2.0, 11.0, 150.0), (4.0, 13.0, 250.0) };
+                var readings = new[] { (1.0, 10.0, 1000.0, 10.0), (2.0, 11.0, 1100.0, 10.5), (4.0, 13.0, 1229.0, 11.0) };
                 for (int i = 0; i < readings.Length; i++)
                 {
                     var time = Day.AddMinutes(15 * i);
                     db.PowerRecord.Add(new PowerRecord { PowerMeterId = Power.PowerMeterId, RecordTime = time, WattHour = readings[i].Item1 * 1000, CreateTime = time });
                     db.GasRecord.Add(new GasRecord { GasMeterId = Gas.GasMeterId, RecordTime = time, CubicMeter = readings[i].Item2, CreateTime = time });
                     db.CalorieRecord.Add(new CalorieRecord { CalorimeterId = Heat.CalorimeterId, RecordTime = time, Kilocalorie = readings[i].Item3 * 1000, CreateTime = time });
+                    db.SolarRecord.Add(new SolarRecord { SolarId = Solar.SolarId, RecordTime = time, KilowattHour = readings[i].Item4, CreateTime = time });
                 }
+                foreach (var (time, wattHour) in new[] { (Day.AddYears(-2), 1000.0), (Day.AddYears(-2).AddMinutes(15), 2000.0), (Day.AddYears(-1), 1000.0), (Day.AddYears(-1).AddMinutes(15), 3000.0) })
+                    db.PowerRecord.Add(new PowerRecord { PowerMeterId = Power.PowerMeterId, RecordTime = time, WattHour = wattHour, CreateTime = time });
                 db.SaveChanges();
             }
         }
@@ -97,9 +104,9 @@ namespace Charts.Tests
                 series = new[] { Points(SeriesOf(page, 0)), Points(SeriesOf(page, 1)) };
             });
 
-            // 3 kWh + 3 m³ + 150 Mcal; cost 3 × 100 + 3 × 1 × 42.7 × 10 + 150 × 2.
-            Assert.Equal(156, series[0].Last());
-            Assert.Equal(1881, series[1].Last());
+            // 3 kWh + 3 m³ + 229 Mcal; cost 3 × 100 + 3 × 1 × 42.7 × 10 + 229 × 2.
+            Assert.Equal(235, series[0].Last());
+            Assert.Equal(2039, series[1].Last());
         }
 
         [Fact]
@@ -108,7 +115,7 @@ namespace Charts.Tests
             var costs = Search(() => new CostOverviewForm(), SearchPeriod.Daily,
                 page => Enumerable.Range(0, 3).Select(i => Points(SeriesOf(page, i)).Single()).ToArray());
 
-            Assert.Equal(new double?[] { 300, 1281, 300 }, costs);
+            Assert.Equal(new double?[] { 300, 1281, 458 }, costs);
         }
 
         [Fact]
@@ -127,6 +134,90 @@ namespace Charts.Tests
             var cost = Search(() => new GasCostAnalysisForm(), SearchPeriod.Monthly, page => Points(SeriesOf(page, 0)).Last());
 
             Assert.Equal(1281, cost);
+        }
+    
+        /// <summary>
+        /// Picks the seeded building and today on a page with a tool-strip search bar (Buildings,
+        /// Ranges, StartDatePicker), clicks Search and returns what the action reads from the page.
+        /// </summary>
+        TResult SearchDay<TPage, TResult>(Func<TPage> page, Func<TPage, TResult> read, Action<TPage> choose = null, string picker = "StartDatePicker") where TPage : Form
+        {
+            TResult result = default(TResult);
+            FormsDatabase.Run(page, p =>
+            {
+                Get<ToolStripComboBox>(p, "Buildings").ComboBox.SelectedValue = _seed.Building.BuildingId;
+                Get<ToolStripComboBox>(p, "Ranges").SelectedIndex = 0;
+                Get<DateTimePicker>(p, picker).Value = AnalysisDatabase.Day;
+                choose?.Invoke(p);
+                FormsDatabase.Click(p, "Search");
+                result = read(p);
+            });
+            return result;
+        }
+
+        static double? Label(Form page, string name) => Get<ValueLabel>(page, name).ActualValue is double v ? Math.Round(v, 6) : (double?)null;
+
+        static double?[] Trend(Form page, int series, int count = 2) => Points(Get<Chart>(page, "TrendChart").Series[series]).Take(count).ToArray();
+
+        // Gas 3 m³ is 3 × 10190 / 2290 kWh.
+        static readonly double GasKwh = Math.Round(3 * 10190 / 2290.0, 6);
+
+        [Fact]
+        public void EnergyStatusShowsTheDaysProductionAndConsumption()
+        {
+            var shown = SearchDay(() => new EnergyStatusForm(new MainForm()), page => new[] { Label(page, "TotalYield"), Label(page, "TotalConsumption") });
+
+            // Solar 1 kWh; power 3 + gas + heat 100 kWh.
+            Assert.Equal(new double?[] { 1, Math.Round(103 + GasKwh, 6) }, shown);
+        }
+
+        [Fact]
+        public void GenerationShowsTheSolarQuarterHours()
+        {
+            var solar = SearchDay(() => new GenerationAnalysisForm(new MainForm()), page => Trend(page, 3));
+
+            Assert.Equal(new double?[] { 0.5, 0.5 }, solar);
+        }
+
+        [Fact]
+        public void ConsumptionSummaryShowsPowerAndItsQuarterHours()
+        {
+            var shown = SearchDay(() => new ConsumptionAnalysisForm(new MainForm()), page => new[] { Label(page, "Power") }.Concat(Trend(page, 3)).ToArray());
+
+            Assert.Equal(new double?[] { 3, 1, 2 }, shown);
+        }
+
+        [Fact]
+        public void ByEnergyForecastsFromTheSameDayOfPastYearsAndSavesTheForecast()
+        {
+            var expected = SearchDay(() => new ConsumptionAnalysisByEnergyForm(new MainForm()), page => Label(page, "ExpectedPower"), picker: "DatePicker");
+
+            double? saved;
+            using (var db = new BemsEntities(Helper.ConnectionString))
+                saved = db.Database.SqlQuery<double?>("SELECT PredictedValue FROM dbo.EnergyPredictionResult WHERE BuildingId = @p0 AND EnergyType = 'Power' AND PeriodType = 'Daily'",
+                    new System.Data.SqlClient.SqlParameter("@p0", _seed.Building.BuildingId)).Single();
+            // 1 kWh two years ago, 2 kWh a year ago: the line through them gives 3 kWh this year.
+            Assert.Equal(3, expected);
+            Assert.Equal(3, saved);
+        }
+
+        [Fact]
+        public void ByFieldShowsTheDaysConsumptionPerSquareMetre()
+        {
+            var perArea = SearchDay(() => new ConsumptionAnalysisByFieldForm(new MainForm()), page => Label(page, "PerUnitArea"));
+
+            // (3 + gas + 100) kWh over 100 m².
+            Assert.Equal(Math.Round((103 + GasKwh) / 100, 6), perArea);
+        }
+
+        [Fact]
+        public void ByMetersListsTheHeatMetersDay()
+        {
+            var row = SearchDay(() => new ConsumptionAnalysisByMetersForm(new MainForm()),
+                page => Get<ListView>(page, "ConsumptionTable").Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text + " " + i.SubItems[2].Text).Single(),
+                page => Get<ToolStripComboBox>(page, "Meters").SelectedIndex = 2);
+
+            Assert.Equal("District heat " + 229000.0.ToString("N1") + "kcal", row);
         }
     }
 }
