@@ -18,7 +18,9 @@ namespace Charts.Tests
     /// (3 kWh), gas 10, 11, 13 m³ (3 m³), district heat 1000, 1100, 1229 Mcal (229 Mcal, which is
     /// 229000 / 2290 = 100 kWh), solar 10, 10.5, 11 kWh (1 kWh); the power meter also read 1 kWh on
     /// this day two years ago and 2 kWh a year ago. Prices are the same in every season: power 100
-    /// a kWh, gas 10 (correction 1), heat 2 a Mcal.
+    /// a kWh, gas 10 (correction 1), heat 2 a Mcal. Beside them: an air-quality meter (20 and 22 °C
+    /// at 00:00 and 00:15), equipment running at 00:00 and 00:15 and stopped at 00:30, an indoor unit
+    /// on the gas meter, an efficiency analyzer (gas in, heat out) and a meter group (power, heat).
     /// </summary>
     public class AnalysisDatabase : FormsDatabase
     {
@@ -28,6 +30,7 @@ namespace Charts.Tests
         public readonly GasMeter Gas;
         public readonly Calorimeter Heat;
         public readonly Solar Solar;
+        public readonly Guid AirQuality, Equipment, IndoorUnit, Analyzer, Group;
 
         public AnalysisDatabase()
         {
@@ -44,6 +47,15 @@ namespace Charts.Tests
                 db.GasMeter.Add(Gas);
                 db.Calorimeter.Add(Heat);
                 db.Solar.Add(Solar = new Solar { BuildingId = Building.BuildingId, SolarName = "Roof", SolarTypeId = 1 }.NewSolar());
+                AirQuality = db.AirQualityMeter.Add(new AirQualityMeter { BuildingId = Building.BuildingId, AirQualityMeterName = "Lobby air", CalibrationCycle = string.Empty, MountedSensors = 1 }.NewAirQualityMeter()).AirQualityMeterId;
+                Equipment = db.Equipment.Add(new Equipment { BuildingId = Building.BuildingId, EquipmentName = "Pump" }.NewEquipment()).EquipmentId;
+                IndoorUnit = db.IndoorUnit.Add(new IndoorUnit { IndoorUnitId = Guid.NewGuid(), BuildingId = Building.BuildingId, IndoorUnitName = "Room 1", UnitCode = "01", GasMeterId = Gas.GasMeterId, Enabled = true, CreateTime = Day }).IndoorUnitId;
+                Analyzer = db.EfficiencyAnalyzer.Add(new EfficiencyAnalyzer { BuildingId = Building.BuildingId, EfficiencyAnalyzerName = "Boiler" }.NewEfficiencyAnalyzer()).EfficiencyAnalyzerId;
+                db.EfficiencyByGas.Add(new EfficiencyByGas { EfficiencyAnalyzerId = Analyzer, GasMeterId = Gas.GasMeterId, CreateTime = Day });
+                db.EfficiencyByCalorie.Add(new EfficiencyByCalorie { EfficiencyAnalyzerId = Analyzer, CalorimeterId = Heat.CalorimeterId, CreateTime = Day });
+                Group = db.MeterGroup.Add(new MeterGroup { BuildingId = Building.BuildingId, MeterGroupName = "Plant" }.NewMeterGroup()).MeterGroupId;
+                db.MeterGroupMap.Add(new MeterGroupMap { MeterGroupId = Group, MeterId = Power.PowerMeterId, CreateTime = Day });
+                db.MeterGroupMap.Add(new MeterGroupMap { MeterGroupId = Group, MeterId = Heat.CalorimeterId, CreateTime = Day });
                 db.PowerPrice.Add(new PowerPrice { BuildingId = Building.BuildingId, BillingYear = Day.Year, SummerRate = 100, WinterRate = 100, OtherRate = 100 }.NewPowerPrice());
                 db.GasPrice.Add(new GasPrice { GasMeterId = Gas.GasMeterId, BillingYear = Day.Year, VolumeCorrectionFactor = 1, BatchRate = 10 }.NewGasPrice());
                 db.DistrictHeatingPrice.Add(new DistrictHeatingPrice { CalorimeterId = Heat.CalorimeterId, BillingYear = Day.Year, SummerRate = 2, OtherRate = 2 }.NewDistrictHeatingPrice());
@@ -55,6 +67,9 @@ namespace Charts.Tests
                     db.GasRecord.Add(new GasRecord { GasMeterId = Gas.GasMeterId, RecordTime = time, CubicMeter = readings[i].Item2, CreateTime = time });
                     db.CalorieRecord.Add(new CalorieRecord { CalorimeterId = Heat.CalorimeterId, RecordTime = time, Kilocalorie = readings[i].Item3 * 1000, CreateTime = time });
                     db.SolarRecord.Add(new SolarRecord { SolarId = Solar.SolarId, RecordTime = time, KilowattHour = readings[i].Item4, CreateTime = time });
+                    db.EquipmentRecord.Add(new EquipmentRecord { EquipmentId = Equipment, RecordTime = time, Runnig = i < 2, CreateTime = time });
+                    if (i < 2)
+                        db.AirQualityRecord.Add(new AirQualityRecord { AirQualityMeterId = AirQuality, RecordTime = time, Temperature = 20 + 2 * i, CreateTime = time });
                 }
                 foreach (var (time, wattHour) in new[] { (Day.AddYears(-2), 1000.0), (Day.AddYears(-2).AddMinutes(15), 2000.0), (Day.AddYears(-1), 1000.0), (Day.AddYears(-1).AddMinutes(15), 3000.0) })
                     db.PowerRecord.Add(new PowerRecord { PowerMeterId = Power.PowerMeterId, RecordTime = time, WattHour = wattHour, CreateTime = time });
@@ -140,15 +155,16 @@ namespace Charts.Tests
         /// Picks the seeded building and today on a page with a tool-strip search bar (Buildings,
         /// Ranges, StartDatePicker), clicks Search and returns what the action reads from the page.
         /// </summary>
-        TResult SearchDay<TPage, TResult>(Func<TPage> page, Func<TPage, TResult> read, Action<TPage> choose = null, string picker = "StartDatePicker") where TPage : Form
+        TResult SearchDay<TPage, TResult>(Func<TPage> page, Func<TPage, TResult> read, Action<TPage> choose = null, string picker = "StartDatePicker", bool ranges = true) where TPage : Form
         {
             TResult result = default(TResult);
             FormsDatabase.Run(page, p =>
             {
                 Get<ToolStripComboBox>(p, "Buildings").ComboBox.SelectedValue = _seed.Building.BuildingId;
-                Get<ToolStripComboBox>(p, "Ranges").SelectedIndex = 0;
-                Get<DateTimePicker>(p, picker).Value = AnalysisDatabase.Day;
+                if (ranges)
+                    Get<ToolStripComboBox>(p, "Ranges").SelectedIndex = 0;
                 choose?.Invoke(p);
+                Get<DateTimePicker>(p, picker).Value = AnalysisDatabase.Day;
                 FormsDatabase.Click(p, "Search");
                 result = read(p);
             });
@@ -218,6 +234,106 @@ namespace Charts.Tests
                 page => Get<ToolStripComboBox>(page, "Meters").SelectedIndex = 2);
 
             Assert.Equal("District heat " + 229000.0.ToString("N1") + "kcal", row);
+        }
+    
+        static string Row(ListView table, int column) => table.Items.Cast<ListViewItem>().Select(i => i.SubItems[column].Text).Single(t => t != "");
+
+        /// <summary>
+        /// Picks the seeded building and today in a cost page's range selector, daily mode.
+        /// </summary>
+        TResult SearchCostDay<TPage, TResult>(Func<TPage> page, Func<TPage, TResult> read) where TPage : Form => SearchDay(page, read, p =>
+        {
+            var selector = Get<object>(p, "_RangeSelector");
+            ((ToolStripComboBox)selector.GetType().GetProperty("RangeMode").GetValue(selector)).SelectedIndex = 0;
+        }, picker: "StartDatePicker", ranges: false);
+
+        [Fact]
+        public void DistrictHeatingCostShowsTheDaysHeatCost()
+        {
+            var shown = SearchCostDay(() => new DistrictHeatingCostAnalysisForm(), page =>
+                new object[] { Label(page, "SelectedPeriodCost"), Row(Get<ListView>(page, "CostTable"), 1), Row(Get<ListView>(page, "CostTable"), 3) });
+
+            // 229 Mcal × 2.
+            Assert.Equal(new object[] { 458.0, 229.0.ToString("N1"), 458.0.ToString("N1") }, shown);
+        }
+
+        [Fact]
+        public void CostReportShowsTheDaysPowerAndGasCost()
+        {
+            var shown = SearchCostDay(() => new CostAnalysisForm(), page =>
+                new object[] { Label(page, "PowerCost"), Label(page, "GasCost"), Row(Get<ListView>(page, "PowerCostTable"), 3), Row(Get<ListView>(page, "GasCostTable"), 5) });
+
+            Assert.Equal(new object[] { 300.0, 1281.0, 300.0.ToString("N1"), 1281.0.ToString("N1") }, shown);
+        }
+
+        [Fact]
+        public void AirQualityPageSetsTheQuarterHoursTemperatureBesideTheirEnergy()
+        {
+            var shown = Search(() => new AirQualityAnalysisForm(new MainForm()), SearchPeriod.Daily, page =>
+            {
+                Get<ComboBox>(page, "Items").SelectedValue = _seed.AirQuality;
+                FormsDatabase.Click(page, "Search");
+                return Points(SeriesOf(page, 0)).Take(1).Concat(Points(SeriesOf(page, 1)).Take(2)).ToArray();
+            });
+
+            // First quarter: power 1 kWh, gas 1 m³ (× 10190 / 2290) and heat 100000 kcal (/ 2290); the
+            // readings at both ends of it (20, 22 °C) average 21.
+            Assert.Equal(new double?[] { Math.Round(1 + (10190 + 100000) / 2290.0, 6), 21, 22 }, shown);
+        }
+
+        [Fact]
+        public void EquipmentPageShowsTheQuarterHoursUptime()
+        {
+            var uptime = Search(() => new EquipmentAnalysisForm(new MainForm()), SearchPeriod.Daily, page =>
+            {
+                Get<ComboBox>(page, "Items").SelectedValue = _seed.Equipment;
+                FormsDatabase.Click(page, "Search");
+                return Points(SeriesOf(page, 0)).Take(3).ToArray();
+            });
+
+            Assert.Equal(new double?[] { 100, 100, 0 }, uptime);
+        }
+
+        [Fact]
+        public void PurposeAnalysisShowsTheLightingQuarterHours()
+        {
+            var lighting = Search(() => new ConsumptionAnalysisByPurposeForm(new MainForm()), SearchPeriod.Daily, page =>
+            {
+                Get<ComboBox>(page, "Purposes").SelectedItem = EnergyUse.Lighting;
+                FormsDatabase.Click(page, "Search");
+                return Points(SeriesOf(page, 0)).Take(2).ToArray();
+            });
+
+            Assert.Equal(new double?[] { 1, 2 }, lighting);
+        }
+
+        [Fact]
+        public void IndoorUnitPageShowsItsGasMetersDay()
+        {
+            var consumption = SearchDay(() => new IndoorUnitAnalysisForm(new MainForm()), page => Label(page, "Consumption"),
+                page => Get<ToolStripComboBox>(page, "IndoorUnits").ComboBox.SelectedValue = _seed.IndoorUnit);
+
+            Assert.Equal(3, consumption);
+        }
+
+        [Fact]
+        public void EfficiencyPageSetsHeatOutAgainstGasIn()
+        {
+            var shown = SearchDay(() => new EfficiencyAnalysisForm(new MainForm()), page => new[] { Label(page, "TotalInputCalories"), Label(page, "TotalOutputCalories"), Label(page, "Efficiency") },
+                page => Get<ToolStripComboBox>(page, "Analyzers").ComboBox.SelectedValue = _seed.Analyzer);
+
+            // 3 m³ × 10190 kcal in, 229000 kcal out.
+            Assert.Equal(new double?[] { 30570, 229000, Math.Round(229000 / 30570.0 * 100, 6) }, shown);
+        }
+
+        [Fact]
+        public void GroupPageAddsItsMetersDay()
+        {
+            var total = SearchDay(() => new ConsumptionAnalysisByGroupForm(new MainForm()), page => Label(page, "TotalConsumption"),
+                page => Get<ToolStripComboBox>(page, "MeterGroups").ComboBox.SelectedValue = _seed.Group);
+
+            // Power 3 kWh and heat 100 kWh.
+            Assert.Equal(103, total);
         }
     }
 }
