@@ -25,6 +25,7 @@ namespace MelroLix
             this.FromDate = new System.Windows.Forms.DateTimePicker();
             this.ToDate = new System.Windows.Forms.DateTimePicker();
             this.Search = new System.Windows.Forms.Button();
+            this.Calculation = new System.Windows.Forms.Button();
             this.Summary = new System.Windows.Forms.Label();
             this.Chart = new System.Windows.Forms.DataVisualization.Charting.Chart();
             this.Table = new System.Windows.Forms.DataGridView();
@@ -83,6 +84,16 @@ namespace MelroLix
             this.Search.Text = Translation.Refresh;
             this.Search.UseVisualStyleBackColor = true;
             this.Search.Click += new System.EventHandler(this.Search_Click);
+            this.SearchBar.Controls.Add(this.Calculation);
+            // 
+            // Calculation
+            // 
+            this.Calculation.Name = "Calculation";
+            this.Calculation.Size = new System.Drawing.Size(120, 27);
+            this.Calculation.TabIndex = 5;
+            this.Calculation.Text = "CalculationProcess";
+            this.Calculation.UseVisualStyleBackColor = true;
+            this.Calculation.Click += new System.EventHandler(this.Calculation_Click);
             // 
             // Summary
             // 
@@ -136,6 +147,7 @@ namespace MelroLix
         private System.Windows.Forms.DateTimePicker FromDate;
         private System.Windows.Forms.DateTimePicker ToDate;
         private System.Windows.Forms.Button Search;
+        private System.Windows.Forms.Button Calculation;
         private System.Windows.Forms.Label Summary;
         private System.Windows.Forms.DataVisualization.Charting.Chart Chart;
         private System.Windows.Forms.DataGridView Table;

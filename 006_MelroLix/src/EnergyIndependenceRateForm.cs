@@ -57,6 +57,15 @@ namespace MelroLix
             Searching();
         }
 
+        /// <summary>
+        /// Shows each step of the last search's calculation.
+        /// </summary>
+        private void Calculation_Click(object sender, EventArgs e)
+        {
+            using (var form = new CalculationProcessForm(_viewModel?.EnergyIndependence))
+                form.ShowDialog(this);
+        }
+
         private void Searching()
         {
             Chart.Series.Clear();
