@@ -335,5 +335,41 @@ namespace Charts.Tests
             // Power 3 kWh and heat 100 kWh.
             Assert.Equal(103, total);
         }
+    
+        /// <summary>
+        /// Primary energy (factors 2.75 power, 1.1 fuel, 0.728 district heat) of solar against the
+        /// consumption of power, gas (m³ × 10190 / 2290 kWh) and heat (kcal / 2290 kWh), in percent.
+        /// </summary>
+        static double Independence(double solar, double power, double gas, double heat) =>
+            solar * 2.75 / (power * 2.75 + gas * 1.1 * 10190 / 2290 + heat * 0.728 / 2290) * 100;
+
+        [Fact]
+        public void IndependenceRateShowsTheQuarterHoursRatio()
+        {
+            var first = Search(() => new EnergyIndependenceRateForm(new MainForm()), SearchPeriod.Daily, page => Points(SeriesOf(page, 0)).First());
+
+            // First quarter: solar 0.5 kWh; power 1 kWh, gas 1 m³, heat 100000 kcal.
+            Assert.Equal(Math.Round(Independence(0.5, 1, 1, 100000), 6), first);
+        }
+
+        [Fact]
+        public void CalculationProcessShowsTheDaysSteps()
+        {
+            string[] steps = null;
+            FormsDatabase.Run(() => new EnergyIndependenceRateForm(new MainForm()), page =>
+            {
+                Get<ComboBox>(page, "Buildings").SelectedValue = _seed.Building.BuildingId;
+                Get<ComboBox>(page, "Periods").SelectedItem = SearchPeriod.Daily;
+                Get<DateTimePicker>(page, "FromDate").Value = AnalysisDatabase.Day;
+                FormsDatabase.Click(page, "Search");
+                FormsDatabase.Click(page, "Calculation");
+            }, dialog =>
+            {
+                steps = new[] { "GenSolar1", "ConPower1", "Result2" }.Select(n => Get<Label>(dialog, n).Text).ToArray();
+                dialog.Close();
+            });
+
+            Assert.Equal(new[] { $"= {1.0:N3} × {2.75:N2}", $"= {3.0:N3} × {2.75:N2}", $"= {Independence(1, 3, 3, 229000):N1}" }, steps);
+        }
     }
 }
