@@ -87,10 +87,11 @@ namespace Charts.Tests
         static T Get<T>(object form, string name) => FormsDatabase.Control<T>(form, name);
 
         /// <summary>
-        /// Picks the seeded building and the period on a page with Buildings, Periods and FromDate,
-        /// clicks Search and returns what the action reads from the page.
+        /// Picks the seeded building, the period and today on a page with a plain search bar
+        /// (Buildings, Periods, FromDate), then what choose picks, clicks Search and returns what
+        /// read takes from the page. Dialogs the page opens get the answers.
         /// </summary>
-        TResult Search<TPage, TResult>(Func<TPage> page, SearchPeriod period, Func<TPage, TResult> read) where TPage : Form
+        TResult Search<TPage, TResult>(Func<TPage> page, SearchPeriod period, Func<TPage, TResult> read, Action<TPage> choose = null, params Action<Form>[] answers) where TPage : Form
         {
             TResult result = default(TResult);
             FormsDatabase.Run(page, p =>
@@ -98,62 +99,16 @@ namespace Charts.Tests
                 Get<ComboBox>(p, "Buildings").SelectedValue = _seed.Building.BuildingId;
                 Get<ComboBox>(p, "Periods").SelectedItem = period;
                 Get<DateTimePicker>(p, "FromDate").Value = AnalysisDatabase.Day;
+                choose?.Invoke(p);
                 FormsDatabase.Click(p, "Search");
                 result = read(p);
-            });
+            }, answers);
             return result;
         }
 
-        static double?[] Points(Series series) => series.Points.Select(p => p.IsEmpty ? (double?)null : Math.Round(p.YValues[0], 6)).ToArray();
-
-        static Series SeriesOf(Form page, int index) => Get<Chart>(page, "Chart").Series[index];
-
-        [Fact]
-        public void HomeShowsThisMonthsConsumptionAndCost()
-        {
-            double?[][] series = null;
-            FormsDatabase.Run(() => new HomeForm(new MainForm()), page =>
-            {
-                Get<ComboBox>(page, "Buildings").SelectedValue = _seed.Building.BuildingId;
-                FormsDatabase.Click(page, "Search");
-                series = new[] { Points(SeriesOf(page, 0)), Points(SeriesOf(page, 1)) };
-            });
-
-            // 3 kWh + 3 m³ + 229 Mcal; cost 3 × 100 + 3 × 1 × 42.7 × 10 + 229 × 2.
-            Assert.Equal(235, series[0].Last());
-            Assert.Equal(2039, series[1].Last());
-        }
-
-        [Fact]
-        public void CostOverviewShowsTheDaysCostOfEachSource()
-        {
-            var costs = Search(() => new CostOverviewForm(), SearchPeriod.Daily,
-                page => Enumerable.Range(0, 3).Select(i => Points(SeriesOf(page, i)).Single()).ToArray());
-
-            Assert.Equal(new double?[] { 300, 1281, 458 }, costs);
-        }
-
-        [Fact]
-        public void PowerCostShowsTheDaysCostAndConsumption()
-        {
-            var points = Search(() => new PowerCostAnalysisForm(), SearchPeriod.Daily,
-                page => new[] { Points(SeriesOf(page, 0)).Single(), Points(SeriesOf(page, 1)).Single() });
-
-            Assert.Equal(new double?[] { 300, 3 }, points);
-        }
-
-        [Fact]
-        public void GasCostShowsTheDaysCost()
-        {
-            // The last of twelve monthly points is this month: 3 m³ × 1 × 42.7 × 10.
-            var cost = Search(() => new GasCostAnalysisForm(), SearchPeriod.Monthly, page => Points(SeriesOf(page, 0)).Last());
-
-            Assert.Equal(1281, cost);
-        }
-    
         /// <summary>
-        /// Picks the seeded building and today on a page with a tool-strip search bar (Buildings,
-        /// Ranges, StartDatePicker), clicks Search and returns what the action reads from the page.
+        /// The same on a page with a tool-strip search bar (Buildings, Ranges set to daily, a date
+        /// picker).
         /// </summary>
         TResult SearchDay<TPage, TResult>(Func<TPage> page, Func<TPage, TResult> read, Action<TPage> choose = null, string picker = "StartDatePicker", bool ranges = true) where TPage : Form
         {
@@ -171,12 +126,72 @@ namespace Charts.Tests
             return result;
         }
 
-        static double? Label(Form page, string name) => Get<ValueLabel>(page, name).ActualValue is double v ? Math.Round(v, 6) : (double?)null;
+        /// <summary>
+        /// The same on a cost page whose range selector is set to daily.
+        /// </summary>
+        TResult SearchCostDay<TPage, TResult>(Func<TPage> page, Func<TPage, TResult> read) where TPage : Form => SearchDay(page, read, p =>
+        {
+            var selector = Get<object>(p, "_RangeSelector");
+            ((ToolStripComboBox)selector.GetType().GetProperty("RangeMode").GetValue(selector)).SelectedIndex = 0;
+        }, ranges: false);
+
+        static double?[] Points(Series series) => series.Points.Select(p => p.IsEmpty ? (double?)null : Math.Round(p.YValues[0], 6)).ToArray();
+
+        static double?[] Points(Form page, int series, int count = 2) => Points(Get<Chart>(page, "Chart").Series[series]).Take(count).ToArray();
 
         static double?[] Trend(Form page, int series, int count = 2) => Points(Get<Chart>(page, "TrendChart").Series[series]).Take(count).ToArray();
 
+        static double? Label(Form page, string name) => Get<ValueLabel>(page, name).ActualValue is double v ? Math.Round(v, 6) : (double?)null;
+
+        static string Row(ListView table, int column) => table.Items.Cast<ListViewItem>().Select(i => i.SubItems[column].Text).Single(t => t != "");
+
         // Gas 3 m³ is 3 × 10190 / 2290 kWh.
         static readonly double GasKwh = Math.Round(3 * 10190 / 2290.0, 6);
+
+        /// <summary>
+        /// Primary energy (factors 2.75 power, 1.1 fuel, 0.728 district heat) of solar against the
+        /// consumption of power, gas (m³ × 10190 / 2290 kWh) and heat (kcal / 2290 kWh), in percent.
+        /// </summary>
+        static double Independence(double solar, double power, double gas, double heat) =>
+            solar * 2.75 / (power * 2.75 + gas * 1.1 * 10190 / 2290 + heat * 0.728 / 2290) * 100;
+
+        [Fact]
+        public void HomeShowsThisMonthsConsumptionAndCost()
+        {
+            double?[][] series = null;
+            FormsDatabase.Run(() => new HomeForm(new MainForm()), page =>
+            {
+                Get<ComboBox>(page, "Buildings").SelectedValue = _seed.Building.BuildingId;
+                FormsDatabase.Click(page, "Search");
+                series = new[] { Points(page, 0, 12), Points(page, 1, 12) };
+            });
+
+            // 3 kWh + 3 m³ + 229 Mcal; cost 3 × 100 + 3 × 1 × 42.7 × 10 + 229 × 2.
+            Assert.Equal(235, series[0].Last());
+            Assert.Equal(2039, series[1].Last());
+        }
+
+        [Fact]
+        public void IndependenceRateShowsTheQuarterHoursRatio()
+        {
+            var first = Search(() => new EnergyIndependenceRateForm(new MainForm()), SearchPeriod.Daily, page => Points(page, 0, 1).Single());
+
+            // First quarter: solar 0.5 kWh; power 1 kWh, gas 1 m³, heat 100000 kcal.
+            Assert.Equal(Math.Round(Independence(0.5, 1, 1, 100000), 6), first);
+        }
+
+        [Fact]
+        public void CalculationProcessShowsTheDaysSteps()
+        {
+            string[] steps = null;
+            Search(() => new EnergyIndependenceRateForm(new MainForm()), SearchPeriod.Daily, page => { FormsDatabase.Click(page, "Calculation"); return 0; }, null, dialog =>
+            {
+                steps = new[] { "GenSolar1", "ConPower1", "Result2" }.Select(n => Get<Label>(dialog, n).Text).ToArray();
+                dialog.Close();
+            });
+
+            Assert.Equal(new[] { $"= {1.0:N3} × {2.75:N2}", $"= {3.0:N3} × {2.75:N2}", $"= {Independence(1, 3, 3, 229000):N1}" }, steps);
+        }
 
         [Fact]
         public void EnergyStatusShowsTheDaysProductionAndConsumption()
@@ -218,6 +233,16 @@ namespace Charts.Tests
         }
 
         [Fact]
+        public void ByGroupAddsItsMetersDay()
+        {
+            var total = SearchDay(() => new ConsumptionAnalysisByGroupForm(new MainForm()), page => Label(page, "TotalConsumption"),
+                page => Get<ToolStripComboBox>(page, "MeterGroups").ComboBox.SelectedValue = _seed.Group);
+
+            // Power 3 kWh and heat 100 kWh.
+            Assert.Equal(103, total);
+        }
+
+        [Fact]
         public void ByFieldShowsTheDaysConsumptionPerSquareMetre()
         {
             var perArea = SearchDay(() => new ConsumptionAnalysisByFieldForm(new MainForm()), page => Label(page, "PerUnitArea"));
@@ -230,22 +255,56 @@ namespace Charts.Tests
         public void ByMetersListsTheHeatMetersDay()
         {
             var row = SearchDay(() => new ConsumptionAnalysisByMetersForm(new MainForm()),
-                page => Get<ListView>(page, "ConsumptionTable").Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text + " " + i.SubItems[2].Text).Single(),
+                page => Row(Get<ListView>(page, "ConsumptionTable"), 1) + " " + Row(Get<ListView>(page, "ConsumptionTable"), 2),
                 page => Get<ToolStripComboBox>(page, "Meters").SelectedIndex = 2);
 
             Assert.Equal("District heat " + 229000.0.ToString("N1") + "kcal", row);
         }
-    
-        static string Row(ListView table, int column) => table.Items.Cast<ListViewItem>().Select(i => i.SubItems[column].Text).Single(t => t != "");
 
-        /// <summary>
-        /// Picks the seeded building and today in a cost page's range selector, daily mode.
-        /// </summary>
-        TResult SearchCostDay<TPage, TResult>(Func<TPage> page, Func<TPage, TResult> read) where TPage : Form => SearchDay(page, read, p =>
+        [Fact]
+        public void AirQualityPageSetsTheQuarterHoursTemperatureBesideTheirEnergy()
         {
-            var selector = Get<object>(p, "_RangeSelector");
-            ((ToolStripComboBox)selector.GetType().GetProperty("RangeMode").GetValue(selector)).SelectedIndex = 0;
-        }, picker: "StartDatePicker", ranges: false);
+            var shown = Search(() => new AirQualityAnalysisForm(new MainForm()), SearchPeriod.Daily, page => Points(page, 0, 1).Concat(Points(page, 1)).ToArray(),
+                page => Get<ComboBox>(page, "Items").SelectedValue = _seed.AirQuality);
+
+            // First quarter: power 1 kWh, gas 1 m³ (× 10190 / 2290) and heat 100000 kcal (/ 2290); the
+            // readings at both ends of it (20, 22 °C) average 21.
+            Assert.Equal(new double?[] { Math.Round(1 + (10190 + 100000) / 2290.0, 6), 21, 22 }, shown);
+        }
+
+        [Fact]
+        public void PurposeAnalysisShowsTheLightingQuarterHours()
+        {
+            var lighting = Search(() => new ConsumptionAnalysisByPurposeForm(new MainForm()), SearchPeriod.Daily, page => Points(page, 0),
+                page => Get<ComboBox>(page, "Purposes").SelectedItem = EnergyUse.Lighting);
+
+            Assert.Equal(new double?[] { 1, 2 }, lighting);
+        }
+
+        [Fact]
+        public void CostOverviewShowsTheDaysCostOfEachSource()
+        {
+            var costs = Search(() => new CostOverviewForm(), SearchPeriod.Daily, page => Enumerable.Range(0, 3).Select(i => Points(page, i).Single()).ToArray());
+
+            Assert.Equal(new double?[] { 300, 1281, 458 }, costs);
+        }
+
+        [Fact]
+        public void PowerCostShowsTheDaysCostAndConsumption()
+        {
+            var points = Search(() => new PowerCostAnalysisForm(), SearchPeriod.Daily, page => new[] { Points(page, 0).Single(), Points(page, 1).Single() });
+
+            Assert.Equal(new double?[] { 300, 3 }, points);
+        }
+
+        [Fact]
+        public void GasCostShowsThisMonthsCost()
+        {
+            // The last of twelve monthly points is this month: 3 m³ × 1 × 42.7 × 10.
+            var cost = Search(() => new GasCostAnalysisForm(), SearchPeriod.Monthly, page => Points(page, 0, 12).Last());
+
+            Assert.Equal(1281, cost);
+        }
 
         [Fact]
         public void DistrictHeatingCostShowsTheDaysHeatCost()
@@ -267,44 +326,13 @@ namespace Charts.Tests
         }
 
         [Fact]
-        public void AirQualityPageSetsTheQuarterHoursTemperatureBesideTheirEnergy()
+        public void EfficiencyPageSetsHeatOutAgainstGasIn()
         {
-            var shown = Search(() => new AirQualityAnalysisForm(new MainForm()), SearchPeriod.Daily, page =>
-            {
-                Get<ComboBox>(page, "Items").SelectedValue = _seed.AirQuality;
-                FormsDatabase.Click(page, "Search");
-                return Points(SeriesOf(page, 0)).Take(1).Concat(Points(SeriesOf(page, 1)).Take(2)).ToArray();
-            });
+            var shown = SearchDay(() => new EfficiencyAnalysisForm(new MainForm()), page => new[] { Label(page, "TotalInputCalories"), Label(page, "TotalOutputCalories"), Label(page, "Efficiency") },
+                page => Get<ToolStripComboBox>(page, "Analyzers").ComboBox.SelectedValue = _seed.Analyzer);
 
-            // First quarter: power 1 kWh, gas 1 m³ (× 10190 / 2290) and heat 100000 kcal (/ 2290); the
-            // readings at both ends of it (20, 22 °C) average 21.
-            Assert.Equal(new double?[] { Math.Round(1 + (10190 + 100000) / 2290.0, 6), 21, 22 }, shown);
-        }
-
-        [Fact]
-        public void EquipmentPageShowsTheQuarterHoursUptime()
-        {
-            var uptime = Search(() => new EquipmentAnalysisForm(new MainForm()), SearchPeriod.Daily, page =>
-            {
-                Get<ComboBox>(page, "Items").SelectedValue = _seed.Equipment;
-                FormsDatabase.Click(page, "Search");
-                return Points(SeriesOf(page, 0)).Take(3).ToArray();
-            });
-
-            Assert.Equal(new double?[] { 100, 100, 0 }, uptime);
-        }
-
-        [Fact]
-        public void PurposeAnalysisShowsTheLightingQuarterHours()
-        {
-            var lighting = Search(() => new ConsumptionAnalysisByPurposeForm(new MainForm()), SearchPeriod.Daily, page =>
-            {
-                Get<ComboBox>(page, "Purposes").SelectedItem = EnergyUse.Lighting;
-                FormsDatabase.Click(page, "Search");
-                return Points(SeriesOf(page, 0)).Take(2).ToArray();
-            });
-
-            Assert.Equal(new double?[] { 1, 2 }, lighting);
+            // 3 m³ × 10190 kcal in, 229000 kcal out.
+            Assert.Equal(new double?[] { 30570, 229000, Math.Round(229000 / 30570.0 * 100, 6) }, shown);
         }
 
         [Fact]
@@ -317,59 +345,13 @@ namespace Charts.Tests
         }
 
         [Fact]
-        public void EfficiencyPageSetsHeatOutAgainstGasIn()
+        public void EquipmentPageShowsTheQuarterHoursUptime()
         {
-            var shown = SearchDay(() => new EfficiencyAnalysisForm(new MainForm()), page => new[] { Label(page, "TotalInputCalories"), Label(page, "TotalOutputCalories"), Label(page, "Efficiency") },
-                page => Get<ToolStripComboBox>(page, "Analyzers").ComboBox.SelectedValue = _seed.Analyzer);
+            var uptime = Search(() => new EquipmentAnalysisForm(new MainForm()), SearchPeriod.Daily, page => Points(page, 0, 3),
+                page => Get<ComboBox>(page, "Items").SelectedValue = _seed.Equipment);
 
-            // 3 m³ × 10190 kcal in, 229000 kcal out.
-            Assert.Equal(new double?[] { 30570, 229000, Math.Round(229000 / 30570.0 * 100, 6) }, shown);
-        }
-
-        [Fact]
-        public void GroupPageAddsItsMetersDay()
-        {
-            var total = SearchDay(() => new ConsumptionAnalysisByGroupForm(new MainForm()), page => Label(page, "TotalConsumption"),
-                page => Get<ToolStripComboBox>(page, "MeterGroups").ComboBox.SelectedValue = _seed.Group);
-
-            // Power 3 kWh and heat 100 kWh.
-            Assert.Equal(103, total);
-        }
-    
-        /// <summary>
-        /// Primary energy (factors 2.75 power, 1.1 fuel, 0.728 district heat) of solar against the
-        /// consumption of power, gas (m³ × 10190 / 2290 kWh) and heat (kcal / 2290 kWh), in percent.
-        /// </summary>
-        static double Independence(double solar, double power, double gas, double heat) =>
-            solar * 2.75 / (power * 2.75 + gas * 1.1 * 10190 / 2290 + heat * 0.728 / 2290) * 100;
-
-        [Fact]
-        public void IndependenceRateShowsTheQuarterHoursRatio()
-        {
-            var first = Search(() => new EnergyIndependenceRateForm(new MainForm()), SearchPeriod.Daily, page => Points(SeriesOf(page, 0)).First());
-
-            // First quarter: solar 0.5 kWh; power 1 kWh, gas 1 m³, heat 100000 kcal.
-            Assert.Equal(Math.Round(Independence(0.5, 1, 1, 100000), 6), first);
-        }
-
-        [Fact]
-        public void CalculationProcessShowsTheDaysSteps()
-        {
-            string[] steps = null;
-            FormsDatabase.Run(() => new EnergyIndependenceRateForm(new MainForm()), page =>
-            {
-                Get<ComboBox>(page, "Buildings").SelectedValue = _seed.Building.BuildingId;
-                Get<ComboBox>(page, "Periods").SelectedItem = SearchPeriod.Daily;
-                Get<DateTimePicker>(page, "FromDate").Value = AnalysisDatabase.Day;
-                FormsDatabase.Click(page, "Search");
-                FormsDatabase.Click(page, "Calculation");
-            }, dialog =>
-            {
-                steps = new[] { "GenSolar1", "ConPower1", "Result2" }.Select(n => Get<Label>(dialog, n).Text).ToArray();
-                dialog.Close();
-            });
-
-            Assert.Equal(new[] { $"= {1.0:N3} × {2.75:N2}", $"= {3.0:N3} × {2.75:N2}", $"= {Independence(1, 3, 3, 229000):N1}" }, steps);
+            // One reading a quarter hour: running, running, stopped.
+            Assert.Equal(new double?[] { 100, 100, 0 }, uptime);
         }
     }
 }
