@@ -18,8 +18,8 @@ namespace Charts.Tests
     /// (3 kWh), gas 10, 11, 13 m³ (3 m³), district heat 1000, 1100, 1229 Mcal (229 Mcal, which is
     /// 229000 / 2290 = 100 kWh), solar 10, 10.5, 11 kWh (1 kWh); the power meter also read 1 kWh on
     /// this day two years ago and 2 kWh a year ago. Prices are the same in every season: power 100
-    /// a kWh, gas 10 (correction 1), heat 2 a Mcal. Beside them: an air-quality meter (20 and 22 °C
-    /// at 00:00 and 00:15), equipment running at 00:00 and 00:15 and stopped at 00:30, an indoor unit
+    /// a kWh, gas 10 (correction 1), heat 2 a Mcal. Beside them: an air-quality meter (22 and 24 °C
+    /// at 00:15 and 00:20), equipment running at 00:00 and 00:15 and stopped at 00:30, an indoor unit
     /// on the gas meter, an efficiency analyzer (gas in, heat out) and a meter group (power, heat).
     /// </summary>
     public class AnalysisDatabase : FormsDatabase
@@ -68,9 +68,9 @@ namespace Charts.Tests
                     db.CalorieRecord.Add(new CalorieRecord { CalorimeterId = Heat.CalorimeterId, RecordTime = time, Kilocalorie = readings[i].Item3 * 1000, CreateTime = time });
                     db.SolarRecord.Add(new SolarRecord { SolarId = Solar.SolarId, RecordTime = time, KilowattHour = readings[i].Item4, CreateTime = time });
                     db.EquipmentRecord.Add(new EquipmentRecord { EquipmentId = Equipment, RecordTime = time, Runnig = i < 2, CreateTime = time });
-                    if (i < 2)
-                        db.AirQualityRecord.Add(new AirQualityRecord { AirQualityMeterId = AirQuality, RecordTime = time, Temperature = 20 + 2 * i, CreateTime = time });
                 }
+                foreach (var (time, temperature) in new[] { (Day.AddMinutes(15), 22.0), (Day.AddMinutes(20), 24.0) })
+                    db.AirQualityRecord.Add(new AirQualityRecord { AirQualityMeterId = AirQuality, RecordTime = time, Temperature = temperature, CreateTime = time });
                 foreach (var (time, wattHour) in new[] { (Day.AddYears(-2), 1000.0), (Day.AddYears(-2).AddMinutes(15), 2000.0), (Day.AddYears(-1), 1000.0), (Day.AddYears(-1).AddMinutes(15), 3000.0) })
                     db.PowerRecord.Add(new PowerRecord { PowerMeterId = Power.PowerMeterId, RecordTime = time, WattHour = wattHour, CreateTime = time });
                 db.SaveChanges();
@@ -264,12 +264,12 @@ namespace Charts.Tests
         [Fact]
         public void AirQualityPageSetsTheQuarterHoursTemperatureBesideTheirEnergy()
         {
-            var shown = Search(() => new AirQualityAnalysisForm(new MainForm()), SearchPeriod.Daily, page => Points(page, 0, 1).Concat(Points(page, 1)).ToArray(),
+            var shown = Search(() => new AirQualityAnalysisForm(new MainForm()), SearchPeriod.Daily, page => new[] { Points(page, 0)[1], Points(page, 1)[1] },
                 page => Get<ComboBox>(page, "Items").SelectedValue = _seed.AirQuality);
 
-            // First quarter: power 1 kWh, gas 1 m³ (× 10190 / 2290) and heat 100000 kcal (/ 2290); the
-            // readings at both ends of it (20, 22 °C) average 21.
-            Assert.Equal(new double?[] { Math.Round(1 + (10190 + 100000) / 2290.0, 6), 21, 22 }, shown);
+            // Second quarter: power 2 kWh, gas 2 m³ (× 10190 / 2290) and heat 129000 kcal (/ 2290); the
+            // readings in it (22, 24 °C) average 23.
+            Assert.Equal(new double?[] { Math.Round(2 + (2 * 10190 + 129000) / 2290.0, 6), 23 }, shown);
         }
 
         [Fact]
