@@ -329,6 +329,9 @@ namespace MelroLix
             // previous list.
             _viewModel = new AirQualityMeterViewModel(SearchWord.Text);
             ItemsBindingSource.DataSource = _viewModel.AirQualityMeters;
+            // Bound again: Mono maps the grid's columns to the list's properties only when the grid binds.
+            ItemTable.DataSource = null;
+            ItemTable.DataSource = ItemsBindingSource;
             // Counts the rows now bound; for example, 12 matches shows a total of 12.
             SearchResults.Text = string.Format("총 {0}건", ItemsBindingSource.Count);
         }

@@ -451,6 +451,9 @@ namespace MelroLix
                 // AirQualityThresholds list becomes the grid source.
                 _viewModel = new ViewModels.AirQualityThresholdViewModel(meter.AirQualityMeterId, year);
                 ItemsBindingSource.DataSource = _viewModel.AirQualityThresholds;
+                // Bound again: Mono maps the grid's columns to the list's properties only when the grid binds.
+                ItemTable.DataSource = null;
+                ItemTable.DataSource = ItemsBindingSource;
             }
 
             // Updated even when no meter is selected, and then counts whatever was bound before.

@@ -258,6 +258,9 @@ namespace MelroLix
       // view model.
       _viewModel = new CalibrationHistoryViewModel(SearchWord.Text);
       HistoryBindingSource.DataSource = _viewModel.CalibrationHistories;
+      // Bound again: Mono maps the grid's columns to the list's properties only when the grid binds.
+      ItemTable.DataSource = null;
+      ItemTable.DataSource = HistoryBindingSource;
       // Count is read after rebinding, so 12 matches show "12" followed by the entries label.
       SearchResults.Text = $"{HistoryBindingSource.Count} {Translation.Entries}";
     }

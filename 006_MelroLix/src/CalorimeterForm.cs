@@ -330,6 +330,9 @@ namespace MelroLix
             _viewModel = new CalorimeterViewModel(SearchWord.Text);
 
             ItemsBindingSource.DataSource = _viewModel.Calorimeters;
+            // Bound again: Mono maps the grid's columns to the list's properties only when the grid binds.
+            ItemTable.DataSource = null;
+            ItemTable.DataSource = ItemsBindingSource;
             SearchResults.Text = string.Format("총 {0}건", ItemsBindingSource.Count);
         }
 

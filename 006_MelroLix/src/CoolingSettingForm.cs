@@ -255,6 +255,9 @@ namespace MelroLix
       _viewModel = new CoolingSettingViewModel();
 
       ItemsBindingSource.DataSource = _viewModel.CoolingSettings;
+      // Bound again: Mono maps the grid's columns to the list's properties only when the grid binds.
+      ItemTable.DataSource = null;
+      ItemTable.DataSource = ItemsBindingSource;
 
       // Shows the bound row count, so three items produce 3, a space and Translation.Entries.
       SearchResults.Text = string.Format("{0} {1}", ItemsBindingSource.Count, Translation.Entries);

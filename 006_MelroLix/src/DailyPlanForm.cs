@@ -419,6 +419,9 @@ namespace MelroLix
             _ViewModel = new ViewModels.DailyPlanViewModel(building.BuildingId, year, month);
 
             ItemsBindingSource.DataSource = _ViewModel.Plans;
+            // Bound again: Mono maps the grid's columns to the list's properties only when the grid binds.
+            ItemTable.DataSource = null;
+            ItemTable.DataSource = ItemsBindingSource;
 
             // Shows the bound row count followed by the translated entries label, for example "12
             // entries".

@@ -391,6 +391,9 @@ namespace MelroLix
             // rebound to its list.
             _viewModel = new DistrictHeatingPriceViewModel(building.BuildingId, comboBox.Value);
             this.ItemsBindingSource.DataSource = _viewModel.DistrictHeatingPrices;
+            // Bound again: Mono maps the grid's columns to the list's properties only when the grid binds.
+            this.ItemTable.DataSource = null;
+            this.ItemTable.DataSource = this.ItemsBindingSource;
             // Shows the number of bound entries followed by the translated unit label.
             this.SearchResults.Text = string.Format("{0} {1}", this.ItemsBindingSource.Count, Translation.Entries);
         }

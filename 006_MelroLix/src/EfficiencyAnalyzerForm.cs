@@ -280,6 +280,9 @@ namespace MelroLix
             _viewModel = new EfficiencyAnalyzerViewModel(SearchWord.Text);
 
             ItemsBindingSource.DataSource = _viewModel.EfficiencyAnalyzers;
+            // Bound again: Mono maps the grid's columns to the list's properties only when the grid binds.
+            ItemTable.DataSource = null;
+            ItemTable.DataSource = ItemsBindingSource;
             // The count shown is the number of bound items, e.g. 12 matches shows 총 12건.
             SearchResults.Text = string.Format("총 {0}건", ItemsBindingSource.Count);
         }

@@ -416,6 +416,9 @@ namespace MelroLix
             {
                 _viewModel = new EnergyThresholdViewModel(building.BuildingId, year, month);
                 ItemsBindingSource.DataSource = _viewModel.EnergyThresholds;
+                // Bound again: Mono maps the grid's columns to the list's properties only when the grid binds.
+                ItemTable.DataSource = null;
+                ItemTable.DataSource = ItemsBindingSource;
             }
 
             // The count comes from the binding source, so it matches the rows currently bound to

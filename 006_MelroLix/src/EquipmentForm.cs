@@ -281,6 +281,9 @@ namespace MelroLix
 			_viewModel = new EquipmentViewModel(SearchWord.Text);
 
 			ItemsBindingSource.DataSource = _viewModel.Equipments;
+			// Bound again: Mono maps the grid's columns to the list's properties only when the grid binds.
+			ItemTable.DataSource = null;
+			ItemTable.DataSource = ItemsBindingSource;
 
 			SearchResults.Text = $"총 {ItemsBindingSource.Count}건";
 		}

@@ -331,6 +331,9 @@ namespace MelroLix
             // A new view model is built on every search from the current search word.
             _viewModel = new FuelCellViewModel(this.SearchWord.Text);
             this.ItemsBindingSource.DataSource = _viewModel.FuelCells;
+            // Bound again: Mono maps the grid's columns to the list's properties only when the grid binds.
+            this.ItemTable.DataSource = null;
+            this.ItemTable.DataSource = this.ItemsBindingSource;
             // With 12 bound items the label reads 12, a space, then Translation.Entries.
             this.SearchResults.Text = String.Format("{0} {1}", this.ItemsBindingSource.Count, Translation.Entries);
         }

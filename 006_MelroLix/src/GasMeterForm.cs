@@ -412,6 +412,9 @@ namespace 	MelroLix
 			// The grid binds through ItemsBindingSource, so the count label below shows how many
 			// meters the search returned.
 			ItemsBindingSource.DataSource = _viewModel.GasMeters;
+			// Bound again: Mono maps the grid's columns to the list's properties only when the grid binds.
+			ItemTable.DataSource = null;
+			ItemTable.DataSource = ItemsBindingSource;
 
 			SearchResults.Text = string.Format("총 {0}건", ItemsBindingSource.Count);
 		}

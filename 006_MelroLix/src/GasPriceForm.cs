@@ -364,6 +364,9 @@ namespace MelroLix
             _viewModel = new GasPriceViewModel(building.BuildingId, year.Value);
 
             ItemsBindingSource.DataSource = _viewModel.GasPrices;
+            // Bound again: Mono maps the grid's columns to the list's properties only when the grid binds.
+            ItemTable.DataSource = null;
+            ItemTable.DataSource = ItemsBindingSource;
             // The label shows how many entries the new binding holds.
             SearchResults.Text = $"{ItemsBindingSource.Count} {Translation.Entries}";
         }

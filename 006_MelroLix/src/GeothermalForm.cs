@@ -329,6 +329,9 @@ namespace MelroLix
         {
             _viewModel = new MelroLix.ViewModels.GeothermalViewModel(SearchWord.Text);
             ItemsBindingSource.DataSource = _viewModel.Geothermals;
+            // Bound again: Mono maps the grid's columns to the list's properties only when the grid binds.
+            ItemTable.DataSource = null;
+            ItemTable.DataSource = ItemsBindingSource;
             SearchResults.Text = string.Format("{0} {1}", ItemsBindingSource.Count, Translation.Entries);
         }
 

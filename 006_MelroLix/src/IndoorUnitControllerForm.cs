@@ -270,6 +270,9 @@ namespace MelroLix
         {
             _ViewModel = new IndoorUnitControllerViewModel(SearchWord.Text);
             ItemsBindingSource.DataSource = _ViewModel.Controllers;
+            // Bound again: Mono maps the grid's columns to the list's properties only when the grid binds.
+            ItemTable.DataSource = null;
+            ItemTable.DataSource = ItemsBindingSource;
             // The count is taken from the binding source after it is rebound; for three matches
             // the label reads "총 3건".
             SearchResults.Text = string.Format("총 {0}건", ItemsBindingSource.Count);

@@ -358,6 +358,9 @@ namespace MelroLix
         {
             _ViewModel = new IndoorUnitViewModel(SearchWord.Text);
             ItemsBindingSource.DataSource = _ViewModel.IndoorUnits;
+            // Bound again: Mono maps the grid's columns to the list's properties only when the grid binds.
+            ItemTable.DataSource = null;
+            ItemTable.DataSource = ItemsBindingSource;
             SearchResults.Text = string.Format("총 {0}건", ItemsBindingSource.Count);
         }
 

@@ -469,6 +469,9 @@ namespace MelroLix
             // The count comes from the binding source after rebinding; for example, 12 plans show
             // as "12" followed by the entries text.
             ItemsBindingSource.DataSource = _ViewModel.Plans;
+            // Bound again: Mono maps the grid's columns to the list's properties only when the grid binds.
+            ItemTable.DataSource = null;
+            ItemTable.DataSource = ItemsBindingSource;
 
             // 검색 결과 건수
             SearchResults.Text = string.Format("{0} {1}", ItemsBindingSource.Count, Translation.Entries);

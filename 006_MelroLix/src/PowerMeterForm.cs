@@ -338,6 +338,9 @@ namespace MelroLix
             // by the Entries text.
             _viewModel = new PowerMeterViewModel(SearchWord.Text);
             ItemsBindingSource.DataSource = _viewModel.PowerMeters;
+            // Bound again: Mono maps the grid's columns to the list's properties only when the grid binds.
+            ItemTable.DataSource = null;
+            ItemTable.DataSource = ItemsBindingSource;
             SearchResults.Text = string.Format("{0} {1}", ItemsBindingSource.Count, Translation.Entries);
         }
 

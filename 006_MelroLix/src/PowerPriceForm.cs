@@ -415,6 +415,9 @@ namespace MelroLix
 
             _viewModel = new PowerPriceViewModel(building.BuildingId, year.Value);
             ItemsBindingSource.DataSource = _viewModel.PowerPrices;
+            // Bound again: Mono maps the grid's columns to the list's properties only when the grid binds.
+            ItemTable.DataSource = null;
+            ItemTable.DataSource = ItemsBindingSource;
 
             SearchResults.Text = string.Format("{0} {1}", ItemsBindingSource.Count, Translation.Entries);
         }

@@ -303,6 +303,9 @@ namespace MelroLix
             _viewModel = new ReplacementHistoryViewModel(SearchWord.Text);
 
             HistoryBindingSource.DataSource = _viewModel.ReplacementHistories;
+            // Bound again: Mono maps the grid's columns to the list's properties only when the grid binds.
+            ItemTable.DataSource = null;
+            ItemTable.DataSource = HistoryBindingSource;
             // The count comes from the binding source; for example, 12 bound records show "12"
             // followed by Translation.Entries.
             SearchResults.Text = $"{HistoryBindingSource.Count} {Translation.Entries}";

@@ -315,6 +315,9 @@ namespace MelroLix
             // for example "12" followed by the entries text.
             _viewModel = new SolarViewModel(SearchWord.Text);
             ItemsBindingSource.DataSource = _viewModel.Solars;
+            // Bound again: Mono maps the grid's columns to the list's properties only when the grid binds.
+            ItemTable.DataSource = null;
+            ItemTable.DataSource = ItemsBindingSource;
             SearchResults.Text = string.Format("{0} {1}", ItemsBindingSource.Count, Translation.Entries);
         }
 

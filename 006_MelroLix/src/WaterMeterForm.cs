@@ -323,6 +323,9 @@ namespace MelroLix
             _viewModel = new WaterMeterViewModel(SearchWord.Text);
 
             ItemsBindingSource.DataSource = _viewModel.WaterMeters;
+            // Bound again: Mono maps the grid's columns to the list's properties only when the grid binds.
+            ItemTable.DataSource = null;
+            ItemTable.DataSource = ItemsBindingSource;
             // Shows the bound count; for example, 3 rows gives '총 3건'.
             SearchResults.Text = $"총 {ItemsBindingSource.Count}건";
         }

@@ -342,6 +342,9 @@ namespace MelroLix
             _ViewModel = new YearlyPlanViewModel(building.BuildingId);
 
             ItemsBindingSource.DataSource = _ViewModel.Plans;
+            // Bound again: Mono maps the grid's columns to the list's properties only when the grid binds.
+            ItemTable.DataSource = null;
+            ItemTable.DataSource = ItemsBindingSource;
             SearchResults.Text = string.Format("{0} {1}", ItemsBindingSource.Count, Translation.Entries);
         }
     }
