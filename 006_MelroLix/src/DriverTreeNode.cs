@@ -3,9 +3,9 @@
  * and text. A child whose terminal is a device group leaves the events to its DriverSetTreeNode
  * parent, which calls UpdateStatus with a failure count. Any other monitoring node subscribes to
  * its terminal and updates itself. Each terminal event queues an image and text change onto the
- * tree view's UI thread. There, failure is read from the terminal and the response rate from
- * whichever driver type the terminal is. The event is then passed on to this node's own
- * subscribers.
+ * tree view's UI thread (a read while one is still queued is dropped). There, failure is read from
+ * the terminal and the response rate from whichever driver type the terminal is. The event is then
+ * passed on to this node's own subscribers.
  */
 using System;
 using System.Windows.Forms;
@@ -31,6 +31,11 @@ namespace MelroLix
         /// nodes never subscribe to the terminal.
         /// </summary>
         private bool _IsChildOfDriverSet = false;
+
+        /// <summary>
+        /// 1 while a read's update is queued on the tree view's UI thread.
+        /// </summary>
+        private int _Queued;
         #endregion
 
         #region 속성
@@ -162,18 +167,21 @@ namespace MelroLix
         {
             // While the node is outside a tree view, nothing is queued and the event is not
             // forwarded.
-            if (TreeView != null)
+            // A read that arrives while the last one is still queued is dropped, so a fast-polling
+            // driver cannot flood the UI thread.
+            if (TreeView != null && System.Threading.Interlocked.Exchange(ref _Queued, 1) == 0)
             {
                 var terminal = sender as ITerminal;
                 TreeView.BeginInvoke(new System.Action(() =>
                 {
+                    _Queued = 0;
                     // Status is set before the response text. For nodes whose text UpdateStatus
                     // leaves alone, the response text is what remains.
                     UpdateStatus(GetTerminalFailed(terminal));
                     UpdateResponseText(terminal, false);
+                    // Forwarded from the UI thread, so subscribers can update the screen directly.
+                    DataRead?.Invoke(this, e);
                 }));
-
-                DataRead?.Invoke(this, e);
             }
         }
 
