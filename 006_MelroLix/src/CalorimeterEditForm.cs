@@ -115,6 +115,9 @@ namespace MelroLix
             using (var db = new BemsEntities(Helper.ConnectionString))
             {
                 Buildings.DataSource = db.Building.OrderBy(o => o.CreateTime).ToList();
+                // Id 0 stands for no rate plan, as Registration reads it.
+                DistrictHeatingRatePlans.DataSource = new[] { new { Name = string.Empty, Id = 0 } }
+                    .Concat(db.DistrictHeatingRatePlan.OrderBy(o => o.DistrictHeatingRatePlanId).ToList().Select(s => new { Name = s.DistrictHeatingRatePlanName, Id = s.DistrictHeatingRatePlanId })).ToList();
             }
         }
 

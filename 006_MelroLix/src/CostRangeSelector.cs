@@ -87,6 +87,10 @@ namespace MelroLix
             searchToolStrip.Items.Insert(9, Monthes);
             searchToolStrip.Items.Insert(11, _endDateHost);
 
+            // Mono hosts an item that does not fit in the strip's overflow, which has no binding
+            // context, so a DataSource never fills its list; the combos share the strip's.
+            Years.ComboBox.BindingContext = searchToolStrip.BindingContext;
+            Monthes.ComboBox.BindingContext = searchToolStrip.BindingContext;
             InitializeYearAndMonth();
 
             // The handler is attached before the initial selection so that setting SelectedIndex

@@ -53,7 +53,7 @@ namespace MelroLix
                     Years.SelectedValue = price.BillingYear;
                     SummerRate.Value = (decimal)(price.SummerRate);
                     OtherRate.Value = (decimal)(price.OtherRate);
-                    Buildings.SelectedValue = Core.GetCalorimeter(price.CalorimeterId, false)?.BuildingId ?? Guid.Empty;
+                    Buildings.SelectedValue = Core.GetCalorimeter(price.CalorimeterId)?.BuildingId ?? Guid.Empty;
                     Calorimeters.SelectedValue = price.CalorimeterId;
                     Buildings.Enabled = false;
                     Calorimeters.Enabled = false;

@@ -106,6 +106,9 @@ namespace MelroLix
                 EnergyPurposes.DataSource = db.EnergyPurpose.OrderBy(o => o.EnergyPurposeId).ToList();
                 GasRatePlanTypes.DataSource = db.GasRatePlanType.OrderBy(o => o.GasRatePlanTypeId).ToList();
                 Buildings.DataSource = db.Building.OrderBy(o => o.CreateTime).ToList();
+                // Id 0 stands for no repeater, as Registration reads it.
+                GasRepeaters.DataSource = new[] { new { Name = string.Empty, Id = 0 } }
+                    .Concat(db.GasRepeater.OrderBy(o => o.GasRepeaterId).ToList().Select(s => new { Name = s.GasRepeaterName, Id = s.GasRepeaterId })).ToList();
             }
         }
 

@@ -56,7 +56,7 @@ namespace MelroLix
                     OtherRate.Value = (decimal)(gasPrice.OtherRate ?? 0);
                     WinterRate.Value = (decimal)(gasPrice.WinterRate ?? 0);
                     BatchRate.Value = (decimal)(gasPrice.BatchRate ?? 0);
-                    Buildings.SelectedValue = Core.GetGasMeter(gasPrice.GasMeterId, false)?.BuildingId ?? Guid.Empty;
+                    Buildings.SelectedValue = Core.GetGasMeter(gasPrice.GasMeterId)?.BuildingId ?? Guid.Empty;
                     GasMeters.SelectedValue = gasPrice.GasMeterId;
                     Buildings.Enabled = false;
                     GasMeters.Enabled = false;

@@ -149,7 +149,7 @@ namespace MelroLix
 
         /// <summary>
         /// Sets this instance's Enabled to true before copying, so the new unit is always enabled.
-        /// Meter and controller ids and records are not copied.
+        /// Records are not copied.
         /// </summary>
         public IndoorUnit NewIndoorUnit()
         {
@@ -158,6 +158,9 @@ namespace MelroLix
             {
                 IndoorUnitId = Guid.NewGuid(),
                 BuildingId = this.BuildingId,
+                PowerMeterId = this.PowerMeterId,
+                GasMeterId = this.GasMeterId,
+                IndoorUnitControllerId = this.IndoorUnitControllerId,
                 IndoorUnitName = this.IndoorUnitName,
                 UnitCode = this.UnitCode,
                 Manufacturer = this.Manufacturer,

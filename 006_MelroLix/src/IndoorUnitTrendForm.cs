@@ -27,7 +27,7 @@ namespace MelroLix
             // Items follow SearchPeriod: Daily, Monthly, Yearly, Period.
             Periods.DataSource = Enum.GetValues(typeof(SearchPeriod));
             Buildings.DataSource = Core.GetBuildings(true);
-            Points.DataSource = Enumerable.Range(0, 4).Select(i => "Points.Items" + (i == 0 ? string.Empty : i.ToString())).ToList();
+            Points.DataSource = Enumerable.Range(0, 5).Select(i => "Points.Items" + (i == 0 ? string.Empty : i.ToString())).ToList();
         }
 
         private void IndoorUnitTrendForm_Shown(object sender, EventArgs e)

@@ -79,6 +79,7 @@ namespace MelroLix
 
                 return new PowerPrice
                 {
+                    BuildingId = BuildingId,
                     BillingYear = billingYear,
                     BaseRate = BaseRate,
                     SummerRate = SummerRate,

@@ -437,24 +437,25 @@ namespace MelroLix
             TrendChart.ChartAreas[0].AxisX.Title = Translation.Time;
             TrendChart.ChartAreas[0].AxisY.Title = $"{Translation.EnergyOutput} (kWh)";
 
+            string datetime;
             if (Ranges.SelectedIndex == 0)
             {
-                Helper.DateToString(_fromTime);
+                datetime = Helper.DateToString(_fromTime);
             }
             else if (Ranges.SelectedIndex == 1)
             {
-                Helper.YearAndMonthToString(_fromTime);
+                datetime = Helper.YearAndMonthToString(_fromTime);
             }
             else if (Ranges.SelectedIndex == 2)
             {
-                Helper.YearToString(_fromTime);
+                datetime = Helper.YearToString(_fromTime);
             }
             else
             {
-                Helper.DateToString(_fromTime, _toTime.AddSeconds(-1));
+                datetime = Helper.DateToString(_fromTime, _toTime.AddSeconds(-1));
             }
 
-            TrendChart.Titles[0].Text = $"{Translation.SolarTrend} ({_fromTime:yyyy년})";
+            TrendChart.Titles[0].Text = $"{Translation.SolarTrend} ({datetime})";
 
             // Renaming the series makes the legend and the #SERIESNAME tooltip show the selected
             // system's name.
