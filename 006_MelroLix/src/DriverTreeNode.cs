@@ -3,9 +3,9 @@
  * and text. A child whose terminal is a device group leaves the events to its DriverSetTreeNode
  * parent, which calls UpdateStatus with a failure count. Any other monitoring node subscribes to
  * its terminal and updates itself. Each terminal event queues an image and text change onto the
- * tree view's UI thread (a read while one is still queued is dropped). There, failure is read from
- * the terminal and the response rate from whichever driver type the terminal is. The event is then
- * passed on to this node's own subscribers.
+ * tree view's UI thread, one call at a time. There, failure is read from the terminal and the
+ * response rate from whichever driver type the terminal is. The events are then passed on to this
+ * node's own subscribers.
  */
 using System;
 using System.Windows.Forms;
@@ -33,8 +33,10 @@ namespace MelroLix
         private bool _IsChildOfDriverSet = false;
 
         /// <summary>
-        /// 1 while a read's update is queued on the tree view's UI thread.
+        /// Reads waiting for the tree view's UI thread, and 1 while a call that hands them over is
+        /// queued there.
         /// </summary>
+        private readonly System.Collections.Concurrent.ConcurrentQueue<DataReadEventArgs> _Reads = new System.Collections.Concurrent.ConcurrentQueue<DataReadEventArgs>();
         private int _Queued;
         #endregion
 
@@ -167,21 +169,30 @@ namespace MelroLix
         {
             // While the node is outside a tree view, nothing is queued and the event is not
             // forwarded.
-            // A read that arrives while the last one is still queued is dropped, so a fast-polling
-            // driver cannot flood the UI thread.
-            if (TreeView != null && System.Threading.Interlocked.Exchange(ref _Queued, 1) == 0)
+            if (TreeView != null)
             {
                 var terminal = sender as ITerminal;
-                TreeView.BeginInvoke(new System.Action(() =>
+                _Reads.Enqueue(e);
+                // One call at a time is queued and hands over every read waiting, so a
+                // fast-polling driver cannot flood the UI thread.
+                if (System.Threading.Interlocked.Exchange(ref _Queued, 1) == 0)
                 {
-                    _Queued = 0;
-                    // Status is set before the response text. For nodes whose text UpdateStatus
-                    // leaves alone, the response text is what remains.
-                    UpdateStatus(GetTerminalFailed(terminal));
-                    UpdateResponseText(terminal, false);
-                    // Forwarded from the UI thread, so subscribers can update the screen directly.
-                    DataRead?.Invoke(this, e);
-                }));
+                    TreeView.BeginInvoke(new System.Action(() =>
+                    {
+                        // Status is set before the response text. For nodes whose text UpdateStatus
+                        // leaves alone, the response text is what remains.
+                        UpdateStatus(GetTerminalFailed(terminal));
+                        UpdateResponseText(terminal, false);
+                        // Forwarded from the UI thread, so subscribers can update the screen
+                        // directly; of a backlog only the newest 10 reads are passed on.
+                        for (int count = _Reads.Count; count > 0 && _Reads.TryDequeue(out var read); count--)
+                        {
+                            if (count <= 10)
+                                DataRead?.Invoke(this, read);
+                        }
+                        _Queued = 0;
+                    }));
+                }
             }
         }
 
