@@ -20,16 +20,11 @@ namespace Forms.Tests
         static Building SeedBuilding(string name)
         {
             using (var db = Db())
-            {
-                var building = new Building
+                return Add(new Building
                 {
                     BuildingName = name, Address = string.Empty, Floors = 1,
                     BuildingTypeId = db.BuildingType.First().BuildingTypeId, PowerRatePlanId = db.PowerRatePlan.First().PowerRatePlanId
-                }.NewBuilding();
-                db.Building.Add(building);
-                db.SaveChanges();
-                return building;
-            }
+                }.NewBuilding());
         }
 
         static T Add<T>(T row) where T : class
@@ -61,7 +56,7 @@ namespace Forms.Tests
                 .Invoke(page, new object[] { null, new DataGridViewCellEventArgs(1, 0) });
 
         /// <summary>Pumps the screen's message loop until done holds, for at most 20 s.</summary>
-        static bool WaitFor(Func<bool> done)
+        static void WaitFor(Func<bool> done)
         {
             var watch = System.Diagnostics.Stopwatch.StartNew();
             while (!done() && watch.Elapsed.TotalSeconds < 20)
@@ -69,18 +64,13 @@ namespace Forms.Tests
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(20);
             }
-            return done();
         }
 
         [Fact]
         public void ListPageShowsTheTextOfItsRows()
         {
             var building = SeedBuilding("Text hall");
-            using (var db = Db())
-            {
-                db.PowerMeter.Add(new PowerMeter { PowerMeterName = "Roof meter", BuildingId = building.BuildingId, CalibrationCycle = string.Empty, Location = "Roof" }.NewPowerMeter());
-                db.SaveChanges();
-            }
+            Add(new PowerMeter { PowerMeterName = "Roof meter", BuildingId = building.BuildingId, CalibrationCycle = string.Empty, Location = "Roof" }.NewPowerMeter());
 
             object[] shown = null;
             FormsDatabase.Run(() => new PowerMeterForm(), page =>
