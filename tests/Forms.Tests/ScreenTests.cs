@@ -289,24 +289,24 @@ namespace Forms.Tests
         }
 
         [Fact]
-        public void SolarTrendTitleShowsTheChosenDay()
+        public void SolarTrendTitleShowsTheChosenMonth()
         {
             var building = SeedBuilding("Solar hall");
             using (var db = Db())
                 Add(new Solar { BuildingId = building.BuildingId, SolarName = "Roof PV", SolarTypeId = db.SolarType.First().SolarTypeId }.NewSolar());
-            var day = new DateTime(2024, 3, 5);
 
             string title = null;
             FormsDatabase.Run(() => new SolarTrendForm(), page =>
             {
                 Get<ToolStripComboBox>(page, "Buildings").ComboBox.SelectedValue = building.BuildingId;
-                Get<ToolStripComboBox>(page, "Ranges").SelectedIndex = 0; // daily
-                Get<DateTimePicker>(page, "StartDatePicker").Value = day;
+                Get<ToolStripComboBox>(page, "Ranges").SelectedIndex = 1; // monthly
+                Get<ToolStripComboBox>(page, "Monthes").ComboBox.SelectedValue = 3;
                 FormsDatabase.Click(page, "Search");
                 title = Get<System.Windows.Forms.DataVisualization.Charting.Chart>(page, "TrendChart").Titles[0].Text;
             });
 
-            Assert.EndsWith("(2024년 3월 5일)", title);
+            // The year list starts at the settings' base year, this year by default, which is selected.
+            Assert.EndsWith($"({DateTime.Today.Year}년 3월)", title);
         }
     }
 }
