@@ -87,9 +87,8 @@ namespace MelroLix
             searchToolStrip.Items.Insert(9, Monthes);
             searchToolStrip.Items.Insert(11, _endDateHost);
 
-            // Mono hosts an item that does not fit in the strip's overflow, which has no binding
-            // context, so a DataSource never fills its list; the combos share the strip's.
-            Years.ComboBox.BindingContext = searchToolStrip.BindingContext;
+            // Mono hosts the month combo, which does not fit in the strip, in its overflow, which
+            // has no binding context, so its DataSource would never fill the list.
             Monthes.ComboBox.BindingContext = searchToolStrip.BindingContext;
             InitializeYearAndMonth();
 

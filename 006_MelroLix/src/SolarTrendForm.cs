@@ -315,10 +315,6 @@ namespace MelroLix
 
             // ValueMember is the integer Value, which lets Shown select the year and month
             // directly by number.
-            // Mono hosts an item that does not fit in the strip's overflow, which has no binding
-            // context, so a DataSource never fills its list; the combos share the form's.
-            Years.ComboBox.BindingContext = BindingContext;
-            Monthes.ComboBox.BindingContext = BindingContext;
             Years.ComboBox.DataSource = _yearsDataSource;
             Years.ComboBox.DisplayMember = "Name";
             Years.ComboBox.ValueMember = "Value";
