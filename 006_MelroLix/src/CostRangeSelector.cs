@@ -87,6 +87,9 @@ namespace MelroLix
             searchToolStrip.Items.Insert(9, Monthes);
             searchToolStrip.Items.Insert(11, _endDateHost);
 
+            // Mono hosts the month combo, which does not fit in the strip, in its overflow, which
+            // has no binding context, so its DataSource would never fill the list.
+            Monthes.ComboBox.BindingContext = searchToolStrip.BindingContext;
             InitializeYearAndMonth();
 
             // The handler is attached before the initial selection so that setting SelectedIndex
