@@ -52,21 +52,30 @@ namespace Forms.Tests
         public static List<string> Run<TPage>(Func<TPage> page, Action<TPage> action, params Action<Form>[] answers) where TPage : Form
         {
             var boxes = new List<string>();
+            OnThread(() =>
+            {
+                using (var form = page())
+                {
+                    form.Show();
+                    for (int i = 0; i < 20; i++) Application.DoEvents();
+                    boxes = Answering(() => action(form), answers);
+                }
+            });
+            return boxes;
+        }
+
+        /// <summary>
+        /// Runs the body on an STA thread of its own; an exception it or a screen's handler throws
+        /// fails the test instead of opening the error dialog. Fails after 60 s.
+        /// </summary>
+        public static void OnThread(Action body)
+        {
             Exception error = null;
-            // An exception a screen's handler throws fails the test instead of opening the error dialog.
             ThreadExceptionEventHandler thrown = (s, e) => error = error ?? e.Exception;
             var thread = new Thread(() =>
             {
                 Application.ThreadException += thrown;
-                try
-                {
-                    using (var form = page())
-                    {
-                        form.Show();
-                        for (int i = 0; i < 20; i++) Application.DoEvents();
-                        boxes = Answering(() => action(form), answers);
-                    }
-                }
+                try { body(); }
                 catch (Exception e) { error = e; }
                 finally { Application.ThreadException -= thrown; }
             }) { IsBackground = true };
@@ -76,7 +85,6 @@ namespace Forms.Tests
                 throw new TimeoutException("The screen is still waiting after 60 s.");
             if (error != null)
                 throw new TargetInvocationException(error);
-            return boxes;
         }
 
         static List<string> Answering(Action action, Action<Form>[] answers)

@@ -41,11 +41,8 @@ namespace Forms.Tests
         static List<string> Run(Action<SettingsForm> action, params Action<Form>[] answers)
         {
             var texts = new List<string>();
-            Exception error = null;
-            var thread = new Thread(() =>
+            FormsDatabase.OnThread(() =>
             {
-                ThreadExceptionEventHandler thrown = (s, e) => error = error ?? e.Exception;
-                Application.ThreadException += thrown;
                 try
                 {
                     using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
@@ -69,7 +66,7 @@ namespace Forms.Tests
                                 else if (next < answers.Length)
                                 {
                                     var answer = answers[next++];
-                                    form.BeginInvoke(new Action(() => { try { answer(form); } catch (Exception x) { error = error ?? x; } }));
+                                    form.BeginInvoke(new Action(() => answer(form)));
                                 }
                                 else form.Close();
                                 answered.Add(form);
@@ -81,19 +78,11 @@ namespace Forms.Tests
                         action(page);
                     }
                 }
-                catch (Exception e) { error = error ?? e; }
                 finally
                 {
-                    Application.ThreadException -= thrown;
                     WindowsFormsSynchronizationContext.AutoInstall = true;
                 }
-            }) { IsBackground = true };
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            if (!thread.Join(60000))
-                throw new TimeoutException("The screen is still waiting after 60 s.");
-            if (error != null)
-                throw new TargetInvocationException(error);
+            });
             return texts;
         }
 
@@ -242,6 +231,36 @@ namespace Forms.Tests
                 Assert.Empty(db.Building);
                 Assert.Equal(1, db.Version.Count());
             }
+        }
+
+        [Fact]
+        public void FactoryResetEmptiesTheDatabaseAndReachesTheSettingsFile()
+        {
+            SeedBuilding("Reset hall");
+            var manager = (SettingManager)Program.GetProperty("SettingsManager").GetValue(null);
+            string database = Settings.Database;
+            Settings.PinNumber = 654321;
+            manager.SaveSettings();
+
+            var texts = Run(page =>
+            {
+                Open(page, "tabPage8");
+                FormsDatabase.Click(page, "FactoryReset");
+            }, pin =>
+            {
+                foreach (var (box, digit) in new[] { ("PinOne", "6"), ("PinTwo", "5"), ("PinThree", "4"), ("PinFour", "3"), ("PinFive", "2"), ("PinSix", "1") })
+                    Get<TextBox>(pin, box).Text = digit;
+            });
+
+            // The next start reads settings.bin: the default settings, not the old PIN.
+            var next = new SettingManager();
+            next.LoadSettings();
+            Settings.Database = database;
+            System.Data.SqlClient.SqlConnection.ClearAllPools();
+            Assert.Equal(2, texts.Count);
+            Assert.Equal(new object[] { 123456, "Zenersys" }, new object[] { next.Settings.PinNumber, next.Settings.Database });
+            using (var db = new BemsEntities(Helper.ConnectionString))
+                Assert.Empty(db.Building);
         }
 
         [Fact]
