@@ -283,6 +283,24 @@ namespace Forms.Tests
         }
 
         [Fact]
+        public void PinChangeRefusesFourDigitsAndSavesSix()
+        {
+            var texts = Run(page =>
+            {
+                Open(page, "tabPage6");
+                Get<TextBox>(page, "PinNumber").Text = "2468";
+                SaveAndWait(page);
+                Get<TextBox>(page, "PinNumber").Text = "246810";
+                SaveAndWait(page);
+            });
+
+            var next = new SettingManager();
+            next.LoadSettings();
+            Assert.Equal("PIN 코드 자릿수가 맞지 않습니다.", texts[0]);
+            Assert.Equal(246810, next.Settings.PinNumber);
+        }
+
+        [Fact]
         public void CentralBemsValuesOutOfRangeAreSavedAtTheirLimits()
         {
             var texts = Run(page =>
