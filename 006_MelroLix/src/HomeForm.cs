@@ -1,5 +1,6 @@
 /*
- * The start page: the building's consumption and cost today, from HomeViewModel.
+ * The start page: the building's energy independence rate today, this month and this year, and its
+ * monthly consumption and cost, from HomeViewModel.
  */
 using System;
 using System.Collections.Generic;
@@ -72,6 +73,9 @@ namespace MelroLix
                 UseWaitCursor = false;
             }
 
+            Summary.Text = string.Format("{0}  {1} {2:N1}%  {3} {4:N1}%  {5} {6:N1}%", Translation.EnergyIndependenceRate,
+                Translation.Day, _viewModel.Today.EnergyIndependence.Ratio ?? 0, Translation.Month, _viewModel.ThisMonth.EnergyIndependence.Ratio ?? 0,
+                Translation.Year, _viewModel.ThisYear.EnergyIndependence.Ratio ?? 0);
             ChartHelper.AddSeries(Chart, Translation.Consumption, _viewModel.ConsumptionPoints);
             ChartHelper.AddSeries(Chart, Translation.Cost, _viewModel.CostPoints);
             Table.DataSource = Chart.Series.Count > 0 ? _viewModel.ConsumptionPoints : null;

@@ -159,16 +159,20 @@ namespace Charts.Tests
         public void HomeShowsThisMonthsConsumptionAndCost()
         {
             double?[][] series = null;
+            string summary = null;
             FormsDatabase.Run(() => new HomeForm(new MainForm()), page =>
             {
                 Get<ComboBox>(page, "Buildings").SelectedValue = _seed.Building.BuildingId;
                 FormsDatabase.Click(page, "Search");
                 series = new[] { Points(page, 0, 12), Points(page, 1, 12) };
+                summary = Get<Label>(page, "Summary").Text;
             });
 
             // 3 kWh + 3 m³ + 229 Mcal; cost 3 × 100 + 3 × 1 × 42.7 × 10 + 229 × 2.
             Assert.Equal(235, series[0].Last());
             Assert.Equal(2039, series[1].Last());
+            // This year's rate, the last one shown (this year's only readings are today's): solar 1 kWh; power 3 kWh, gas 3 m³, heat 229000 kcal.
+            Assert.EndsWith($"{Independence(1, 3, 3, 229000):N1}%", summary);
         }
 
         [Fact]
