@@ -12,13 +12,15 @@ for p in $(dotnet sln MelroLix.sln list | grep '^tests/.*\.Tests\.csproj$'); do
   n=$(basename "$p" .csproj); dlls+=("$(dirname "$p")/bin/Debug/$n.dll")
 done
 rm -rf tests/results; mkdir -p tests/results
+# The tests run with a home of their own, so what Mono keeps there (the file dialogs' history, user.config) starts empty.
+home=$(mktemp -d); trap 'rm -rf "$home"' EXIT
 status=0
 for d in "${dlls[@]}"; do
   n=$(basename "$d" .dll)
   if [ -n "${DISPLAY:-}" ]; then
-    timeout 900 mono "$runner" "$d" -xml "tests/results/$n.xml" -noappdomain -parallel none || status=1
+    HOME="$home" timeout 900 mono "$runner" "$d" -xml "tests/results/$n.xml" -noappdomain -parallel none || status=1
   else
-    timeout 900 xvfb-run -a -s "-screen 0 1600x1000x24" mono "$runner" "$d" -xml "tests/results/$n.xml" -noappdomain -parallel none || status=1
+    HOME="$home" timeout 900 xvfb-run -a -s "-screen 0 1600x1000x24" mono "$runner" "$d" -xml "tests/results/$n.xml" -noappdomain -parallel none || status=1
   fi
 done
 python3 - "$status" tests/results/*.xml <<'PY'

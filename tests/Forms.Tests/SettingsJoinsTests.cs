@@ -111,7 +111,9 @@ namespace Forms.Tests
         static void ClearUserSettings()
         {
             string host = Path.GetFileName(System.Reflection.Assembly.GetEntryAssembly().Location);
-            foreach (string file in Directory.GetFiles(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "user.config", SearchOption.AllDirectories))
+            string folder = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+            if (!Directory.Exists(folder)) return;
+            foreach (string file in Directory.GetFiles(folder, "user.config", SearchOption.AllDirectories))
                 if (file.Contains(host)) File.Delete(file);
         }
 
