@@ -35,6 +35,18 @@ namespace Forms.Tests
         }
 
         /// <summary>
+        /// Waits, off the screen's thread, until done holds; fails after 20 s.
+        /// </summary>
+        public static void WaitFor(Func<bool> done)
+        {
+            var until = DateTime.Now.AddSeconds(20);
+            while (!done() && DateTime.Now < until)
+                Thread.Sleep(50);
+            if (!done())
+                throw new TimeoutException("Still not done after 20 s.");
+        }
+
+        /// <summary>
         /// Clicks the named button (or tool-strip button) of the form, as a user would.
         /// </summary>
         public static void Click(object form, string name)

@@ -270,10 +270,7 @@ namespace Forms.Tests
 
                 var unit = new IndoorUnit { IndoorUnitControllerId = listed.Single(c => c.IndoorUnitControllerName == "DMS 1").IndoorUnitControllerId, UnitCode = "11.00.00" };
                 var read = valueManager.GetType().GetMethod("GetIndoorUnitValue");
-                var deadline = DateTime.Now.AddSeconds(20);
-                while (((IndoorUnitValue)read.Invoke(valueManager, new object[] { unit })).Temperature != 18.5 && DateTime.Now < deadline)
-                    System.Threading.Thread.Sleep(100);
-                Assert.Equal(18.5, ((IndoorUnitValue)read.Invoke(valueManager, new object[] { unit })).Temperature);
+                FormsDatabase.WaitFor(() => ((IndoorUnitValue)read.Invoke(valueManager, new object[] { unit })).Temperature == 18.5);
             }
             finally
             {

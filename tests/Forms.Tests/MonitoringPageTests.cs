@@ -92,14 +92,6 @@ namespace Forms.Tests
 
         public object Call(string method, params object[] args) => ValueManager.GetType().GetMethod(method).Invoke(ValueManager, args);
 
-        public static void WaitFor(Func<bool> done)
-        {
-            var until = DateTime.Now.AddSeconds(20);
-            while (!done() && DateTime.Now < until)
-                System.Threading.Thread.Sleep(50);
-            Assert.True(done());
-        }
-
         public void Dispose()
         {
             Settings.StopMonitoring();
