@@ -3,6 +3,8 @@
 # Ends with the line "N passed, N failed".
 set -u
 cd "$(dirname "$0")"
+# Without a display, the whole run goes under one Xvfb (one server rather than one per test project).
+[ -n "${DISPLAY:-}" ] || exec xvfb-run -a -s "-screen 0 1600x1000x24" bash "$0" "$@"
 export MONO_IOMAP=all
 dotnet build MelroLix.sln -nologo -v q -clp:ErrorsOnly || { echo "0 passed, 1 failed"; exit 1; }
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
@@ -17,11 +19,7 @@ home=$(mktemp -d); trap 'rm -rf "$home"' EXIT
 status=0
 for d in "${dlls[@]}"; do
   n=$(basename "$d" .dll)
-  if [ -n "${DISPLAY:-}" ]; then
-    HOME="$home" timeout 900 mono "$runner" "$d" -xml "tests/results/$n.xml" -noappdomain -parallel none || status=1
-  else
-    HOME="$home" timeout 900 xvfb-run -a -s "-screen 0 1600x1000x24" mono "$runner" "$d" -xml "tests/results/$n.xml" -noappdomain -parallel none || status=1
-  fi
+  HOME="$home" timeout 900 mono "$runner" "$d" -xml "tests/results/$n.xml" -noappdomain -parallel none || status=1
 done
 python3 - "$status" tests/results/*.xml <<'PY'
 import sys, xml.etree.ElementTree as ET
