@@ -9,13 +9,18 @@ export MONO_IOMAP=all
 dotnet build MelroLix.sln -nologo -v q -clp:ErrorsOnly || { echo "0 passed, 1 failed"; exit 1; }
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
 [ -f stubs/start.sh ] && bash stubs/start.sh
+# The databases the tests make are dropped at the end, so they don't pile up in the stand-in's PostgreSQL.
+pgport=$(sed -n 's/^PgPort=//p' stubs/SqlServer/SqlServer.ini | tr -d '\r')
+pgq() { runuser -u postgres -- psql -h /tmp -p "$pgport" -Atc "$1" postgres 2>/dev/null; }
+before=$(pgq "SELECT datname FROM pg_database")
 dlls=()
 for p in $(dotnet sln MelroLix.sln list | grep '^tests/.*\.Tests\.csproj$'); do
   n=$(basename "$p" .csproj); dlls+=("$(dirname "$p")/bin/Debug/$n.dll")
 done
 rm -rf tests/results; mkdir -p tests/results
 # The tests run with a home of their own, so what Mono keeps there (the file dialogs' history, user.config) starts empty.
-home=$(mktemp -d); trap 'rm -rf "$home"' EXIT
+home=$(mktemp -d)
+trap 'rm -rf "$home"; for db in $(pgq "SELECT datname FROM pg_database"); do grep -qx "$db" <<< "$before" || pgq "DROP DATABASE \"$db\" WITH (FORCE)" >/dev/null; done' EXIT
 status=0
 for d in "${dlls[@]}"; do
   n=$(basename "$d" .dll)

@@ -28,6 +28,8 @@ if ! answers "$port"; then
   exe="$here/SqlServer/bin/Debug/SqlServer.exe"
   [ -f "$exe" ] || dotnet build "$here/SqlServer/SqlServer.csproj" -nologo -v q -clp:ErrorsOnly
   setsid nohup mono "$exe" "$port" < /dev/null > /tmp/sqlserver-standin.log 2>&1 &
-  for i in $(seq 1 60); do answers "$port" && break; sleep 0.5; done
+  pid=$!
+  # It brings every database up to date before it listens, so the wait grows with their number (5 min at most).
+  for i in $(seq 1 600); do answers "$port" && break; kill -0 "$pid" 2>/dev/null || break; sleep 0.5; done
   answers "$port" || { echo "SQL Server stand-in did not start (see /tmp/sqlserver-standin.log)" >&2; exit 1; }
 fi
