@@ -102,6 +102,7 @@ namespace Forms.Tests
                     Settings.StartMonitoring();
                     WaitFor(() => values.Rows.Count == 2 && (string)values.Rows[1].Cells[2].Value == 42.ToString("N3"));
                     shown = values.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[2].Value).ToArray();
+                    Settings.StopMonitoring();
                 });
 
                 Assert.Equal(new[] { 1500.ToString("N3"), 42.ToString("N3") }, shown);
