@@ -34,6 +34,22 @@ namespace Forms.Tests
             return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
         }
 
+        /// <summary>A building of the given name, saved.</summary>
+        public static Building SeedBuilding(string name)
+        {
+            using (var db = new BemsEntities(Helper.ConnectionString))
+            {
+                var building = new Building
+                {
+                    BuildingName = name, Address = string.Empty, Floors = 1,
+                    BuildingTypeId = db.BuildingType.First().BuildingTypeId, PowerRatePlanId = db.PowerRatePlan.First().PowerRatePlanId
+                }.NewBuilding();
+                db.Building.Add(building);
+                db.SaveChanges();
+                return building;
+            }
+        }
+
         /// <summary>
         /// Waits, off the screen's thread, until done holds; fails after 20 s.
         /// </summary>

@@ -11,21 +11,6 @@ namespace Forms.Tests
     {
         static T Get<T>(object form, string name) => FormsDatabase.Control<T>(form, name);
 
-        static Building SeedBuilding(string name)
-        {
-            using (var db = new BemsEntities(Helper.ConnectionString))
-            {
-                var building = new Building
-                {
-                    BuildingName = name, Address = string.Empty, Floors = 1,
-                    BuildingTypeId = db.BuildingType.First().BuildingTypeId, PowerRatePlanId = db.PowerRatePlan.First().PowerRatePlanId
-                }.NewBuilding();
-                db.Building.Add(building);
-                db.SaveChanges();
-                return building;
-            }
-        }
-
         [Fact]
         public void BuildingEditFormCreatesABuildingThatBuildingFormLists()
         {
@@ -48,7 +33,7 @@ namespace Forms.Tests
         [Fact]
         public void MeterDialogRefusesAnEmptyName()
         {
-            var building = SeedBuilding("South hall");
+            var building = FormsDatabase.SeedBuilding("South hall");
 
             var boxes = FormsDatabase.Run(() => new PowerMeterForm(), page => FormsDatabase.Click(page, "CreateNew"),
                 dialog => FormsDatabase.Click(dialog, "OK"));
@@ -60,7 +45,7 @@ namespace Forms.Tests
         [Fact]
         public void PriceDialogSavesWhatWasTyped()
         {
-            var building = SeedBuilding("East hall");
+            var building = FormsDatabase.SeedBuilding("East hall");
             var meter = new GasMeter { GasMeterName = "Boiler gas", BuildingId = building.BuildingId, CalibrationCycle = string.Empty };
             using (var db = new BemsEntities(Helper.ConnectionString))
             {
@@ -85,7 +70,7 @@ namespace Forms.Tests
         [Fact]
         public void TrendPageShowsTheRecordsOfTheChosenMeterAndDay()
         {
-            var building = SeedBuilding("West hall");
+            var building = FormsDatabase.SeedBuilding("West hall");
             var day = new DateTime(2024, 3, 5);
             var meter = new WaterMeter { WaterMeterName = "Main water", BuildingId = building.BuildingId, CalibrationCycle = string.Empty }.NewWaterMeter();
             using (var db = new BemsEntities(Helper.ConnectionString))

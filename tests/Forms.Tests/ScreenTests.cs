@@ -17,16 +17,6 @@ namespace Forms.Tests
 
         static BemsEntities Db() => new BemsEntities(Helper.ConnectionString);
 
-        static Building SeedBuilding(string name)
-        {
-            using (var db = Db())
-                return Add(new Building
-                {
-                    BuildingName = name, Address = string.Empty, Floors = 1,
-                    BuildingTypeId = db.BuildingType.First().BuildingTypeId, PowerRatePlanId = db.PowerRatePlan.First().PowerRatePlanId
-                }.NewBuilding());
-        }
-
         static T Add<T>(T row) where T : class
         {
             using (var db = Db())
@@ -69,7 +59,7 @@ namespace Forms.Tests
         [Fact]
         public void ListPageShowsTheTextOfItsRows()
         {
-            var building = SeedBuilding("Text hall");
+            var building = FormsDatabase.SeedBuilding("Text hall");
             Add(new PowerMeter { PowerMeterName = "Roof meter", BuildingId = building.BuildingId, CalibrationCycle = string.Empty, Location = "Roof" }.NewPowerMeter());
 
             object[] shown = null;
@@ -118,7 +108,7 @@ namespace Forms.Tests
         [Fact]
         public void GasMeterDialogSavesTheMeter()
         {
-            var building = SeedBuilding("Gas hall");
+            var building = FormsDatabase.SeedBuilding("Gas hall");
 
             var boxes = FormsDatabase.Run(() => new GasMeterForm(), page => FormsDatabase.Click(page, "CreateNew"), dialog =>
             {
@@ -134,7 +124,7 @@ namespace Forms.Tests
         [Fact]
         public void HeatMeterDialogSavesAVirtualMeterAndItsValue()
         {
-            var building = SeedBuilding("Heat hall");
+            var building = FormsDatabase.SeedBuilding("Heat hall");
 
             var boxes = FormsDatabase.Run(() => new CalorimeterForm(), page => FormsDatabase.Click(page, "CreateNew"), dialog =>
             {
@@ -154,7 +144,7 @@ namespace Forms.Tests
         [Fact]
         public void GasAndDistrictHeatingPriceEditsAreSaved()
         {
-            var building = SeedBuilding("Price hall");
+            var building = FormsDatabase.SeedBuilding("Price hall");
             var gasMeter = SeedGasMeter(building, "Price gas");
             var calorimeter = SeedCalorimeter(building, "Price heat");
             int year = DateTime.Today.Year;
@@ -193,7 +183,7 @@ namespace Forms.Tests
         [Fact]
         public void PowerPriceDuplicateCopiesThePriceToTheNextYear()
         {
-            var building = SeedBuilding("Duplicate hall");
+            var building = FormsDatabase.SeedBuilding("Duplicate hall");
             int year = DateTime.Today.Year;
             Add(new PowerPrice { BuildingId = building.BuildingId, BillingYear = year, BaseRate = 7000, SummerRate = 110.5, OtherRate = 90, WinterRate = 120, CreateTime = DateTime.Now });
 
@@ -216,7 +206,7 @@ namespace Forms.Tests
         [Fact]
         public void IndoorUnitDialogKeepsItsControllerAndMeters()
         {
-            var building = SeedBuilding("Air hall");
+            var building = FormsDatabase.SeedBuilding("Air hall");
             var controller = Add(new IndoorUnitController
             {
                 IndoorUnitControllerId = Guid.NewGuid(), BuildingId = building.BuildingId, IndoorUnitControllerName = "ACP", Manufacturer = string.Empty,
@@ -248,7 +238,7 @@ namespace Forms.Tests
         [Fact]
         public void MonthlyCostRangeSearchesTheChosenMonth()
         {
-            SeedBuilding("Cost hall");
+            FormsDatabase.SeedBuilding("Cost hall");
             // The year list starts at the settings' base year, this year by default.
             var month = new DateTime(DateTime.Today.Year, 3, 1);
             string title = null;
@@ -268,7 +258,7 @@ namespace Forms.Tests
         [Fact]
         public void IndoorUnitTrendShowsTheRunningPoint()
         {
-            var building = SeedBuilding("Trend hall");
+            var building = FormsDatabase.SeedBuilding("Trend hall");
             var unit = Add(new IndoorUnit { BuildingId = building.BuildingId, IndoorUnitName = "Trend unit" }.NewIndoorUnit());
             var day = new DateTime(2024, 5, 6);
             Add(new IndoorUnitRecord { IndoorUnitId = unit.IndoorUnitId, RecordTime = day.AddHours(1), Running = true, Temperature = 24, CreateTime = day });
@@ -292,7 +282,7 @@ namespace Forms.Tests
         [Fact]
         public void SolarTrendTitleShowsTheChosenMonth()
         {
-            var building = SeedBuilding("Solar hall");
+            var building = FormsDatabase.SeedBuilding("Solar hall");
             using (var db = Db())
                 Add(new Solar { BuildingId = building.BuildingId, SolarName = "Roof PV", SolarTypeId = db.SolarType.First().SolarTypeId }.NewSolar());
 

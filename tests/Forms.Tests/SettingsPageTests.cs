@@ -121,19 +121,6 @@ namespace Forms.Tests
             }
         }
 
-        static void SeedBuilding(string name)
-        {
-            using (var db = new BemsEntities(Helper.ConnectionString))
-            {
-                db.Building.Add(new Building
-                {
-                    BuildingName = name, Address = string.Empty, Floors = 1,
-                    BuildingTypeId = db.BuildingType.First().BuildingTypeId, PowerRatePlanId = db.PowerRatePlan.First().PowerRatePlanId
-                }.NewBuilding());
-                db.SaveChanges();
-            }
-        }
-
         [Fact]
         public void ConnectionTestTellsAGoodPasswordFromAWrongOne()
         {
@@ -183,7 +170,7 @@ namespace Forms.Tests
         [Fact]
         public void DatabaseBrowserListsTheBuildingTable()
         {
-            SeedBuilding("Browser hall");
+            FormsDatabase.SeedBuilding("Browser hall");
             string root = null, count = null;
             string[] names = null;
 
@@ -209,7 +196,7 @@ namespace Forms.Tests
         [Fact]
         public void ReinitialisingEmptiesTheDatabase()
         {
-            SeedBuilding("Old hall");
+            FormsDatabase.SeedBuilding("Old hall");
 
             var texts = Run(page =>
             {
@@ -236,7 +223,7 @@ namespace Forms.Tests
         [Fact]
         public void FactoryResetEmptiesTheDatabaseAndReachesTheSettingsFile()
         {
-            SeedBuilding("Reset hall");
+            FormsDatabase.SeedBuilding("Reset hall");
             var manager = (SettingManager)Program.GetProperty("SettingsManager").GetValue(null);
             string database = Settings.Database;
             Settings.PinNumber = 654321;
