@@ -276,8 +276,10 @@ namespace MelroLix
                     _Success = false;
 
                     QueryResultPage.Hide();
-                    // With no points the result page is removed, leaving only the message tab.
+                    // With no points the result page is removed, leaving only the message tab, which
+                    // Mono selects but leaves hidden.
                     ResultTab.TabPages.Remove(QueryResultPage);
+                    MessagePage.Show();
                 }
 
                 DateTime end = DateTime.Now;
@@ -293,6 +295,7 @@ namespace MelroLix
 
                 QueryResultPage.Hide();
                 ResultTab.TabPages.Remove(QueryResultPage);
+                MessagePage.Show();
                 // ResultMessage is replaced here and appended to in the finally block.
                 ResultMessage.Text = ex.Message ?? "";
                 StatusText.Image = Properties.Resources.StatusWarning_16x;

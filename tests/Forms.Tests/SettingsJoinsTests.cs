@@ -152,16 +152,19 @@ namespace Forms.Tests
             string reported = null;
             reader.ErrorOccurred += (s, e) => reported = e.Message;
             string shown = null;
+            bool visible = false;
 
             FormsDatabase.Run(() => new SqlEditorForm(reader), page =>
             {
                 Get<RichTextBox>(page, "Editor").Text = "SELECT Nope FROM NoSuchTable";
                 FormsDatabase.Click(page, "Run");
                 shown = Get<RichTextBox>(page, "ResultMessage").Text;
+                visible = Get<TabPage>(page, "MessagePage").Visible;
             });
 
             Assert.NotNull(reported);
             Assert.StartsWith(reported, shown);
+            Assert.True(visible);
         }
 
         [Fact]
