@@ -284,6 +284,8 @@ namespace MelroLix
 
                 DateTime end = DateTime.Now;
 
+                // DataPoints is the same list on every run; the grid ignores a DataSource it already holds.
+                QueryResultView.DataSource = null;
                 QueryResultView.DataSource = _Driver.DataPoints;
                 ResultMessage.Text = String.Format("({0}개 행이 영향을 받음)", _Driver.PointCount);
                 StatusText.Image = Properties.Resources.StatusOK_16x;

@@ -168,6 +168,28 @@ namespace Forms.Tests
         }
 
         [Fact]
+        public void SqlEditorShowsTheRowsOfEachQuery()
+        {
+            using (var db = new BemsEntities(Helper.ConnectionString))
+                db.Database.ExecuteSqlCommand("CREATE TABLE R22Points (PointName nvarchar(50), PointValue float)\n" +
+                    "INSERT INTO R22Points VALUES (N'Boiler-Temp', 61.5), (N'Chiller-kW', 132.25), (N'Pump-Run', 1), (N'Fan-Hz', 45)");
+            var reader = new SqlServerReader { DataSource = "127.0.0.1", InitialCatalog = Manager.Settings.Database, UserId = "sa", Password = "MelroLix123" };
+            string[] shown = null;
+
+            FormsDatabase.Run(() => new SqlEditorForm(reader), page =>
+            {
+                foreach (var query in new[] { "WHERE PointValue > 50 ", "" })
+                {
+                    Get<RichTextBox>(page, "Editor").Text = "SELECT PointName, PointValue FROM R22Points " + query + "ORDER BY PointName";
+                    FormsDatabase.Click(page, "Run");
+                }
+                shown = Get<DataGridView>(page, "QueryResultView").Rows.Cast<DataGridViewRow>().Select(r => ((DataPoint)r.DataBoundItem).PointName).ToArray();
+            });
+
+            Assert.Equal(new[] { "Boiler-Temp", "Chiller-kW", "Fan-Hz", "Pump-Run" }, shown);
+        }
+
+        [Fact]
         public void LicenceInfoShowsThisMachinesAdapters()
         {
             string shown = null;
