@@ -89,6 +89,7 @@ namespace Bacnet.Tests
             driver.Start();
 
             Assert.True(read.Wait(5000), "present values not read");
+            driver.Stop(); // a read in flight counts its try before its value; the rate is read once none is
             Assert.Equal(21.5f, driver.BacnetObjects[0].PresentValue.As<float>());
             Assert.Equal(1.0, driver.GetPointValue(1));
             Assert.Equal(100.0, driver.ReadSuccessRate);
