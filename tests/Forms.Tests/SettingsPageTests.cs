@@ -121,6 +121,14 @@ namespace Forms.Tests
             }
         }
 
+        /// <summary>Types the six digits into the PIN dialog's boxes, one digit a box.</summary>
+        static void EnterPin(Form pin, string digits)
+        {
+            var boxes = new[] { "PinOne", "PinTwo", "PinThree", "PinFour", "PinFive", "PinSix" };
+            for (int i = 0; i < boxes.Length; i++)
+                Get<TextBox>(pin, boxes[i]).Text = digits[i].ToString();
+        }
+
         [Fact]
         public void ConnectionTestTellsAGoodPasswordFromAWrongOne()
         {
@@ -202,11 +210,7 @@ namespace Forms.Tests
             {
                 Open(page, "tabPage8");
                 FormsDatabase.Click(page, "InitializeDatabase");
-            }, pin =>
-            {
-                foreach (var (box, digit) in new[] { ("PinOne", "1"), ("PinTwo", "2"), ("PinThree", "3"), ("PinFour", "4"), ("PinFive", "5"), ("PinSix", "6") })
-                    Get<TextBox>(pin, box).Text = digit;
-            });
+            }, pin => EnterPin(pin, "123456"));
 
             // The connections the pool held to the dropped database fail once, as on a server; the
             // program closes here and starts anew.
@@ -233,11 +237,7 @@ namespace Forms.Tests
             {
                 Open(page, "tabPage8");
                 FormsDatabase.Click(page, "FactoryReset");
-            }, pin =>
-            {
-                foreach (var (box, digit) in new[] { ("PinOne", "6"), ("PinTwo", "5"), ("PinThree", "4"), ("PinFour", "3"), ("PinFive", "2"), ("PinSix", "1") })
-                    Get<TextBox>(pin, box).Text = digit;
-            });
+            }, pin => EnterPin(pin, "654321"));
 
             // The next start reads settings.bin: the default settings, not the old PIN.
             var next = new SettingManager();
