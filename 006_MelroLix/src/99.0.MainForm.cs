@@ -172,7 +172,7 @@ namespace MelroLix
             // it leaves the window open and _shutdownStarted unset, so the user can try again.
             if (!Program.SettingsManager.Settings.EasyExit)
             {
-                var authorizationForm = new AuthorizationForm(null);
+                using (var authorizationForm = new AuthorizationForm(null))
                 if (authorizationForm.ShowDialog() != DialogResult.OK)
                 {
                     return;
@@ -469,7 +469,7 @@ namespace MelroLix
                         AppMessageBox.Show(Translation.Message1, Translation.Title1, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 
                         //건물편집폼 표시
-                        var buildingEditForm = new BuildingEditForm(null);
+                        using (var buildingEditForm = new BuildingEditForm(null))
                         // On OK the new building is stored and announced right away, but no start
                         // page is opened on this path; the user picks a page from the menu.
                         if (buildingEditForm.ShowDialog() == DialogResult.OK)
@@ -1598,8 +1598,8 @@ namespace MelroLix
         {
             // Shown modally and outside the MDI area, so the current page stays open and the
             // refresh timer keeps running behind it.
-            var form = new AboutForm();
-            form.ShowDialog();
+            using (var form = new AboutForm())
+                form.ShowDialog();
         }
 
         /// <summary>
@@ -1611,11 +1611,14 @@ namespace MelroLix
             // settings page is already open; if it is, the click does nothing.
             if (MdiChildren.Length == 0 || MdiChildren[0].GetType() != typeof(SettingsForm))
             {
-                var authorizationForm = new AuthorizationForm(null);
+                using (var authorizationForm = new AuthorizationForm(null))
                 if (authorizationForm.ShowDialog() == DialogResult.OK)
                 {
                     // Authorization comes first, and only then are the timer and collection
                     // stopped, so a cancelled dialog changes nothing.
+                    if (!CloseAllChildren())
+                        return;
+
                     StopRefreshTimer();
 
                     using (WaitMessageForm.Open(this, "데이터 수집 중지중입니다.\r\n잠시만 기다려 주세요."))
