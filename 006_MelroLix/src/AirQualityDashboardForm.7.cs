@@ -101,6 +101,8 @@ namespace MelroLix
             DataGridView grid = Grid();
             AddColumns(grid, new[] { "No", "센서명", "위치", "연결 상태", "원본 드라이버", "통신 상태", "최근 수신", "수신 경과", "데이터 품질" });
             int number = 1;
+            Font stateFont = new Font("맑은 고딕", 9F, FontStyle.Bold);
+            grid.Disposed += (sender, e) => stateFont.Dispose();
             // Sorting descending on booleans puts true first. Communication faults come first,
             // then unlinked meters, then quality problems, and each group is ordered by location.
             foreach (AirSnapshot snapshot in _snapshots.OrderByDescending(x => SensorCommunicationState(x) == "통신 이상").ThenByDescending(x => !x.Meter.IsLinked).ThenByDescending(x => SensorDataQuality(x) != "좋음").ThenBy(x => x.Location))
@@ -112,7 +114,7 @@ namespace MelroLix
                 int row = grid.Rows.Add(number++, snapshot.Meter.AirQualityMeterName, snapshot.Location, snapshot.Meter.IsLinked ? "연결됨" : "연결 안됨", SensorDriverNames(snapshot), communication, snapshot.LastRecordTime?.ToString("HH:mm:ss") ?? "-", ElapsedText(snapshot.LastRecordTime), quality);
                 DataGridViewRow item = grid.Rows[row];
                 item.Cells[5].Style.ForeColor = communication == "정상" ? NormalColor : communication == "미연결" ? CautionColor : OfflineColor;
-                item.Cells[5].Style.Font = new Font("맑은 고딕", 9F, FontStyle.Bold);
+                item.Cells[5].Style.Font = stateFont;
                 item.Cells[8].Style.ForeColor = quality == "좋음" ? NormalColor : quality == "보통" ? CautionColor : OfflineColor;
                 // The quality cell's tooltip carries the communication reason, not a quality
                 // explanation.
