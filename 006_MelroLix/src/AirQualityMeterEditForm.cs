@@ -172,7 +172,11 @@ namespace MelroLix
             // Continue's Retry result keeps the dialog open for the next meter.
             Registration();
 
+            if (string.IsNullOrEmpty(AirQualityMeterName.Text) || MountedSensors.CheckedItems.Count == 0)
+                return;
+
             RaiseContinueEvent(this, new ContinueEventArgs(AirQualityMeter));
+            AirQualityMeter = new AirQualityMeter();
             ClearControls();
         }
 
@@ -194,6 +198,7 @@ namespace MelroLix
             ManagementLevel.SelectedIndex = 3;
             CalibrationCycle.SelectedIndex = 2;
             MountedSensors.ClearSelected();
+            CheckedListBoxExt.CheckAll(MountedSensors, false);
 
             if (Buildings.Items.Count > 0)
                 Buildings.SelectedIndex = 0;
