@@ -57,9 +57,14 @@ namespace MelroLix
         {
             get
             {
-                // Each read does two lookups: the meter by AirQualityMeterId, then the building by
-                // that meter's BuildingId. Nothing is cached between reads.
-                return ZeroEnergy.Core.GetBuilding(ZeroEnergy.Core.GetAirQualityMeter(AirQualityMeterId, true).BuildingId, true)?.BuildingName;
+                // Each read does up to two lookups: the meter by AirQualityMeterId, then, if a meter
+                // is found, the building by that meter's BuildingId. Nothing is cached between reads.
+                var meter = ZeroEnergy.Core.GetAirQualityMeter(AirQualityMeterId, true);
+                if (meter == null)
+                {
+                    return null;
+                }
+                return ZeroEnergy.Core.GetBuilding(meter.BuildingId, true)?.BuildingName;
             }
         }
 
