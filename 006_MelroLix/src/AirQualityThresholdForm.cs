@@ -120,6 +120,7 @@ namespace MelroLix
                 }
             }
 
+            g.Dispose();
             comboBox.DropDownWidth = reportWidth;
         }
 
@@ -137,6 +138,8 @@ namespace MelroLix
                 comboBox.Width = (int)g.MeasureString(building.BuildingName, font).Width
                                  + SystemInformation.VerticalScrollBarWidth + 20;
             }
+
+            g.Dispose();
 
             // Reloads the meter list so it belongs to the newly chosen building.
             InitializeMeters();
@@ -162,6 +165,7 @@ namespace MelroLix
                 }
             }
 
+            g.Dispose();
             comboBox.DropDownWidth = reportWidth;
         }
         private void AirQualityMeters_SelectedIndexChanged(object sender, EventArgs e)
@@ -176,6 +180,7 @@ namespace MelroLix
                 comboBox.Width = (int)g.MeasureString(meter.AirQualityMeterName, font).Width
                                  + SystemInformation.VerticalScrollBarWidth + 20;
             }
+            g.Dispose();
         }
         #endregion
 
@@ -347,6 +352,7 @@ namespace MelroLix
             }
 
             f.RaiseContinueEvent -= AirQualityThresholdEditForm_RaiseContinueEvent;
+            f.Dispose();
         }
 
         private void Editing(AirQualityThreshold threshold)
@@ -386,6 +392,7 @@ namespace MelroLix
                 Program.AlarmManager.Report(this, source, level, alarmMessage);
                 Searching();
             }
+            f.Dispose();
         }
 
         private void Deleting()
