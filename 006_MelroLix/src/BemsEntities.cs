@@ -115,12 +115,12 @@ namespace MelroLix
             }
             catch (SqlException e)
             {
-                // A SqlException with any other error number falls through to the existence check
-                // below instead of returning here.
+                // A SqlException with any other error number maps to Close.
                 if (e.Number == 4060)       // 데이터베이스 없음
                     return DatabaseState.NotExist;
                 else if (e.Number == 18456) // 계정 관련 오류
                     return DatabaseState.InvalidAccount;
+                return DatabaseState.Close;
             }
             catch (Exception)
             {
@@ -154,15 +154,30 @@ namespace MelroLix
                                     Helper.UpgradeDatabase(DatabaseQuery.UpgradeToV410);
                                     Helper.UpgradeDatabase(DatabaseQuery.UpgradeToV420);
                                     Helper.UpgradeDatabase(DatabaseQuery.UpgradeToV430);
+                                    Helper.UpgradeDatabase(DatabaseQuery.UpgradeToV440);
+                                    Helper.UpgradeDatabase(DatabaseQuery.UpgradeToV450);
+                                    Helper.UpgradeDatabase(DatabaseQuery.UpgradeToV460);
+                                    Helper.UpgradeDatabase(DatabaseQuery.UpgradeToV470);
+                                    Helper.UpgradeDatabase(DatabaseQuery.UpgradeToV480);
                                 }
                                 else if (ver.VersionName == "4.1.0")
                                 {
                                     Helper.UpgradeDatabase(DatabaseQuery.UpgradeToV420);
                                     Helper.UpgradeDatabase(DatabaseQuery.UpgradeToV430);
+                                    Helper.UpgradeDatabase(DatabaseQuery.UpgradeToV440);
+                                    Helper.UpgradeDatabase(DatabaseQuery.UpgradeToV450);
+                                    Helper.UpgradeDatabase(DatabaseQuery.UpgradeToV460);
+                                    Helper.UpgradeDatabase(DatabaseQuery.UpgradeToV470);
+                                    Helper.UpgradeDatabase(DatabaseQuery.UpgradeToV480);
                                 }
                                 else if (ver.VersionName == "4.2.0")
                                 {
                                     Helper.UpgradeDatabase(DatabaseQuery.UpgradeToV430);
+                                    Helper.UpgradeDatabase(DatabaseQuery.UpgradeToV440);
+                                    Helper.UpgradeDatabase(DatabaseQuery.UpgradeToV450);
+                                    Helper.UpgradeDatabase(DatabaseQuery.UpgradeToV460);
+                                    Helper.UpgradeDatabase(DatabaseQuery.UpgradeToV470);
+                                    Helper.UpgradeDatabase(DatabaseQuery.UpgradeToV480);
                                 }
                                 else if (ver.VersionName == "4.3.0")
                                 {
