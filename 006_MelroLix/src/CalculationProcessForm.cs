@@ -253,7 +253,7 @@ namespace MelroLix
                     // less than _GenTotal when the other terms are non-negative.
                     _ConTotal = power + gasCalorie + districtHeating + districtCooling + _GenTotal;
 
-                    ConResult1.Text = String.Format("= ({0:N3} + {1:N3} + {2:N3} + {3:N3} + {4:N3}", power, gasCalorie, districtHeating, districtCooling, _GenTotal);
+                    ConResult1.Text = String.Format("= ({0:N3} + {1:N3} + {2:N3} + {3:N3} + {4:N3})", power, gasCalorie, districtHeating, districtCooling, _GenTotal);
                     ConResult2.Text = String.Format("= {0:N3} (※단위면적당: {1:N3})", _ConTotal, _ConTotal / totalFloorArea);
                 }
             }
