@@ -311,6 +311,10 @@ namespace MelroLix
         private void Continue_Click(object sender, EventArgs e)
         {
             Registration();
+            if (string.IsNullOrEmpty(Manager.Text))
+            {
+                return;
+            }
 
             RaiseContinueEvent(this, new ContinueEventArgs(CalibrationHistory));
             ClearControls();
