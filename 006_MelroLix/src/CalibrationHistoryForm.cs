@@ -183,6 +183,7 @@ namespace MelroLix
         Searching();
       }
       form.RaiseContinueEvent -= CalibrationEditForm_RaiseContinueEvent;
+      form.Dispose();
     }
 
     private void Editing(CalibrationHistory history) {
@@ -211,10 +212,14 @@ namespace MelroLix
         Program.AlarmManager.Report(this, source, level, msg);
         Searching();
       }
+      form.Dispose();
     }
 
     private void Deleting() {
       var deleteCount = GetCheckedCount();
+      if (deleteCount == 0) {
+        return;
+      }
 
       var result = AppMessageBox.Show(Translation.ItemDeleteSelectedMessage,
                   Translation.Delete,
