@@ -231,6 +231,7 @@ namespace MelroLix
             }
 
             calorimeterEditForm.RaiseContinueEvent -= CalorimeterEditForm_RaiseContinueEvent;
+            calorimeterEditForm.Dispose();
         }
 
         private void Editing(Calorimeter calorimeter)
@@ -268,6 +269,8 @@ namespace MelroLix
 
                 Searching();
             }
+
+            calorimeterEditForm.Dispose();
         }
 
         private void Deleting()
