@@ -360,6 +360,9 @@ namespace MelroLix
                 SetFallbackAxisRange(area.AxisX);
                 SetFallbackAxisRange(area.AxisY);
                 SetFallbackAxisRange(area.AxisY2);
+                _emptyAxisChartAreas.Add(string.Format("{0}:{1}", chart.GetHashCode(), area.Name + ":X"));
+                _emptyAxisChartAreas.Add(string.Format("{0}:{1}", chart.GetHashCode(), area.Name + ":Y"));
+                _emptyAxisChartAreas.Add(string.Format("{0}:{1}", chart.GetHashCode(), area.Name + ":Y2"));
             }
         }
 
