@@ -50,6 +50,7 @@ namespace MelroLix
 
             UpdateTableLayout();
             UpdateFont();
+            FontChanged += (sender, e) => UpdateFont();
         }
 
         #region 인터페이스 업데이트
