@@ -45,6 +45,8 @@ namespace MelroLix
         /// Exclusive end of the searched period: the start plus one day, month or year.
         /// </summary>
         private DateTime _toTime;
+        // Ranges index used by the search that built _viewModel, read by GetPageTitle.
+        private int _searchedRangeIndex;
 
         /// <summary>
         /// Replaced on every search; stays null until a search runs with a building selected, and
@@ -184,6 +186,7 @@ namespace MelroLix
                     width = newWidth;
                 }
             }
+            g.Dispose();
             // Applied once after the loop so the list opens at its final width.
             sg.DropDownWidth = width;
         }
@@ -206,6 +209,7 @@ namespace MelroLix
                 // arrow and padding.
                 sg.Width = (int)g.MeasureString(selectedBuilding.BuildingName, font).Width + SystemInformation.VerticalScrollBarWidth + 20;
             }
+            g.Dispose();
         }
 
         /// <summary>
@@ -648,6 +652,7 @@ namespace MelroLix
                 // A new view model for each search; its constructor receives the building, period
                 // kind and range.
                 _viewModel = new ConsumptionAnalysisByEnergyViewModel(building.BuildingId, rangeType, _fromTime, _toTime);
+                _searchedRangeIndex = Ranges.SelectedIndex;
 
                 BindDataToControl();
                 BindDataToChart();
@@ -673,6 +678,10 @@ namespace MelroLix
         /// </summary>
         private void Exporting()
         {
+            if (_viewModel == null)
+            {
+                return;
+            }
             ExportFileDialog.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
             // The timestamp down to the second gives each export its own default name.
             ExportFileDialog.FileName = $"에너지원별 소비량 분석 {DateTime.Now:yyyyMMddHHmmss}";
@@ -745,11 +754,11 @@ namespace MelroLix
 
             // The period text is built from _fromTime, so it matches the last search rather than
             // the current toolbar inputs.
-            if (Ranges.SelectedIndex == 0)
+            if (_searchedRangeIndex == 0)
                 range = Helper.DateToString(_fromTime);
-            else if (Ranges.SelectedIndex == 1)
+            else if (_searchedRangeIndex == 1)
                 range = Helper.YearAndMonthToString(_fromTime);
-            else if (Ranges.SelectedIndex == 2)
+            else if (_searchedRangeIndex == 2)
                 range = Helper.YearToString(_fromTime);
             else
                 range = Helper.DateToString(_fromTime, _toTime.AddSeconds(-1));
@@ -773,6 +782,7 @@ namespace MelroLix
                     // Each branch moves the inputs only when AutoRefresh is on in settings.
                     if (Program.SettingsManager.Settings.AutoRefresh)
                     {
+                        DatePicker.MaxDate = DateTime.Today;
                         DatePicker.Value = DateTime.Today;
                     }
 
