@@ -41,6 +41,8 @@ namespace MelroLix
         /// </summary>
         private DateTime _fromTime;
         private DateTime _toTime;
+        // Ranges index used by the search that built _viewModel, read by Exporting and GetPageTitle.
+        private int _searchedRangeIndex;
         /// <summary>
         /// Rebuilt on every search that has a building; export reads whatever the last search left
         /// here.
@@ -210,6 +212,7 @@ namespace MelroLix
                     width = newWidth;
                 }
             }
+            g.Dispose();
             cb.DropDownWidth = width;
         }
 
@@ -230,6 +233,7 @@ namespace MelroLix
             {
                 cb.Width = (int)g.MeasureString(i.BuildingName, font).Width + SystemInformation.VerticalScrollBarWidth + 20;
             }
+            g.Dispose();
         }
 
         private void Search_Click(object sender, EventArgs e)
@@ -483,17 +487,22 @@ namespace MelroLix
                 // The combo index doubles as the SearchPeriod value passed to the view model.
                 var period = (SearchPeriod)Ranges.SelectedIndex;
                 _viewModel = new ConsumptionAnalysisByFieldViewModel(building.BuildingId, period, _fromTime, _toTime);
+                _searchedRangeIndex = Ranges.SelectedIndex;
                 BindDataToControl();
                 BindDataToChart();
             }
         }
 
         /// <summary>
-        /// Writes the last search's results, not the controls' current state, so changing the range
-        /// without searching again exports the earlier numbers under headers for the new range.
+        /// Writes the last search's results, labelled by the range of that search rather than the
+        /// controls' current state.
         /// </summary>
         private void Exporting()
         {
+            if (_viewModel == null)
+            {
+                return;
+            }
             ExportFileDialog.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
             // The default name carries a timestamp down to the second, so repeated exports do not
             // reuse one file name.
@@ -510,23 +519,23 @@ namespace MelroLix
                     // separator row between blocks.
                     writer.WriteLine(",,,");
                     writer.WriteLine($"{Translation.CarbonEmission}(tCO₂/MWh),{_viewModel.CarbonEmissions},,");
-                    if (Ranges.SelectedIndex == 0)
+                    if (_searchedRangeIndex == 0)
                     {
                         writer.WriteLine($"{Translation.UserControl1}(%),{_viewModel.CarbonEmissionsOnPrevious},,");
                         writer.WriteLine($"{Translation.UserControl2}(%),{_viewModel.CarbonEmissionsOnPast},,");
                     }
-                    else if (Ranges.SelectedIndex == 1)
+                    else if (_searchedRangeIndex == 1)
                     {
                         writer.WriteLine($"{Translation.UserControl3}(%),{_viewModel.CarbonEmissionsOnPrevious},,");
                         writer.WriteLine($"{Translation.UserControl4}(%),{_viewModel.CarbonEmissionsOnPast},,");
                     }
-                    else if (Ranges.SelectedIndex == 2)
+                    else if (_searchedRangeIndex == 2)
                     {
                         // The yearly range exports only the previous-period comparison; the other
                         // ranges also export the past-period one.
                         writer.WriteLine($"{Translation.UserControl5}(%),{_viewModel.CarbonEmissionsOnPrevious},,");
                     }
-                    else if (Ranges.SelectedIndex == 3)
+                    else if (_searchedRangeIndex == 3)
                     {
                         writer.WriteLine($"{Translation.UserControl6}(%),{_viewModel.CarbonEmissionsOnPrevious},,");
                         writer.WriteLine($"{Translation.UserControl7}(%),{_viewModel.CarbonEmissionsOnPast},,");
@@ -534,21 +543,21 @@ namespace MelroLix
                     writer.WriteLine(",,,");
 
                     writer.WriteLine($"{Translation.PerUnitArea}(tCO₂/MWh),{_viewModel.PerUnitArea},,");
-                    if (Ranges.SelectedIndex == 0)
+                    if (_searchedRangeIndex == 0)
                     {
                         writer.WriteLine($"{Translation.UserControl1}(%),{_viewModel.PerUnitAreaOnPrevious},,");
                         writer.WriteLine($"{Translation.UserControl2}(%),{_viewModel.PerUnitAreaOnPast},,");
                     }
-                    else if (Ranges.SelectedIndex == 1)
+                    else if (_searchedRangeIndex == 1)
                     {
                         writer.WriteLine($"{Translation.UserControl3}(%),{_viewModel.PerUnitAreaOnPrevious},,");
                         writer.WriteLine($"{Translation.UserControl4}(%),{_viewModel.PerUnitAreaOnPast},,");
                     }
-                    else if (Ranges.SelectedIndex == 2)
+                    else if (_searchedRangeIndex == 2)
                     {
                         writer.WriteLine($"{Translation.UserControl5}(%),{_viewModel.PerUnitAreaOnPrevious},,");
                     }
-                    else if (Ranges.SelectedIndex == 3)
+                    else if (_searchedRangeIndex == 3)
                     {
                         writer.WriteLine($"{Translation.UserControl6}(%),{_viewModel.PerUnitAreaOnPrevious},,");
                         writer.WriteLine($"{Translation.UserControl7}(%),{_viewModel.PerUnitAreaOnPast},,");
@@ -556,21 +565,21 @@ namespace MelroLix
                     writer.WriteLine(",,,");
 
                     writer.WriteLine($"{Translation.PerPerson}(tCO₂/MWh),{_viewModel.PerPerson},,");
-                    if (Ranges.SelectedIndex == 0)
+                    if (_searchedRangeIndex == 0)
                     {
                         writer.WriteLine($"{Translation.UserControl1}(%),{_viewModel.PerPersonOnPrevious},,");
                         writer.WriteLine($"{Translation.UserControl2}(%),{_viewModel.PerPersonOnPast},,");
                     }
-                    else if (Ranges.SelectedIndex == 1)
+                    else if (_searchedRangeIndex == 1)
                     {
                         writer.WriteLine($"{Translation.UserControl3}(%),{_viewModel.PerPersonOnPrevious},,");
                         writer.WriteLine($"{Translation.UserControl4}(%),{_viewModel.PerPersonOnPast},,");
                     }
-                    else if (Ranges.SelectedIndex == 2)
+                    else if (_searchedRangeIndex == 2)
                     {
                         writer.WriteLine($"{Translation.UserControl5}(%),{_viewModel.PerPersonOnPrevious},,");
                     }
-                    else if (Ranges.SelectedIndex == 3)
+                    else if (_searchedRangeIndex == 3)
                     {
                         writer.WriteLine($"{Translation.UserControl6}(%),{_viewModel.PerPersonOnPrevious},,");
                         writer.WriteLine($"{Translation.UserControl7}(%),{_viewModel.PerPersonOnPast},,");
@@ -580,19 +589,19 @@ namespace MelroLix
                     // After the three summary blocks come three point tables, each with a header
                     // row that depends on the range and one row per chart point.
                     writer.WriteLine($"{Translation.CarbonEmission},,,");
-                    if (Ranges.SelectedIndex == 0)
+                    if (_searchedRangeIndex == 0)
                     {
                         writer.WriteLine($"{Translation.Time}," + $"{Translation.TheDay}(kWh)," + $"{Translation.TheDayBefore}(kWh),{Translation.SameDayLastYear}(kWh)");
                     }
-                    else if (Ranges.SelectedIndex == 1)
+                    else if (_searchedRangeIndex == 1)
                     {
                         writer.WriteLine($"{Translation.Day}," + $"{Translation.CurrentMonth}(kWh)," + $"{Translation.PreviousMonth}(kWh),{Translation.SameMonthLastYear}(kWh)");
                     }
-                    else if (Ranges.SelectedIndex == 2)
+                    else if (_searchedRangeIndex == 2)
                     {
                         writer.WriteLine($"{Translation.Month}," + $"{Translation.CurrentYear}(kWh)," + $"{Translation.PreviousYear}(kWh),");
                     }
-                    else if (Ranges.SelectedIndex == 3)
+                    else if (_searchedRangeIndex == 3)
                     {
                         writer.WriteLine($"{Translation.Time}," + $"{Translation.Production}(kWh),,");
                     }
@@ -607,19 +616,19 @@ namespace MelroLix
 
                     writer.WriteLine(",,,");
                     writer.WriteLine($"{Translation.PerUnitArea},,,");
-                    if (Ranges.SelectedIndex == 0)
+                    if (_searchedRangeIndex == 0)
                     {
                         writer.WriteLine($"{Translation.Time}," + $"{Translation.TheDay}(kWh)," + $"{Translation.TheDayBefore}(kWh),{Translation.SameDayLastYear}(kWh)");
                     }
-                    else if (Ranges.SelectedIndex == 1)
+                    else if (_searchedRangeIndex == 1)
                     {
                         writer.WriteLine($"{Translation.Day}," + $"{Translation.CurrentMonth}(kWh)," + $"{Translation.PreviousMonth}(kWh),{Translation.SameMonthLastYear}(kWh)");
                     }
-                    else if (Ranges.SelectedIndex == 2)
+                    else if (_searchedRangeIndex == 2)
                     {
                         writer.WriteLine($"{Translation.Month}," + $"{Translation.CurrentYear}(kWh)," + $"{Translation.PreviousYear}(kWh),");
                     }
-                    else if (Ranges.SelectedIndex == 3)
+                    else if (_searchedRangeIndex == 3)
                     {
                         writer.WriteLine($"{Translation.Time}," + $"{Translation.Production}(kWh),,");
                     }
@@ -633,19 +642,19 @@ namespace MelroLix
 
                     writer.WriteLine(",,,");
                     writer.WriteLine($"{Translation.PerPerson},,,");
-                    if (Ranges.SelectedIndex == 0)
+                    if (_searchedRangeIndex == 0)
                     {
                         writer.WriteLine($"{Translation.Time}," + $"{Translation.TheDay}(kWh)," + $"{Translation.TheDayBefore}(kWh),{Translation.SameDayLastYear}(kWh)");
                     }
-                    else if (Ranges.SelectedIndex == 1)
+                    else if (_searchedRangeIndex == 1)
                     {
                         writer.WriteLine($"{Translation.Day}," + $"{Translation.CurrentMonth}(kWh)," + $"{Translation.PreviousMonth}(kWh),{Translation.SameMonthLastYear}(kWh)");
                     }
-                    else if (Ranges.SelectedIndex == 2)
+                    else if (_searchedRangeIndex == 2)
                     {
                         writer.WriteLine($"{Translation.Month}," + $"{Translation.CurrentYear}(kWh)," + $"{Translation.PreviousYear}(kWh),");
                     }
-                    else if (Ranges.SelectedIndex == 3)
+                    else if (_searchedRangeIndex == 3)
                     {
                         writer.WriteLine($"{Translation.Time}," + $"{Translation.Production}(kWh),,");
                     }
@@ -671,15 +680,15 @@ namespace MelroLix
         private string GetPageTitle()
         {
             string dateString;
-            if (Ranges.SelectedIndex == 0)
+            if (_searchedRangeIndex == 0)
             {
                 dateString = Helper.DateToString(this._fromTime);
             }
-            else if (Ranges.SelectedIndex == 1)
+            else if (_searchedRangeIndex == 1)
             {
                 dateString = Helper.YearAndMonthToString(this._fromTime);
             }
-            else if (Ranges.SelectedIndex == 2)
+            else if (_searchedRangeIndex == 2)
             {
                 dateString = Helper.YearToString(this._fromTime);
             }
@@ -709,6 +718,7 @@ namespace MelroLix
                         // Setting each picker's Value fires its ValueChanged handler, which moves
                         // the other picker's bound; the end is set before the start, and the end's
                         // lower bound is then reset to the daily-mode default.
+                        this.EndDatePicker.MaxDate = DateTime.Today;
                         this.EndDatePicker.Value = DateTime.Today;
                         this.StartDatePicker.Value = DateTime.Today;
                         this.EndDatePicker.MinDate = DateTimePicker.MinimumDateTime;
@@ -743,6 +753,8 @@ namespace MelroLix
                         // The custom range becomes yesterday through today; assigning the start
                         // first sets the end's lower bound to yesterday, and the final line raises
                         // it to today.
+                        this.EndDatePicker.MaxDate = DateTime.Today;
+                        this.StartDatePicker.MaxDate = DateTime.Today;
                         this.StartDatePicker.Value = DateTime.Today.AddDays(-1);
                         this.EndDatePicker.Value = DateTime.Today;
                         this.EndDatePicker.MinDate = DateTime.Today;
