@@ -46,6 +46,8 @@ namespace MelroLix
         /// </summary>
         private DateTime _FromTime;
         private DateTime _ToTime;
+        // Ranges index used by the search that built _ViewModel, read by Exporting and GetPageTitle.
+        private int _SearchedRangeIndex;
         /// <summary>
         /// Replaced by every successful search; binding and export read the most recent one.
         /// </summary>
@@ -224,6 +226,7 @@ namespace MelroLix
                     width = newWidth;
                 }
             }
+            g.Dispose();
             comboBox.DropDownWidth = width;
         }
 
@@ -244,6 +247,7 @@ namespace MelroLix
                     + SystemInformation.VerticalScrollBarWidth
                     + 20;
             }
+            g.Dispose();
             this.InitializeMeterGroups();
         }
 
@@ -270,6 +274,7 @@ namespace MelroLix
                     width = newWidth;
                 }
             }
+            g.Dispose();
             comboBox.DropDownWidth = width;
         }
 
@@ -290,6 +295,7 @@ namespace MelroLix
                     + SystemInformation.VerticalScrollBarWidth
                     + 20;
             }
+            g.Dispose();
         }
 
         private void Search_Click(object sender, EventArgs e)
@@ -746,6 +752,7 @@ namespace MelroLix
                     period,
                     _FromTime,
                     _ToTime);
+                _SearchedRangeIndex = Ranges.SelectedIndex;
 
                 BindDataToControl();
                 BindDataToChart();
@@ -759,6 +766,10 @@ namespace MelroLix
         /// </summary>
         private void Exporting()
         {
+            if (_ViewModel == null)
+            {
+                return;
+            }
             ExportFileDialog.InitialDirectory = System.Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
             ExportFileDialog.FileName = string.Format("{0} {1:yyyyMMddHHmmss}", PageTitle.Text, DateTime.Now);
 
@@ -775,12 +786,12 @@ namespace MelroLix
                     // one grid.
                     sw.WriteLine($"전체 소비량(kWh),{_ViewModel.Consumption.Total},,,");
                     
-                    if (Ranges.SelectedIndex == (int)SearchPeriod.Daily)
+                    if (_SearchedRangeIndex == (int)SearchPeriod.Daily)
                     {
                         sw.WriteLine($"{Translation.UserControl1}(%),{_ViewModel.FirstComparison},,,");
                         sw.WriteLine($"{Translation.UserControl2}(%),{_ViewModel.SecondComparison},,,");
                     }
-                    else if (Ranges.SelectedIndex == (int)SearchPeriod.Monthly)
+                    else if (_SearchedRangeIndex == (int)SearchPeriod.Monthly)
                     {
                         sw.WriteLine($"{Translation.UserControl3}(%),{_ViewModel.FirstComparison},,,");
                         sw.WriteLine($"{Translation.UserControl4}(%),{_ViewModel.SecondComparison},,,");
@@ -833,7 +844,7 @@ namespace MelroLix
                     sw.WriteLine($"{Translation.Heating}(kWh),{_ViewModel.Consumption.Heating},{Translation.Ratio}(%),{heating},");
                     sw.WriteLine($"{Translation.HotWater}(kWh),{_ViewModel.Consumption.HotWaterSupply},{Translation.Ratio}(%),{hotwatersupply},");
                     sw.WriteLine($"{Translation.Ventilation}(kWh),{_ViewModel.Consumption.Ventilation},{Translation.Ratio}(%),{ventilation},");
-                    sw.WriteLine($"{Translation.Light}(kWh),{_ViewModel.Consumption.Lighting},{Translation.Ratio}(%),{lighting},,,,,");
+                    sw.WriteLine($"{Translation.Light}(kWh),{_ViewModel.Consumption.Lighting},{Translation.Ratio}(%),{lighting},");
                     sw.WriteLine($"{Translation.Outlet}(kWh),{_ViewModel.Consumption.ElectricHeat},{Translation.Ratio}(%),{electricheat},");
                     sw.WriteLine($"{Translation.Transit}(kWh),{_ViewModel.Consumption.Transit},{Translation.Ratio}(%),{transit},");
                     sw.WriteLine($"{Translation.Other}(kWh),{_ViewModel.Consumption.Other},{Translation.Ratio}(%),{other},");
@@ -844,7 +855,7 @@ namespace MelroLix
                     // The header matches the data rows: consumer, value, ratio, then the period's
                     // two comparisons; the yearly header lists one comparison and ends in a
                     // trailing comma.
-                    if (Ranges.SelectedIndex == (int)SearchPeriod.Daily)
+                    if (_SearchedRangeIndex == (int)SearchPeriod.Daily)
                     {
                         sb.Append($"{Translation.EnergyConsumer},");
                         sb.Append($"{Translation.Consumption} (kWh),");
@@ -852,7 +863,7 @@ namespace MelroLix
                         sb.Append($"{Translation.UserControl1} (%),");
                         sb.Append($"{Translation.UserControl2} (%)");
                     }
-                    else if (Ranges.SelectedIndex == (int)SearchPeriod.Monthly)
+                    else if (_SearchedRangeIndex == (int)SearchPeriod.Monthly)
                     {
                         sb.Append($"{Translation.EnergyConsumer},");
                         sb.Append($"{Translation.Consumption} (kWh),");
@@ -885,14 +896,14 @@ namespace MelroLix
                     sb.Clear();
                     // Header for the trend section: the time-axis caption followed by the period's
                     // series names, padded to the same width as the rows below.
-                    if (Ranges.SelectedIndex == (int)SearchPeriod.Daily)
+                    if (_SearchedRangeIndex == (int)SearchPeriod.Daily)
                     {
                         sb.Append($"{Translation.Time},");
                         sb.Append($"{Translation.TheDay}(kWh),");
                         sb.Append($"{Translation.TheDayBefore}(kWh),");
                         sb.Append($"{Translation.SameDayLastYear}(kWh),");
                     }
-                    else if (Ranges.SelectedIndex == (int)SearchPeriod.Monthly)
+                    else if (_SearchedRangeIndex == (int)SearchPeriod.Monthly)
                     {
                         sb.Append($"{Translation.Day},");
                         sb.Append($"{Translation.CurrentMonth}(kWh),");
@@ -915,17 +926,17 @@ namespace MelroLix
                         StringBuilder value = new StringBuilder();
                         value.Append(_ViewModel.ConsumptionPoints[i].Name + ",");
                         value.Append($"{_ViewModel.ConsumptionPoints[i].Value},");
-                        if (Ranges.SelectedIndex == (int)SearchPeriod.Daily)
+                        if (_SearchedRangeIndex == (int)SearchPeriod.Daily)
                         {
                             value.Append($"{_ViewModel.PreviousPoints[i].Value},");
                             value.Append($"{_ViewModel.PastPoints[i].Value},");
                         }
-                        else if (Ranges.SelectedIndex == (int)SearchPeriod.Monthly)
+                        else if (_SearchedRangeIndex == (int)SearchPeriod.Monthly)
                         {
                             value.Append($"{_ViewModel.PreviousPoints[i].Value},");
                             value.Append($"{_ViewModel.PastPoints[i].Value},");
                         }
-                        else if (Ranges.SelectedIndex == (int)SearchPeriod.Yearly)
+                        else if (_SearchedRangeIndex == (int)SearchPeriod.Yearly)
                         {
                             value.Append($"{_ViewModel.PreviousPoints[i].Value},,");
                         }
@@ -953,15 +964,15 @@ namespace MelroLix
         private string GetPageTitle()
         {
             string date;
-            if (Ranges.SelectedIndex == (int)SearchPeriod.Daily)
+            if (_SearchedRangeIndex == (int)SearchPeriod.Daily)
             {
                 date = Helper.DateToString(_FromTime);
             }
-            else if (Ranges.SelectedIndex == (int)SearchPeriod.Monthly)
+            else if (_SearchedRangeIndex == (int)SearchPeriod.Monthly)
             {
                 date = Helper.YearAndMonthToString(_FromTime);
             }
-            else if (Ranges.SelectedIndex == (int)SearchPeriod.Yearly)
+            else if (_SearchedRangeIndex == (int)SearchPeriod.Yearly)
             {
                 date = Helper.YearToString(_FromTime);
             }
@@ -1028,6 +1039,7 @@ namespace MelroLix
                 {
                     if (Program.SettingsManager.Settings.AutoRefresh)
                     {
+                        EndDatePicker.MaxDate = DateTime.Today;
                         EndDatePicker.Value = DateTime.Today;
                         StartDatePicker.Value = DateTime.Today;
                         EndDatePicker.MinDate = DateTimePicker.MinimumDateTime;
@@ -1054,6 +1066,8 @@ namespace MelroLix
                 {
                     if (Program.SettingsManager.Settings.AutoRefresh)
                     {
+                        EndDatePicker.MaxDate = DateTime.Today;
+                        StartDatePicker.MaxDate = DateTime.Today;
                         StartDatePicker.Value = DateTime.Today.AddDays(-1);
                         EndDatePicker.Value = DateTime.Today;
                         EndDatePicker.MinDate = DateTime.Today;
