@@ -48,6 +48,11 @@ namespace MelroLix
         ConsumptionAnalysisByMetersViewModel _ViewModel;
 
         /// <summary>
+        /// Period index used by the search that produced _ViewModel.
+        /// </summary>
+        int _SearchedRangeIndex;
+
+        /// <summary>
         /// Kept so the refresh subscription made in the constructor can be removed on closing.
         /// </summary>
         Form _Parent;
@@ -323,6 +328,7 @@ namespace MelroLix
                 }
 
                 _ViewModel = new ConsumptionAnalysisByMetersViewModel(building.BuildingId, type, range, _FromTime, _ToTime);
+                _SearchedRangeIndex = Ranges.SelectedIndex;
                 BindDataToTable();
             }
         }
@@ -332,6 +338,11 @@ namespace MelroLix
         /// </summary>
         private void Exporting()
         {
+            if (_ViewModel == null)
+            {
+                return;
+            }
+
             // SaveFileDialog
             ExportFileDialog.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
             // A timestamp down to the second keeps default names distinct, and the dialog's
@@ -357,19 +368,19 @@ namespace MelroLix
                     writer.WriteLine(",,,,,");
                     // The header follows the period kind. Year and custom leave the fourth field
                     // empty but keep six fields so the data rows line up.
-                    if (Ranges.SelectedIndex == 0)
+                    if (_SearchedRangeIndex == 0)
                     {
                         writer.WriteLine("계측기 이름,소비량(" + unit + "),전일대비(%),전년동일대비(%),석유환산톤(toe),탄소배출량(tCO₂)");
                     }
-                    else if (Ranges.SelectedIndex == 1)
+                    else if (_SearchedRangeIndex == 1)
                     {
                         writer.WriteLine("계측기 이름,소비량(" + unit + "),전월대비(%),전년동월대비(%),석유환산톤(toe),탄소배출량(tCO₂)");
                     }
-                    else if (Ranges.SelectedIndex == 2)
+                    else if (_SearchedRangeIndex == 2)
                     {
                         writer.WriteLine("계측기 이름,소비량(" + unit + "),전년대비(%),,석유환산톤(toe),탄소배출량(tCO₂)");
                     }
-                    else if (Ranges.SelectedIndex == 3)
+                    else if (_SearchedRangeIndex == 3)
                     {
                         writer.WriteLine("계측기 이름,소비량(" + unit + "),전년동기대비(%),,석유환산톤(toe),탄소배출량(tCO₂)");
                     }
@@ -408,15 +419,15 @@ namespace MelroLix
             // second is subtracted from the exclusive end so the last shown day is the last
             // selected day, not the following midnight.
             string searchTerm;
-            if (Ranges.SelectedIndex == 0)
+            if (_SearchedRangeIndex == 0)
             {
                 searchTerm = Helper.DateToString(_FromTime);
             }
-            else if (Ranges.SelectedIndex == 1)
+            else if (_SearchedRangeIndex == 1)
             {
                 searchTerm = Helper.YearAndMonthToString(_FromTime);
             }
-            else if (Ranges.SelectedIndex == 2)
+            else if (_SearchedRangeIndex == 2)
             {
                 searchTerm = Helper.YearToString(_FromTime);
             }
@@ -448,6 +459,7 @@ namespace MelroLix
                         // The end picker is set first because its handler raises
                         // StartDatePicker.MaxDate to its value, which must reach today before the
                         // start picker can take today.
+                        EndDatePicker.MaxDate = DateTime.Today;
                         EndDatePicker.Value = DateTime.Today;
                         StartDatePicker.Value = DateTime.Today;
                         // Setting the start picker raised EndDatePicker.MinDate through its
@@ -483,6 +495,8 @@ namespace MelroLix
                     {
                         // The range becomes yesterday through today, which CalculateDateRange
                         // turns into two full days.
+                        EndDatePicker.MaxDate = DateTime.Today;
+                        StartDatePicker.MaxDate = DateTime.Today;
                         StartDatePicker.Value = DateTime.Today.AddDays(-1);
                         EndDatePicker.Value = DateTime.Today;
                         EndDatePicker.MinDate = DateTime.Today;
@@ -613,6 +627,7 @@ namespace MelroLix
                 }
             }
 
+            g.Dispose();
             item.DropDownWidth = width;
         }
 
@@ -632,6 +647,7 @@ namespace MelroLix
             {
                 item.Width = (int)g.MeasureString(building.BuildingName, font).Width + SystemInformation.VerticalScrollBarWidth + 20;
             }
+            g.Dispose();
         }
 
         /// <summary>
