@@ -206,6 +206,7 @@ namespace MelroLix
                     width = newWidth;
             }
             cb.DropDownWidth = width;
+            g.Dispose();
         }
 
         /// <summary>
@@ -226,6 +227,7 @@ namespace MelroLix
             {
                 cb.Width = (int)g.MeasureString(selected.BuildingName, font).Width + SystemInformation.VerticalScrollBarWidth + 20;
             }
+            g.Dispose();
         }
     
         private void Search_Click(object sender, EventArgs e)
@@ -583,6 +585,7 @@ namespace MelroLix
         private void Exporting()
         {
             bool isDisplayed = Program.SettingsManager.Settings.DisplayGenerationInConsumption;
+            if (_viewModel == null) return;
 
             // The default name carries a yyyyMMddHHmmss timestamp, and DefaultExt adds .csv when
             // the user types no extension.
@@ -774,6 +777,7 @@ namespace MelroLix
                     {
                         // Setting the end first lets its ValueChanged raise
                         // StartDatePicker.MaxDate to today before the start is moved there.
+                        EndDatePicker.MaxDate = DateTime.Today;
                         EndDatePicker.Value = DateTime.Today;
                         StartDatePicker.Value = DateTime.Today;
                         EndDatePicker.MinDate = DateTimePicker.MinimumDateTime;
@@ -810,8 +814,9 @@ namespace MelroLix
                     {
                         // Range mode becomes yesterday through today, and the end's MinDate is
                         // then pinned to today.
-                        StartDatePicker.Value = DateTime.Today.AddDays(-1);
+                        EndDatePicker.MaxDate = DateTime.Today;
                         EndDatePicker.Value = DateTime.Today;
+                        StartDatePicker.Value = DateTime.Today.AddDays(-1);
                         EndDatePicker.MinDate = DateTime.Today;
                     }
                 }
