@@ -194,6 +194,7 @@ namespace MelroLix
                         // EndDatePicker_ValueChanged, which lifts StartDatePicker.MaxDate to
                         // today. Only then can start be set to today without going past its
                         // MaxDate.
+                        this.EndDatePicker.MaxDate = DateTime.Today;
                         this.EndDatePicker.Value = DateTime.Today;
                         this.StartDatePicker.Value = DateTime.Today;
                         this.EndDatePicker.MinDate = DateTimePicker.MinimumDateTime;
@@ -226,8 +227,9 @@ namespace MelroLix
                     // Custom-span mode rolls to yesterday through today. Pinning
                     // EndDatePicker.MinDate to today stops the end from being moved back before
                     // the day it rolled to.
-                    this.StartDatePicker.Value = DateTime.Today.AddDays(-1);
+                    this.EndDatePicker.MaxDate = DateTime.Today;
                     this.EndDatePicker.Value = DateTime.Today;
+                    this.StartDatePicker.Value = DateTime.Today.AddDays(-1);
                     this.EndDatePicker.MinDate = DateTime.Today;
                 }
             }
@@ -448,7 +450,7 @@ namespace MelroLix
                         timefrom = Translation.Time + ",";
                     }
                     System.Text.StringBuilder title = new System.Text.StringBuilder();
-                    title.Append(timefrom + ",");
+                    title.Append(timefrom);
                     title.Append(Translation.Cooling + ",");
                     title.Append(Translation.Heating + ",");
                     title.Append(Translation.HotWater + ",");
@@ -824,6 +826,7 @@ namespace MelroLix
                 dropDownWidth = width;
             }
             toolStripComboBox.DropDownWidth = dropDownWidth;
+            graphic.Dispose();
         }
 
         /// <summary>
@@ -840,6 +843,7 @@ namespace MelroLix
             {
                 toolStripComboBox.Width = (int)graphic.MeasureString(selectedItem.BuildingName, font).Width + SystemInformation.VerticalScrollBarWidth + 20;
             }
+            graphic.Dispose();
         }
 
         private void Export_Click(object sender, EventArgs e)
