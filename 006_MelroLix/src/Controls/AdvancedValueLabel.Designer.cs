@@ -41,7 +41,7 @@ namespace MelroLix.Controls
         [Localizable(true)]
         public string Unit
         {
-            get { return _UnitText; }
+            get { return _Unit; }
             set
             {
                 _UnitText = _Unit = value;
@@ -157,6 +157,10 @@ namespace MelroLix.Controls
             // 문자열 출력
             g.DrawString(_ValueText, Font, valueBrush, valuePoint);
             g.DrawString(_UnitText, unitFont, unitBrush, unitPoint);
+
+            valueBrush.Dispose();
+            unitBrush.Dispose();
+            unitFont.Dispose();
         }
 
         private PointF GetValuePoint(SizeF valueSize, SizeF unitSize)
