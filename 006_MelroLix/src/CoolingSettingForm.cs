@@ -140,7 +140,7 @@ namespace MelroLix
 
     private void Creating()
     {
-      var dialog = new CoolingSettingEditForm(null);
+      using (var dialog = new CoolingSettingEditForm(null))
       // Cancel leaves both the grid and the alarm log untouched.
       if (dialog.ShowDialog() == DialogResult.OK)
       {
@@ -174,7 +174,7 @@ namespace MelroLix
 
     private void Editing(CoolingSetting coolingSetting)
     {
-      var dialog = new CoolingSettingEditForm(coolingSetting);
+      using (var dialog = new CoolingSettingEditForm(coolingSetting))
       if (dialog.ShowDialog() == DialogResult.OK)
       {
         var result = _viewModel.Edit(dialog.CoolingSetting);
@@ -207,7 +207,10 @@ namespace MelroLix
 
     private void Deleting()
     {
-      GetCheckedCount();
+      if (GetCheckedCount() == 0)
+      {
+        return;
+      }
       if (AppMessageBox.Show(Translation.ItemDeleteSelectedMessage, Translation.Delete, MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
       {
         AlarmSource source;
