@@ -202,6 +202,8 @@ namespace MelroLix
                     dropDownWidth = itemWidth;
             }
 
+            g.Dispose();
+
             // 변경된 너비 설정
             control.DropDownWidth = dropDownWidth;
         }
@@ -227,6 +229,7 @@ namespace MelroLix
                 control.Width = (int)g.MeasureString(item.BuildingName, font).Width +
                                 SystemInformation.VerticalScrollBarWidth + 20; // Padding
             }
+            g.Dispose();
         }
 
         /// <summary>
@@ -451,6 +454,7 @@ namespace MelroLix
             // of adding to them.
             PowerCostTable.Items.Clear();
             GasCostTable.Items.Clear();
+            GasCostTable.Groups.Clear();
 
             #region 전력 기본 요금 테이블
 
