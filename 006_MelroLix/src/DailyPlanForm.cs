@@ -120,6 +120,7 @@ namespace MelroLix
                     width = newWidth;
                 }
             }
+            g.Dispose();
             comboBox.DropDownWidth = width;
         }
 
@@ -136,6 +137,7 @@ namespace MelroLix
                 comboBox.Width = (int)g.MeasureString(selected.BuildingName, font).Width
                     + SystemInformation.VerticalScrollBarWidth + 20;
             }
+            g.Dispose();
         }
 
         void CreateNew_Click(Object sender, EventArgs e)
