@@ -285,7 +285,7 @@ namespace MelroLix
             if (nodes.Length == 1 && nodes[0].GetType() == typeof(DecimalValueNode))
             {
                 DecimalValueNode node = nodes[0] as DecimalValueNode;
-                DecimalValueEditForm form = new DecimalValueEditForm(node.Value);
+                using (DecimalValueEditForm form = new DecimalValueEditForm(node.Value))
                 if (form.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
                     // The node's value changes only when the dialog returns OK; cancelling keeps
@@ -318,7 +318,7 @@ namespace MelroLix
 
         private void AddDecimalValue_Click(object sender, EventArgs e)
         {
-            DecimalValueEditForm form = new DecimalValueEditForm();
+            using (DecimalValueEditForm form = new DecimalValueEditForm())
             // The constant node is created only when the dialog returns OK, using the value
             // entered there.
             if (form.ShowDialog() == System.Windows.Forms.DialogResult.OK)
@@ -422,6 +422,7 @@ namespace MelroLix
             {
                 root.Nodes[i].Nodes.Clear();
             }
+            root.Nodes.Clear();
 
             // A standalone driver is listed only if it is enabled. The drivers of a driver set are
             // listed when the set is enabled, whatever their own Enabled value. In both cases,
