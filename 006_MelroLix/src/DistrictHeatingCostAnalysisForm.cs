@@ -142,6 +142,7 @@ namespace MelroLix
                     n = newWidth;
                 }
             }
+            g.Dispose();
             tsm.DropDownWidth = n;
         }
 
@@ -158,6 +159,7 @@ namespace MelroLix
                 // width plus 20 pixels of padding, since the box has AutoSize turned off.
                 cb.Width = (int)(g.MeasureString(building.BuildingName, f).Width) + System.Windows.Forms.SystemInformation.VerticalScrollBarWidth + 20;
             }
+            g.Dispose();
         }
 
         private void Search_Click(object sender, EventArgs e)
@@ -352,6 +354,11 @@ namespace MelroLix
         /// </summary>
         private void Exporting()
         {
+            if (_ViewModel == null)
+            {
+                return;
+            }
+
             this.ExportFileDialog.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
             // The default file name carries a timestamp down to seconds, so repeated exports get
             // distinct names.
@@ -381,7 +388,7 @@ namespace MelroLix
                     System.Text.StringBuilder head = new System.Text.StringBuilder();
                     head.Append(Translation.Period + ",");
                     head.Append(Translation.Meter + "(" + Translation.RatePlan + "),");
-                    head.Append(Translation.Consumption + "(㎥),");
+                    head.Append(Translation.Consumption + "(Mcal),");
                     head.Append(Translation.UnitPrice + "(원/Mcal),");
                     head.Append(Translation.Cost + "(" + Translation.Won + ")");
                     sw.WriteLine(head.ToString());      // 구성한 CSV 파일 행을 파일에 적용
