@@ -292,7 +292,7 @@ namespace MelroLix
         {
             // The timestamp is taken when the event happens, before any hop to the UI thread.
             var item = new ListViewItem(DateTime.Now.ToString("yyyy-MM-dd"));
-            item.SubItems.Add(DateTime.Now.ToString("tt HH:mm:ss"));
+            item.SubItems.Add(DateTime.Now.ToString("tt hh:mm:ss"));
             item.SubItems.Add(name);
             item.SubItems.Add(message);
 
@@ -300,7 +300,16 @@ namespace MelroLix
             // list on the UI thread.
             if (this.InvokeRequired)
             {
-                this.BeginInvoke(new Action(() => this.AddTraceItem(item)));
+                try
+                {
+                    this.BeginInvoke(new Action(() => this.AddTraceItem(item)));
+                }
+                catch (ObjectDisposedException)
+                {
+                }
+                catch (InvalidOperationException)
+                {
+                }
             }
             else
             {
