@@ -240,6 +240,7 @@ namespace MelroLix
 					width = newWidth;
 				}
 			}
+			g.Dispose();
 			buildings.DropDownWidth = width;
 		}
 
@@ -258,6 +259,7 @@ namespace MelroLix
 				comboBox.Width = (int)g.MeasureString(building.BuildingName, font).Width +
 					SystemInformation.VerticalScrollBarWidth + 20;
 			};
+			g.Dispose();
 		}
 
 		/// <summary>
@@ -290,6 +292,7 @@ namespace MelroLix
 					width = newWidth;
 				}
 			}
+			g.Dispose();
 			analyzers.DropDownWidth = width;
 		}
 
@@ -308,6 +311,7 @@ namespace MelroLix
 				comboBox.Width = (int)g.MeasureString(io.EfficiencyAnalyzerName, font).Width +
 					SystemInformation.VerticalScrollBarWidth + 20;
 			};
+			g.Dispose();
 		}
 
 		private void Search_Click(object sender, EventArgs e)
@@ -649,6 +653,10 @@ namespace MelroLix
 			// to the same width. The file uses the view model from the last search, but it reads
 			// the current range index to pick the labels, so changing the range without searching
 			// again can mismatch the labels and the data.
+			if (_ViewModel == null)
+			{
+				return;
+			}
 			ExportFileDialog.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
 			ExportFileDialog.FileName = $"에너지 효율 분석 {DateTime.Now:yyyyMMddHHmmss}";
 			if (ExportFileDialog.ShowDialog() == DialogResult.OK)
@@ -704,19 +712,19 @@ namespace MelroLix
 					sw.WriteLine($"효율 추이,,");
 					if (Ranges.SelectedIndex == 0)
 					{
-						sw.WriteLine($"{Translation.Time},효율(kcal),");
+						sw.WriteLine($"{Translation.Time},효율(%),");
 					}
 					else if (Ranges.SelectedIndex == 1)
 					{
-						sw.WriteLine($"{Translation.Day},효율(kcal),");
+						sw.WriteLine($"{Translation.Day},효율(%),");
 					}
 					else if (Ranges.SelectedIndex == 2)
 					{
-						sw.WriteLine($"{Translation.Month},효율(kcal),");
+						sw.WriteLine($"{Translation.Month},효율(%),");
 					}
 					else if (Ranges.SelectedIndex == 3)
 					{
-						sw.WriteLine($"{Translation.Time},효율(kcal),");
+						sw.WriteLine($"{Translation.Time},효율(%),");
 					}
 					_ViewModel.EfficiencyPoints.ForEach(delegate (DataValue point)
 					{
@@ -804,6 +812,7 @@ namespace MelroLix
 						// picker's MaxDate to today before the start date moves to today. The end
 						// picker's lower bound is then reset, just as when daily mode is first
 						// selected.
+						EndDatePicker.MaxDate = DateTime.Today;
 						EndDatePicker.Value = DateTime.Today;
 						StartDatePicker.Value = DateTime.Today;
 						EndDatePicker.MinDate = DateTimePicker.MinimumDateTime;
@@ -834,8 +843,9 @@ namespace MelroLix
 					{
 						// Range mode moves to yesterday through today. Its minimum end date is set
 						// to today.
-						StartDatePicker.Value = DateTime.Today.AddDays(-1);
+						EndDatePicker.MaxDate = DateTime.Today;
 						EndDatePicker.Value = DateTime.Today;
+						StartDatePicker.Value = DateTime.Today.AddDays(-1);
 						EndDatePicker.MinDate = DateTime.Today;
 					}
 				}
