@@ -101,7 +101,7 @@ namespace MelroLix
                         // Every name is followed by the three-character separator ",\r\n", so
                         // removing the last three characters trims the trailing one:
                         // "A,\r\nB,\r\n" becomes "A,\r\nB".
-                        return sbText.Remove(sbText.Length - 3, 3).ToString();
+                        return sbText.Length == 0 ? "없음" : sbText.Remove(sbText.Length - 3, 3).ToString();
                     }
                     else
                     {
@@ -132,7 +132,7 @@ namespace MelroLix
                             }
 
                         }
-                        return sbText.Remove(sbText.Length - 3, 3).ToString();
+                        return sbText.Length == 0 ? "없음" : sbText.Remove(sbText.Length - 3, 3).ToString();
                     }
                     else
                     {
@@ -162,7 +162,7 @@ namespace MelroLix
                             }
 
                         }
-                        return sbText.Remove(sbText.Length - 3, 3).ToString();
+                        return sbText.Length == 0 ? "없음" : sbText.Remove(sbText.Length - 3, 3).ToString();
                     }
                     else
                     {
