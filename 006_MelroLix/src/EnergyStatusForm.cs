@@ -45,6 +45,8 @@ namespace MelroLix
         /// </summary>
         private DateTime _fromTime;
         private DateTime _toTime;
+        // Ranges index used by the last search, read by Exporting and GetPageTitle.
+        private int _searchedRangeIndex;
         /// <summary>
         /// Replaced on every search that has a building selected. Exporting reads it without
         /// checking, so a search must have built it first.
@@ -195,7 +197,8 @@ namespace MelroLix
             // The width starts from the current DropDownWidth and only grows, so the list never
             // shrinks below its earlier size.
             int width = buildingsComboBox.DropDownWidth;
-            Graphics g = buildingsComboBox.ComboBox.CreateGraphics();
+            using (Graphics g = buildingsComboBox.ComboBox.CreateGraphics())
+            {
             Font font = buildingsComboBox.Font;
 
             int vertScrollBarWidth;
@@ -216,6 +219,7 @@ namespace MelroLix
                     width = newWidth;
             }
             buildingsComboBox.DropDownWidth = width;
+            }
         }
 
         /// <summary>
@@ -232,6 +236,7 @@ namespace MelroLix
             // name plus the scroll bar width plus 20 pixels of margin.
             if (selectedItem != null)
                 control.Width = (int)g.MeasureString(selectedItem.BuildingName, font).Width + SystemInformation.VerticalScrollBarWidth + 20;
+            g.Dispose();
         }
         #endregion
 
@@ -537,6 +542,7 @@ namespace MelroLix
 
             // 선택한 Ranges에 맞게 시작일자와 종료일자를 계산하는 메서드
             CalculateDateRange();
+            _searchedRangeIndex = Ranges.SelectedIndex;
 
             // With no building selected, the trend series stay cleared and the labels and pie keep
             // the previous values.
@@ -610,13 +616,13 @@ namespace MelroLix
                     sw.WriteLine($"{Translation.EnergyStatus},,,");
                     // The first column's heading follows the period: a time for daily and period
                     // exports, a day for monthly exports and a month for yearly exports.
-                    if (Ranges.SelectedIndex == 0)
+                    if (_searchedRangeIndex == 0)
                         sw.WriteLine($"{Translation.Time},{Translation.Production}(kWh),{Translation.Consumption}(kWh),");
-                    else if (Ranges.SelectedIndex == 1)
+                    else if (_searchedRangeIndex == 1)
                         sw.WriteLine($"{Translation.Day},{Translation.Production}(kWh),{Translation.Consumption}(kWh),");
-                    else if (Ranges.SelectedIndex == 2)
+                    else if (_searchedRangeIndex == 2)
                         sw.WriteLine($"{Translation.Month},{Translation.Production}(kWh),{Translation.Consumption}(kWh),");
-                    else if (Ranges.SelectedIndex == 3)
+                    else if (_searchedRangeIndex == 3)
                         sw.WriteLine($"{Translation.Time},{Translation.Production}(kWh),{Translation.Consumption}(kWh),");
 
                     // Rows pair yield and consumption points by index, so the consumption list
@@ -644,11 +650,11 @@ namespace MelroLix
         private string GetPageTitle()
         {
             string viewingDate;
-            if (Ranges.SelectedIndex == 0)
+            if (_searchedRangeIndex == 0)
                 viewingDate = Helper.DateToString(_fromTime);
-            else if (Ranges.SelectedIndex == 1)
+            else if (_searchedRangeIndex == 1)
                 viewingDate = Helper.YearAndMonthToString(_fromTime);
-            else if (Ranges.SelectedIndex == 2)
+            else if (_searchedRangeIndex == 2)
                 viewingDate = Helper.YearToString(_fromTime);
             else
                 viewingDate = Helper.DateToString(_fromTime, _toTime.AddSeconds(-1));
@@ -675,6 +681,7 @@ namespace MelroLix
                         // The end value is set before the start. Setting the end first raises
                         // StartDatePicker.MaxDate to today, so assigning today to the start stays
                         // within its range.
+                        EndDatePicker.MaxDate = DateTime.Today;
                         EndDatePicker.Value = DateTime.Today;
                         StartDatePicker.Value = DateTime.Today;
                         EndDatePicker.MinDate = DateTimePicker.MinimumDateTime;
@@ -708,8 +715,9 @@ namespace MelroLix
                         // The period becomes yesterday through today. Setting the start fires its
                         // handler, which sets the end's MinDate to yesterday, and the last line
                         // then raises it to today.
-                        StartDatePicker.Value = DateTime.Today.AddDays(-1);
+                        EndDatePicker.MaxDate = DateTime.Today;
                         EndDatePicker.Value = DateTime.Today;
+                        StartDatePicker.Value = DateTime.Today.AddDays(-1);
                         EndDatePicker.MinDate = DateTime.Today;
                     }
                 }
