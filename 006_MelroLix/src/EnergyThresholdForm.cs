@@ -126,6 +126,7 @@ namespace MelroLix
                 }
             }
             combo.DropDownWidth = width;
+            g.Dispose();
         }
 
         private void Buildings_SelectedIndexChanged(object sender, EventArgs e)
@@ -142,6 +143,7 @@ namespace MelroLix
                 // plus a 17-pixel scroll bar plus 20 gives 187 pixels.
                 combo.Width = (int)g.MeasureString(item.BuildingName, font).Width + SystemInformation.VerticalScrollBarWidth + 20;
             }
+            g.Dispose();
         }
 
         private void CreateNew_Click(object sender, EventArgs e)
@@ -306,6 +308,7 @@ namespace MelroLix
             }
 
             frm.RaiseContinueEvent -= EnergyThresholdEditForm_RaiseContinueEvent;
+            frm.Dispose();
         }
 
         private void Editing(EnergyThreshold threshold)
@@ -347,6 +350,7 @@ namespace MelroLix
                 Program.AlarmManager.Report(this, source, level, message);
                 Searching();
             }
+            frm.Dispose();
         }
 
         private void Deleting()
