@@ -41,7 +41,8 @@ namespace MelroLix
             ToolStripComboBox combo = sender as ToolStripComboBox;
 
             int maxWidth = combo.DropDownWidth;
-            Graphics g = combo.ComboBox.CreateGraphics();
+            using (Graphics g = combo.ComboBox.CreateGraphics())
+            {
             Font font = combo.Font;
             int scrollbarSize = combo.Items.Count > combo.MaxDropDownItems ? SystemInformation.VerticalScrollBarWidth : 0;
 
@@ -54,6 +55,7 @@ namespace MelroLix
                     maxWidth = width;
                 }
             }
+            }
 
             combo.DropDownWidth = maxWidth;
         }
@@ -61,7 +63,8 @@ namespace MelroLix
         {
             ToolStripComboBox combo = sender as ToolStripComboBox;
 
-            Graphics g = combo.ComboBox.CreateGraphics();
+            using (Graphics g = combo.ComboBox.CreateGraphics())
+            {
             Font font = combo.Font;
 
             Building building = combo.SelectedItem as Building;
@@ -69,10 +72,13 @@ namespace MelroLix
             {
                 combo.Width = (int)g.MeasureString(building.BuildingName, font).Width + SystemInformation.VerticalScrollBarWidth + 20;
             }
+            }
         }
-        private void Search_Click(object sender, EventArgs e)
+        private async void Search_Click(object sender, EventArgs e)
         {
-            this.Stop();
+            await this.StopAsync();
+            // The page may have closed while the old update was ending.
+            if (this.IsDisposed) return;
             this.BindingEquipments();
             this.Start();
         }
