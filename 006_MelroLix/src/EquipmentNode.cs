@@ -114,6 +114,7 @@ namespace MelroLix
             if(bytes != null)
             {
                 var binFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                binFormatter.Binder = new OptionsBinder();
 
                 List<PntNodeOptionObject> list;
                 using (var mStream = new System.IO.MemoryStream(bytes))
@@ -126,6 +127,45 @@ namespace MelroLix
             else
             {
                 return null;
+            }
+        }
+        private sealed class OptionsBinder : System.Runtime.Serialization.SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName, false);
+                if (type != null && IsAllowed(type))
+                {
+                    return type;
+                }
+                throw new System.Runtime.Serialization.SerializationException("Type not allowed: " + typeName);
+            }
+
+            private static bool IsAllowed(Type type)
+            {
+                if (type.IsArray)
+                {
+                    return IsAllowed(type.GetElementType());
+                }
+                if (type.IsGenericType)
+                {
+                    if (type.GetGenericTypeDefinition() != typeof(List<>))
+                    {
+                        return false;
+                    }
+                    foreach (Type arg in type.GetGenericArguments())
+                    {
+                        if (!IsAllowed(arg))
+                        {
+                            return false;
+                        }
+                    }
+                    return true;
+                }
+                return type.IsPrimitive || type.IsEnum
+                    || type == typeof(string) || type == typeof(Guid) || type == typeof(decimal) || type == typeof(DateTime)
+                    || type.Assembly == typeof(PntNodeOptionObject).Assembly
+                    || type.Assembly == typeof(EquipmentNodePoint).Assembly;
             }
         }
         public string UpdateTitle()
