@@ -181,6 +181,7 @@ namespace MelroLix
                 }
             }
 
+            g.Dispose();
             comboBox.DropDownWidth = newWidth;
         }
 
@@ -197,6 +198,7 @@ namespace MelroLix
                 // pixels.
                 comboBox.Width = (int)g.MeasureString(building.BuildingName, font).Width + SystemInformation.VerticalScrollBarWidth + 20;
             }
+            g.Dispose();
 
             // Reloads the equipment list for the newly selected building. This also updates
             // whether Search is enabled and whether the alert is shown.
@@ -233,6 +235,7 @@ namespace MelroLix
                 }
             }
 
+            g.Dispose();
             comboBox.DropDownWidth = newWidth;
         }
 
@@ -249,6 +252,7 @@ namespace MelroLix
                 // reload anything until the next search.
                 comboBox.Width = (int)g.MeasureString(equipment.EquipmentName, font).Width + SystemInformation.VerticalScrollBarWidth + 20;
             }
+            g.Dispose();
         }
 
         private void Search_Click(object sender, EventArgs e)
@@ -556,6 +560,8 @@ namespace MelroLix
         ///데이터를 내보냅니다.
         private void Exporting()
         {
+            if (_ViewModel == null)
+                return;
             ExportFileDialog.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
             // The time stamp down to the second gives each export a distinct default name. The
             // dialog's DefaultExt adds ".csv".
@@ -576,7 +582,7 @@ namespace MelroLix
                     // This summary writes RunningCount, while the on-screen panel's count label
                     // shows Count.
                     sw.WriteLine(string.Format("가동 횟 수,{0},", _ViewModel.RunningCount));
-                    sw.WriteLine(string.Format("해당 기간의 가동시간,{0},", _ViewModel.Uptime));
+                    sw.WriteLine(string.Format("해당 기간의 가동시간,{0},", _ViewModel.RunTime));
                     sw.WriteLine(string.Format("계측 횟 수,{0},", _ViewModel.Count));
 
                     sw.WriteLine(",");
