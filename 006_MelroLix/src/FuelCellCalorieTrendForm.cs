@@ -173,6 +173,7 @@ namespace MelroLix
                 if (widest < tempWidth)
                     widest = tempWidth;
             }
+            g.Dispose();
             combo.DropDownWidth = widest;
         }
 
@@ -184,6 +185,7 @@ namespace MelroLix
             Building item = (Building)combo.SelectedItem;
             if (item != null)
                 combo.Width = (int)g.MeasureString(item.BuildingName, font).Width + SystemInformation.VerticalScrollBarWidth + 20;
+            g.Dispose();
 
             // A new building reloads the fuel cell list, which in turn decides whether Search is
             // enabled.
@@ -218,6 +220,7 @@ namespace MelroLix
                 if (widest < tempWidth)
                     widest = tempWidth;
             }
+            g.Dispose();
             combo.DropDownWidth = widest;
         }
 
@@ -229,6 +232,7 @@ namespace MelroLix
             FuelCell item = (FuelCell)combo.SelectedItem;
             if (item != null)
                 combo.Width = (int)g.MeasureString(item.FuelCellName, font).Width + SystemInformation.VerticalScrollBarWidth + 20;
+            g.Dispose();
         }
 
         private void TrendChart_MouseMove(object sender, MouseEventArgs e)
@@ -404,7 +408,7 @@ namespace MelroLix
         {
             FuelCell fuelCell = (FuelCell)FuelCells.SelectedItem;
             TrendChart.ChartAreas[0].AxisX.Title = Translation.Time;
-            TrendChart.ChartAreas[0].AxisY.Title = Translation.HeatOutput + " (Wh)";
+            TrendChart.ChartAreas[0].AxisY.Title = Translation.HeatOutput + " (kcal)";
             // In range mode the end is shown as _toTime minus one second, so the title names the
             // last included day rather than the exclusive next-day boundary.
             string period = "";
@@ -474,6 +478,8 @@ namespace MelroLix
         /// </summary>
         private void Exporting()
         {
+            if (_viewModel == null)
+                return;
             ExportFileDialog.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
             // The timestamp in the default name keeps repeated exports from sharing a name; the
             // dialog's DefaultExt adds the csv extension.
