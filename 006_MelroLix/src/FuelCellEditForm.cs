@@ -81,9 +81,14 @@ namespace MelroLix
         private void Continue_Click(object sender, EventArgs e)
         {
             Registration();
+            if (string.IsNullOrEmpty(FuelCellName.Text))
+            {
+                return;
+            }
 
             // 계속하기 이벤트 발생시킴
             RaiseContinueEvent(this, new ContinueEventArgs(this.FuelCell));
+            this.FuelCell = new FuelCell();
 
             // 창을 닫지 않고 입력 컨트롤 초기화
             ClearControls();
