@@ -44,6 +44,7 @@ namespace MelroLix
         /// </summary>
         DateTime _fromTime;
         DateTime _toTime;
+        int _searchedRangeIndex;
 
         /// <summary>
         /// Replaced on each search that has both a building and a fuel cell selected; export and
@@ -222,6 +223,7 @@ namespace MelroLix
                     width = newWidth;
                 }
             }
+            g.Dispose();
             comboBox.DropDownWidth = width;
         }
 
@@ -238,6 +240,7 @@ namespace MelroLix
                 // building.
                 comboBox.Width = (int)graphics.MeasureString(item.BuildingName, font).Width + SystemInformation.VerticalScrollBarWidth + 20;
             }
+            graphics.Dispose();
             InitializeSystems();
         }
 
@@ -271,6 +274,7 @@ namespace MelroLix
                     width = newWidth;
                 }
             }
+            g.Dispose();
             comboBox.DropDownWidth = width;
         }
 
@@ -284,6 +288,7 @@ namespace MelroLix
             {
                 comboBox.Width = (int)graphics.MeasureString(item.FuelCellName, font).Width + SystemInformation.VerticalScrollBarWidth + 20;
             }
+            graphics.Dispose();
         }
 
         private void TrendChart_MouseMove(object sender, MouseEventArgs e)
@@ -441,6 +446,7 @@ namespace MelroLix
         /// </summary>
         void CalculateDateRange()
         {
+            _searchedRangeIndex = Ranges.SelectedIndex;
             if (Ranges.SelectedIndex == 0)
             {
                 _fromTime = StartDatePicker.Value.Date;
@@ -575,6 +581,10 @@ namespace MelroLix
 
         void Exporting()
         {
+            if (_viewModel == null)
+            {
+                return;
+            }
             ExportFileDialog.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
             ExportFileDialog.FileName = $"{Translation.FuelCellTrend} {DateTime.Now:yyyyMMddHHmmss}";
             var result = ExportFileDialog.ShowDialog();
@@ -601,19 +611,19 @@ namespace MelroLix
                     // Only the first column's header changes with the range mode: month searches
                     // label it by day and year searches by month, while day and custom ranges use
                     // time.
-                    if (Ranges.SelectedIndex == 0)
+                    if (_searchedRangeIndex == 0)
                     {
                         writer.WriteLine(Translation.Time + "," + Translation.EnergyOutput + ",원본 수신값,상태");
                     }
-                    else if (Ranges.SelectedIndex == 1)
+                    else if (_searchedRangeIndex == 1)
                     {
                         writer.WriteLine(Translation.Day + "," + Translation.EnergyOutput + ",원본 수신값,상태");
                     }
-                    else if (Ranges.SelectedIndex == 2)
+                    else if (_searchedRangeIndex == 2)
                     {
                         writer.WriteLine(Translation.Month + "," + Translation.EnergyOutput + ",원본 수신값,상태");
                     }
-                    else if (Ranges.SelectedIndex == 3)
+                    else if (_searchedRangeIndex == 3)
                     {
                         writer.WriteLine(Translation.Time + "," + Translation.EnergyOutput + ",원본 수신값,상태");
                     }
@@ -643,15 +653,15 @@ namespace MelroLix
             // Repeats BindDataToChart's period wording so the exported title matches the chart
             // title. The trailing comma keeps the line in the file's comma-separated layout.
             string datetime;
-            if (Ranges.SelectedIndex == 0)
+            if (_searchedRangeIndex == 0)
             {
                 datetime = Helper.DateToString(_fromTime);
             }
-            else if (Ranges.SelectedIndex == 1)
+            else if (_searchedRangeIndex == 1)
             {
                 datetime = Helper.YearAndMonthToString(_fromTime);
             }
-            else if (Ranges.SelectedIndex == 2)
+            else if (_searchedRangeIndex == 2)
             {
                 datetime = Helper.YearToString(_fromTime);
             }
