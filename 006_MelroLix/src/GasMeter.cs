@@ -179,9 +179,7 @@ namespace MelroLix
 
         public GasMeter NewGasMeter()
         {
-            // This also marks the source meter enabled, so the copy and the original both carry
-            // Enabled = true.
-            Enabled = true;
+            // The copy is marked enabled, while the source meter keeps its own Enabled value.
 
             // Every stored field is copied except the id and CreateTime, which are fresh; the
             // navigation collections start empty from the constructor.
@@ -200,7 +198,7 @@ namespace MelroLix
                 CalibrationCycle = CalibrationCycle,
                 ManagementLevel = ManagementLevel,
                 Correction = Correction,
-                Enabled = Enabled,
+                Enabled = true,
                 CreateTime = DateTime.Now,
             };
 
