@@ -267,6 +267,7 @@ namespace MelroLix
             // Detached once the dialog has closed, so the handler stays attached to no discarded
             // form.
             childForm.RaiseContinueEvent -= GasPriceEditForm_RaiseContinueEvent;
+            childForm.Dispose();
         }
 
         private void Editing(GasPrice gasPrice)
@@ -302,11 +303,17 @@ namespace MelroLix
 
                 Searching();
             }
+
+            childForm.Dispose();
         }
 
         private void Deleting()
         {
             int count = GetCheckedCount();
+            if (count == 0)
+            {
+                return;
+            }
 
             // One confirmation covers all checked rows.
             var result = AppMessageBox.Show(Translation.ItemDeleteSelectedMessage, Translation.Delete,
