@@ -41,6 +41,8 @@ namespace MelroLix
 
         // 컨트롤 바인딩을 위한 ViewModel
         private MelroLix.ViewModels.GasTrendViewModel _viewModel;
+        // Range mode used when _viewModel was built
+        private int _searchedRangeIndex;
 
         #region Lifecycle Methods
         /// <summary>
@@ -198,6 +200,7 @@ namespace MelroLix
                     width = newWidth;
                 }
             }
+            g.Dispose();
 
             combo.DropDownWidth = width;
         }
@@ -217,6 +220,7 @@ namespace MelroLix
             if (building != null)
                 combo.Width = (int)g.MeasureString(building.BuildingName, font).Width
                    + SystemInformation.VerticalScrollBarWidth + 20;
+            g.Dispose();
 
             InitializeMeters();
         }
@@ -266,6 +270,7 @@ namespace MelroLix
                     width = newWidth;
                 }
             }
+            g.Dispose();
 
             combo.DropDownWidth = width;
         }
@@ -279,10 +284,14 @@ namespace MelroLix
 
             GasMeter gasMeter = combo.SelectedItem as GasMeter;
             if (gasMeter == null)
+            {
+                g.Dispose();
                 return;
+            }
 
             combo.Width = (int)g.MeasureString(gasMeter.GasMeterName, font).Width
                 + SystemInformation.VerticalScrollBarWidth + 20;
+            g.Dispose();
         }
 
         /// <summary>
@@ -608,6 +617,7 @@ namespace MelroLix
             {
                 // 차트에서 상태바에게 표시할 데이터를 준비
                 _viewModel = new GasTrendViewModel(_fromTime, _toTime, gasMeter.GasMeterId);
+                _searchedRangeIndex = Ranges.SelectedIndex;
                 BindDataToControl();
                 BindDataToChart();
                 BindDataToTable();
@@ -619,6 +629,9 @@ namespace MelroLix
         /// </summary>
         private void Exporting()
         {
+            if (_viewModel == null)
+                return;
+
             // The default name is the trend title plus a timestamp to the second; the dialog's
             // DefaultExt adds .csv.
             ExportFileDialog.InitialDirectory
@@ -653,19 +666,19 @@ namespace MelroLix
 
                     // The first column header follows the point unit: time for daily and custom,
                     // day for monthly, month for yearly.
-                    if (Ranges.SelectedIndex == 0)
+                    if (_searchedRangeIndex == 0)
                     {
                         outputFile.WriteLine(Translation.Time + "," + Translation.CubicMeter);
                     }
-                    else if (Ranges.SelectedIndex == 1)
+                    else if (_searchedRangeIndex == 1)
                     {
                         outputFile.WriteLine(Translation.Day + "," + Translation.CubicMeter);
                     }
-                    else if (Ranges.SelectedIndex == 2)
+                    else if (_searchedRangeIndex == 2)
                     {
                         outputFile.WriteLine(Translation.Month + "," + Translation.CubicMeter);
                     }
-                    else if (Ranges.SelectedIndex == 3)
+                    else if (_searchedRangeIndex == 3)
                     {
                         outputFile.WriteLine(Translation.Time + "," + Translation.CubicMeter);
                     }
@@ -696,15 +709,15 @@ namespace MelroLix
         private string GetPageTitle()
         {
             string display;
-            if (Ranges.SelectedIndex == 0)
+            if (_searchedRangeIndex == 0)
             {
                 display = Helper.DateToString(_fromTime);
             }
-            else if (Ranges.SelectedIndex == 1)
+            else if (_searchedRangeIndex == 1)
             {
                 display = Helper.YearAndMonthToString(_fromTime);
             }
-            else if (Ranges.SelectedIndex == 2)
+            else if (_searchedRangeIndex == 2)
             {
                 display = Helper.YearToString(_fromTime);
             }
