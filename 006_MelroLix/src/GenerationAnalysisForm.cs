@@ -193,6 +193,7 @@ namespace MelroLix
                     dropDownWidth = newWidth;
             }
 
+            gfx.Dispose();
             control.DropDownWidth = dropDownWidth;
         }
 
@@ -210,6 +211,7 @@ namespace MelroLix
             {
                 control.Width = (int)gfx.MeasureString(dataItem.BuildingName, font).Width + SystemInformation.VerticalScrollBarWidth + 20;
             }
+            gfx.Dispose();
         }
 
         private void Search_Click(object sender, EventArgs e)
@@ -581,6 +583,8 @@ namespace MelroLix
         /// </summary>
         private void Exporting()
         {
+            if (_viewModel == null)
+                return;
             ExportFileDialog.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
             // Example default name: the translated title followed by a timestamp such as
             // 20240305143000. The dialog's DefaultExt supplies .csv.
@@ -752,6 +756,7 @@ namespace MelroLix
                         // MaxDate to today, so the start can then take today. Resetting MinDate
                         // afterwards removes the lower bound that the start's handler puts on the
                         // end picker.
+                        EndDatePicker.MaxDate = DateTime.Today;
                         EndDatePicker.Value = DateTime.Today;
                         StartDatePicker.Value = DateTime.Today;
                         EndDatePicker.MinDate = DateTimePicker.MinimumDateTime;
@@ -784,9 +789,11 @@ namespace MelroLix
                     if (Program.SettingsManager.Settings.AutoRefresh)
                     {
                         // Range mode is reset to yesterday through today, and the end picker's
-                        // lower bound is set to today.
-                        StartDatePicker.Value = DateTime.Today.AddDays(-1);
+                        // lower bound is set to today. As in day mode the end is set first, so
+                        // the start's MaxDate is raised to today before the start moves.
+                        EndDatePicker.MaxDate = DateTime.Today;
                         EndDatePicker.Value = DateTime.Today;
+                        StartDatePicker.Value = DateTime.Today.AddDays(-1);
                         EndDatePicker.MinDate = DateTime.Today;
                     }
                 }
