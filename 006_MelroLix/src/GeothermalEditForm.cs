@@ -47,7 +47,7 @@ namespace MelroLix
 
                     // NumericUpDown throws when a value lies outside its 1 to 99 range, so a
                     // stored count outside that range fails here.
-                    HeatPumpCount.Value = (decimal)geothermal.HeatPumpCount;
+                    HeatPumpCount.Value = geothermal.HeatPumpCount ?? HeatPumpCount.Value;
                     // Continue only serves repeated creation, so it is hidden when editing.
                     Continue.Visible = false;
                 }
