@@ -197,6 +197,7 @@ namespace MelroLix
                     width = newWidth;
                 }
             }
+            graphics.Dispose();
 
             comboBox.DropDownWidth = width;
         }
@@ -215,6 +216,7 @@ namespace MelroLix
                 // width) and 20 pixels of padding.
                 comboBox.Width = (int)(graphics.MeasureString(selected.BuildingName, font).Width) + SystemInformation.VerticalScrollBarWidth + 20;
             }
+            graphics.Dispose();
 
             // Reloads the systems for the newly chosen building; no search runs until Search is
             // clicked.
@@ -262,6 +264,7 @@ namespace MelroLix
                     width = newWidth;
                 }
             }
+            graphics.Dispose();
 
             comboBox.DropDownWidth = width;
         }
@@ -282,6 +285,7 @@ namespace MelroLix
             {
                 categories.Width = (int)(graphics.MeasureString(geothermal.GeothermalName, font).Width) + SystemInformation.VerticalScrollBarWidth + 20;
             }
+            graphics.Dispose();
         }
 
         private void TrendChart_MouseMove(object sender, MouseEventArgs e)
@@ -553,6 +557,10 @@ namespace MelroLix
         /// </summary>
         private void Exporting()
         {
+            if (_viewModel == null)
+            {
+                return;
+            }
             this.ExportFileDialog.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
             // Default name is the translated trend title plus a timestamp to the second, so
             // repeated exports do not collide.
