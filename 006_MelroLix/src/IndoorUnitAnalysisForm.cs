@@ -49,6 +49,8 @@ namespace MelroLix
         private DateTime _toTime;
         //선택된 검색 범위에 따른 통계자료(Data Set)
         private IndoorUnitAnalysisViewModel _viewModel;
+        //_viewModel을 만든 마지막 검색의 범위 구분
+        private int _searchedRange;
         //MainForm
         private Form _parent;
 
@@ -228,6 +230,7 @@ namespace MelroLix
             }
 
             comboBox.DropDownWidth = width;
+            g.Dispose();
         }
 
         /// <summary>
@@ -246,6 +249,7 @@ namespace MelroLix
             {
                 comboBox.Width = (int)g.MeasureString(building.BuildingName, font).Width + SystemInformation.VerticalScrollBarWidth + 20;
             }
+            g.Dispose();
 
             InitializeIndoorUnits();
         }
@@ -273,6 +277,7 @@ namespace MelroLix
             }
 
             comboBox.DropDownWidth = width;
+            g.Dispose();
         }
 
         /// <summary>
@@ -290,6 +295,7 @@ namespace MelroLix
             {
                 comboBox.Width = (int)g.MeasureString(unit.IndoorUnitName, font).Width + SystemInformation.VerticalScrollBarWidth + 20;
             }
+            g.Dispose();
         }
 
         private void Search_Click(object sender, EventArgs e)
@@ -592,6 +598,7 @@ namespace MelroLix
                 // A new view model is built on every search; Export reads whichever one was built
                 // last.
                 _viewModel = new IndoorUnitAnalysisViewModel(selectedIndoorUnit.IndoorUnitId, period, _fromTime, _toTime);
+                _searchedRange = Ranges.SelectedIndex;
                 BindDataToControl();
                 BindDataToTable();
                 BindDataToChart();
@@ -605,6 +612,10 @@ namespace MelroLix
         /// </summary>
         private void Exporting()
         {
+            if (_viewModel == null)
+            {
+                return;
+            }
             ExportFileDialog.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
             // The timestamp down to seconds keeps exports distinct, and the dialog's DefaultExt
             // adds .csv.
@@ -619,17 +630,17 @@ namespace MelroLix
                     writer.WriteLine($"에너지소비량({_viewModel.Unit}),{_viewModel.EnergyConsumption},,,,");
                     // Daily and monthly exports carry two comparison rows and yearly exports carry
                     // one; the labels come from Translation.
-                    if (Ranges.SelectedIndex == 0)
+                    if (_searchedRange == 0)
                     {
                         writer.WriteLine($"{Translation.UserControl1}(%),{_viewModel.FirstComparison},,,,");
                         writer.WriteLine($"{Translation.UserControl2}(%),{_viewModel.SecondComparison},,,,");
                     }
-                    else if (Ranges.SelectedIndex == 1)
+                    else if (_searchedRange == 1)
                     {
                         writer.WriteLine($"{Translation.UserControl3}(%),{_viewModel.FirstComparison},,,,");
                         writer.WriteLine($"{Translation.UserControl4}(%),{_viewModel.SecondComparison},,,,");
                     }
-                    else if (Ranges.SelectedIndex == 2)
+                    else if (_searchedRange == 2)
                     {
                         writer.WriteLine($"{Translation.UserControl5}(%),{_viewModel.FirstComparison},,,,");
                     }
@@ -675,15 +686,15 @@ namespace MelroLix
         private string GetPageTitle()
         {
             string period = null;
-            if (Ranges.SelectedIndex == 0)
+            if (_searchedRange == 0)
             {
                 period = Helper.DateToString(_fromTime);
             }
-            else if (Ranges.SelectedIndex == 1)
+            else if (_searchedRange == 1)
             {
                 period = Helper.YearAndMonthToString(_fromTime);
             }
-            else if (Ranges.SelectedIndex == 2)
+            else if (_searchedRange == 2)
             {
                 period = Helper.YearToString(_fromTime);
             }
@@ -711,6 +722,7 @@ namespace MelroLix
                         // End is set first because its handler raises the start's maximum to
                         // today, which lets the start move to today. The start's handler then sets
                         // the end's minimum, which is lifted again, as in daily mode.
+                        EndDatePicker.MaxDate = DateTime.Today;
                         EndDatePicker.Value = DateTime.Today;
                         StartDatePicker.Value = DateTime.Today;
                         EndDatePicker.MinDate = DateTimePicker.MinimumDateTime;
@@ -740,8 +752,9 @@ namespace MelroLix
                 {
                     if (Program.SettingsManager.Settings.AutoRefresh)
                     {
-                        StartDatePicker.Value = DateTime.Today.AddDays(-1);
+                        EndDatePicker.MaxDate = DateTime.Today;
                         EndDatePicker.Value = DateTime.Today;
+                        StartDatePicker.Value = DateTime.Today.AddDays(-1);
                         EndDatePicker.MinDate = DateTime.Today;
                     }
                 }
