@@ -118,6 +118,8 @@ namespace MelroLix
                 }
             }
 
+            g.Dispose();
+
             combobox.DropDownWidth = maxWidth;
         }
 
@@ -138,6 +140,8 @@ namespace MelroLix
                 // when SelectedItem is null.
                 combobox.Width = (int)g.MeasureString(building.BuildingName, f).Width + SystemInformation.VerticalScrollBarWidth + 20;
             }
+
+            g.Dispose();
         }
 
         /// <summary>
@@ -145,16 +149,20 @@ namespace MelroLix
         /// </summary>
         /// <param name="sender">이벤트 발생 개체</param>
         /// <param name="e">이벤트 매개변수</param>
-        private void Search_Click(object sender, EventArgs e) {
-            // Requests cancellation before the list is cleared and refilled; the loop checks that
-            // token before each unit, so it stops at the next unit.
-            Stop();
+        private async void Search_Click(object sender, EventArgs e) {
+            // Requests cancellation and waits for the loop to end before the list is cleared and
+            // refilled; the loop checks that token before each unit, so it stops at the next unit.
+            await StopAsync();
+
+            // While this waited, the form may have closed or another click may have already
+            // rebound the list and started a new loop.
+            if (IsDisposed || _UpdateCancelToken != null) {
+                return;
+            }
 
             BindingIndoorUnits();
 
-            // Start makes a new token source and task; StopAsync's finally only nulls the fields
-            // if they still hold the old pair, so this new pair is not wiped when the old task
-            // ends.
+            // Start makes a new token source and task after the old pair has been cleared.
             Start();
         }
 
@@ -242,8 +250,19 @@ namespace MelroLix
 
                     if (indoorUnit != null) {
                         // Copies only the live state into the existing row and raises its change
-                        // events, so the grid refreshes that row without rebinding.
-                        _IndoorUnitValues[i].UpdateValue(indoorUnit.Value);
+                        // events on the form's thread, so the grid refreshes that row without rebinding.
+                        var row = _IndoorUnitValues[i];
+
+                        try {
+                            Invoke((Action)(() => {
+                                if (!token.IsCancellationRequested) {
+                                    row.UpdateValue(indoorUnit.Value);
+                                }
+                            }));
+                        }
+                        catch (InvalidOperationException) when (token.IsCancellationRequested) {
+                            break;
+                        }
                     }
                 }
             }
@@ -316,9 +335,8 @@ namespace MelroLix
                 }
                 finally {
                     cts.Dispose();
-                    // Fields are cleared only if they still hold this pair: after Search_Click
-                    // calls Stop then Start, _UpdateCancelToken already holds the new source, so
-                    // it is kept.
+                    // Fields are cleared only if they still hold this pair, so a source made by a
+                    // later Start is kept.
                     if (_UpdateCancelToken == cts) {
                         _UpdateCancelToken = null;
                     }
