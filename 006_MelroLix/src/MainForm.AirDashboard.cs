@@ -232,6 +232,8 @@ namespace MelroLix
             grid.Columns.Add("Exceed", "기준 초과");
             grid.Columns.Add("Rate", "수신률");
             grid.Columns.Add("State", "상태");
+            Font stateFont = new Font("맑은 고딕", 9F, FontStyle.Bold);
+            grid.Disposed += (sender, e) => stateFont.Dispose();
             foreach (var item in items)
             {
                 // The item's own unit wins; items without one use the metric unit.
@@ -243,7 +245,7 @@ namespace MelroLix
                 // and cell 6 (state) is colored by level.
                 grid.Rows[rowIndex].Cells[0].Style.ForeColor = item.Color;
                 grid.Rows[rowIndex].Cells[6].Style.ForeColor = ColorFor(item.Level);
-                grid.Rows[rowIndex].Cells[6].Style.Font = new Font("맑은 고딕", 9F, FontStyle.Bold);
+                grid.Rows[rowIndex].Cells[6].Style.Font = stateFont;
             }
             panel.Controls.Add(grid);
             panel.Controls.Add(title);
@@ -325,7 +327,7 @@ namespace MelroLix
                     // formatted date for DateTime series with a positive X, then the raw X number.
                     string pointRange = !string.IsNullOrWhiteSpace(point.AxisLabel) ? point.AxisLabel : (series.XValueType == ChartValueType.DateTime && point.XValue > 0 ? DateTime.FromOADate(point.XValue).ToString("yyyy. MM. dd  HH:mm") : point.XValue.ToString("N0"));
                     // Empty or non-finite values display as "-".
-                    string pointValue = point.YValues.Length == 0 || !IsFinite(point.YValues[0]) ? "-" : point.YValues[0].ToString("N1");
+                    string pointValue = point.IsEmpty || point.YValues.Length == 0 || !IsFinite(point.YValues[0]) ? "-" : point.YValues[0].ToString("N1");
                     point.ToolTip = pointRange + "\n" + seriesName + ": " + pointValue + (string.IsNullOrWhiteSpace(seriesUnit) ? string.Empty : " " + seriesUnit);
                 }
             }
@@ -365,7 +367,7 @@ namespace MelroLix
                         // Matches points whose X value lies within a very small tolerance of the
                         // clicked point's X, so only points at the same timestamp are paired.
                         var comparisonPoint = comparisonSeries.Points.FirstOrDefault(x => Math.Abs(x.XValue - point.XValue) < 1.1574074074074073e-05);
-                        if (comparisonPoint == null || comparisonPoint.YValues.Length == 0 || !IsFinite(comparisonPoint.YValues[0])) continue;
+                        if (comparisonPoint == null || comparisonPoint.IsEmpty || comparisonPoint.YValues.Length == 0 || !IsFinite(comparisonPoint.YValues[0])) continue;
                         string comparisonUnit = ChartSeriesUnit(comparisonSeries, unit);
                         details.Add(Tuple.Create(ChartSeriesDisplayName(comparisonSeries, comparisonUnit), comparisonPoint.YValues[0].ToString("N1") + (string.IsNullOrWhiteSpace(comparisonUnit) ? string.Empty : " " + comparisonUnit), comparisonSeries.Color));
                     }
@@ -374,7 +376,7 @@ namespace MelroLix
                 // the popup shows just the clicked point.
                 if (details.Count == 0)
                 {
-                    string pointValue = point.YValues.Length == 0 || !IsFinite(point.YValues[0]) ? "-" : point.YValues[0].ToString("N1");
+                    string pointValue = point.IsEmpty || point.YValues.Length == 0 || !IsFinite(point.YValues[0]) ? "-" : point.YValues[0].ToString("N1");
                     string seriesUnit = ChartSeriesUnit(nearestSeries, unit);
                     details.Add(Tuple.Create(string.IsNullOrWhiteSpace(pointRange) ? ChartSeriesDisplayName(nearestSeries, seriesUnit) : pointRange, pointValue + (string.IsNullOrWhiteSpace(seriesUnit) ? string.Empty : " " + seriesUnit), nearestSeries.Color));
                 }
@@ -447,7 +449,7 @@ namespace MelroLix
                 for (int index = 0; index < series.Points.Count; index++)
                 {
                     var point = series.Points[index];
-                    if (point.YValues.Length == 0 || !IsFinite(point.YValues[0])) continue;
+                    if (point.IsEmpty || point.YValues.Length == 0 || !IsFinite(point.YValues[0])) continue;
                     double pointX = area.AxisX.ValueToPixelPosition(point.XValue);
                     double pointY = yAxis.ValueToPixelPosition(point.YValues[0]);
                     double distance = series.XValueType == ChartValueType.DateTime
