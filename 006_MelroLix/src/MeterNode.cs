@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
 
@@ -225,6 +226,7 @@ namespace MelroLix
             if (bytes != null)
             {
                 BinaryFormatter formatter = new BinaryFormatter();
+                formatter.Binder = new OptionsBinder();
 
                 using (MemoryStream ms = new MemoryStream(bytes))
                 {
@@ -310,6 +312,55 @@ namespace MelroLix
             if (!string.IsNullOrEmpty(name))
             {
                 this.Title = name;
+            }
+        }
+
+        private sealed class OptionsBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName, false);
+
+                if (type == null || !IsAllowed(type))
+                {
+                    throw new SerializationException("Unexpected type: " + typeName);
+                }
+
+                return type;
+            }
+
+            private static bool IsAllowed(Type type)
+            {
+                if (type.IsArray)
+                {
+                    return IsAllowed(type.GetElementType());
+                }
+
+                if (type.IsGenericType)
+                {
+                    Type def = type.GetGenericTypeDefinition();
+
+                    if (def != typeof(List<>) && def != typeof(Nullable<>))
+                    {
+                        return false;
+                    }
+
+                    foreach (Type arg in type.GetGenericArguments())
+                    {
+                        if (!IsAllowed(arg))
+                        {
+                            return false;
+                        }
+                    }
+
+                    return true;
+                }
+
+                return type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(Guid)
+                    || type == typeof(decimal) || type == typeof(DateTime)
+                    || type.Assembly == typeof(MeterNode).Assembly
+                    || type.Assembly == typeof(PntNodeOptionObject).Assembly
+                    || type.Assembly == typeof(MeterNodePoint).Assembly;
             }
         }
     }
