@@ -339,6 +339,7 @@ namespace MelroLix
 
             // 이벤트 해제
             frm.RaiseContinueEvent -= MonthlyPlanEditForm_RaiseContinueEvent;
+            frm.Dispose();
         }
 
         /// <summary>
@@ -390,6 +391,7 @@ namespace MelroLix
                 // 검색
                 Searching();
             }
+            frm.Dispose();
         }
 
         /// <summary>
