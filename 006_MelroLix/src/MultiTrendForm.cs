@@ -90,6 +90,7 @@ namespace MelroLix
         /// </summary>
         private DateTime _FromTime;
         private DateTime _ToTime;
+        private int _RangeIndex;
         private MultiTrendViewModel _ViewModel;
         /// <summary>
         /// Result of the last search, kept so a display-mode change can redraw without querying
@@ -242,6 +243,7 @@ namespace MelroLix
                     maxWidth = newWidth;
                 }
             }
+            g.Dispose();
             toolStripComboBox.DropDownWidth = maxWidth;
         }
 
@@ -259,10 +261,12 @@ namespace MelroLix
                 toolStripComboBox.Width = (int)g.MeasureString(selectedBuilding.BuildingName, font).Width +
                     SystemInformation.VerticalScrollBarWidth + 20;
             }
+            g.Dispose();
 
             // Changing the building rebuilds the meter tree for that building. Points already
-            // plotted remain in _MeterPoints.
+            // plotted remain in _MeterPoints, so their leaves are removed again.
             InitializeMeters();
+            _MeterPoints?.ForEach(p => RemoveMeterTreeNode(p.MeterId, p.ValueType));
         }
 
         private void MeterTree_ItemDrag(object sender, ItemDragEventArgs e)
@@ -822,6 +826,7 @@ namespace MelroLix
         /// </summary>
         private void CalculateDateRange()
         {
+            _RangeIndex = Ranges.SelectedIndex;
             if (Ranges.SelectedIndex == 0)
             {
                 // Day: from midnight of the picked day to midnight of the next day.
@@ -865,11 +870,9 @@ namespace MelroLix
             // The idx < 4 bound keeps the index inside SeriesColors and SeriesMarkers.
             for (int idx = 0; idx < _MeterPoints.Count && idx < 4; idx++)
             {
-                MultiTrendViewModel.MeterPoint meterPoint = _MeterPoints[idx];
-                // This name must match the column the view model produced for the point, because
-                // values are read from the table by it. It is also the name that the legend and
-                // the highlight use.
-                string seriesName = meterPoint.Name + " " + meterPoint.ValueType.ToDescription();
+                // The point's column is found by position, and its name, which the view model
+                // keeps unique, is also the name that the legend and the highlight use.
+                string seriesName = table.Columns[idx + 3].ColumnName;
 
                 // Every row becomes a point whose X label is the row's combined date-time text. A
                 // null cell stays a null value rather than zero.
@@ -1256,15 +1259,15 @@ namespace MelroLix
         {
             string result;
 
-            if (Ranges.SelectedIndex == 0)
+            if (_RangeIndex == 0)
             {
                 result = Helper.DateToString(_FromTime);
             }
-            else if (Ranges.SelectedIndex == 1)
+            else if (_RangeIndex == 1)
             {
                 result = Helper.YearAndMonthToString(_FromTime);
             }
-            else if (Ranges.SelectedIndex == 2)
+            else if (_RangeIndex == 2)
             {
                 result = Helper.YearToString(_FromTime);
             }
