@@ -49,6 +49,10 @@ namespace MelroLix
         /// whichever instance is current.
         /// </summary>
         PowerTrendViewModel _viewModel;
+        /// <summary>
+        /// Range index that produced _fromTime and _toTime; set by CalculateDateRange.
+        /// </summary>
+        int _searchedRange;
 
         /// <summary>
         /// The order matters: InitializeComponent must create the tool strip before
@@ -186,6 +190,7 @@ namespace MelroLix
                     width = newWidth;
                 }
             }
+            g.Dispose();
 
             comboBox.DropDownWidth = width;
         }
@@ -206,6 +211,7 @@ namespace MelroLix
             {
                 comboBox.Width = (int)g.MeasureString(building.BuildingName, font).Width + SystemInformation.VerticalScrollBarWidth + 20;
             }
+            g.Dispose();
             
             InitializeMeters();
         }
@@ -243,6 +249,7 @@ namespace MelroLix
                     width = newWidth;
                 }
             }
+            g.Dispose();
 
             comboBox.DropDownWidth = width;
         }
@@ -261,6 +268,7 @@ namespace MelroLix
             {
                 comboBox.Width = (int)g.MeasureString(powerMeter.PowerMeterName, font).Width + SystemInformation.VerticalScrollBarWidth + 20;
             }
+            g.Dispose();
         }
 
         /// <summary>
@@ -453,6 +461,7 @@ namespace MelroLix
         /// </summary>
         void CalculateDateRange()
         {
+            _searchedRange = Ranges.SelectedIndex;
             if(Ranges.SelectedIndex == 0)
             {
                 _fromTime = StartDatePicker.Value.Date;
@@ -630,25 +639,25 @@ namespace MelroLix
                     // The first column header follows the range: time for day and custom ranges,
                     // day for month, month for year. It is followed by the same value, received
                     // value and state headings used in the table.
-                    if(Ranges.SelectedIndex == 0)
+                    if(_searchedRange == 0)
                     {
                         sw.WriteLine($"{Translation.Time},{Translation.ActivePower},원본 수신값,상태");
                     }
                     else
                     {
-                        if(Ranges.SelectedIndex == 1)
+                        if(_searchedRange == 1)
                         {
                             sw.WriteLine($"{Translation.Day},{Translation.ActivePower},원본 수신값,상태");
                         }
                         else
                         {
-                            if(Ranges.SelectedIndex == 2)
+                            if(_searchedRange == 2)
                             {
                                 sw.WriteLine($"{Translation.Month},{Translation.ActivePower},원본 수신값,상태");
                             }
                             else
                             {
-                                if(Ranges.SelectedIndex == 3)
+                                if(_searchedRange == 3)
                                 {
                                     sw.WriteLine($"{Translation.Time},{Translation.ActivePower},원본 수신값,상태");
                                 }
@@ -684,19 +693,19 @@ namespace MelroLix
         private string GetPageTitle()
         {
             string dateText;
-            if(Ranges.SelectedIndex == 0)
+            if(_searchedRange == 0)
             {
                 dateText = Helper.DateToString(_fromTime);
             }
             else
             {
-                if(Ranges.SelectedIndex == 1)
+                if(_searchedRange == 1)
                 {
                     dateText = Helper.YearAndMonthToString(_fromTime);
                 }
                 else
                 {
-                    if(Ranges.SelectedIndex == 2)
+                    if(_searchedRange == 2)
                     {
                         dateText = Helper.YearToString(_fromTime);
                     }
