@@ -459,7 +459,7 @@ namespace MelroLix
                             // reading above the bad limit raises the higher one. Example: normal
                             // 30 and bad 80 give nothing at 30, the lower severity at 50 or 80,
                             // and the higher at 81.
-                            if (airThreshold.FineDustNormalLimit.Value < item_nested.ParticulateMatterTen
+                            if (airThreshold.FineDustNormalLimit < item_nested.ParticulateMatterTen
                                 && item_nested.ParticulateMatterTen <= airThreshold.FineDustBadLimit.Value)
                             {
                                 sb.Clear();
@@ -484,7 +484,7 @@ namespace MelroLix
                         {
                             // The ultra-fine limits are applied both to the 2.5 reading here and
                             // to the 1.0 reading below, and each raises its own warning.
-                            if (airThreshold.UltraFineDustNormalLimit.Value < item_nested.ParticulateMatterTwoPointFive
+                            if (airThreshold.UltraFineDustNormalLimit < item_nested.ParticulateMatterTwoPointFive
                                 && item_nested.ParticulateMatterTwoPointFive <= airThreshold.UltraFineDustBadLimit.Value)
                             {
                                 sb.Clear();
@@ -505,7 +505,7 @@ namespace MelroLix
                             }
                             // This is not an else branch: the 1.0 reading is judged on its own, so
                             // one meter can raise both a 2.5 and a 1.0 warning in the same pass.
-                            if (airThreshold.UltraFineDustNormalLimit.Value < item_nested.ParticulateMatterOne
+                            if (airThreshold.UltraFineDustNormalLimit < item_nested.ParticulateMatterOne
                                 && item_nested.ParticulateMatterOne <= airThreshold.UltraFineDustBadLimit.Value)
                             {
                                 sb.Clear();
@@ -629,6 +629,8 @@ namespace MelroLix
 
                 if (oClock.IsQuarterOfHours())
                 {
+                    try
+                    {
                     // The slot comes from the actual clock time. A pass whose saves all failed
                     // leaves the flag false, so a later one-second pass retries while
                     // IsQuarterOfHours still holds.
@@ -1116,6 +1118,11 @@ namespace MelroLix
                         // retry of the same slot.
                         CheckThreshold(); //임계치 확인
                         CheckLowEfficiency(); //효율분석
+                    }
+                    }
+                    catch (Exception ex)
+                    {
+                        RecordingError?.Invoke(this, new ErrorEventArgs(ex));
                     }
                 }
 
