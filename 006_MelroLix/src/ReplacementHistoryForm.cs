@@ -216,6 +216,7 @@ namespace MelroLix
                 Searching();
             }
             editForm.RaiseContinueEvent -= ReplacementEditForm_RaiseContinueEvent;
+            editForm.Dispose();
         }
 
         private void Editing(ReplacementHistory history)
@@ -249,6 +250,7 @@ namespace MelroLix
                 Program.AlarmManager.Report(this, source, level, message);
                 Searching();
             }
+            editForm.Dispose();
         }
 
         private void Deleting()
