@@ -61,7 +61,8 @@ namespace MelroLix
             {
                 try
                 {
-                    Stream stream = new FileStream(_settingsFileName, FileMode.Open);
+                    using (Stream stream = new FileStream(_settingsFileName, FileMode.Open))
+                    {
 
                     // 바이너리 포매터를 준비합니다.
                     var bformatter = new BinaryFormatter();
@@ -75,6 +76,7 @@ namespace MelroLix
                     stream.Flush();
                     stream.Close();
                     stream.Dispose();
+                    }
 
                     SettingsState settingsState = Settings.Validate();
                     if (Settings.BaseYear == 0)
@@ -108,7 +110,8 @@ namespace MelroLix
         {
             try
             {
-                Stream stream = new FileStream(_settingsFileName, FileMode.OpenOrCreate);
+                using (Stream stream = new FileStream(_settingsFileName, FileMode.OpenOrCreate))
+                {
 
                 // 바이너리 포매터를 준비합니다.
                 var bformatter = new BinaryFormatter();
@@ -120,6 +123,7 @@ namespace MelroLix
                 stream.Flush();
                 stream.Close();
                 stream.Dispose();
+                }
 
                 Saved?.Invoke(this, new EventArgs());
             }
