@@ -94,7 +94,7 @@ namespace MelroLix
 		{
 			if (AppMessageBox.Show("저장된 전체 계측 데이터를 제거합니다. 제거된 데이터는 복구할 수 없습니다.\r\n정말 계측 데이터 전체를 제거합니까?", "계측 데이터 지우기", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
 			{
-				AuthorizationForm frm = new AuthorizationForm("전체 계측 데이터를 지우려면 0 ~ 9 숫자로 된");
+				using (AuthorizationForm frm = new AuthorizationForm("전체 계측 데이터를 지우려면 0 ~ 9 숫자로 된"))
 				if (frm.ShowDialog() == DialogResult.OK)
 				{
 					// The entity context is created per click and disposed by the using block,
@@ -129,13 +129,13 @@ namespace MelroLix
 		{
 			if (AppMessageBox.Show("저장된 데이터가 모두 삭제됩니다. 삭제된 데이터는 복구할 수 없습니다.\r\n정말 초기화합니까?", "데이터베이스 초기화", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
 			{
-				AuthorizationForm frm = new AuthorizationForm("데이터베이스를 초기화 하려면 0 ~ 9 숫자로 된");
+				using (AuthorizationForm frm = new AuthorizationForm("데이터베이스를 초기화 하려면 0 ~ 9 숫자로 된"))
 				if (frm.ShowDialog() == DialogResult.OK)
 				{
 					try
 					{
 						// The wait cursor covers the possibly long regeneration and is set back to
-						// Default only on the success path, before the message box.
+						// Default on both the success and error paths, before the message box.
 						Cursor = Cursors.WaitCursor;
 						Helper.GenerateDatabase();
 						Program.AlarmManager.Report(this, AlarmSource.DatabaseReset, AlarmLevel.Information, "데이터베이스를 초기화 했습니다.");
@@ -148,6 +148,7 @@ namespace MelroLix
 					catch (Exception ex)
 					{
 						Program.AlarmManager.Report(this, AlarmSource.DatabaseError, AlarmLevel.Error, ex.Message);
+						Cursor = Cursors.Default;
 						AppMessageBox.Show(ex.Message, "데이터베이스 초기화", MessageBoxButtons.OK, MessageBoxIcon.Error);
 					}
 				}
@@ -272,7 +273,7 @@ namespace MelroLix
 		{
 			if (AppMessageBox.Show("모든 데이터가 삭제됩니다. 삭제된 데이터는 복구할 수 없습니다.\r\n계속하시겠습니까?", "모든 데이터 및 설정 지우기", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
 			{
-				AuthorizationForm frm = new AuthorizationForm("시스템을 재설정 하려면 0 ~ 9 숫자로 된");
+				using (AuthorizationForm frm = new AuthorizationForm("시스템을 재설정 하려면 0 ~ 9 숫자로 된"))
 				if (frm.ShowDialog() == DialogResult.OK)
 				{
 					try
@@ -292,6 +293,7 @@ namespace MelroLix
 					catch (Exception ex)
 					{
 						Program.AlarmManager.Report(this, AlarmSource.SettingsError, AlarmLevel.Error, ex.Message);
+						Cursor = Cursors.Default;
 						AppMessageBox.Show(ex.Message, "모든 데이터 및 설정 지우기", MessageBoxButtons.OK, MessageBoxIcon.Error);
 					}
 				}
@@ -356,8 +358,8 @@ namespace MelroLix
 
 		private void AppCustomization_Click(object sender, EventArgs e)
 		{
-			AppCustomForm frm = new AppCustomForm();
-			frm.ShowDialog();
+			using (AppCustomForm frm = new AppCustomForm())
+				frm.ShowDialog();
 		}
 
 		private void CollapseAll_Click(object sender, EventArgs e)
@@ -437,6 +439,7 @@ namespace MelroLix
 					Program.SettingsManager.Settings.DecimalValues.Add(decVal);
 				}
 			}
+			frm.Dispose();
 		}
 
 		private void DriverTree_NodeMouseClick(object sender, TreeNodeMouseClickEventArgs e)
@@ -454,11 +457,15 @@ namespace MelroLix
 				// everything but cannot be deleted or edited.
 				if (e.Node is DriverTreeNode)
 				{
-					// This branch leaves the separators and the BACnet, SQL Server and REST menu
-					// items as the previous right-click left them. They sit beside the hidden add
-					// entries.
+					// This branch also hides the separators and the BACnet, SQL Server and REST
+					// menu items. They sit beside the hidden add entries.
 					AddDriverMenu.Visible = false;
 					AddDriverSetMenu.Visible = false;
+					toolStripSeparator5.Visible = false;
+					AddBacnetMenu.Visible = false;
+					toolStripSeparator6.Visible = false;
+					AddSqlServerMenu.Visible = false;
+					AddDordarioMenu.Visible = false;
 					DeleteDriverMenu.Visible = true;
 					DriverMenuSeperator.Visible = true;
 					DriverPropertyMenu.Visible = true;
