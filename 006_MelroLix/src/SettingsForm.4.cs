@@ -8,6 +8,7 @@
  * which the save clears along with _DataConnectionModified.
  */
 using System;
+using System.Globalization;
 using System.Threading.Tasks;
 using MelroLix.CentralBems;
 using MelroLix.ZeroEnergy;
@@ -56,7 +57,7 @@ namespace MelroLix
             }
 
             int pinNumber;
-            if (!int.TryParse(PinNumber.Text, out pinNumber))
+            if (!int.TryParse(PinNumber.Text, NumberStyles.None, CultureInfo.InvariantCulture, out pinNumber))
             {
                 AppMessageBox.Show("PIN 코드는 0 ~ 9 사이의 숫자로만 입력해야 합니다.", "PIN 코드", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 PinNumber.Focus();
@@ -548,7 +549,7 @@ namespace MelroLix
                 if (CheckDuplicate(driverEditForm.Driver.Name))
                 {
                     AppMessageBox.Show("중복된 이름의 드라이버가 이미 있습니다.", "드라이버 추가", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    NewModbusTcpDriverNode(driver);
+                    NewModbusTcpDriverNode(driver, custom);
                 }
                 else
                 {
@@ -566,6 +567,7 @@ namespace MelroLix
                 }
             }
             driverEditForm.RaiseContinueEvent -= ModbusTcpDriverEditForm_RaiseContinueEvent;
+            driverEditForm.Dispose();
         }
 
         /// <summary>
@@ -590,6 +592,7 @@ namespace MelroLix
                     }
                 }
             }
+            driverEditForm.Dispose();
         }
 
         /// <summary>
@@ -614,6 +617,7 @@ namespace MelroLix
                     }
                 }
             }
+            driverEditForm.Dispose();
         }
 
         /// <summary>
@@ -638,6 +642,7 @@ namespace MelroLix
                     }
                 }
             }
+            driverEditForm.Dispose();
         }
 
         /// <summary>
@@ -664,6 +669,7 @@ namespace MelroLix
                 }
             }
             driverSetEditForm.RaiseContinueEvent -= ModbusTcpDriverSetEditForm_RaiseContinueEvent;
+            driverSetEditForm.Dispose();
         }
 
         /// <summary>
@@ -745,6 +751,7 @@ namespace MelroLix
                     _DriverTreeModified = true;
                 }
             }
+            driverEditForm.Dispose();
         }
 
         /// <summary>
@@ -767,6 +774,7 @@ namespace MelroLix
                     _DriverTreeModified = true;
                 }
             }
+            driverSetEditForm.Dispose();
         }
 
         /// <summary>
@@ -789,6 +797,7 @@ namespace MelroLix
                     _DriverTreeModified = true;
                 }
             }
+            driverEditForm.Dispose();
         }
 
         /// <summary>
@@ -811,6 +820,7 @@ namespace MelroLix
                     _DriverTreeModified = true;
                 }
             }
+            driverEditForm.Dispose();
         }
 
         /// <summary>
@@ -833,6 +843,7 @@ namespace MelroLix
                     _DriverTreeModified = true;
                 }
             }
+            driverEditForm.Dispose();
         }
 
         /// <summary>
