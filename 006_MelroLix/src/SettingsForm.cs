@@ -689,7 +689,7 @@ namespace MelroLix
 
             // Two filter entries, with the JPEG entry first, so the dialog opens on JPEG files by
             // default.
-            ofd.Filter = "JPEG (*.jpg,*.jpeg,*.jpe,*.jfif)|*.jpg|PNG (*.png)|*.png";
+            ofd.Filter = "JPEG (*.jpg,*.jpeg,*.jpe,*.jfif)|*.jpg;*.jpeg;*.jpe;*.jfif|PNG (*.png)|*.png";
             // Used when the user types a file name without an extension.
             ofd.DefaultExt = "*.jpg";
 
@@ -700,6 +700,8 @@ namespace MelroLix
             {
                 CompactDashboardBackgroundImage.Text = ofd.FileName;
             }
+
+            ofd.Dispose();
         }
 
         /// <summary>
@@ -763,8 +765,8 @@ namespace MelroLix
         /// </summary>
         private void ShowDatasources_Click(object sender, EventArgs e)
         {
-            DataSourceForm dataSourceForm = new DataSourceForm();
-            dataSourceForm.ShowDialog();
+            using (DataSourceForm dataSourceForm = new DataSourceForm())
+                dataSourceForm.ShowDialog();
         }
         #endregion
     }
