@@ -67,8 +67,9 @@ namespace MelroLix
                     this.SolarName.Text = solar.SolarName;
                     this.Buildings.SelectedValue = solar.BuildingId;
                     this.SolarTypes.SelectedValue = solar.SolarTypeId;
-                    // The value must lie within the 1 to 99 range set on InverterCount.
-                    this.InverterCount.Value = solar.InverterCount.Value;
+                    // A stored value must lie within the 1 to 99 range set on InverterCount; a
+                    // missing count keeps the default of 1.
+                    this.InverterCount.Value = solar.InverterCount ?? this.InverterCount.Value;
                     // Edit mode hides Continue, since it saves one existing record.
                     this.Continue.Visible = false;
                 }
@@ -119,7 +120,12 @@ namespace MelroLix
         private void Continue_Click(object sender, EventArgs e)
         {
             this.Registration();
+            if (string.IsNullOrEmpty(this.SolarName.Text))
+            {
+                return;
+            }
             this.RaiseContinueEvent(this, new ContinueEventArgs(this.Solar));
+            this.Solar = new Solar();
             this.ClearControls();
         }
 
