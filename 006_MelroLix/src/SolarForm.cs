@@ -228,6 +228,7 @@ namespace MelroLix
                 Searching();
             }
             form.RaiseContinueEvent -= SolarEditForm_RaiseContinueEvent;
+            form.Dispose();
         }
 
         /// <summary>
@@ -262,11 +263,16 @@ namespace MelroLix
                 Searching();
 
             }
+            form.Dispose();
         }
 
         private void Deleting()
         {
             int selectedRowCount = GetCheckedCount();
+            if (selectedRowCount == 0)
+            {
+                return;
+            }
             // One confirmation covers every ticked row.
             if (AppMessageBox.Show(Translation.ItemDeleteSelectedMessage, Translation.Delete, MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
             {
