@@ -61,6 +61,7 @@ namespace MelroLix
             // way as typed text.
             if (_Driver != null)
                 Editor.Text = _Driver.ReadQuery;
+            _QueryChanged = false;
         }
 
         private void SqlEditorForm_FormClosing(object sender, FormClosingEventArgs e)
