@@ -84,9 +84,9 @@ namespace MelroLix
         {
             get
             {
-                // Returns the unit currently displayed, which after scaling can differ from _Unit,
-                // e.g. kWh while _Unit is Wh.
-                return UnitText.Text;
+                // Returns the base unit, which after scaling can differ from the unit displayed,
+                // e.g. Wh while kWh is shown.
+                return _Unit;
             }
             set
             {
@@ -134,6 +134,7 @@ namespace MelroLix
         public ValueLabel()
         {
             InitializeComponent();
+            _Unit = UnitText.Text;
             // Matches the designer's Anchor of None on flowLayoutPanel1, which SetAlignment maps
             // from MiddleCenter.
             _TextAlign = ContentAlignment.MiddleCenter;
@@ -144,7 +145,9 @@ namespace MelroLix
             ValueText.Font = this.Font;
             // The unit uses its own font at 70% of the control's size, e.g. 10pt gives 7pt, so it
             // stays smaller than the number.
+            Font oldUnitFont = UnitText.Font;
             UnitText.Font = new Font("맑은 고딕", this.Font.Size * 0.7f);
+            oldUnitFont.Dispose();
         }
 
         private void UnitText_TextChanged(object sender, EventArgs e)
