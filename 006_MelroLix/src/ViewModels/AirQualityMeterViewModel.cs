@@ -37,7 +37,7 @@ namespace MelroLix.ViewModels
                 // come back oldest first by CreateTime, and ToList runs the query before the
                 // context is disposed.
                 AirQualityMeters = (from w in context.AirQualityMeter
-                    where w.AirQualityMeterName.Contains(searchWord) && w.Enabled == true
+                    where (searchWord == null || w.AirQualityMeterName.Contains(searchWord)) && w.Enabled == true
                     orderby w.CreateTime
                     select w).ToList();
             }
