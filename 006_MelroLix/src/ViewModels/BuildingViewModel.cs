@@ -25,7 +25,7 @@ namespace MelroLix.ViewModels
                 // Only enabled buildings are listed, so buildings removed through Remove disappear
                 // from this list while staying in the table.
                 Buildings = bemsEntities.Building
-                    .Where(w => w.BuildingName.Contains(searchWord))
+                    .Where(w => searchWord == null || w.BuildingName.Contains(searchWord))
                     .Where(w => w.Enabled == true)
                     .OrderBy(o => o.CreateTime)
                     .ToList();
