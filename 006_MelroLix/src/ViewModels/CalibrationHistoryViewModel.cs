@@ -25,7 +25,7 @@ namespace MelroLix.ViewModels
                 // set above is kept.
                 if (bemsEntities.CalibrationHistory.Any())
                     CalibrationHistories = bemsEntities.CalibrationHistory
-                    .Where(w => w.Remarks.Contains(searchWord))
+                    .Where(w => string.IsNullOrEmpty(searchWord) || w.Remarks.Contains(searchWord))
                     .OrderBy(o => o.CreateTime)
                     .ToList();
             }
