@@ -35,7 +35,7 @@ namespace MelroLix.ViewModels
                 // Only enabled heat meters are listed, oldest first by CreateTime; ToList
                 // materialises them before the context closes.
                 Calorimeters = (from w in context.Calorimeter
-                    where w.CalorimeterName.Contains(searchWord) && w.Enabled == true
+                    where (searchWord == null || w.CalorimeterName.Contains(searchWord)) && w.Enabled == true
                     orderby w.CreateTime
                     select w).ToList();
             }
