@@ -243,9 +243,9 @@ namespace MelroLix.ViewModels
             {
                 if (entity.ReplacementHistory.Any())
                 {
-                    // Keeps records whose Remarks contain searchWord, oldest CreateTime first; the
-                    // query does not filter by building.
-                    ReplacementHistories = entity.ReplacementHistory.Where(w => w.Remarks.Contains(searchWord)).OrderBy(o => o.CreateTime).ToList();
+                    // Keeps records whose Remarks contain searchWord, or all records when no word
+                    // is given, oldest CreateTime first; the query does not filter by building.
+                    ReplacementHistories = entity.ReplacementHistory.Where(w => searchWord == null || w.Remarks.Contains(searchWord)).OrderBy(o => o.CreateTime).ToList();
                 }
             }
         }
@@ -627,8 +627,8 @@ namespace MelroLix.ViewModels
                     // Three EnergyGeneration objects are built per day, one for each of the three
                     // dates the chart compares.
                     var todayGeneration = new EnergyGeneration(_buildingId, _fromTime.Year, _fromTime.Month, _fromTime.AddDays(i).Day);
-                    var previousGeneration2 = new EnergyGeneration(_buildingId, fromTime.Year, fromTime.Month, fromTime.AddDays(i).Day);
-                    var pastGeneration2 = new EnergyGeneration(_buildingId, toTime.Year, toTime.Month, toTime.AddDays(i).Day);
+                    var previousGeneration2 = fromTime.AddDays(i).Month == fromTime.Month ? new EnergyGeneration(_buildingId, fromTime.Year, fromTime.Month, fromTime.AddDays(i).Day) : null;
+                    var pastGeneration2 = toTime.AddDays(i).Month == toTime.Month ? new EnergyGeneration(_buildingId, toTime.Year, toTime.Month, toTime.AddDays(i).Day) : null;
 
                     // The label is the day number of _fromTime.AddDays(i), formatted by
                     // DayToString.
