@@ -164,8 +164,8 @@ namespace MelroLix.ViewModels
                 for (int i = 0; i < monthDaysCount; i++)
                 {
                     var temp = new EnergyConsumptionByGroup(_FromTime.Year, _FromTime.Month, _FromTime.AddDays(i).Day, _MeterGroupId, false);
-                    var temp2 = new EnergyConsumptionByGroup(previousTime.Year, previousTime.Month, previousTime.AddDays(i).Day, _MeterGroupId, false);
-                    var temp3 = new EnergyConsumptionByGroup(pastTime.Year, pastTime.Month, pastTime.AddDays(i).Day, _MeterGroupId, false);
+                    var temp2 = i < DateTime.DaysInMonth(previousTime.Year, previousTime.Month) ? new EnergyConsumptionByGroup(previousTime.Year, previousTime.Month, previousTime.AddDays(i).Day, _MeterGroupId, false) : null;
+                    var temp3 = i < DateTime.DaysInMonth(pastTime.Year, pastTime.Month) ? new EnergyConsumptionByGroup(pastTime.Year, pastTime.Month, pastTime.AddDays(i).Day, _MeterGroupId, false) : null;
                     var name = Helper.DayToString(_FromTime.AddDays(i).Day);
                     ConsumptionPoints.Add(new DataValue { Name = name, Value = temp?.Total });
                     PreviousPoints.Add(new DataValue { Name = name, Value = temp2?.Total });
