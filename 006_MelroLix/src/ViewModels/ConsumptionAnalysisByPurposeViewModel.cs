@@ -191,12 +191,13 @@ namespace MelroLix.ViewModels
                 }
 
                 // One point per day of the requested month, so the series has 28 to 31 points;
-                // each day's total is read by a separate query for each of the three periods.
+                // each day's total is read by a separate query for each of the three periods that
+                // has that day.
                 for (int i = 0; i < DateTime.DaysInMonth(_fromTime.Year, _fromTime.Month); i++)
                 {
                     var data = new EnergyConsumptionByItem(_buildingId, _fromTime.Year, _fromTime.Month, _fromTime.AddDays(i).Day, _energyUse);
-                    var previousData1 = new EnergyConsumptionByItem(_buildingId, previousDate.Year, previousDate.Month, previousDate.AddDays(i).Day, _energyUse);
-                    var pastData1 = new EnergyConsumptionByItem(_buildingId, pastTime.Year, pastTime.Month, pastTime.AddDays(i).Day, _energyUse);
+                    var previousData1 = i < DateTime.DaysInMonth(previousDate.Year, previousDate.Month) ? new EnergyConsumptionByItem(_buildingId, previousDate.Year, previousDate.Month, previousDate.AddDays(i).Day, _energyUse) : null;
+                    var pastData1 = i < DateTime.DaysInMonth(pastTime.Year, pastTime.Month) ? new EnergyConsumptionByItem(_buildingId, pastTime.Year, pastTime.Month, pastTime.AddDays(i).Day, _energyUse) : null;
 
                     string name = Helper.DayToString(_fromTime.AddDays(i).Day);
 
