@@ -157,7 +157,7 @@ namespace MelroLix.ViewModels
 
                 // The point count follows the selected month: a February in a non-leap year gives
                 // 28 points. The previous-month and year-ago series use the same count, with day
-                // numbers taken from AddDays(i).Day.
+                // numbers taken from AddDays(i).Day, and days past the end of those months are null.
                 var days = DateTime.DaysInMonth(_fromTime.Year, _fromTime.Month);
 
                 for (int i = 0; i < days; i++)
@@ -165,8 +165,10 @@ namespace MelroLix.ViewModels
                     // Each day is its own EnergyConsumption, so a 31-day month builds 93 of them
                     // across the three series, plus the three period totals above.
                     var item = new EnergyConsumption(_buildingId, _fromTime.Year, _fromTime.Month, _fromTime.AddDays(i).Day, generation);
-                    var baseItem = new EnergyConsumption(_buildingId, baseTime.Year, baseTime.Month, baseTime.AddDays(i).Day, generation);
-                    var yearItem = new EnergyConsumption(_buildingId, yearTime.Year, yearTime.Month, yearTime.AddDays(i).Day, generation);
+                    var baseDay = baseTime.AddDays(i);
+                    var yearDay = yearTime.AddDays(i);
+                    var baseItem = baseDay.Month == baseTime.Month ? new EnergyConsumption(_buildingId, baseTime.Year, baseTime.Month, baseDay.Day, generation) : null;
+                    var yearItem = yearDay.Month == yearTime.Month ? new EnergyConsumption(_buildingId, yearTime.Year, yearTime.Month, yearDay.Day, generation) : null;
                     var title = Helper.DayToString(_fromTime.AddDays(i).Day);
 
                     PowerPoints.Add(new DataValue { Name = title, Value = item?.Power });
