@@ -156,9 +156,9 @@ namespace MelroLix.ViewModels
             // There is one generator per series. The daily values are random and unrelated to the
             // demo totals computed just below.
             var r = new Random();
-            var r2 = new Random();
-            var r3 = new Random();
-            var r4 = new Random();
+            var r2 = new Random(r.Next());
+            var r3 = new Random(r.Next());
+            var r4 = new Random(r.Next());
 
             // Totals and comparisons go through the same classes as the real path, with true as
             // the extra argument, so only the daily series are purely random.
