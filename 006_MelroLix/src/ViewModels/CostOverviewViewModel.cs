@@ -144,9 +144,9 @@ namespace MelroLix.ViewModels
             Random powerRand = new Random();
             Random prevPowerRand = new Random();
 
-            Random gasRand = new Random();
+            Random gasRand = new Random(powerRand.Next());
 
-            Random hotRand = new Random();
+            Random hotRand = new Random(powerRand.Next());
 
             // The trailing true selects the demo form of each cost object. Totals and ratios are
             // then computed exactly as in DataBinding.
