@@ -25,7 +25,7 @@ namespace MelroLix.ViewModels
             {
                 // Keeps the analyzers whose name contains searchWord, in creation order; this list
                 // is a one-time snapshot that the write methods below never update.
-                EfficiencyAnalyzers = entities.EfficiencyAnalyzer.Where(w => w.EfficiencyAnalyzerName.Contains(searchWord))
+                EfficiencyAnalyzers = entities.EfficiencyAnalyzer.Where(w => searchWord == null || w.EfficiencyAnalyzerName.Contains(searchWord))
                     .OrderBy(o => o.CreateTime)
                     .ToList();
             }
