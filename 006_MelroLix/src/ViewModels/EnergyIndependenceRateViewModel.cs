@@ -148,8 +148,8 @@ namespace MelroLix.ViewModels
                     EnergyIndependence current_ratio = new EnergyIndependence(_buildingId, _fromTime.Year, _fromTime.Month, _fromTime.AddDays(i).Day, default_display);
                     // Previous and past days are reached by adding the same offset i to their own
                     // start dates, while keeping the year and month of those starts.
-                    EnergyIndependence previous_ratio = new EnergyIndependence(_buildingId, previous_time.Year, previous_time.Month, previous_time.AddDays(i).Day, default_display);
-                    EnergyIndependence past_ratio = new EnergyIndependence(_buildingId, past_time.Year, past_time.Month, past_time.AddDays(i).Day, default_display);
+                    EnergyIndependence previous_ratio = i < DateTime.DaysInMonth(previous_time.Year, previous_time.Month) ? new EnergyIndependence(_buildingId, previous_time.Year, previous_time.Month, previous_time.AddDays(i).Day, default_display) : null;
+                    EnergyIndependence past_ratio = i < DateTime.DaysInMonth(past_time.Year, past_time.Month) ? new EnergyIndependence(_buildingId, past_time.Year, past_time.Month, past_time.AddDays(i).Day, default_display) : null;
 
                     string name = Helper.DayToString(_fromTime.AddDays(i).Day);
                     this.CurrentPoints.Add(new DataValue() { Name = name, Value = current_ratio?.Ratio });
