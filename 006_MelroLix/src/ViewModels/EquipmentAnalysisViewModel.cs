@@ -116,8 +116,8 @@ namespace MelroLix.ViewModels
                 for (int i = 0; i < DateTime.DaysInMonth(_FromTime.Year, _FromTime.Month); i++)
                 {
                     var uptime = Core.EquipmentUptime(_FromTime.Year, _FromTime.Month, _FromTime.AddDays(i).Day, _EquipmentId);
-                    var previousvalue = Core.EquipmentUptime(previous.Year, previous.Month, previous.AddDays(i).Day, _EquipmentId);
-                    var pastvalue = Core.EquipmentUptime(past.Year, past.Month, past.AddDays(i).Day, _EquipmentId);
+                    var previousvalue = i < DateTime.DaysInMonth(previous.Year, previous.Month) ? Core.EquipmentUptime(previous.Year, previous.Month, previous.AddDays(i).Day, _EquipmentId) : null;
+                    var pastvalue = i < DateTime.DaysInMonth(past.Year, past.Month) ? Core.EquipmentUptime(past.Year, past.Month, past.AddDays(i).Day, _EquipmentId) : null;
 
                     var name = Helper.DayToString(_FromTime.AddDays(i).Day);
                     UptimePoints.Add(new DataValue() { Name = name, Value = uptime });
