@@ -21,7 +21,7 @@ namespace MelroLix.ViewModels
             using (var db = new BemsEntities(Helper.ConnectionString))
             {
                 // Lists only enabled equipment whose name contains searchWord, oldest first.
-                Equipments = db.Equipment.Where(w => w.EquipmentName.Contains(searchWord))
+                Equipments = db.Equipment.Where(w => searchWord == null || w.EquipmentName.Contains(searchWord))
                                             .Where(w=>w.Enabled == true)
                                             .OrderBy(o => o.CreateTime)
                                             .ToList();
