@@ -26,7 +26,7 @@ namespace MelroLix.ViewModels
             {
                 // ToList materializes the list before the context is disposed. The Enabled filter
                 // is what hides rows that Remove has marked deleted.
-                this.FuelCells = dc.FuelCell.Where(w => w.FuelCellName.Contains(searchWord)).Where(w => w.Enabled ==true).OrderBy(o => o.CreateTime).ToList();
+                this.FuelCells = dc.FuelCell.Where(w => searchWord == null || w.FuelCellName.Contains(searchWord)).Where(w => w.Enabled ==true).OrderBy(o => o.CreateTime).ToList();
             }
         }
 
