@@ -24,6 +24,7 @@ namespace MelroLix.ViewModels
                 // Keeps only enabled meters whose name contains searchWord, oldest first by
                 // CreateTime. The list is loaded once and is not refreshed after Add, Edit or
                 // Remove.
+                searchWord = searchWord ?? string.Empty;
                 GasMeters = e.GasMeter.Where(w => w.GasMeterName.Contains(searchWord))
                     .Where(w => w.Enabled == true)
                     .OrderBy(o => o.CreateTime).ToList();
