@@ -26,7 +26,7 @@ namespace MelroLix.ViewModels
             {
                 // The list is materialized before the context closes, ordered by creation time;
                 // disabled and removed rows are filtered out here.
-                this.Geothermals = dc.Geothermal.Where(w => w.GeothermalName.Contains(searchWord)).Where(w => w.Enabled ==true).OrderBy(o => o.CreateTime).ToList();
+                this.Geothermals = dc.Geothermal.Where(w => w.GeothermalName.Contains(searchWord ?? string.Empty)).Where(w => w.Enabled ==true).OrderBy(o => o.CreateTime).ToList();
             }
         }
 
