@@ -23,10 +23,11 @@ namespace MelroLix.ViewModels
 
             using (BemsEntities context = new BemsEntities(Helper.ConnectionString))
             {
-                // Only enabled controllers whose name contains searchWord are listed, oldest first
-                // by CreateTime; this query result replaces the empty list assigned above.
+                // Only enabled controllers whose name contains searchWord (any name when it is
+                // null) are listed, oldest first by CreateTime; this query result replaces the
+                // empty list assigned above.
                 this.Controllers = context.IndoorUnitController
-                            .Where(w => w.IndoorUnitControllerName.Contains(searchWord))
+                            .Where(w => searchWord == null || w.IndoorUnitControllerName.Contains(searchWord))
                             .Where(w => w.Enabled == true)
                             .OrderBy(o => o.CreateTime)
                             .ToList();
