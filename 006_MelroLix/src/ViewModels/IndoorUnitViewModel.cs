@@ -20,6 +20,7 @@ namespace MelroLix.ViewModels
         public IndoorUnitViewModel(string searchWord = null)
         {
             IndoorUnits = new List<IndoorUnit>();
+            searchWord = searchWord ?? string.Empty;
             using (var ctx = new BemsEntities(Helper.ConnectionString))
             {
                 IndoorUnits = ctx.IndoorUnit
