@@ -97,10 +97,15 @@ namespace MelroLix.ViewModels
             // Rows.Find by formatting a record time the same way, instead of scanning the rows.
             table.PrimaryKey = new DataColumn[] { table.Columns[0] };
 
-            // Column names join the point name and its value type description, so two points with
-            // the same name and value type produce the same column name, and DataTable rejects the
-            // second with a DuplicateNameException.
-            points.ForEach(point => table.Columns.Add(new DataColumn(point.Name + " " + point.ValueType.ToDescription(), typeof(double))));
+            // Column names join the point name and its value type description; when two points
+            // would produce the same column name, the later one gets a numbered suffix.
+            points.ForEach(point =>
+            {
+                string columnName = point.Name + " " + point.ValueType.ToDescription();
+                string uniqueName = columnName;
+                for (int n = 2; table.Columns.Contains(uniqueName); n++) uniqueName = columnName + " (" + n + ")";
+                table.Columns.Add(new DataColumn(uniqueName, typeof(double)));
+            });
 
             // Both ends are inclusive: from 09:00 to 10:00 gives five rows, 09:00, 09:15, 09:30,
             // 09:45 and 10:00. Rows step from fromTime, so a start of 09:05 gives rows at 09:05,
@@ -114,7 +119,7 @@ namespace MelroLix.ViewModels
 
                 // Every meter cell starts as DBNull, so a time with no record, or a point whose
                 // kind and value type match no branch below, stays empty instead of showing zero.
-                points.ForEach(point => row[point.Name + " " + point.ValueType.ToDescription()] = DBNull.Value);
+                for (int c = 3; c < table.Columns.Count; c++) row[c] = DBNull.Value;
 
                 table.Rows.Add(row);
             }
