@@ -22,7 +22,7 @@ namespace MelroLix.ViewModels
             using (var ctx = new BemsEntities(Helper.ConnectionString))
             {
                 MeterGroups = ctx.MeterGroup
-                    .Where(w => w.MeterGroupName.Contains(searchWord))
+                    .Where(w => searchWord == null || w.MeterGroupName.Contains(searchWord))
                     .Where(w => w.Enabled == true)
                     .OrderBy(o => o.CreateTime)
                     .ToList();
