@@ -24,7 +24,8 @@ namespace MelroLix.ViewModels
             {
                 // Keeps enabled meters whose name contains searchWord, ordered by CreateTime. The
                 // list is read once and is not refreshed by the other methods.
-                PowerMeters = e.PowerMeter.Where(w => w.PowerMeterName.Contains(searchWord))
+                var word = searchWord ?? string.Empty;
+                PowerMeters = e.PowerMeter.Where(w => w.PowerMeterName.Contains(word))
                     .Where(w => w.Enabled == true)
                     .OrderBy(o => o.CreateTime).ToList();
             }
