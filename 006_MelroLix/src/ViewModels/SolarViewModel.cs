@@ -20,6 +20,7 @@ namespace MelroLix.ViewModels
         public SolarViewModel(string searchWord = null)
         {
             Solars = new List<Solar>();
+            searchWord = searchWord ?? string.Empty;
             using (var db = new BemsEntities(Helper.ConnectionString))
             {
                 // ToList runs the query before the context is disposed, so Solars holds
