@@ -25,7 +25,7 @@ namespace MelroLix.ViewModels
                 // Results are materialized before the context closes. An exception during this
                 // load is not caught and surfaces from the constructor.
                 WaterMeters = db.WaterMeter.
-                    Where(w => w.WaterMeterName.Contains(searchWord))
+                    Where(w => searchWord == null || w.WaterMeterName.Contains(searchWord))
                     .Where(w => w.Enabled == true)
                     .OrderBy(o => o.CreateTime)
                     .ToList();
