@@ -57,7 +57,9 @@ namespace MelroLix
                 Text = message,
                 UseWaitCursor = true,
             };
+            var initialFont = _message.Font;
             _message.Font = new Font("Malgun Gothic", 14, FontStyle.Bold, GraphicsUnit.Point);
+            initialFont.Dispose();
 
             _spinner = new SpinnerControl
             {
@@ -103,7 +105,9 @@ namespace MelroLix
         {
             if (disposing)
             {
+                var messageFont = _message?.Font;
                 _message?.Dispose();
+                messageFont?.Dispose();
                 _spinner?.Dispose();
             }
             base.Dispose(disposing);
