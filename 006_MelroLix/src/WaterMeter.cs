@@ -181,9 +181,8 @@ namespace MelroLix
         // 계량관리 정보 추가
         public WaterMeter NewWaterMeter()
         {
-            // This sets Enabled on the source meter itself before copying, so both the source and
-            // the new meter end up enabled.
-            this.Enabled = true;
+            // The new meter starts enabled; the source meter keeps its own Enabled value.
+            bool enabled = true;
 
             var newWaterMeter = new WaterMeter()
             {
@@ -197,7 +196,7 @@ namespace MelroLix
                 CalibrationCycle = this.CalibrationCycle,
                 ManagementLevel = this.ManagementLevel,
                 Correction = this.Correction,
-                Enabled = this.Enabled,
+                Enabled = enabled,
                 CreateTime = DateTime.Now
             };
 
