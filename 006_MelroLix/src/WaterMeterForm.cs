@@ -227,6 +227,7 @@ namespace MelroLix
             }
 
             inputForm.RaiseContinueEvent -= WaterMeterEditForm_RaiseContinueEvent;
+            inputForm.Dispose();
         }
 
         private void Editing(WaterMeter waterMeter)
@@ -264,6 +265,8 @@ namespace MelroLix
 
                 Searching();
             }
+
+            inputForm.Dispose();
         }
 
         private void Deleting()
