@@ -145,6 +145,10 @@ namespace MelroLix
             Registration();
 
             // 콜백 메소드를 호출한다. 
+            if (ReductionTarget.Value == decimal.Zero)
+            {
+                return;
+            }
             RaiseContinueEvent(this, new ContinueEventArgs(Plan));
 
             // Resets the inputs for the next entry, and each change refreshes the reference
