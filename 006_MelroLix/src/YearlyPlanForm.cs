@@ -99,6 +99,7 @@ namespace MelroLix
                 width = width < itemWidth ? itemWidth : width;
             }
             comboBox.DropDownWidth = width;
+            g.Dispose();
         }
 
         /// <summary>
@@ -114,6 +115,7 @@ namespace MelroLix
             var item = (Building)comboBox.SelectedItem;
             if(item != null)
                 comboBox.Width = (int)g.MeasureString(item.BuildingName, font).Width + SystemInformation.VerticalScrollBarWidth + 20;
+            g.Dispose();
         }
 
         private void CreateNew_Click(object sender, EventArgs e)
@@ -242,6 +244,7 @@ namespace MelroLix
                 Searching();
             }
             form.RaiseContinueEvent -= YearlyPlanEditForm_RaiseContinueEvent;
+            form.Dispose();
         }
 
         /// <summary>
@@ -281,6 +284,7 @@ namespace MelroLix
                 Program.AlarmManager.Report(this, source, level, message.ToString());
                 Searching();
             }
+            form.Dispose();
         }
 
         /// <summary>
