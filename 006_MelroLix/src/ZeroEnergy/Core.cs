@@ -990,7 +990,7 @@ namespace MelroLix.ZeroEnergy
                 // Each meter's share comes from the per-meter PowerConsumption range overload, so
                 // the MinValue/MaxValue guard, the meter re-lookup and the CT/PT scaling all
                 // happen there, one meter query plus one record query per meter.
-                powerConsumption = powerConsumption.GetValueOrDefault() + Core.PowerConsumption(fromTime, toTime, powerMeter.PowerMeterId);
+                powerConsumption = powerConsumption.GetValueOrDefault() + Core.PowerConsumption(fromTime, toTime, powerMeter.PowerMeterId).GetValueOrDefault();
             }
 
             // Result of summing the per-meter values; null only when no ForGeothermal meter
@@ -1302,7 +1302,7 @@ namespace MelroLix.ZeroEnergy
                 // Each meter's amount comes from the per-meter GasConsumption range overload, so
                 // the MinValue/MaxValue guard and the unscaled CubicMeter reduction apply per
                 // meter.
-                gasConsumption = gasConsumption.GetValueOrDefault() + Core.GasConsumption(fromTime, toTime, gasMeter.GasMeterId);
+                gasConsumption = gasConsumption.GetValueOrDefault() + Core.GasConsumption(fromTime, toTime, gasMeter.GasMeterId).GetValueOrDefault();
             }
 
             // Result of summing those per-meter values.
