@@ -475,8 +475,9 @@ namespace MelroLix.ZeroEnergy
                         Gas = Gas.GetValueOrDefault() + cooling_gas;
                     // District cooling is summed across the qualifying months, starting from zero
                     // on the first one.
-                    this.DistrictCooling = DistrictCooling.GetValueOrDefault() + 
-                        Core.DistrictCoolingConsumption(buildingId, year, month);
+                    var districtCooling = Core.DistrictCoolingConsumption(buildingId, year, month);
+                    if (districtCooling.HasValue)
+                        this.DistrictCooling = DistrictCooling.GetValueOrDefault() + districtCooling;
                 }
 
                 else if (purpose == EnergyUse.Heating && isCoolingSeason == false)
@@ -490,8 +491,9 @@ namespace MelroLix.ZeroEnergy
                         Gas = Gas.GetValueOrDefault() + heating_gas;
                     // District heating is summed the same way, but only over months outside the
                     // cooling season.
-                    this.DistrictHeating = DistrictHeating.GetValueOrDefault() + 
-                        Core.DistrictHeatingConsumption(buildingId, year, month);
+                    var districtHeating = Core.DistrictHeatingConsumption(buildingId, year, month);
+                    if (districtHeating.HasValue)
+                        this.DistrictHeating = DistrictHeating.GetValueOrDefault() + districtHeating;
                 }
             }
         }
