@@ -49,9 +49,9 @@ namespace MelroLix.ZeroEnergy
         /// Sorts a fresh copy on every read, largest Consumption first, so the order in which
         /// meters were added doesn't matter. _Consumers is assigned only by the random constructor
         /// or a data constructor run with detail true. Otherwise it stays null, and this getter
-        /// then throws ArgumentNullException from OrderByDescending.
+        /// then returns an empty list.
         /// </summary>
-        public List<Consumer> Consumers => _Consumers.OrderByDescending(o => o.Consumption).ToList();
+        public List<Consumer> Consumers => (_Consumers ?? new List<Consumer>()).OrderByDescending(o => o.Consumption).ToList();
 
         /// <summary>전체 합계 사용량</summary>
         public double? Total { get; }
