@@ -363,7 +363,10 @@ namespace MelroLix.ZeroEnergy
                 {
                     // As for gas, the end bound given to Core is the day after e.
                     double? pw = Core.PowerConsumption(s, e.AddDays(1), m.PowerMeterId);
-                    consumption = (consumption ?? 0) + pw;
+                    if (pw != null)
+                    {
+                        consumption = (consumption ?? 0) + pw;
+                    }
                 });
 
                 Items.Add(new PowerCostItem
