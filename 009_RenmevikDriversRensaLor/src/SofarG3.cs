@@ -96,7 +96,7 @@ namespace Renmevik.Drivers.RensaLor
                 case 4: return "금일 전력 구매량(kWh)";
                 case 5: return "누적 전력 구매량(kWh)";
                 case 6: return "금일 전력 판매량(kWh)";
-                case 7: return "누적 전력 판매량(kWh))";
+                case 7: return "누적 전력 판매량(kWh)";
                 case 8: return "금일 배터리 충전량(kWh)";
                 case 9: return "누적 배터리 충전량(kWh)";
                 case 10: return "금일 배터리 방전량(kWh)";
