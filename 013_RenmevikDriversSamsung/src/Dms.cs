@@ -221,19 +221,24 @@ namespace Renmevik.Drivers.Samsung
 
 
         /// <summary>
-        /// Returns early while a previous loop is unfinished, keeping at most one polling task per
-        /// instance. The token goes both into the loop and to Task.Run, which skips the body
+        /// Returns early while a started loop is unfinished, keeping at most one polling task per
+        /// instance. A stopped loop that has not ended yet is waited for, so the new loop starts
+        /// after it. The token goes both into the loop and to Task.Run, which skips the body
         /// entirely if cancellation comes first.
         /// </summary>
         private void StartPolling()
         {
-            if (_PollingTask != null && !_PollingTask.IsCompleted)
+            if (_PollingCancelToken != null && _PollingTask != null && !_PollingTask.IsCompleted)
                 return;
+            Task previousTask = _PollingTask;
             _PollingCancelToken = new CancellationTokenSource();
             try
             {
                 CancellationToken token = _PollingCancelToken.Token;
-                _PollingTask = Task.Run(() => Polling(token), token);
+                if (previousTask == null)
+                    _PollingTask = Task.Run(() => Polling(token), token);
+                else
+                    _PollingTask = previousTask.ContinueWith(t => Polling(token), token, TaskContinuationOptions.LazyCancellation, TaskScheduler.Default).Unwrap();
             }
             catch (Exception e)
             {
@@ -303,7 +308,8 @@ namespace Renmevik.Drivers.Samsung
                         pollingTask.Dispose();
 
                     cts.Dispose();
-                    _PollingTask = null;
+                    if (pollingTask == null || pollingTask.IsCompleted)
+                        _PollingTask = null;
                     _RequestCount = 0;
                     _ResponseCount = 0;
                 }
@@ -454,8 +460,8 @@ namespace Renmevik.Drivers.Samsung
                         continue;
                     }
 
-                    // Runs on the first cycle that passes both authentications; a scan reply that
-                    // parses to null still sets scanned, leaving an empty list.
+                    // Runs on each cycle that passes both authentications until a scan reply
+                    // parses; a reply that parses to null leaves an empty list and is retried.
                     if(!scanned)
                     {
                         _CurrentSequence = Sequence.Scanning;
@@ -474,7 +480,7 @@ namespace Renmevik.Drivers.Samsung
                                 Address = s.Addr,
                             }).ToList();
 
-                        scanned = true;
+                        scanned = trackingResult != null;
                     }
 
                     _CurrentSequence = Sequence.Monitoring;                    
@@ -585,6 +591,10 @@ namespace Renmevik.Drivers.Samsung
                         Failed = true;
                         ErrorOccurred?.Invoke(this, new ErrorOccurredEventArgs(io.Message, 0));
                     }
+                }
+                catch (OperationCanceledException) when (token.IsCancellationRequested)
+                {
+                    throw;
                 }
                 catch (Exception e)
                 {
