@@ -28,7 +28,21 @@ namespace Renmevik.Drivers
         public ModbusReadFrame this[int index]
         {
             get => List[index] as ModbusReadFrame;
-            set => List[index] = value;
+            set
+            {
+                if (value == null)
+                {
+                    return;
+                }
+
+                int existing = List.IndexOf(value);
+                if (existing >= 0 && existing != index)
+                {
+                    return;
+                }
+
+                List[index] = value;
+            }
         }
 
         public ModbusReadFrameCollection()
