@@ -380,6 +380,10 @@ namespace Renmevik.Drivers
                             master.Transport.SlaveBusyUsesRetryCount = true;
                             connected = true;
                         }
+                        catch (Exception) when (token.IsCancellationRequested)
+                        {
+                            break;
+                        }
                         catch (SocketException ex)
                         {
                             RegisterCommunicationFailure();
@@ -516,6 +520,10 @@ namespace Renmevik.Drivers
                                 // away with the logger.
                                 logger.Messages.ForEach(packet => DataRead?.Invoke(this, new DataReadEventArgs(packet)));
                                 logger.Clear();
+                            }
+                            catch (Exception) when (token.IsCancellationRequested)
+                            {
+                                break;
                             }
                             catch (SocketException ex)
                             {
@@ -690,7 +698,16 @@ namespace Renmevik.Drivers
 
             // Awaiting the finished connect task rethrows its failure, such as a refused
             // connection.
-            await connectTask;
+            try
+            {
+                await connectTask;
+            }
+            catch
+            {
+                client.Close();
+                throw;
+            }
+
             return client;
         }
 
