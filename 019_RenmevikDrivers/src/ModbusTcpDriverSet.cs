@@ -350,11 +350,22 @@ namespace Renmevik.Drivers
                 ReceiveTimeout = this.ReceiveTimeout, RequestInterval = this.RequestInterval
             };
 
-            // Each element is cast to ModbusTcpDriver and copied through its own Clone, so the
-            // copy owns separate driver objects rather than sharing them.
-            foreach (ModbusTcpDriver item in this.Drivers)
+            // Each cloneable element is copied through its own Clone, so the copy owns separate
+            // driver objects rather than sharing them; other drivers are added as they are.
+            foreach (IDriver item in this.Drivers)
             {
-                driverSet.Drivers.Add((IDriver)item.Clone());
+                if (item is ModbusTcpDriver modbusItem)
+                {
+                    driverSet.Drivers.Add((IDriver)modbusItem.Clone());
+                }
+                else if (item is ICloneable cloneable)
+                {
+                    driverSet.Drivers.Add((IDriver)cloneable.Clone());
+                }
+                else
+                {
+                    driverSet.Drivers.Add(item);
+                }
             }
 
             return driverSet;
@@ -559,6 +570,12 @@ namespace Renmevik.Drivers
                             master.Transport.SlaveBusyUsesRetryCount = true;
                             connected = true;
                         }
+                        catch (Exception) when (token.IsCancellationRequested)
+                        {
+                            // A connect cut short by stopping ends the loop without reporting an
+                            // error.
+                            break;
+                        }
                         catch (SocketException ex)
                         {
                             // Connection-level failures, including the timed-out SocketException
@@ -715,6 +732,13 @@ namespace Renmevik.Drivers
                                     }
                                     catch (Exception ex)
                                     {
+                                        // A failure caused by stopping ends the frame loop
+                                        // without reporting an error.
+                                        if (token.IsCancellationRequested)
+                                        {
+                                            break;
+                                        }
+
                                         // A read failure is charged to this driver only, not to
                                         // the whole set, and the set's Failed is then recomputed
                                         // from all drivers' flags.
@@ -916,7 +940,15 @@ namespace Renmevik.Drivers
 
             // Awaiting the finished connect rethrows its failure, such as a refused connection,
             // for Polling to catch.
-            await connectTask;
+            try
+            {
+                await connectTask;
+            }
+            catch
+            {
+                client.Close();
+                throw;
+            }
             return client;
         }
 
