@@ -457,12 +457,14 @@ namespace Renmevik.Drivers
                     _CurrentRequest = request;
                     // GetResponse is synchronous and throws WebException for HTTP error statuses
                     // as well as network failures, so both land in the catch below.
-                    HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-
-                    StreamReader reader = new StreamReader(response.GetResponseStream());
-                    string data = reader.ReadToEnd();
-                    // Closing the reader also closes the response stream.
-                    reader.Close();
+                    string data;
+                    using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+                    using (StreamReader reader = new StreamReader(response.GetResponseStream()))
+                    {
+                        data = reader.ReadToEnd();
+                        // Closing the reader also closes the response stream.
+                        reader.Close();
+                    }
                     // Parsing runs before the response is counted, so a body that ConvertData
                     // rejects by throwing counts as a failed request and sets Failed.
                     ConvertData(data);
@@ -479,6 +481,10 @@ namespace Renmevik.Drivers
                 {
                     // Any failure, network or parse, sets Failed for this pass and is reported
                     // with error code 0; the loop keeps going.
+                    if (token.IsCancellationRequested)
+                    {
+                        break;
+                    }
                     Failed = true;
 
                     ErrorOccurred?.Invoke(this, new ErrorOccurredEventArgs(ex.Message, 0));
