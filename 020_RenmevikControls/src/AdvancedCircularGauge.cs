@@ -156,7 +156,11 @@ namespace Renmevik.Controls
 				Radius,
 				unitSizeF.Height * 2);
 
-			e.Graphics.DrawString(Unit, UnitFont, new SolidBrush(ForeColor), unitArea, format);
+			using (SolidBrush brush = new SolidBrush(ForeColor))
+			{
+				e.Graphics.DrawString(Unit, UnitFont, brush, unitArea, format);
+			}
+			format.Dispose();
 		}
 
 		/// <summary>
