@@ -538,6 +538,7 @@ namespace Renmevik.Controls
 			// The full-sweep background arc is drawn first so that the scale arcs and the bar
 			// paint over it.
 			e.Graphics.DrawArc(arcPen, arcArea, StartAngle, SweepAngle);
+			arcPen.Dispose();
 
 			StringFormat valueStringFormat;
 			for (int index = 0; index < Scales.Count; index++)
@@ -557,6 +558,7 @@ namespace Renmevik.Controls
 						Alignment = System.Drawing.Drawing2D.PenAlignment.Inset
 					};
 					e.Graphics.DrawArc(scalePen, arcArea, scaleStartAngle, scaleSweepAngle);
+					scalePen.Dispose();
 
 					if (TickLabelVisible)
 					{
@@ -611,6 +613,8 @@ namespace Renmevik.Controls
 								e.Graphics.DrawString(scale.End.ToString(), Font, textBrush, endTextPoint);
 							}
 						}
+
+						textBrush.Dispose();
 					}
 				}
 
@@ -654,7 +658,10 @@ namespace Renmevik.Controls
 				   Thickness * ratioForPointerArea);
 
 				// 현재 테마의 기본색상으로 원형 후면부의 색상을 표시합니다.
-				e.Graphics.FillEllipse(new SolidBrush(BackColor), pointBackgroundArea);
+				using (SolidBrush backBrush = new SolidBrush(BackColor))
+				{
+					e.Graphics.FillEllipse(backBrush, pointBackgroundArea);
+				}
 			}
 			else
 			{
@@ -685,6 +692,7 @@ namespace Renmevik.Controls
 				// The bar starts at StartAngle and uses the colour chosen in the scale loop, or
 				// RangeBarColor when no scale contains the value.
 				e.Graphics.DrawArc(pointPen, arcArea, StartAngle, finishAngle);
+				pointPen.Dispose();
 			}
 
 			// 포인터의 값을 표시할 영역의 텍스트를 최대한 가운데로 위치하도록 만듭니다.
@@ -696,7 +704,13 @@ namespace Renmevik.Controls
 			};
 
 			// 포인터의 현재 값을 표시합니다.
-			e.Graphics.DrawString(currentValue.ToString(ValueFormat), ValueFont, new SolidBrush(ForeColor), arcArea, valueStringFormat);
+			using (SolidBrush valueBrush = new SolidBrush(ForeColor))
+			{
+				e.Graphics.DrawString(currentValue.ToString(ValueFormat), ValueFont, valueBrush, arcArea, valueStringFormat);
+			}
+
+			valueStringFormat.Dispose();
+			colorBrush.Dispose();
 		}
 
 		/// <summary>
