@@ -276,7 +276,7 @@ namespace Renmevik.Controls
             }
 
             // LinearGauge를 배경색으로 채웁니다
-            g.FillRectangle(new SolidBrush(GaugeBackColor), gaugeRect);
+            g.FillRectangle(bg, gaugeRect);
 
             // Scale에 설정된 값에 따라 현재 상태를 나타내는 그래프를 그립니다.
             for (int i = 0; i < Scales.Count; i++)
@@ -292,7 +292,8 @@ namespace Renmevik.Controls
                     RectangleF scaleRect = new RectangleF(SidePadding + _Tick * (scale.Start - Minimum), 4, (scale.End - scale.Start) * _Tick, gaugeRect.Height);
                     // Ranges are filled in collection order, so where two ranges overlap the later
                     // one covers the earlier one.
-                    g.FillRectangle(new SolidBrush(scale.BackColor), scaleRect);
+                    using (SolidBrush scaleBrush = new SolidBrush(scale.BackColor))
+                        g.FillRectangle(scaleBrush, scaleRect);
 
                     if (ScaleTextVisible)
                     {
@@ -301,7 +302,9 @@ namespace Renmevik.Controls
                             Alignment = StringAlignment.Center,
                             LineAlignment = StringAlignment.Center
                         };
-                        g.DrawString(scale.Text, this.Font, new SolidBrush(scale.ForeColor), scaleRect, sf);
+                        using (SolidBrush textBrush = new SolidBrush(scale.ForeColor))
+                            g.DrawString(scale.Text, this.Font, textBrush, scaleRect, sf);
+                        sf.Dispose();
                     }
                 }
 
@@ -340,6 +343,7 @@ namespace Renmevik.Controls
                             g.DrawString(scale.End.ToString(), this.Font, ticklabelBrush, scalePoint);
                         }
                     }
+                    ticklabelBrush.Dispose();
                 }
 
                 // 범위의 시작이 현재 값을 넘어갔다면
@@ -359,7 +363,8 @@ namespace Renmevik.Controls
 
                 RectangleF rect = new RectangleF(point, size2);
 
-                g.FillRectangle(new SolidBrush(PointerColor), rect);
+                using (SolidBrush pointerBrush = new SolidBrush(PointerColor))
+                    g.FillRectangle(pointerBrush, rect);
             }
             else
             {
@@ -378,6 +383,8 @@ namespace Renmevik.Controls
                 // 채움 바를 그립니다.
                 g.FillRectangle(bg, rect);
             }
+
+            bg.Dispose();
         }
 
 
@@ -457,7 +464,7 @@ namespace Renmevik.Controls
             //[ 수식 설명 ]
             // Width - (SidePadding * 2) : LinearGauge의 양쪽에 2픽셀의 여유를 둠
             // (Maximum - Minimum) : LinearGauge의 값 범위
-            _Tick = (this.Width - (SidePadding * 2)) / (Maximum - Minimum);
+            _Tick = Maximum > Minimum ? (this.Width - (SidePadding * 2)) / (Maximum - Minimum) : 0;
         }
 
 
