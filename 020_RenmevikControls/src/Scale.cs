@@ -204,8 +204,6 @@ namespace Renmevik.Controls
             var hashCode = -676213000;
             hashCode = hashCode * -1521134295 + _Start.GetHashCode();
             hashCode = hashCode * -1521134295 + _End.GetHashCode();
-            hashCode = hashCode * -1521134295 + _Text.GetHashCode();
-            hashCode = hashCode * -1521134295 + _BackColor.GetHashCode();
             hashCode = hashCode * -1521134295 + _ForeColor.GetHashCode();
             return hashCode;
         }
