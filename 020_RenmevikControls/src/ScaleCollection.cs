@@ -27,10 +27,24 @@ namespace Renmevik.Controls
         public Scale this[int index]
         {
             // The getter returns null for an entry that is not a Scale. The setter replaces the
-            // entry directly, attaching no PropertyChanged handler and raising no
-            // CollectionChanged.
+            // entry, moves the PropertyChanged handler from the old entry to the new one and
+            // raises Remove and Add.
             get { return List[index] as Scale; }
-            set { List[index] = value; }
+            set
+            {
+                Scale old = List[index] as Scale;
+                List[index] = value;
+                if (old != null)
+                {
+                    old.PropertyChanged -= new EventHandler(Scale_PropertyChanged);
+                    CollectionChanged?.Invoke(this, new CollectionChangeEventArgs(CollectionChangeAction.Remove, old));
+                }
+                if (value != null)
+                {
+                    value.PropertyChanged += new EventHandler(Scale_PropertyChanged);
+                    CollectionChanged?.Invoke(this, new CollectionChangeEventArgs(CollectionChangeAction.Add, value));
+                }
+            }
         }
 
 
@@ -120,6 +134,10 @@ namespace Renmevik.Controls
             // Removing from InnerList skips CollectionBase's OnRemove hooks and removes the first
             // value-equal item, or nothing if none matches; the event is raised either way. A null
             // argument throws on the unsubscribe line before this point.
+            int storedIndex = this.InnerList.IndexOf(scale);
+            Scale stored = storedIndex >= 0 ? this.InnerList[storedIndex] as Scale : null;
+            if (stored != null)
+                stored.PropertyChanged -= new EventHandler(Scale_PropertyChanged);
             this.InnerList.Remove(scale);
             CollectionChanged?.Invoke(this, new CollectionChangeEventArgs(CollectionChangeAction.Remove, scale));
         }
