@@ -58,10 +58,7 @@ namespace Renmevik.Drivers.Bacnet
         public override int GetHashCode()
         {
             int hashCode = -1446955780;
-            hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(_Name);
-            hashCode = hashCode * -1521134295 + EqualityComparer<BacnetAddress>.Default.GetHashCode(Address);
             hashCode = hashCode * -1521134295 + DeviceId.GetHashCode();
-            hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(Name);
             return hashCode;
         }
 
