@@ -338,9 +338,8 @@ namespace Renmevik.Drivers.Bacnet
         /// </summary>
         public void Activate()
         {
-            // Builds a client only when none exists. If Start throws, the error is reported but
-            // the field stays set, so a retry takes the else branch and reports an error until
-            // Deactivate clears the field.
+            // Builds a client only when none exists. If Start throws, the error is reported and the
+            // client is closed and cleared, so a retry builds a new client.
             if (_BacnetClient == null)
             {
                 var transport = new BacnetIpUdpProtocolTransport(PortNumber, UdpExclusiveUseOfSocket, DontFragment, MaxPayload, IpAddress);
@@ -360,6 +359,7 @@ namespace Renmevik.Drivers.Bacnet
                 catch (Exception ex)
                 {
                     ErrorOccurred?.Invoke(this, new ErrorOccurredEventArgs(ex.Message, 0));
+                    Deactivate();
                 }
             }
             else
@@ -588,7 +588,16 @@ namespace Renmevik.Drivers.Bacnet
                     if (token.IsCancellationRequested)
                         break;
 
-                    var bacnetObject = BacnetObjects[i];
+                    BacnetObject bacnetObject;
+                    try
+                    {
+                        bacnetObject = BacnetObjects[i];
+                    }
+                    catch (Exception ex) when (ex is ArgumentOutOfRangeException || ex is IndexOutOfRangeException)
+                    {
+                        // A point was removed after the count check; restart the pass.
+                        break;
+                    }
 
                     try
                     {
@@ -601,6 +610,11 @@ namespace Renmevik.Drivers.Bacnet
                             this._ReadCount++;
                             BacnetRead?.Invoke(this, new BacnetReadEventArgs(bacnetObject));
                             DataRead?.Invoke(this, new DataReadEventArgs($"{bacnetObject} : {presentValue}"));
+                        }
+                        else if (!token.IsCancellationRequested)
+                        {
+                            bacnetObject.SetFail();
+                            ErrorOccurred?.Invoke(this, new ErrorOccurredEventArgs($"BACnet read failed : {bacnetObject}", 0));
                         }
                     }
                     catch (Exception ex)
