@@ -97,16 +97,16 @@ namespace Renmevik.Drivers.Bacnet
             var sb = new StringBuilder();
 
             if ((_StatusFlags & BacnetStatusFlags.STATUS_FLAG_FAULT) == BacnetStatusFlags.STATUS_FLAG_FAULT)
-                sb.Append("Fault");
+                sb.Append("Fault|");
             if ((_StatusFlags & BacnetStatusFlags.STATUS_FLAG_IN_ALARM) == BacnetStatusFlags.STATUS_FLAG_IN_ALARM)
-                sb.Append("Alarm");
+                sb.Append("Alarm|");
             if ((_StatusFlags & BacnetStatusFlags.STATUS_FLAG_OUT_OF_SERVICE) == BacnetStatusFlags.STATUS_FLAG_OUT_OF_SERVICE)
-                sb.Append("OutOfService");
+                sb.Append("OutOfService|");
             if ((_StatusFlags & BacnetStatusFlags.STATUS_FLAG_OVERRIDDEN) == BacnetStatusFlags.STATUS_FLAG_OVERRIDDEN)
-                sb.Append("Overridden");
+                sb.Append("Overridden|");
 
-            for (int i = 1; i < sb.Length - 1; i++)
-                sb.Insert(i * 2 - 1, "|");
+            if (sb.Length > 0)
+                sb.Length--;
 
             return sb.ToString();
         }
