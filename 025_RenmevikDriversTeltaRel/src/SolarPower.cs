@@ -262,10 +262,10 @@ namespace Renmevik.Drivers.TeltaRel
             TotalPower = GetUInt32(registers[17], registers[16]) * 0.1;
             InclinedRadiation = registers[22];
             HorizontalRadiation = registers[23];
-            // Uses the same 0.1 scale, so a raw 253 gives about 25.3; the source is unsigned, so
-            // the result is never below zero.
-            ModuleTemperature = registers[24] * 0.1;
-            OutdoorTemperature = registers[25] * 0.1;
+            // Uses the same 0.1 scale, so a raw 253 gives about 25.3; the word is read as signed, so
+            // readings below zero come out negative.
+            ModuleTemperature = (short)registers[24] * 0.1;
+            OutdoorTemperature = (short)registers[25] * 0.1;
         }
 
         /// <summary>
