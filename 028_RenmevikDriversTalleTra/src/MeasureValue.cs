@@ -93,9 +93,9 @@ namespace Renmevik.Drivers.TalleTra
             FluidVelocity = GetFloat(registers[7], registers[6]);
             // Example: an integer part of 1234 in registers 8–9 plus a float part of 0.5 in
             // registers 10–11 gives 1234.5.
-            ForwardTotalFlow = GetUInt32(registers[9], registers[8]) + GetFloat(registers[11], registers[10]);
-            ReverseTotalFlow = GetUInt32(registers[13], registers[12]) + GetFloat(registers[15], registers[14]);
-            ForwardTotalEnergy = GetUInt32(registers[17], registers[16]) + GetFloat(registers[19], registers[18]);
+            ForwardTotalFlow = (double)GetUInt32(registers[9], registers[8]) + GetFloat(registers[11], registers[10]);
+            ReverseTotalFlow = (double)GetUInt32(registers[13], registers[12]) + GetFloat(registers[15], registers[14]);
+            ForwardTotalEnergy = (double)GetUInt32(registers[17], registers[16]) + GetFloat(registers[19], registers[18]);
             // Registers 20–21 supply a whole-number total, and no float part is added.
             ReverseTotalEnergy = GetUInt32(registers[21], registers[20]);
         }
