@@ -134,7 +134,7 @@ namespace Renmevik.Drivers.JalmeVio
 
 				// The setter raises a TotalEnergy change notification on every reply, even when
 				// the value is unchanged.
-				this.TotalEnergy = data / 1000;
+				this.TotalEnergy = data / 1000.0;
             }
 		}
 		#endregion
