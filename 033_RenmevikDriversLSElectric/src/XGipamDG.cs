@@ -184,11 +184,11 @@ namespace Renmevik.Drivers.LSElectric
             // Each energy total is split across two floats: the pair at 30 and 31 counts multiples
             // of 1e9 and is added to the pair at 26 and 27. For example, 1.5 and 1024 give 1.5 ×
             // 1e9 + 1024 = 1500001024.
-            float totalActiveEnergy = RegistersToFloat(registers[30], registers[31]) * 1000000000.0f;
-            float totalReactiveEnergy = RegistersToFloat(registers[32], registers[33]) * 1000000000.0f;
+            double totalActiveEnergy = RegistersToFloat(registers[30], registers[31]) * 1000000000.0;
+            double totalReactiveEnergy = RegistersToFloat(registers[32], registers[33]) * 1000000000.0;
 
-            ElectricPower.TotalActiveEnergy = RegistersToFloat(registers[26], registers[27]) + totalActiveEnergy;
-            ElectricPower.TotalReactiveEnergy = RegistersToFloat(registers[28], registers[29]) + totalReactiveEnergy;
+            ElectricPower.TotalActiveEnergy = (double)RegistersToFloat(registers[26], registers[27]) + totalActiveEnergy;
+            ElectricPower.TotalReactiveEnergy = (double)RegistersToFloat(registers[28], registers[29]) + totalReactiveEnergy;
         }
 
         /// <summary>
