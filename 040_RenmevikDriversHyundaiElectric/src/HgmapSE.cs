@@ -126,11 +126,11 @@ namespace Renmevik.Drivers.HyundaiElectric
                 case 5:
                     return "선간전압 T상(V)";
                 case 6:
-                    return "전류 R상(V)";
+                    return "전류 R상(A)";
                 case 7:
-                    return "전류 S상(V)";
+                    return "전류 S상(A)";
                 case 8:
-                    return "전류 T상(V)";
+                    return "전류 T상(A)";
                 case 9:
                     return "역률";
                 case 10:
