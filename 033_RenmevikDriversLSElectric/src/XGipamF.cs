@@ -179,8 +179,8 @@ namespace Renmevik.Drivers.LSElectric
 
             // The high part at 30 and 31 is scaled by 1e9 and added to the low part at 26 and 27.
             // For example, a high float of 1.5 and a low float of 1024 give 1500001024.
-            float totalActiveEnergy = RegistersToFloat(registers[30], registers[31]) * 1000000000.0f;
-            float totalReactiveEnergy = RegistersToFloat(registers[32], registers[33]) * 1000000000.0f;
+            double totalActiveEnergy = RegistersToFloat(registers[30], registers[31]) * 1000000000.0;
+            double totalReactiveEnergy = RegistersToFloat(registers[32], registers[33]) * 1000000000.0;
 
             ElectricPower.TotalActiveEnergy = RegistersToFloat(registers[26], registers[27]) + totalActiveEnergy;
             ElectricPower.TotalReactiveEnergy = RegistersToFloat(registers[28], registers[29]) + totalReactiveEnergy;
