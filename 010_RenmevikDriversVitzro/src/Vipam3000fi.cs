@@ -221,18 +221,18 @@ namespace Renmevik.Drivers.Vitzro
 
             // Each energy total arrives as two floats: a whole part and a fraction counted in
             // ten-thousandths. For example, whole 1234 and fraction 5678 give 1234 + 0.5678 =
-            // 1234.5678. The sum is computed in float, so it carries single precision (about seven
-            // significant digits) before being stored.
+            // 1234.5678. The two ElectricPower totals are summed in double, so the fraction is kept
+            // for large totals; the Extra totals are floats and carry single precision.
             float intEnergy = this.ToFloat(registers, 32);
             float decimalEnergy = this.ToFloat(registers, 34);
-            this.ElectricPower.TotalEnergy = intEnergy + (decimalEnergy / 10000);
+            this.ElectricPower.TotalEnergy = (double)intEnergy + (decimalEnergy / 10000);
 
             // The same whole-plus-fraction rule repeats for reverse, reactive, reverse reactive
             // and apparent energy. Each pair starts four registers after the previous one: 32, 36,
             // 40, 44 and 48.
             intEnergy = this.ToFloat(registers, 36);
             decimalEnergy = this.ToFloat(registers, 38);
-            this.ElectricPower.TotalReverseEnergy = intEnergy + (decimalEnergy / 10000);
+            this.ElectricPower.TotalReverseEnergy = (double)intEnergy + (decimalEnergy / 10000);
 
             intEnergy = this.ToFloat(registers, 40);
             decimalEnergy = this.ToFloat(registers, 42);
