@@ -289,11 +289,11 @@ namespace Renmevik.Drivers.Vitzro
             float decimals = ToFloat(registers, 34);
             // Worked example: integer 1234 and decimals 5678 give 1234 + 5678 / 10000 = 1234.5678.
             // The division is done in float because decimals is a float.
-            ElectricPower.TotalEnergy = integer + (decimals / 10000);
+            ElectricPower.TotalEnergy = (double)integer + (decimals / 10000);
 
             integer = ToFloat(registers, 36);
             decimals = ToFloat(registers, 38);
-            ElectricPower.TotalReverseEnergy = integer + (decimals / 10000);
+            ElectricPower.TotalReverseEnergy = (double)integer + (decimals / 10000);
 
             // The same whole-plus-fraction rule applies here. Each energy uses four registers, so
             // the reactive pair starts at 40, four after the reverse pair at 36.
