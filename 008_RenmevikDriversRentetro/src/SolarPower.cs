@@ -111,9 +111,10 @@ namespace Renmevik.Drivers.Rentetro
         /// </summary>
         internal void SetData(ushort[] registers)
         {
-            // Temperatures arrive in tenths, so a raw value of 253 becomes 25.3.
-            this.ModuleTemperature = this.GetUInt32(registers[8], registers[9]) * 0.1;
-            this.OutdoorTemperature = this.GetUInt32(registers[10], registers[11]) * 0.1;
+            // Temperatures arrive in tenths, so a raw value of 253 becomes 25.3; they are read as
+            // signed, so readings below zero come out negative.
+            this.ModuleTemperature = (int)this.GetUInt32(registers[8], registers[9]) * 0.1;
+            this.OutdoorTemperature = (int)this.GetUInt32(registers[10], registers[11]) * 0.1;
             this.HorizontalRadiation = this.GetUInt32(registers[12], registers[13]);
             this.InclinedRadiation = this.GetUInt32(registers[14], registers[15]);
             // Power and energy each use four registers scaled by 0.001, so a raw value of 12500
