@@ -88,9 +88,10 @@ namespace Renmevik.Drivers.Dodam
             UncorrectedTotal = GetUInt32(registers[0], registers[1]) * 0.1;
             UncorrectedFlowRate = GetFloat(registers[2], registers[3]);
             // Single registers are scaled directly. For example, a raw 1234 gives a pressure of
-            // 1.234, and a raw 2345 gives a temperature of 23.45.
+            // 1.234, and a raw 2345 gives a temperature of 23.45. The temperature word is read as
+            // signed, so readings below zero come out negative.
             Pressure = registers[4] * 0.001;
-            Temperature = registers[5] * 0.01;
+            Temperature = (short)registers[5] * 0.01;
             Alert = registers[6];
             CorrectedTotal = GetUInt32(registers[7], registers[8]) * 0.1;
             CorrectedFlowRate = GetFloat(registers[9], registers[10]);
