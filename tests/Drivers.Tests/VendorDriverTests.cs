@@ -34,6 +34,7 @@ namespace Drivers.Tests
         [InlineData(typeof(Renmevik.Drivers.BluEco.BluEcoS150), "hr@2=65506,480,7,8,9", "0=-3 1=48 2=9 3=8 4=7")]
         [InlineData(typeof(Renmevik.Drivers.Raltato.Sf2200c), "ir@8000=1,1,0,77", "0=65537 1=77")]
         [InlineData(typeof(Renmevik.Drivers.TeltaRel.Wmup), "ir@0=3456,78", "0=345.6 1=7.8")]
+        [InlineData(typeof(Renmevik.Drivers.TeltaRel.Wmup), "ir@24=65486", "16=-5")]
         [InlineData(typeof(Renmevik.Drivers.LorlaVan.LorlaVanSolar), "ir@0=5,6,1,2", "0=5 1=6 2=65538")]
         [InlineData(typeof(Renmevik.Drivers.TalleTra.Jufm), "ir@0=0,16672,0,17096", "0=10 1=100")]
         [InlineData(typeof(Renmevik.Drivers.BeldeLia.Tfm100p), "hr@0=0,16672,0,17096", "0=10 1=100")]
