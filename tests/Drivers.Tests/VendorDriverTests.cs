@@ -37,6 +37,7 @@ namespace Drivers.Tests
         [InlineData(typeof(Renmevik.Drivers.TeltaRel.Wmup), "ir@24=65486", "16=-5")]
         [InlineData(typeof(Renmevik.Drivers.LorlaVan.LorlaVanSolar), "ir@0=5,6,1,2", "0=5 1=6 2=65538")]
         [InlineData(typeof(Renmevik.Drivers.TalleTra.Jufm), "ir@0=0,16672,0,17096", "0=10 1=100")]
+        [InlineData(typeof(Renmevik.Drivers.TalleTra.Jufm), "ir@8=11520,305,0,16128", "4=20000000.5")]
         [InlineData(typeof(Renmevik.Drivers.BeldeLia.Tfm100p), "hr@0=0,16672,0,17096", "0=10 1=100")]
         [InlineData(typeof(Renmevik.Drivers.PSTec.Hcum), "hr@0=1,2 hr@16=0,1500", "0=65538 1=1500")]
         [InlineData(typeof(Renmevik.Drivers.JalmeVio.JalmeVioSystem), "ir@1071=0,5000", "0=5")]
