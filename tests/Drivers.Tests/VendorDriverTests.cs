@@ -41,6 +41,7 @@ namespace Drivers.Tests
         [InlineData(typeof(Renmevik.Drivers.BeldeLia.Tfm100p), "hr@0=0,16672,0,17096", "0=10 1=100")]
         [InlineData(typeof(Renmevik.Drivers.PSTec.Hcum), "hr@0=1,2 hr@16=0,1500", "0=65538 1=1500")]
         [InlineData(typeof(Renmevik.Drivers.JalmeVio.JalmeVioSystem), "ir@1071=0,5000", "0=5")]
+        [InlineData(typeof(Renmevik.Drivers.JalmeVio.JalmeVioSystem), "ir@1071=0,5500", "0=5.5")]
         [InlineData(typeof(Renmevik.Drivers.LSElectric.Gimac4), "ir@24=16672,0 ir@32=17096,0", "0=10 1=100")]
         [InlineData(typeof(Renmevik.Drivers.LSElectric.HcumC), "hr@4000=16384,0,0,1234", "0=10737418240 1=12.34")]
         [InlineData(typeof(Renmevik.Drivers.LSElectric.HcumDmAm), "hr@4000=16384,0 hr@4012=32767,65535", "0=10737418240 6=21474836470")]
