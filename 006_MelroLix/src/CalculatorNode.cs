@@ -236,6 +236,7 @@ namespace MelroLix
             if (bytes != null)
             {
                 formatter = new BinaryFormatter();
+                formatter.Binder = new MeterNode.OptionsBinder();
 
                 using (MemoryStream stream = new MemoryStream(bytes))
                 {

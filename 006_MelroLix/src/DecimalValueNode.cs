@@ -89,7 +89,7 @@ namespace MelroLix
             List<PntNodeOptionObject> options;
             using (var stream = new MemoryStream(dic["OutputOptions"]))
             {
-                options = (List<PntNodeOptionObject>)new BinaryFormatter().Deserialize(stream);
+                options = (List<PntNodeOptionObject>)new BinaryFormatter { Binder = new MeterNode.OptionsBinder() }.Deserialize(stream);
             }
 
             foreach (PntNodeOptionObject option in options)

@@ -315,7 +315,7 @@ namespace MelroLix
             }
         }
 
-        private sealed class OptionsBinder : SerializationBinder
+        internal sealed class OptionsBinder : SerializationBinder
         {
             public override Type BindToType(string assemblyName, string typeName)
             {
