@@ -177,6 +177,7 @@ namespace MelroLix
                     width = newWidth;
                 }
             }
+            g.Dispose();
             comboBox.DropDownWidth = width;
         }
 
@@ -193,6 +194,7 @@ namespace MelroLix
                 comboBox.Width = (int)g.MeasureString(building.BuildingName, font).Width
                     + SystemInformation.VerticalScrollBarWidth + 20; // scrollbar + padding
             }
+            g.Dispose();
 
             // Runs even when no building is selected, so the Search button and alert always follow
             // whatever the Solars list now holds.
@@ -230,6 +232,7 @@ namespace MelroLix
                     width = newWidth;
                 }
             }
+            g.Dispose();
             comboBox.DropDownWidth = width;
         }
 
@@ -244,6 +247,7 @@ namespace MelroLix
                 comboBox.Width = (int)g.MeasureString(solar.SolarName, font).Width
                     + SystemInformation.VerticalScrollBarWidth + 20; // scrollbar + padding
             }
+            g.Dispose();
         }
 
         private void TrendChart_MouseMove(object sender, MouseEventArgs e)
