@@ -44,6 +44,10 @@ namespace MelroLix
         /// then, and Exporting does nothing while it is null.
         /// </summary>
         private SolarTrendViewModel _viewModel;
+        /// <summary>
+        /// Range index that produced _fromTime and _toTime; set by CalculateDateRange.
+        /// </summary>
+        private int _searchedRange;
 
         public SolarTrendForm()
         {
@@ -399,6 +403,7 @@ namespace MelroLix
         /// </summary>
         private void CalculateDateRange()
         {
+            _searchedRange = Ranges.SelectedIndex;
             if (Ranges.SelectedIndex == 0)
             {
                 _fromTime = StartDatePicker.Value.Date;
@@ -550,19 +555,19 @@ namespace MelroLix
 
                     // The first column's header follows the range mode: time for one day or a span
                     // of days, day for a month, and month for a year.
-                    if (Ranges.SelectedIndex == 0)
+                    if (_searchedRange == 0)
                     {
                         outputFile.WriteLine($"{Translation.Time},{Translation.EnergyOutput},원본 수신값,상태");
                     }
-                    else if (Ranges.SelectedIndex == 1)
+                    else if (_searchedRange == 1)
                     {
                         outputFile.WriteLine($"{Translation.Day},{Translation.EnergyOutput},원본 수신값,상태");
                     }
-                    else if (Ranges.SelectedIndex == 2)
+                    else if (_searchedRange == 2)
                     {
                         outputFile.WriteLine($"{Translation.Month},{Translation.EnergyOutput},원본 수신값,상태");
                     }
-                    else if (Ranges.SelectedIndex == 3)
+                    else if (_searchedRange == 3)
                     {
                         outputFile.WriteLine($"{Translation.Time},{Translation.EnergyOutput},원본 수신값,상태");
                     }
@@ -598,15 +603,15 @@ namespace MelroLix
         {
             // Uses the same period text choice per range mode as BindDataToChart.
             var _periodString = string.Empty;
-            if (Ranges.SelectedIndex == 0)
+            if (_searchedRange == 0)
             {
                 _periodString = Helper.DateToString(_fromTime);
             }
-            else if (Ranges.SelectedIndex == 1)
+            else if (_searchedRange == 1)
             {
                 _periodString = Helper.YearAndMonthToString(_fromTime);
             }
-            else if (Ranges.SelectedIndex == 2)
+            else if (_searchedRange == 2)
             {
                 _periodString = Helper.YearToString(_fromTime);
             }
