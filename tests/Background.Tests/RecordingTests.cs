@@ -116,6 +116,47 @@ namespace Background.Tests
             }
         }
 
+        [Fact]
+        public void FineDustAboveTheBadLimitWarnsWhenTheThresholdSetsNoNormalLimit()
+        {
+            // PM10 reads 120; this year's threshold for the meter sets only the bad limit, 80.
+            var device = new ModbusTcpDevice();
+            device.Set("hr@0=120");
+            device.Start(0);
+            SettingObject settings = Bg.SettingsManager.Settings;
+            CustomModbus driver = MonitoringTests.Driver(device, 0);
+            settings.Terminals.Add(driver);
+            Building building = MonitoringTests.AddBuilding();
+            AirQualityMeter air = new AirQualityMeter { BuildingId = building.BuildingId, AirQualityMeterName = "A" + Guid.NewGuid().ToString("N") }.NewAirQualityMeter();
+            MonitoringTests.Add(air, new AirQualityThreshold { AirQualityMeterId = air.AirQualityMeterId, TargetYear = DateTime.Today.Year, FineDustBadLimit = 80, CreateTime = DateTime.Now });
+            settings.DataConnections.Add(new DataConnection
+            {
+                Input = new MeterNodePoint { Owner = air.AirQualityMeterId, ValueType = PresentValueType.ParticulateMatterTen },
+                Output = new DriverNodePoint { Owner = driver.DriverId, PointIndex = 0 }
+            });
+            var alarms = new List<AlarmOccurredEventArgs>();
+            AlarmOccurredEventHandler collect = (s, e) => { lock (alarms) alarms.Add(e); };
+            Bg.AlarmManager.AlarmOccurred += collect;
+            try
+            {
+                Bg.SettingsManager.StartMonitoring();
+                Assert.True(Bg.WaitFor(() => Bg.SettingsManager.GetDriverReceiveVersion(driver.DriverId) > 0));
+
+                // The check that follows every recorded quarter-hour.
+                Bg.Call(new RecordManager(), "CheckThreshold");
+
+                Assert.True(Bg.WaitFor(() => { lock (alarms) return alarms.Any(a => a.Source == AlarmSource.AboveThresholds && a.Message.Contains(air.AirQualityMeterName) && a.Message.Contains("매우나쁨")); }));
+            }
+            finally
+            {
+                Bg.AlarmManager.AlarmOccurred -= collect;
+                Bg.SettingsManager.StopMonitoring();
+                device.Stop();
+                settings.Terminals.Clear();
+                settings.DataConnections.Clear();
+            }
+        }
+
         static PowerMeter Meter(Building building, IDriver driver, int point)
         {
             var meter = new PowerMeter
