@@ -190,5 +190,30 @@ namespace Forms.Tests
             Assert.Equal(new[] { "01:00", "02:00", "03:00" }, cells.Keys.OrderBy(k => k));
             Assert.Equal(new[] { "1,250.000", "12.500" }, cells["02:00"]);
         }
+
+        [Fact]
+        public void MultiTrendKeepsAPlottedPointOutOfTheTreeAfterTheBuildingIsChangedAndBack()
+        {
+            FormsDatabase.SeedBuilding("Other hall");
+            DataValueType plotted = default(DataValueType);
+            DataValueType[] offered = null;
+            FormsDatabase.Run(() => new MultiTrendForm(), page =>
+            {
+                var meters = Get<TreeView>(page, "MeterTree").Nodes[0];
+                Func<TreeNode> power = () => meters.Nodes["PowerMeter"].Nodes.Cast<TreeNode>().Single(n => (Guid)n.Tag == _db.Power.PowerMeterId);
+                plotted = (DataValueType)power().Nodes[0].Tag;
+                // What the tree's ItemDrag hands to the chart for the meter's first value leaf.
+                var point = new MultiTrendViewModel.MeterPoint(power().Text, _db.Power.PowerMeterId, plotted);
+                var drop = new DragEventArgs(new DataObject("MeterPoint", point), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy);
+                typeof(Control).GetMethod("OnDragDrop", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(Get<Control>(page, "TrendChart"), new object[] { drop });
+                var buildings = Get<ToolStripComboBox>(page, "Buildings");
+                buildings.SelectedIndex = 1;
+                buildings.SelectedIndex = 0;
+                offered = power().Nodes.Cast<TreeNode>().Select(n => (DataValueType)n.Tag).ToArray();
+            });
+
+            // Still plotted, so it must not be offered for a second drop.
+            Assert.DoesNotContain(plotted, offered);
+        }
     }
 }
