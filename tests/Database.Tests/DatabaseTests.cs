@@ -136,6 +136,43 @@ namespace Database.Tests
             File.Delete(file);
         }
 
+        [Fact]
+        public void PowerCostCountsTheMonthOfAMeterFollowedByOneWithoutReadings()
+        {
+            var building = AddBuilding();
+            var month = new DateTime(2024, 6, 1);
+            AddReadAndUnreadMeters(building, month, false);
+
+            Assert.Equal(2.0, new PowerCost(building.BuildingId, month, month.AddMonths(1)).TotalConsumption);
+        }
+
+        /// <summary>
+        /// Two top-level power meters, the older one read 1,000 then 3,000 Wh in the month (2 kWh),
+        /// the newer one never read.
+        /// </summary>
+        static void AddReadAndUnreadMeters(Building building, DateTime month, bool forGeothermal)
+        {
+            using (var context = new BemsEntities(Helper.ConnectionString))
+            {
+                for (int i = 0; i < 2; i++)
+                {
+                    var meter = new PowerMeter
+                    {
+                        BuildingId = building.BuildingId, PowerMeterName = "M" + Guid.NewGuid().ToString("N"), EnergyPurposeId = 16, CalibrationCycle = string.Empty,
+                        HighCurrent = 1, LowCurrent = 1, HighVoltage = 1, LowVoltage = 1, ForGeothermal = forGeothermal,
+                    }.NewPowerMeter();
+                    meter.CreateTime = month.AddMinutes(i);
+                    context.PowerMeter.Add(meter);
+                    if (i == 0)
+                    {
+                        context.PowerRecord.Add(new PowerRecord { PowerMeterId = meter.PowerMeterId, WattHour = 1000, RecordTime = month.AddDays(2), CreateTime = DateTime.Now });
+                        context.PowerRecord.Add(new PowerRecord { PowerMeterId = meter.PowerMeterId, WattHour = 3000, RecordTime = month.AddDays(9), CreateTime = DateTime.Now });
+                    }
+                }
+                context.SaveChanges();
+            }
+        }
+
         static Building AddBuilding()
         {
             var building = new Building
