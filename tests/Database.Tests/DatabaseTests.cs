@@ -146,6 +146,16 @@ namespace Database.Tests
             Assert.Equal(2.0, new PowerCost(building.BuildingId, month, month.AddMonths(1)).TotalConsumption);
         }
 
+        [Fact]
+        public void GeothermalConsumptionCountsAMeterFollowedByOneWithoutReadings()
+        {
+            var building = AddBuilding();
+            var month = new DateTime(2024, 6, 1);
+            AddReadAndUnreadMeters(building, month, true);
+
+            Assert.Equal(2.0, Core.GeothermalTotalConsumption(building.BuildingId, month, month.AddMonths(1)));
+        }
+
         /// <summary>
         /// Two top-level power meters, the older one read 1,000 then 3,000 Wh in the month (2 kWh),
         /// the newer one never read.
