@@ -237,6 +237,7 @@ namespace MelroLix
                 Searching();
             }
             createForm.RaiseContinueEvent -= AirQualityMeterEditForm_RaiseContinueEvent;
+            createForm.Dispose();
         }
 
         private void Editing(AirQualityMeter airQualityMeter)
@@ -270,6 +271,7 @@ namespace MelroLix
                 Program.AlarmManager.Report(this, source, level, contents);
                 Searching();
             }
+            editForm.Dispose();
         }
 
         private void Deleting()

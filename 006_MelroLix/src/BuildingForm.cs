@@ -35,6 +35,7 @@ namespace MelroLix
             var form = new BuildingEditForm(null);
             if (form.ShowDialog() == DialogResult.OK)
                 Report(_viewModel.Add(form.Building), Translation.ItemRegisteredMessage, form.Building.BuildingName, Translation.Registration);
+            form.Dispose();
         }
 
         private void Edit_Click(object sender, EventArgs e)
@@ -68,6 +69,7 @@ namespace MelroLix
             var form = new BuildingEditForm(building);
             if (form.ShowDialog() == DialogResult.OK)
                 Report(_viewModel.Edit(form.Building), Translation.ItemEditedMessage, form.Building.BuildingName, Translation.Edit);
+            form.Dispose();
         }
 
         private void Report(ActionResult result, string message, string name, string caption)

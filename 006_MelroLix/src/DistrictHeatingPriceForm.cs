@@ -293,6 +293,7 @@ namespace MelroLix
             }
 
             form.RaiseContinueEvent -= DistrictHeatingPriceEditForm_RaiseContinueEvent;
+            form.Dispose();
         }
         /// <summary>
         /// Opens the dialog on an existing price and saves the changes through Edit when the dialog
@@ -329,6 +330,7 @@ namespace MelroLix
                 }
                 Searching();
             }
+            form.Dispose();
         }
         /// <summary>
         /// After one confirmation, removes each checked row by billing year and meter id. Every

@@ -182,7 +182,7 @@ namespace MelroLix
 
                 Searching();
             }
-
+            dlg.Dispose();
         }
 
         private void Editing(EfficiencyAnalyzer efficiencyAnalyzer)
@@ -217,6 +217,7 @@ namespace MelroLix
 
                 Searching();
             }
+            dlg.Dispose();
         }
 
         private void Deleting()

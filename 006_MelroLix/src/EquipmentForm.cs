@@ -209,6 +209,7 @@ namespace MelroLix
 			}
 
 			editForm.RaiseContinueEvent -= EquipmentEditForm_RaiseContinueEvent;
+			editForm.Dispose();
 		}
 
 
@@ -235,6 +236,7 @@ namespace MelroLix
 
 				Searching();
 			}
+			editForm.Dispose();
 		}
 
 

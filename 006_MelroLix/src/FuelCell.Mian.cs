@@ -235,6 +235,7 @@ namespace MelroLix
                 Searching();
             }
             editor.RaiseContinueEvent -= FuelCellEditForm_RaiseContinueEvent;
+            editor.Dispose();
         }
         private void Editing(FuelCell fuelCell)
         {
@@ -272,6 +273,7 @@ namespace MelroLix
                 // 검색 수행
                 Searching();
             }
+            editor.Dispose();
         }
         private void Deleting()
         {

@@ -306,6 +306,7 @@ namespace 	MelroLix
 			}
 			// Removing a new delegate works because delegates compare equal by target and method.
 			editForm.RaiseContinueEvent -= new GasMeterEditForm.ContinueEventHandler(GasMeterEditForm_RaiseContinueEvent);
+			editForm.Dispose();
 		}
 
 		/// <summary>
@@ -344,6 +345,7 @@ namespace 	MelroLix
 				Program.AlarmManager.Report(this, source, level, msg);
 				Searching();
 			}
+			editForm.Dispose();
 		}
 
 		/// <summary>
@@ -569,6 +571,7 @@ namespace 	MelroLix
 					Searching();
 				}
 			}
+			form.Dispose();
 		}
 		#endregion
 	}

@@ -237,6 +237,7 @@ namespace MelroLix
             // Removing a new delegate built from the same method and target detaches the handler
             // added above, because delegates compare by method and target.
             CreatingForm.RaiseContinueEvent -= new GeothermalEditForm.ContinueEventHandler(GeothermalEditForm_RaiseContinueEvent);
+            CreatingForm.Dispose();
         }
 
         /// <summary>
@@ -273,6 +274,7 @@ namespace MelroLix
                 Program.AlarmManager.Report(this, alarmSource, alarmLevel, alarmMessage);
                 Searching();
             }
+            EditingForm.Dispose();
         }
 
         /// <summary>

@@ -190,6 +190,7 @@ namespace MelroLix
                 Program.AlarmManager.Report(this, AlarmSource, AlarmLevel, Message);
                 Searching();
             }
+            EditForm.Dispose();
         }
 
         private void Editing(IndoorUnitController controller)
@@ -221,6 +222,7 @@ namespace MelroLix
                 Program.AlarmManager.Report(this, AlarmSource, AlarmLevel, Message);
                 Searching();
             }
+            EditForm.Dispose();
         }
 
         private void Deleting()

@@ -257,6 +257,7 @@ namespace MelroLix
             }
 
             form.RaiseContinueEvent -= IndoorUnitEditForm_RaiseContinueEvent;
+            form.Dispose();
         }
 
         /// <summary>
@@ -295,6 +296,7 @@ namespace MelroLix
                 Program.AlarmManager.Report(this, source, level, message);
                 Searching();
             }
+            form.Dispose();
         }
 
         /// <summary>
@@ -496,6 +498,7 @@ namespace MelroLix
                     Searching();
                 }
             }
+            buildingSelect.Dispose();
         }
 
         #endregion

@@ -142,6 +142,7 @@ namespace MelroLix
                     AddItem(form.Point);
                 }
             }
+            form.Dispose();
         }
 
         private bool ContainPoints(IModbusData data)
@@ -172,14 +173,16 @@ namespace MelroLix
 
             // Editing a copy means a cancelled editor leaves the listed point unchanged.
             IModbusData draft = ClonePoint(data);
-            ModbusPointEditForm form = new ModbusPointEditForm(draft);
-            if (form.ShowDialog() != DialogResult.OK)
-                return;
+            using (ModbusPointEditForm form = new ModbusPointEditForm(draft))
+            {
+                if (form.ShowDialog() != DialogResult.OK)
+                    return;
 
-            // The edited values are copied into the original object instead of swapping in
-            // form.Point, so the reference held in the collection and in Tag stays the same.
-            ApplyPoint(data, form.Point);
-            UpdateItem(item, data);
+                // The edited values are copied into the original object instead of swapping in
+                // form.Point, so the reference held in the collection and in Tag stays the same.
+                ApplyPoint(data, form.Point);
+                UpdateItem(item, data);
+            }
         }
 
         private void UpdateItem(ListViewItem item, IModbusData data)

@@ -241,6 +241,7 @@ namespace MelroLix
                 Searching();
             }
             editForm.RaiseContinueEvent -= PowerMeterEditForm_RaiseContinueEvent;
+            editForm.Dispose();
         }
 
         private void Editing(PowerMeter powerMeter)
@@ -278,6 +279,7 @@ namespace MelroLix
 
                 Searching();
             }
+            editForm.Dispose();
         }
 
         private void Deleting()
@@ -493,6 +495,7 @@ namespace MelroLix
                     Searching();
                 }
             }
+            buildingSelectForm.Dispose();
         }
     }
 }

@@ -314,6 +314,7 @@ namespace MelroLix
             // Detaches the handler once the dialog has closed; each nested Creating call attaches
             // and detaches its own.
             powerPriceEditForm.RaiseContinueEvent -= PowerPriceEditForm_RaiseContinueEvent;
+            powerPriceEditForm.Dispose();
         }
 
         /// <summary>
@@ -353,6 +354,7 @@ namespace MelroLix
 
                 Searching();
             }
+            powerPriceEditForm.Dispose();
         }
 
         /// <summary>
