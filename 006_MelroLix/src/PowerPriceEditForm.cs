@@ -202,6 +202,8 @@ namespace MelroLix
             // then are the fields reset.
             Registration();
             RaiseContinueEvent((object)this, new ContinueEventArgs(this.PowerPrice));
+            // The handed-on entity stays with the caller; the next entry gets its own instance.
+            PowerPrice = new PowerPrice();
             ClearControls();
         }
 
