@@ -51,5 +51,30 @@ namespace App.Tests
                 Environment.CurrentDirectory = previous;
             }
         }
+
+        [Fact]
+        public void SettingsSaveOverAnEmptySettingsFile()
+        {
+            string previous = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = App.TempDirectory();
+            try
+            {
+                // An empty settings.bin, as a save cut off by a power loss leaves it, does not load.
+                File.WriteAllBytes("settings.bin", new byte[0]);
+                var manager = new SettingManager();
+                manager.LoadSettings();
+                manager.Settings.BaseYear = 2021;
+                manager.SaveSettings();
+
+                var loaded = new SettingManager();
+                loaded.LoadSettings();
+
+                Assert.Equal(2021, loaded.Settings.BaseYear);
+            }
+            finally
+            {
+                Environment.CurrentDirectory = previous;
+            }
+        }
     }
 }
