@@ -288,6 +288,21 @@ namespace Forms.Tests
         }
 
         [Fact]
+        public void PinWithAMinusSignIsRefused()
+        {
+            var texts = Run(page =>
+            {
+                Open(page, "tabPage6");
+                Get<TextBox>(page, "PinNumber").Text = "-12345";
+                SaveAndWait(page);
+            });
+
+            // The PIN dialog takes digits only, so a negative PIN could never be entered again.
+            Assert.Equal(new[] { "PIN 코드는 0 ~ 9 사이의 숫자로만 입력해야 합니다." }, texts);
+            Assert.Equal(123456, Settings.PinNumber);
+        }
+
+        [Fact]
         public void CentralBemsValuesOutOfRangeAreSavedAtTheirLimits()
         {
             var texts = Run(page =>
