@@ -223,6 +223,23 @@ namespace Charts.Tests
         }
 
         [Fact]
+        public void MonthlyConsumptionShowsNothingForDaysTheLastMonthLacks()
+        {
+            // The power meter read 2 kWh on 1 February 2001 and nothing else that month.
+            using (var db = new BemsEntities(Helper.ConnectionString))
+            {
+                foreach (var (time, wattHour) in new[] { (new DateTime(2001, 2, 1), 1000.0), (new DateTime(2001, 2, 1, 0, 15, 0), 3000.0) })
+                    db.PowerRecord.Add(new PowerRecord { PowerMeterId = _seed.Power.PowerMeterId, RecordTime = time, WattHour = wattHour, CreateTime = time });
+                db.SaveChanges();
+            }
+
+            var previous = new MelroLix.ViewModels.ConsumptionAnalysisViewModel(_seed.Building.BuildingId, SearchPeriod.Monthly, new DateTime(2001, 3, 1), new DateTime(2001, 4, 1)).PreviousPoints;
+
+            // March's 1st and 29th to 31st beside February's: there is no 29 February.
+            Assert.Equal(new double?[] { 2, null, null, null }, new[] { 0, 28, 29, 30 }.Select(i => previous[i].Value));
+        }
+
+        [Fact]
         public void ByEnergyForecastsFromTheSameDayOfPastYearsAndSavesTheForecast()
         {
             var expected = SearchDay(() => new ConsumptionAnalysisByEnergyForm(new MainForm()), page => Label(page, "ExpectedPower"), picker: "DatePicker");
