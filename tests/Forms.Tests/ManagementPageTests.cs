@@ -156,6 +156,19 @@ namespace Forms.Tests
         }
 
         [Fact]
+        public void AirQualityMeterDialogHandsOnNoMeterWhenContinueIsRefused()
+        {
+            var boxes = FormsDatabase.Run(() => new AirQualityMeterForm(), page => FormsDatabase.Click(page, "CreateNew"), d =>
+            {
+                Get<ComboBox>(d, "ModelName").SelectedIndex = 1; // sensors checked, name left empty
+                FormsDatabase.Click(d, "Continue");
+            });
+
+            // The missing name's warning alone: no meter is handed on to be saved.
+            Assert.Equal(new[] { "필수항목" }, boxes);
+        }
+
+        [Fact]
         public void WaterMeterPageCreatesASubMeter()
         {
             var listed = CreateAndList<WaterMeter>(() => new WaterMeterForm(), d =>
