@@ -94,6 +94,19 @@ namespace Database.Tests
         }
 
         [Fact]
+        public void ValidationAnswersCloseForAServerThatDoesNotAnswer()
+        {
+            string server = GeneratedDatabase.Settings.DBServer;
+            GeneratedDatabase.Settings.DBServer = "127.0.0.1,1"; // nothing listens on port 1
+            try
+            {
+                using (var context = new BemsEntities(Helper.ConnectionString))
+                    Assert.Equal(DatabaseState.Close, context.Validation());
+            }
+            finally { GeneratedDatabase.Settings.DBServer = server; }
+        }
+
+        [Fact]
         public void BuildingMeterAndRecordsAreSavedAndReadBack()
         {
             var building = AddBuilding();
