@@ -198,6 +198,17 @@ namespace Forms.Tests
         }
 
         [Fact]
+        public void CalibrationDialogSavesNoRecordWhenContinueIsRefused()
+        {
+            // Manager, the one required entry, left empty.
+            var boxes = FormsDatabase.Run(() => new CalibrationHistoryForm(), page => FormsDatabase.Click(page, "CreateNew"), d => FormsDatabase.Click(d, "Continue"));
+
+            Assert.Single(boxes); // the missing manager's warning
+            using (var db = new BemsEntities(Helper.ConnectionString))
+                Assert.DoesNotContain(db.CalibrationHistory.ToList(), h => string.IsNullOrEmpty(h.Manager));
+        }
+
+        [Fact]
         public void ReplacementHistoryPageListsTheRecordWithItsMeter()
         {
             var listed = CreateAndList<ReplacementHistory>(() => new ReplacementHistoryForm(), d =>
