@@ -166,6 +166,8 @@ namespace MelroLix
                 "최근 수신");
 
             int sequentialNumber = 1;
+            Font stateFont = new Font("맑은 고딕", 9, FontStyle.Bold);
+            grid.Disposed += (sender, e) => stateFont.Dispose();
 
             // Ordering by descending booleans puts true first: offline sensors, then bad, then
             // caution, then the rest, each group alphabetical by location. For example Normal "A",
@@ -198,8 +200,8 @@ namespace MelroLix
                 DataGridViewRow row = grid.Rows[i];
                 row.Cells[2].Style.ForeColor = offlineRow ? Secondary : ColorFor(s.Level);
                 row.Cells[3].Style.ForeColor = offlineRow ? OfflineColor : NormalColor;
-                row.Cells[2].Style.Font = new Font("맑은 고딕", 9, FontStyle.Bold);
-                row.Cells[3].Style.Font = new Font("맑은 고딕", 9, FontStyle.Bold);
+                row.Cells[2].Style.Font = stateFont;
+                row.Cells[3].Style.Font = stateFont;
 
                 // Value colours are applied only to live rows, since offline rows hold "-" instead
                 // of numbers.
