@@ -41,9 +41,9 @@ namespace MelroLix
 
                     FuelCellName.Text = fuelCell.FuelCellName;
                     Buildings.SelectedValue = fuelCell.BuildingId;
-                    // FuelCellCount must hold a value, and it must lie within the control's range
-                    // of 1 to 99.
-                    FuelCellCount.Value = fuelCell.FuelCellCount.Value;
+                    // A stored count must lie within the control's range of 1 to 99; a missing
+                    // count keeps the default of 1.
+                    FuelCellCount.Value = fuelCell.FuelCellCount ?? FuelCellCount.Value;
                     this.Continue.Visible = false;
                 }
             }
