@@ -181,6 +181,23 @@ namespace Forms.Tests
         }
 
         [Fact]
+        public void GeothermalEditOpensForASystemStoredWithoutAHeatPumpCount()
+        {
+            var building = FormsDatabase.SeedBuilding("Geo hall");
+            var geothermal = Add(new Geothermal { GeothermalName = "Old loop", BuildingId = building.BuildingId }.NewGeothermal());
+
+            var boxes = FormsDatabase.Run(() => new GeothermalForm(), EditFirstRow, dialog =>
+            {
+                Get<TextBox>(dialog, "GeothermalName").Text = "New loop";
+                FormsDatabase.Click(dialog, "OK");
+            });
+
+            Assert.Empty(boxes);
+            using (var db = Db())
+                Assert.Equal("New loop", db.Geothermal.Single(g => g.GeothermalId == geothermal.GeothermalId).GeothermalName);
+        }
+
+        [Fact]
         public void PowerPriceDuplicateCopiesThePriceToTheNextYear()
         {
             var building = FormsDatabase.SeedBuilding("Duplicate hall");
