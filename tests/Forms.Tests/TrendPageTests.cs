@@ -5,7 +5,9 @@
  */
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using MelroLix;
 using MelroLix.ViewModels;
@@ -163,6 +165,28 @@ namespace Forms.Tests
 
             Assert.Equal(new[] { "가동", "가동", "정지" }, column);
             Assert.Equal(2 / 96.0 * 100, uptime.Value, 6); // two running quarter-hours of the day's 96
+        }
+
+        [Fact]
+        public void EquipmentTrendExportWritesTheRunHours()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "equipment-trend-" + Guid.NewGuid().ToString("N") + ".csv");
+            FormsDatabase.Run(() => new EquipmentTrendForm(), page =>
+            {
+                Get<DateTimePicker>(page, "StartDatePicker").Value = TrendDatabase.Day;
+                FormsDatabase.Click(page, "Search");
+                FormsDatabase.Click(page, "Export");
+            }, dialog =>
+            {
+                var owner = (FileDialog)dialog.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
+                Func<string, object> field = name => typeof(FileDialog).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+                ((ComboBox)field("fileNameComboBox")).Text = path;
+                ((Button)field("openSaveButton")).PerformClick();
+            });
+
+            string[] lines = File.ReadAllLines(path);
+            File.Delete(path);
+            Assert.Contains(string.Format("해당 기간의 가동시간,{0},", 0.5), lines); // two running quarter-hours
         }
 
         [Fact]
