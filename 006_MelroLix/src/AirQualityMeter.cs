@@ -125,8 +125,6 @@ namespace MelroLix
 
         public AirQualityMeter NewAirQualityMeter()
         {
-            Enabled = true;
-
             return new AirQualityMeter
             {
                 AirQualityMeterId = Guid.NewGuid(),
@@ -138,7 +136,7 @@ namespace MelroLix
                 CalibrationCycle = CalibrationCycle,
                 ManagementLevel = ManagementLevel,
                 MountedSensors = MountedSensors,
-                Enabled = Enabled,
+                Enabled = true,
                 CreateTime = DateTime.Now
             };
         }
