@@ -43,8 +43,6 @@ namespace MelroLix
 
         public Building NewBuilding()
         {
-            Enabled = true;
-
             return new Building
             {
                 BuildingId = Guid.NewGuid(),
@@ -58,7 +56,7 @@ namespace MelroLix
                 GasBillDate = GasBillDate,
                 PowerRatePlanId = PowerRatePlanId,
                 ContractPower = ContractPower,
-                Enabled = Enabled,
+                Enabled = true,
                 CreateTime = DateTime.Now
             };
         }
