@@ -162,14 +162,11 @@ namespace MelroLix
         }
 
         /// <summary>
-        /// Marks this instance enabled before copying, so both the source and the new meter end up
-        /// enabled. The copy keeps the name and all other scalar fields but gets a new ID and
-        /// CreateTime.
+        /// The new meter is enabled, while this instance keeps its own Enabled value. The copy keeps
+        /// the name and all other scalar fields but gets a new ID and CreateTime.
         /// </summary>
         public Calorimeter NewCalorimeter()
         {
-            this.Enabled = true;            
-
             Calorimeter calorimeter = new Calorimeter()
             {
                 CalorimeterId = Guid.NewGuid(),
@@ -182,7 +179,7 @@ namespace MelroLix
                 ManagementLevel = this.ManagementLevel,
                 DistrictHeatingUse = this.DistrictHeatingUse,
                 DistrictHeatingRatePlanId = this.DistrictHeatingRatePlanId,
-                Enabled = this.Enabled,
+                Enabled = true,
                 CreateTime = DateTime.Now,
             };
 
