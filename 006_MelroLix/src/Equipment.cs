@@ -56,9 +56,10 @@ namespace MelroLix
 
         public Equipment NewEquipment()
         {
-            this.Enabled = true;
+            Equipment equipment = Duplicate(this.EquipmentName);
+            equipment.Enabled = true;
 
-            return Duplicate(this.EquipmentName);
+            return equipment;
         }
 
         public Equipment Duplicate(string name)
