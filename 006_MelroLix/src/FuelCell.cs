@@ -107,16 +107,14 @@ namespace MelroLix
 
         public FuelCell NewFuelCell()
         {
-            // Enabled is set on this source object as well as on the copy, so both end up enabled.
-            Enabled = true;
-
+            // The copy is enabled, while this source object keeps its own Enabled value.
             FuelCell fuelCell = new FuelCell()
             {
                 FuelCellId = Guid.NewGuid(),
                 BuildingId = BuildingId,
                 FuelCellName = FuelCellName,
                 FuelCellCount = FuelCellCount,
-                Enabled = Enabled,
+                Enabled = true,
                 CreateTime = DateTime.Now,
             };
 
