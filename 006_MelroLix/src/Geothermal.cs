@@ -62,17 +62,14 @@ namespace MelroLix
 
         public Geothermal NewGeothermal()
         {
-            // Enabled is set on this source object before copying, so the original and the copy
-            // are both enabled.
-            Enabled = true;
-
+            // The copy is enabled, while the original keeps its own Enabled value.
             Geothermal geothermal = new Geothermal()
             {
                 GeothermalId = Guid.NewGuid(),
                 BuildingId = BuildingId,
                 GeothermalName = GeothermalName,
                 HeatPumpCount = HeatPumpCount,
-                Enabled = Enabled,
+                Enabled = true,
                 CreateTime = DateTime.Now,
             };
 
