@@ -148,12 +148,11 @@ namespace MelroLix
         }
 
         /// <summary>
-        /// Sets this instance's Enabled to true before copying, so the new unit is always enabled.
-        /// Records are not copied.
+        /// The new unit is always enabled; this instance keeps its own Enabled value. Records are not
+        /// copied.
         /// </summary>
         public IndoorUnit NewIndoorUnit()
         {
-            this.Enabled = true;
             return new IndoorUnit()
             {
                 IndoorUnitId = Guid.NewGuid(),
@@ -166,7 +165,7 @@ namespace MelroLix
                 Manufacturer = this.Manufacturer,
                 ModelName = this.ModelName,
                 Location = this.Location,
-                Enabled = this.Enabled,
+                Enabled = true,
                 CreateTime = DateTime.Now
             };
         }
