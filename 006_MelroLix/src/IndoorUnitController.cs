@@ -2,8 +2,8 @@
  * Holds one controller's network and polling settings, linked to its building and its indoor
  * units. BuildingName reads the building's name from the database each time rather than using the
  * Building property. NewController and Duplicate each build a copy with a new id and the current
- * local time; NewController also enables this instance first, while Duplicate keeps Enabled and
- * applies a given name.
+ * local time; NewController's copy is enabled and this instance is left as it is, while Duplicate
+ * keeps Enabled and applies a given name.
  */
 namespace MelroLix {
     using System;
@@ -52,9 +52,6 @@ namespace MelroLix {
 
         public IndoorUnitController NewController()
         {
-            // This changes the source itself, so after the call both it and the copy are enabled.
-            this.Enabled = true;
-
             // Only scalar values are copied, so the copy has no Building and the empty IndoorUnit
             // set from its constructor.
             return new IndoorUnitController()
@@ -69,7 +66,7 @@ namespace MelroLix {
                 ReceiveTimeout = this.ReceiveTimeout,
                 RequestInterval = this.RequestInterval,
                 SlaveId = this.SlaveId,
-                Enabled = this.Enabled,
+                Enabled = true,
                 CreateTime = DateTime.Now
             };
         }
