@@ -31,15 +31,13 @@ namespace MelroLix
 
         public MeterGroup NewMeterGroup()
         {
-            this.Enabled = true;
-
             return new MeterGroup()
             {
                 MeterGroupId = Guid.NewGuid(),
                 BuildingId = this.BuildingId,
                 MeterGroupName = this.MeterGroupName,
                 Description = this.Description,
-                Enabled = this.Enabled,
+                Enabled = true,
                 CreateTime = DateTime.Now,
             };
         }
