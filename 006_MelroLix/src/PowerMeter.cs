@@ -261,13 +261,10 @@ namespace MelroLix
 
         /// <summary>
         /// Copies every editable field into a new unsaved meter with a new id and the current time;
-        /// it first sets Enabled to true on this instance, so both the source and the copy end up
-        /// enabled.
+        /// the copy is enabled, while this instance keeps its own Enabled value.
         /// </summary>
         public PowerMeter NewPowerMeter()
         {
-            Enabled = true;
-
             // The constructor runs before the initializer, so the copy starts with empty
             // PowerRecord, EfficiencyByPower and IndoorUnit sets, and related rows are not carried
             // over.
@@ -289,7 +286,7 @@ namespace MelroLix
                 ManagementLevel = ManagementLevel,
                 Correction = Correction,
                 ForGeothermal = ForGeothermal,
-                Enabled = Enabled,
+                Enabled = true,
                 CreateTime = DateTime.Now
             };
         }
