@@ -93,13 +93,11 @@ namespace MelroLix
         }
 
         /// <summary>
-        /// Sets Enabled on this instance to true before copying, so both the source and the new
-        /// generator end up enabled; the name is kept.
+        /// The new generator is enabled, while this instance keeps its own Enabled value; the name is
+        /// kept.
         /// </summary>
         public Solar NewSolar()
         {
-            Enabled = true;
-
             return new Solar
             {
                 SolarId = Guid.NewGuid(),
@@ -107,7 +105,7 @@ namespace MelroLix
                 SolarTypeId = SolarTypeId,
                 SolarName = SolarName,
                 InverterCount = InverterCount,
-                Enabled = Enabled,
+                Enabled = true,
                 CreateTime = DateTime.Now
             };
         }
