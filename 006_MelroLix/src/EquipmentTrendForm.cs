@@ -44,6 +44,10 @@ namespace MelroLix
         /// </summary>
         private DateTime _ToTime;
         /// <summary>
+        /// Range choice of the search that built _ViewModel, which export labels its rows by.
+        /// </summary>
+        private int _searchedRangeIndex;
+        /// <summary>
         /// Replaced on every successful search. Export reads it, so export depends on a search
         /// having built it first.
         /// </summary>
@@ -551,6 +555,7 @@ namespace MelroLix
                 // The view model is built from the window and the equipment id only. The building
                 // is checked but not passed on.
                 _ViewModel = new EquipmentTrendViewModel(_FromTime, _ToTime, selectedEquipment.EquipmentId);
+                _searchedRangeIndex = Ranges.SelectedIndex;
                 this.BindDataToControl();
                 this.BindDataToChart();
                 this.BindDataToTable();
@@ -588,21 +593,21 @@ namespace MelroLix
                     sw.WriteLine(",");
                     sw.WriteLine("열원설비 트랜드,");
 
-                    // The header of the time column follows the range choice at the moment of
-                    // export: time for daily and custom ranges, day for monthly, month for yearly.
-                    if (this.Ranges.SelectedIndex == 0)
+                    // The header of the time column follows the range choice of the last search:
+                    // time for daily and custom ranges, day for monthly, month for yearly.
+                    if (_searchedRangeIndex == 0)
                     {
                         sw.WriteLine("시간,가동상태");
                     }
-                    else if (this.Ranges.SelectedIndex == 1)
+                    else if (_searchedRangeIndex == 1)
                     {
                         sw.WriteLine("일,가동상태");
                     }
-                    else if (this.Ranges.SelectedIndex == 2)
+                    else if (_searchedRangeIndex == 2)
                     {
                         sw.WriteLine("월,가동상태");
                     }
-                    else if (this.Ranges.SelectedIndex == 3)
+                    else if (_searchedRangeIndex == 3)
                     {
                         sw.WriteLine("시간,가동상태");
                     }
@@ -632,17 +637,17 @@ namespace MelroLix
         ///페이지 제목을 가져옵니다.
         private string GetPageTitle()
         {
-            if (Ranges.SelectedIndex == 0)
+            if (_searchedRangeIndex == 0)
             {
                 // Each title ends with a comma so that it fills a single CSV cell followed by an
                 // empty one.
                 return string.Format("{0} ({1:yyyy년 M월 d일}),", PageTitle.Text, _FromTime);
             }
-            if (Ranges.SelectedIndex == 1)
+            if (_searchedRangeIndex == 1)
             {
                 return string.Format("{0} ({1:yyyy년 M월}),", PageTitle.Text, _FromTime);
             }
-            if (Ranges.SelectedIndex == 2)
+            if (_searchedRangeIndex == 2)
             {
                 return string.Format("{0} ({1:yyyy년}),", PageTitle.Text, _FromTime);
             }
