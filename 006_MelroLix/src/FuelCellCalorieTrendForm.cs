@@ -42,6 +42,8 @@ namespace MelroLix
         /// </summary>
         private DateTime _fromTime;
         private DateTime _toTime;
+        // Range mode of the search that built _viewModel; the export is labelled by it.
+        private int _searchedRangeIndex;
         /// <summary>
         /// Result of the most recent successful search; Exporting reads it rather than querying
         /// again.
@@ -466,6 +468,7 @@ namespace MelroLix
                 // Summary figures and points all come from this one object, so the labels, the
                 // chart and the table always describe the same span.
                 this._viewModel = new FuelCellCalorieTrendViewModel(building.BuildingId, this._fromTime, this._toTime, fuelCell.FuelCellId);
+                _searchedRangeIndex = Ranges.SelectedIndex;
                 this.BindDataToControl();
                 this.BindDataToChart();
                 this.BindDataToTable();
@@ -503,13 +506,13 @@ namespace MelroLix
                     writer.WriteLine(Translation.FuelCellHeatTrend + ",");
                     // Only the first header word depends on the range: time for day and range, day
                     // for month, month for year.
-                    if (Ranges.SelectedIndex == 0)
+                    if (_searchedRangeIndex == 0)
                         writer.WriteLine(Translation.Time + "," + Translation.HeatOutput + ",원본 수신값,상태");
-                    else if (Ranges.SelectedIndex == 1)
+                    else if (_searchedRangeIndex == 1)
                         writer.WriteLine(Translation.Day + "," + Translation.HeatOutput + ",원본 수신값,상태");
-                    else if (Ranges.SelectedIndex == 2)
+                    else if (_searchedRangeIndex == 2)
                         writer.WriteLine(Translation.Month + "," + Translation.HeatOutput + ",원본 수신값,상태");
-                    else if (Ranges.SelectedIndex == 3)
+                    else if (_searchedRangeIndex == 3)
                         writer.WriteLine(Translation.Time + "," + Translation.HeatOutput + ",원본 수신값,상태");
                     for (int i = 0; i < _viewModel.PointValues.Count; i++)
                     {
@@ -536,9 +539,9 @@ namespace MelroLix
         private string GetPageTitle()
         {
             string period = "";
-            if (Ranges.SelectedIndex == 0) period = Helper.DateToString(_fromTime);
-            else if (Ranges.SelectedIndex == 1) period = Helper.YearAndMonthToString(_fromTime);
-            else if (Ranges.SelectedIndex == 2) period = Helper.YearToString(_fromTime);
+            if (_searchedRangeIndex == 0) period = Helper.DateToString(_fromTime);
+            else if (_searchedRangeIndex == 1) period = Helper.YearAndMonthToString(_fromTime);
+            else if (_searchedRangeIndex == 2) period = Helper.YearToString(_fromTime);
             else period = Helper.DateToString(_fromTime, _toTime.AddSeconds(-1));
             // The trailing comma closes the title as its own cell.
             return PageTitle.Text + " (" + period + "),";
