@@ -42,6 +42,8 @@ namespace MelroLix
         /// </summary>
         private DateTime _fromTime;
         private DateTime _toTime;
+        // Range mode of the search that built _viewModel; the export is labelled by it.
+        private int _searchedRangeIndex;
 
         /// <summary>
         /// Stays null until a search runs with both a building and a system selected; Exporting
@@ -542,6 +544,7 @@ namespace MelroLix
             if (building != null && geothermal != null)
             {
                 _viewModel = new GeothermalTrendViewModel(_fromTime, _toTime, geothermal.GeothermalId);
+                _searchedRangeIndex = Ranges.SelectedIndex;
 
                 this.BindDataToControl();
                 this.BindDataToChart();
@@ -584,19 +587,19 @@ namespace MelroLix
                     // Only the first header field depends on the range. The day and custom ranges
                     // label it as time, month as day, and year as month, matching the granularity
                     // of the points.
-                    if (Ranges.SelectedIndex == 0)
+                    if (_searchedRangeIndex == 0)
                     {
                         writer.WriteLine(Translation.Time + "," + Translation.HeatOutput + ",원본 수신값,상태");
                     }
-                    else if (Ranges.SelectedIndex == 1)
+                    else if (_searchedRangeIndex == 1)
                     {
                         writer.WriteLine(Translation.Day + "," + Translation.HeatOutput + ",원본 수신값,상태");
                     }
-                    else if (Ranges.SelectedIndex == 2)
+                    else if (_searchedRangeIndex == 2)
                     {
                         writer.WriteLine(Translation.Month + "," + Translation.HeatOutput + ",원본 수신값,상태");
                     }
-                    else if (Ranges.SelectedIndex == 3)
+                    else if (_searchedRangeIndex == 3)
                     {
                         writer.WriteLine(Translation.Time + "," + Translation.HeatOutput + ",원본 수신값,상태");
                     }
@@ -628,15 +631,15 @@ namespace MelroLix
         private string GetPageTitle()
         {
             string title;
-            if (Ranges.SelectedIndex == 0)
+            if (_searchedRangeIndex == 0)
             {
                 title = Helper.DateToString(_fromTime);
             }
-            else if (Ranges.SelectedIndex == 1)
+            else if (_searchedRangeIndex == 1)
             {
                 title = Helper.YearAndMonthToString(_fromTime);
             }
-            else if (Ranges.SelectedIndex == 2)
+            else if (_searchedRangeIndex == 2)
             {
                 title = Helper.YearToString(_fromTime);
             }
