@@ -43,6 +43,11 @@ namespace MelroLix
         private DateTime _fromTime;
         private DateTime _toTime;
         /// <summary>
+        /// Range mode of the search that built _viewModel. The export's rows follow it, since the
+        /// comparison lists of the view model differ by mode.
+        /// </summary>
+        private int _searchedRangeIndex;
+        /// <summary>
         /// Holds the view model of the most recent search; it stays null until Searching finds a
         /// selected building, and Exporting reads it as it is.
         /// </summary>
@@ -571,6 +576,7 @@ namespace MelroLix
                 // A new view model is built per search from the building, period and half-open
                 // window; both bind steps read only this instance.
                 _viewModel = new GenerationAnalysisViewModel(data.BuildingId, period, _fromTime, _toTime);
+                _searchedRangeIndex = Ranges.SelectedIndex;
                 BindDataToControl();
                 BindDataToChart();
             }
@@ -611,42 +617,42 @@ namespace MelroLix
                     sw.WriteLine($"{Translation.FuelCellCal}(kWh),{_viewModel.EnergyYield.FuelCellHeatToKwh},{Translation.Ratio}(%),{fuelcellHeatRate},");
                     sw.WriteLine(",,,,");
                     sw.WriteLine($"{Translation.EnergyProduction}(kWh),{_viewModel.EnergyYield.Total},,,");
-                    if (Ranges.SelectedIndex == (int)SearchPeriod.Daily)
+                    if (_searchedRangeIndex == (int)SearchPeriod.Daily)
                     {
                         // The comparison rows depend on the period: two rows for day, month and
                         // range, one for a year, matching the one or two comparison values.
                         sw.WriteLine($"{Translation.UserControl1}(%),{_viewModel.FirstComparison},,,");
                         sw.WriteLine($"{Translation.UserControl2}(%),{_viewModel.SecondComparison},,,");
                     }
-                    else if (Ranges.SelectedIndex == (int)SearchPeriod.Monthly)
+                    else if (_searchedRangeIndex == (int)SearchPeriod.Monthly)
                     {
                         sw.WriteLine($"{Translation.UserControl3}(%),{_viewModel.FirstComparison},,,");
                         sw.WriteLine($"{Translation.UserControl4}(%),{_viewModel.SecondComparison},,,");
                     }
-                    else if (Ranges.SelectedIndex == (int)SearchPeriod.Yearly)
+                    else if (_searchedRangeIndex == (int)SearchPeriod.Yearly)
                     {
                         sw.WriteLine($"{Translation.UserControl5}(%),{_viewModel.FirstComparison},,,");
                     }
-                    else if (Ranges.SelectedIndex == (int)SearchPeriod.Period)
+                    else if (_searchedRangeIndex == (int)SearchPeriod.Period)
                     {
                         sw.WriteLine($"{Translation.UserControl6}(%),{_viewModel.FirstComparison},,,");
                         sw.WriteLine($"{Translation.UserControl7}(%),{_viewModel.SecondComparison},,,");
                     }
                     sw.WriteLine(",,,,");
                     sw.WriteLine(Translation.EnergyProduction + ",,,,");
-                    if (Ranges.SelectedIndex == (int)SearchPeriod.Daily)
+                    if (_searchedRangeIndex == (int)SearchPeriod.Daily)
                     {
                         sw.WriteLine(Translation.Time + "," + Translation.TheDay + "(kWh)," + Translation.TheDayBefore + "(kWh)," + Translation.SameDayLastYear + "(kWh),");
                     }
-                    else if (Ranges.SelectedIndex == (int)SearchPeriod.Monthly)
+                    else if (_searchedRangeIndex == (int)SearchPeriod.Monthly)
                     {
                         sw.WriteLine(Translation.Day + "," + Translation.CurrentMonth + "(kWh)," + Translation.PreviousMonth + "(kWh)," + Translation.SameMonthLastYear + "(kWh),");
                     }
-                    else if (Ranges.SelectedIndex == (int)SearchPeriod.Yearly)
+                    else if (_searchedRangeIndex == (int)SearchPeriod.Yearly)
                     {
                         sw.WriteLine(Translation.Month + "," + Translation.CurrentYear + "(kWh)," + Translation.PreviousYear + "(kWh),,");
                     }
-                    else if (Ranges.SelectedIndex == (int)SearchPeriod.Period)
+                    else if (_searchedRangeIndex == (int)SearchPeriod.Period)
                     {
                         sw.WriteLine(Translation.Time + "," + Translation.Production + "(kWh),,,");
                     }
@@ -658,17 +664,17 @@ namespace MelroLix
                         var temp = new StringBuilder();
                         temp.Append(_viewModel.EnergyYieldPoints[i].Name + ",");
                         temp.Append(_viewModel.EnergyYieldPoints[i].Value + ",");
-                        if (Ranges.SelectedIndex == (int)SearchPeriod.Daily)
+                        if (_searchedRangeIndex == (int)SearchPeriod.Daily)
                         {
                             temp.Append(_viewModel.PreviousPoints[i].Value + ",");
                             temp.Append(_viewModel.PastPoints[i].Value + ",");
                         }
-                        else if (Ranges.SelectedIndex == (int)SearchPeriod.Monthly)
+                        else if (_searchedRangeIndex == (int)SearchPeriod.Monthly)
                         {
                             temp.Append(_viewModel.PreviousPoints[i].Value + ",");
                             temp.Append(_viewModel.PastPoints[i].Value + ",");
                         }
-                        else if (Ranges.SelectedIndex == (int)SearchPeriod.Yearly)
+                        else if (_searchedRangeIndex == (int)SearchPeriod.Yearly)
                         {
                             // The yearly row has one comparison value; the extra comma keeps the
                             // five-column width.
@@ -715,15 +721,15 @@ namespace MelroLix
         private string GetPageTitle()
         {
             string periodStr;
-            if (Ranges.SelectedIndex == (int)SearchPeriod.Daily)
+            if (_searchedRangeIndex == (int)SearchPeriod.Daily)
             {
                 periodStr = Helper.DateToString(_fromTime);
             }
-            else if (Ranges.SelectedIndex == (int)SearchPeriod.Monthly)
+            else if (_searchedRangeIndex == (int)SearchPeriod.Monthly)
             {
                 periodStr = Helper.YearAndMonthToString(_fromTime);
             }
-            else if (Ranges.SelectedIndex == (int)SearchPeriod.Yearly)
+            else if (_searchedRangeIndex == (int)SearchPeriod.Yearly)
             {
                 periodStr = Helper.YearToString(_fromTime);
             }
