@@ -303,6 +303,32 @@ namespace Charts.Tests
         }
 
         [Fact]
+        public void PurposeExportHeadsEveryColumnOfItsRows()
+        {
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "purpose-" + Guid.NewGuid().ToString("N") + ".csv");
+            FormsDatabase.Run(() => new ConsumptionByPurposeForm(new MainForm()), page =>
+            {
+                Get<ToolStripComboBox>(page, "Buildings").ComboBox.SelectedValue = _seed.Building.BuildingId;
+                Get<ToolStripComboBox>(page, "Ranges").SelectedIndex = 0;
+                Get<DateTimePicker>(page, "StartDatePicker").Value = AnalysisDatabase.Day;
+                FormsDatabase.Click(page, "Search");
+                FormsDatabase.Click(page, "Export");
+            }, dialog =>
+            {
+                var owner = (FileDialog)dialog.GetType().GetField("owner", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(dialog);
+                Func<string, object> field = name => typeof(FileDialog).GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(owner);
+                ((ComboBox)field("fileNameComboBox")).Text = path;
+                ((Button)field("openSaveButton")).PerformClick();
+            });
+
+            string[] lines = System.IO.File.ReadAllLines(path);
+            System.IO.File.Delete(path);
+            // The per-slot table's header stands right above its first row, the 00:00 slot.
+            int first = Array.FindIndex(lines, l => l.StartsWith("00:00,"));
+            Assert.Equal(lines[first].Split(',').Length, lines[first - 1].Split(',').Length);
+        }
+
+        [Fact]
         public void CostOverviewShowsTheDaysCostOfEachSource()
         {
             var costs = Search(() => new CostOverviewForm(), SearchPeriod.Daily, page => Enumerable.Range(0, 3).Select(i => Points(page, i).Single()).ToArray());
