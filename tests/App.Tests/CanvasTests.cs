@@ -79,5 +79,25 @@ namespace App.Tests
                 Environment.CurrentDirectory = previous;
             }
         }
+
+        [Fact]
+        public void DriverTreeListsAnUnplacedDriverOnceAfterReloading()
+        {
+            var driver = new Renmevik.Drivers.CustomModbus { Name = "Boiler room", Enabled = true };
+            App.SettingsManager.Settings.Terminals.Add(driver);
+            try
+            {
+                var form = new DataLinkEditForm();
+                // Opening the editor loads the driver list; clearing the canvas loads it again.
+                App.Call(form, "LoadDrivers");
+                App.Call(form, "LoadDrivers");
+
+                Assert.Single(App.Field<System.Windows.Forms.TreeView>(form, "DriverTree").Nodes[0].Nodes);
+            }
+            finally
+            {
+                App.SettingsManager.Settings.Terminals.Remove(driver);
+            }
+        }
     }
 }
