@@ -177,6 +177,8 @@ namespace MelroLix
                 // fast-polling driver cannot flood the UI thread.
                 if (System.Threading.Interlocked.Exchange(ref _Queued, 1) == 0)
                 {
+                    try
+                    {
                     TreeView.BeginInvoke(new System.Action(() =>
                     {
                         // Status is set before the response text. For nodes whose text UpdateStatus
@@ -192,6 +194,15 @@ namespace MelroLix
                         }
                         _Queued = 0;
                     }));
+                    }
+                    catch (System.ObjectDisposedException)
+                    {
+                        _Queued = 0;
+                    }
+                    catch (System.InvalidOperationException)
+                    {
+                        _Queued = 0;
+                    }
                 }
             }
         }
