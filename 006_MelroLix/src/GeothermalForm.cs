@@ -283,7 +283,10 @@ namespace MelroLix
         /// </summary>
         private void Deleting()
         {
-            GetCheckedCount();
+            if (GetCheckedCount() == 0)
+            {
+                return;
+            }
             if (AppMessageBox.Show(Translation.ItemDeleteSelectedMessage, Translation.Delete, MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
             {
                 AlarmSource alarmSource;
