@@ -364,6 +364,10 @@ namespace MelroLix
         private void Deleting()
         {
             var count = GetCheckedCount();
+            if (count == 0)
+            {
+                return;
+            }
             
             if (AppMessageBox.Show(Translation.ItemDeleteSelectedMessage, Translation.Delete, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
             {
