@@ -354,6 +354,10 @@ namespace 	MelroLix
 		void Deleting()
 		{
 			var selectedCount = GetCheckedCount();
+			if (selectedCount == 0)
+			{
+				return;
+			}
 
 			var result = AppMessageBox.Show(Translation.ItemDeleteSelectedMessage,
 				Translation.Delete,
