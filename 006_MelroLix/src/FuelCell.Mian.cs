@@ -278,6 +278,10 @@ namespace MelroLix
         private void Deleting()
         {
             var selectedCount = GetCheckedCount();
+            if (selectedCount == 0)
+            {
+                return;
+            }
 
             // One Yes deletes every row whose checkbox is ticked. A failure on one row shows its
             // message, and the loop then continues with the remaining rows.
