@@ -339,6 +339,10 @@ namespace MelroLix
         private void Deleting()
         {
             int count = GetCheckedCount();
+            if (count == 0)
+            {
+                return;
+            }
             if (AppMessageBox.Show(Translation.ItemDeleteSelectedMessage, Translation.Delete, 
                 MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
             {
