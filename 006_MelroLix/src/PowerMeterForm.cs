@@ -285,6 +285,10 @@ namespace MelroLix
         private void Deleting()
         {
             int checkedRows = GetCheckedCount();
+            if (checkedRows == 0)
+            {
+                return;
+            }
             // Nothing is removed unless the user answers Yes.
             DialogResult result = AppMessageBox.Show(Translation.ItemDeleteSelectedMessage, Translation.Delete, MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
 
