@@ -298,6 +298,7 @@ namespace MelroLix
         {
             // Removes the rows of the previous search before repopulating.
             this.CostTable.Items.Clear();
+            this.CostTable.Groups.Clear();
 
             // 계량기별 그룹을 추가한다
             _ViewModel.Calorimeters.ForEach(m =>
