@@ -48,6 +48,8 @@ namespace MelroLix
         /// </summary>
         private DateTime _fromTime;
         private DateTime _toTime;
+        // Ranges index used by the last search, read by Exporting and GetPageTitle.
+        private int _searchedRangeIndex;
 
         /// <summary>
         /// Replaced on each Searching that finds a selected building; it stays null until then, and
@@ -562,6 +564,7 @@ namespace MelroLix
         {
             ClearChartData();
             CalculateDateRange();
+            _searchedRangeIndex = Ranges.SelectedIndex;
 
             Building selectedBuilding = (Building)Buildings.SelectedItem;
             if (selectedBuilding != null)
@@ -618,24 +621,24 @@ namespace MelroLix
                     sw.WriteLine($"{Translation.EnergyConsumption}(kWh),{_viewModel.EnergyConsumption.Total},,");     //총 소비량
                     // The comparison row labels depend on the mode; year mode writes only
                     // FirstComparison, matching the single comparison series its chart shows.
-                    if (Ranges.SelectedIndex == 0)  //일간 조회
+                    if (_searchedRangeIndex == 0)  //일간 조회
                     {
                         sw.WriteLine($"{Translation.UserControl1}(%),{_viewModel.FirstComparison},,");
                         sw.WriteLine($"{Translation.UserControl2}(%),{_viewModel.SecondComparison},,");
 
                     }
-                    else if (Ranges.SelectedIndex == 1)     //월간 조회
+                    else if (_searchedRangeIndex == 1)     //월간 조회
                     {
                         sw.WriteLine($"{Translation.UserControl3}(%),{_viewModel.FirstComparison},,");
                         sw.WriteLine($"{Translation.UserControl4}(%),{_viewModel.SecondComparison},,");
 
                     }
-                    else if (Ranges.SelectedIndex == 2)  //연간 조회
+                    else if (_searchedRangeIndex == 2)  //연간 조회
                     {
                         sw.WriteLine($"{Translation.UserControl5}(%),{_viewModel.FirstComparison},,");
 
                     }
-                    else if (Ranges.SelectedIndex == 3)    //기간 조회
+                    else if (_searchedRangeIndex == 3)    //기간 조회
                     {
                         sw.WriteLine($"{Translation.UserControl6}(%),{_viewModel.FirstComparison},,");
                         sw.WriteLine($"{Translation.UserControl7}(%),{_viewModel.SecondComparison},,");
@@ -647,21 +650,21 @@ namespace MelroLix
 
                     // Header columns mirror the trend chart series for the mode, with trailing
                     // commas keeping four columns.
-                    if (Ranges.SelectedIndex == 0)  //일간 조회
+                    if (_searchedRangeIndex == 0)  //일간 조회
                     {
                         sw.WriteLine($"{Translation.Time}," + Translation.TheDay + "(kWh)," + Translation.TheDayBefore + "(kWh)," + Translation.SameDayLastYear + "(kWh)");
                     }
-                    else if (Ranges.SelectedIndex == 1)     //월간 조회
+                    else if (_searchedRangeIndex == 1)     //월간 조회
                     {
                         sw.WriteLine($"{Translation.Day},{Translation.CurrentMonth}(kWh),{Translation.PreviousMonth}(kWh),{Translation.SameMonthLastYear}(kWh)");
 
                     }
-                    else if (Ranges.SelectedIndex == 2)  //연간 조회
+                    else if (_searchedRangeIndex == 2)  //연간 조회
                     {
                         sw.WriteLine($"{Translation.Month},{Translation.CurrentYear}(kWh),{Translation.PreviousYear}(kWh),");
 
                     }
-                    else if (Ranges.SelectedIndex == 3)    //기간 조회
+                    else if (_searchedRangeIndex == 3)    //기간 조회
                     {
                         sw.WriteLine($"{Translation.Time}," + Translation.Production + "(kWh),,");
 
@@ -675,17 +678,17 @@ namespace MelroLix
                         StringBuilder sb = new StringBuilder();
                         sb.Append(_viewModel.EnergyConsumptionPoints[i].Name + ",");
                         sb.Append($"{_viewModel.EnergyConsumptionPoints[i].Value},");
-                        if (Ranges.SelectedIndex == 0)
+                        if (_searchedRangeIndex == 0)
                         {
                             sb.Append($"{_viewModel.PreviousPoints[i].Value},");
                             sb.Append($"{_viewModel.PastPoints[i].Value}");
                         }
-                        else if (Ranges.SelectedIndex == 1)
+                        else if (_searchedRangeIndex == 1)
                         {
                             sb.Append($"{_viewModel.PreviousPoints[i].Value},");
                             sb.Append($"{_viewModel.PastPoints[i].Value}");
                         }
-                        else if (Ranges.SelectedIndex == 2)
+                        else if (_searchedRangeIndex == 2)
                         {
                             sb.Append($"{_viewModel.PreviousPoints[i].Value},");
                         }
@@ -736,17 +739,17 @@ namespace MelroLix
         private string GetPageTitle()
         {
             string searchingRange;
-            if (Ranges.SelectedIndex == 0)
+            if (_searchedRangeIndex == 0)
             {
                 // 일간 검색
                 searchingRange = Helper.DateToString(_fromTime);
             }
-            else if (Ranges.SelectedIndex == 1)
+            else if (_searchedRangeIndex == 1)
             {
                 // 월간 검색
                 searchingRange = Helper.YearAndMonthToString(_fromTime);
             }
-            else if (Ranges.SelectedIndex == 2)
+            else if (_searchedRangeIndex == 2)
             {
                 // 연간 검색
                 searchingRange = Helper.YearToString(_fromTime);
