@@ -52,6 +52,8 @@ namespace MelroLix
         /// _toTime).
         /// </summary>
         private DateTime _toTime;
+        // Ranges index used by the last search, read by Exporting and GetPageTitle.
+        private int _searchedRangeIndex;
 
         /// <summary>
         /// Replaced on every successful search and read by the binders and the export. It stays
@@ -433,15 +435,15 @@ namespace MelroLix
                     string timefrom = null;
                     // The first column header is chosen by range mode. The day view is labelled
                     // Time, the month view Day, the year view Month, and the custom span Time.
-                    if (this.Ranges.SelectedIndex == 0)
+                    if (this._searchedRangeIndex == 0)
                     {
                         timefrom = Translation.Time + ",";
                     }
-                    else if (this.Ranges.SelectedIndex == 1)
+                    else if (this._searchedRangeIndex == 1)
                     {
                         timefrom = Translation.Day + ",";
                     }
-                    else if (this.Ranges.SelectedIndex == 2)
+                    else if (this._searchedRangeIndex == 2)
                     {
                         timefrom = Translation.Month + ",";
                     }
@@ -491,15 +493,15 @@ namespace MelroLix
         private string GetPageTitle()
         {
             string text;
-            if (this.Ranges.SelectedIndex == 0)
+            if (this._searchedRangeIndex == 0)
             {
                 text = Helper.DateToString(this._fromTime);
             }
-            else if (this.Ranges.SelectedIndex == 1)
+            else if (this._searchedRangeIndex == 1)
             {
                 text = Helper.YearAndMonthToString(this._fromTime);
             }
-            else if (this.Ranges.SelectedIndex == 2)
+            else if (this._searchedRangeIndex == 2)
             {
                 text = Helper.YearToString(this._fromTime);
             }
@@ -719,6 +721,7 @@ namespace MelroLix
         {
             this.ClearChartData();
             this.CalculateDateRange();
+            this._searchedRangeIndex = this.Ranges.SelectedIndex;
 
             Building building = (Building)this.Buildings.SelectedItem;
             if (building is null)
