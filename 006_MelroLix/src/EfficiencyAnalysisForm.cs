@@ -37,6 +37,8 @@ namespace MelroLix
 		/// both chart and export titles read it.
 		/// </summary>
 		private DateTime _FromTime, _ToTime;
+		// Ranges index used by the last search, read by Exporting and GetPageTitle.
+		private int _searchedRangeIndex;
 
 		/// <summary>
 		/// Replaced on every search that has both a building and an analyzer. Export reads the
@@ -632,6 +634,7 @@ namespace MelroLix
 			ClearChartData();
 			// 날짜 범위 계산
 			CalculateDateRange();
+			_searchedRangeIndex = Ranges.SelectedIndex;
 
 			// 컨트롤 간 연결을 위한 작업 및 데이터 가져오기
 			Building building = (Building)Buildings.SelectedItem;
@@ -650,9 +653,7 @@ namespace MelroLix
 		private void Exporting()
 		{
 			// Writes a CSV file of three comma-separated columns. The trailing commas pad each row
-			// to the same width. The file uses the view model from the last search, but it reads
-			// the current range index to pick the labels, so changing the range without searching
-			// again can mismatch the labels and the data.
+			// to the same width. The file uses the view model and the range of the last search.
 			if (_ViewModel == null)
 			{
 				return;
@@ -670,21 +671,21 @@ namespace MelroLix
 
 					// The daily, monthly and range modes each write two comparison rows; the
 					// yearly mode writes only one.
-					if (Ranges.SelectedIndex == 0)
+					if (_searchedRangeIndex == 0)
 					{
 						sw.WriteLine($"{Translation.UserControl1}(%),{_ViewModel.FirstComparison},");
 						sw.WriteLine($"{Translation.UserControl2}(%),{_ViewModel.SecondComparison},");
 					}
-					else if (Ranges.SelectedIndex == 1)
+					else if (_searchedRangeIndex == 1)
 					{
 						sw.WriteLine($"{Translation.UserControl3}(%),{_ViewModel.FirstComparison},");
 						sw.WriteLine($"{Translation.UserControl4}(%),{_ViewModel.SecondComparison},");
 					}
-					else if (Ranges.SelectedIndex == 2)
+					else if (_searchedRangeIndex == 2)
 					{
 						sw.WriteLine($"{Translation.UserControl5}(%),{_ViewModel.FirstComparison},");
 					}
-					else if (Ranges.SelectedIndex == 3)
+					else if (_searchedRangeIndex == 3)
 					{
 						sw.WriteLine($"{Translation.UserControl6}(%),{_ViewModel.FirstComparison},");
 						sw.WriteLine($"{Translation.UserControl7}(%),{_ViewModel.SecondComparison},");
@@ -710,19 +711,19 @@ namespace MelroLix
 					sw.WriteLine($",,");
 
 					sw.WriteLine($"효율 추이,,");
-					if (Ranges.SelectedIndex == 0)
+					if (_searchedRangeIndex == 0)
 					{
 						sw.WriteLine($"{Translation.Time},효율(%),");
 					}
-					else if (Ranges.SelectedIndex == 1)
+					else if (_searchedRangeIndex == 1)
 					{
 						sw.WriteLine($"{Translation.Day},효율(%),");
 					}
-					else if (Ranges.SelectedIndex == 2)
+					else if (_searchedRangeIndex == 2)
 					{
 						sw.WriteLine($"{Translation.Month},효율(%),");
 					}
-					else if (Ranges.SelectedIndex == 3)
+					else if (_searchedRangeIndex == 3)
 					{
 						sw.WriteLine($"{Translation.Time},효율(%),");
 					}
@@ -733,19 +734,19 @@ namespace MelroLix
 					sw.WriteLine($",,");
 
 					sw.WriteLine($"투입 대비 출력 에너지 추이,,");
-					if (Ranges.SelectedIndex == 0)
+					if (_searchedRangeIndex == 0)
 					{
 						sw.WriteLine($"{Translation.Time},투입(kcal),출력(kcal)");
 					}
-					else if (Ranges.SelectedIndex == 1)
+					else if (_searchedRangeIndex == 1)
 					{
 						sw.WriteLine($"{Translation.Day},투입(kcal),출력(kcal)");
 					}
-					else if (Ranges.SelectedIndex == 2)
+					else if (_searchedRangeIndex == 2)
 					{
 						sw.WriteLine($"{Translation.Month},투입(kcal),출력(kcal)");
 					}
-					else if (Ranges.SelectedIndex == 3)
+					else if (_searchedRangeIndex == 3)
 					{
 						sw.WriteLine($"{Translation.Time},투입(kcal),출력(kcal)");
 					}
@@ -775,15 +776,15 @@ namespace MelroLix
 			// Uses the same title rule as BindDataToChart. The ten trailing commas pad the first
 			// CSV row.
 			string titleText;
-			if (Ranges.SelectedIndex == 0)
+			if (_searchedRangeIndex == 0)
 			{
 				titleText = Helper.DateToString(_FromTime);
 			}
-			else if (Ranges.SelectedIndex == 1)
+			else if (_searchedRangeIndex == 1)
 			{
 				titleText = Helper.YearAndMonthToString(_FromTime);
 			}
-			else if (Ranges.SelectedIndex == 2)
+			else if (_searchedRangeIndex == 2)
 			{
 				titleText = Helper.YearToString(_FromTime);
 			}
