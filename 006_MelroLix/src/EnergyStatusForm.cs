@@ -48,8 +48,8 @@ namespace MelroLix
         // Ranges index used by the last search, read by Exporting and GetPageTitle.
         private int _searchedRangeIndex;
         /// <summary>
-        /// Replaced on every search that has a building selected. Exporting reads it without
-        /// checking, so a search must have built it first.
+        /// Replaced on every search that has a building selected. Exporting does nothing while it
+        /// is null.
         /// </summary>
         private EnergyStatusViewModel _viewModel;
         /// <summary>
@@ -569,6 +569,11 @@ namespace MelroLix
         /// </summary>
         private void Exporting()
         {
+            if (_viewModel == null)
+            {
+                return;
+            }
+
             ExportFileDialog.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
             // The default name has a sortable timestamp, for example "… 20240305143000". The
             // dialog's DefaultExt of csv supplies the extension.
