@@ -569,6 +569,11 @@ namespace MelroLix
         /// </summary>
         private void Exporting()
         {
+            if (_viewModel == null)
+            {
+                return;
+            }
+
             // The default name includes a second-resolution timestamp, so repeated exports do not
             // propose the same file; DefaultExt supplies ".csv".
             ExportFileDialog.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
