@@ -398,6 +398,11 @@ namespace MelroLix
         /// </summary>
         private void Exporting()
         {
+            if (this._viewModel == null)
+            {
+                return;
+            }
+
             this.ExportFileDialog.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
             this.ExportFileDialog.FileName = string.Format("{0} {1:yyyyMMddHHmmss}", Translation.OverviewOfConsumptionByPurpose, DateTime.Now);
             if (this.ExportFileDialog.ShowDialog() == DialogResult.OK)
