@@ -313,11 +313,12 @@ namespace MelroLix
             editForm.RaiseContinueEvent -=
                 new DailyPlanEditForm.ContinueEventHandler(
                     DailyPlanEditForm_RaiseContinueEvent);
+            editForm.Dispose();
         }
 
         void Editing(DailyPlan plan)
         {
-            DailyPlanEditForm editForm = new DailyPlanEditForm(plan);
+            using (DailyPlanEditForm editForm = new DailyPlanEditForm(plan))
             // Opens the editor with the bound plan. Only an OK result leads to a save.
             if (editForm.ShowDialog() == DialogResult.OK)
             {
