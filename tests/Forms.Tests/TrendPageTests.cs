@@ -239,5 +239,36 @@ namespace Forms.Tests
             // Still plotted, so it must not be offered for a second drop.
             Assert.DoesNotContain(plotted, offered);
         }
+
+        [Fact]
+        public void MultiTrendPlotsTwoPowerMetersOfTheSameNameFromTwoBuildings()
+        {
+            Building annex = FormsDatabase.SeedBuilding("Annex");
+            PowerMeter annexPower = new PowerMeter { BuildingId = annex.BuildingId, PowerMeterName = _db.Power.PowerMeterName, EnergyPurposeId = 1, CalibrationCycle = string.Empty, HighCurrent = 1, LowCurrent = 1, HighVoltage = 1, LowVoltage = 1 }.NewPowerMeter();
+            using (var db = new BemsEntities(Helper.ConnectionString))
+            {
+                db.PowerMeter.Add(annexPower);
+                db.SaveChanges();
+            }
+            double[] highest = null;
+            FormsDatabase.Run(() => new MultiTrendForm(), page =>
+            {
+                Get<DateTimePicker>(page, "StartDatePicker").Value = TrendDatabase.Day;
+                var buildings = Get<ToolStripComboBox>(page, "Buildings");
+                var chart = Get<System.Windows.Forms.DataVisualization.Charting.Chart>(page, "TrendChart");
+                foreach (var (building, id) in new[] { (_db.Building.BuildingId, _db.Power.PowerMeterId), (annex.BuildingId, annexPower.PowerMeterId) })
+                {
+                    buildings.SelectedItem = buildings.Items.Cast<Building>().Single(b => b.BuildingId == building);
+                    TreeNode meter = Get<TreeView>(page, "MeterTree").Nodes[0].Nodes["PowerMeter"].Nodes.Cast<TreeNode>().Single(n => (Guid)n.Tag == id);
+                    var point = new MultiTrendViewModel.MeterPoint(meter.Text, id, (DataValueType)meter.Nodes[0].Tag);
+                    var drop = new DragEventArgs(new DataObject("MeterPoint", point), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy);
+                    typeof(Control).GetMethod("OnDragDrop", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(chart, new object[] { drop });
+                }
+                highest = chart.Series.Select(s => s.Points.Where(p => !p.IsEmpty).Select(p => p.YValues[0]).DefaultIfEmpty(0).Max()).ToArray();
+            });
+
+            // The annex meter has no readings, so its line must not repeat the first meter's.
+            Assert.Equal(new[] { 1600.0, 0 }, highest);
+        }
     }
 }
