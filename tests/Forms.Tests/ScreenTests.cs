@@ -198,6 +198,30 @@ namespace Forms.Tests
         }
 
         [Fact]
+        public void SolarEditOpensForASystemStoredWithoutAnInverterCount()
+        {
+            var building = FormsDatabase.SeedBuilding("PV hall");
+            Solar solar;
+            using (var db = Db())
+                solar = Add(new Solar { SolarName = "Old array", BuildingId = building.BuildingId, SolarTypeId = db.SolarType.First().SolarTypeId }.NewSolar());
+
+            var boxes = FormsDatabase.Run(() => new SolarForm(), page =>
+            {
+                Get<ToolStripTextBox>(page, "SearchWord").Text = "Old array";
+                FormsDatabase.Click(page, "Search");
+                EditFirstRow(page);
+            }, dialog =>
+            {
+                Get<TextBox>(dialog, "SolarName").Text = "New array";
+                FormsDatabase.Click(dialog, "OK");
+            });
+
+            Assert.Empty(boxes);
+            using (var db = Db())
+                Assert.Equal("New array", db.Solar.Single(s => s.SolarId == solar.SolarId).SolarName);
+        }
+
+        [Fact]
         public void PowerPriceDuplicateCopiesThePriceToTheNextYear()
         {
             var building = FormsDatabase.SeedBuilding("Duplicate hall");
