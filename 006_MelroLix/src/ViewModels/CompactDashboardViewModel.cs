@@ -158,10 +158,10 @@ namespace MelroLix.ViewModels
             DateTime yesterday = date.AddDays(-1);
             ZeroEnergy.EnergyConsumption todayEnergy = new ZeroEnergy.EnergyConsumption(buildingId, date.Year, date.Month, date.Day, false);
             ZeroEnergy.WaterConsumption todayWater   = new ZeroEnergy.WaterConsumption(buildingId, date.Year, date.Month, date.Day);
-            ZeroEnergy.EnergyConsumption ystEnergy   = new ZeroEnergy.EnergyConsumption(buildingId, yesterday.Year, yesterday.Month, yesterday.Day, false);
-            ZeroEnergy.WaterConsumption ystWater     = new ZeroEnergy.WaterConsumption(buildingId, yesterday.Year, yesterday.Month, yesterday.Day);
+            ZeroEnergy.EnergyConsumption yesterdayEnergy = new ZeroEnergy.EnergyConsumption(buildingId, yesterday.Year, yesterday.Month, yesterday.Day, false);
+            ZeroEnergy.WaterConsumption yesterdayWater  = new ZeroEnergy.WaterConsumption(buildingId, yesterday.Year, yesterday.Month, yesterday.Day);
 
-            ZeroEnergy.EnergyGeneration todayGeneraion = new ZeroEnergy.EnergyGeneration(buildingId, date.Year, date.Month, date.Day);
+            ZeroEnergy.EnergyGeneration todayGeneration = new ZeroEnergy.EnergyGeneration(buildingId, date.Year, date.Month, date.Day);
             ZeroEnergy.EnergyGeneration yesterdayGeneration = new ZeroEnergy.EnergyGeneration(buildingId, yesterday.Year, yesterday.Month, yesterday.Day);
 
             this._PowerValue = todayEnergy.Power;
@@ -170,14 +170,14 @@ namespace MelroLix.ViewModels
             // Carbon is multiplied by 1000 for the displayed value only; the rate below is
             // computed from the unscaled emissions of both days.
             this._CarbonValue = todayEnergy.CarbonEmissions == null ? null : todayEnergy.CarbonEmissions * 1000;
-            this._GenerationValue = todayGeneraion.Total;
+            this._GenerationValue = todayGeneration.Total;
 
             // Each call passes today's figure first and yesterday's second.
-            this._PowerRate = Helper.GetRelativeRatio(todayEnergy.Power, ystEnergy.Power);
-            this._GasRate = Helper.GetRelativeRatio(todayEnergy.Gas, ystEnergy.Gas);
-            this._WaterRate = Helper.GetRelativeRatio(todayWater.Total, ystWater.Total);
-            this._CarbonRate = Helper.GetRelativeRatio(todayEnergy.CarbonEmissions, ystEnergy.CarbonEmissions);
-            this._GenerationRate = Helper.GetRelativeRatio(todayGeneraion.Total, yesterdayGeneration.Total);
+            this._PowerRate = Helper.GetRelativeRatio(todayEnergy.Power, yesterdayEnergy.Power);
+            this._GasRate = Helper.GetRelativeRatio(todayEnergy.Gas, yesterdayEnergy.Gas);
+            this._WaterRate = Helper.GetRelativeRatio(todayWater.Total, yesterdayWater.Total);
+            this._CarbonRate = Helper.GetRelativeRatio(todayEnergy.CarbonEmissions, yesterdayEnergy.CarbonEmissions);
+            this._GenerationRate = Helper.GetRelativeRatio(todayGeneration.Total, yesterdayGeneration.Total);
 
             // Each day gets a fresh set of loads, so the last pass (i = 0) loads the chosen date
             // again rather than reusing the objects built above.
