@@ -81,20 +81,20 @@ internal sealed class DailyEnergyTrendLoader
     {
         // Truncating to midnight makes any time of day select the same day, and the record window
         // runs from that midnight to the next.
-        DateTime dateTime = date.Date;
-        DateTime dateTime2 = dateTime.AddDays(1.0);
-        Dictionary<Guid, List<PowerRecord>> powerRecords = LoadPowerRecords(dateTime, dateTime2);
-        Dictionary<Guid, List<GasRecord>> gasRecords = LoadGasRecords(dateTime, dateTime2);
-        Dictionary<Guid, List<CalorieRecord>> calorieRecords = LoadCalorieRecords(dateTime, dateTime2);
-        Dictionary<Guid, List<SolarRecord>> solarRecords = LoadSolarRecords(dateTime, dateTime2);
-        Dictionary<Guid, List<GeothermalRecord>> geothermalRecords = LoadGeothermalRecords(dateTime, dateTime2);
-        Dictionary<Guid, List<FuelCellRecord>> fuelCellRecords = LoadFuelCellRecords(dateTime, dateTime2);
+        DateTime dayStart = date.Date;
+        DateTime dayEnd = dayStart.AddDays(1.0);
+        Dictionary<Guid, List<PowerRecord>> powerRecords = LoadPowerRecords(dayStart, dayEnd);
+        Dictionary<Guid, List<GasRecord>> gasRecords = LoadGasRecords(dayStart, dayEnd);
+        Dictionary<Guid, List<CalorieRecord>> calorieRecords = LoadCalorieRecords(dayStart, dayEnd);
+        Dictionary<Guid, List<SolarRecord>> solarRecords = LoadSolarRecords(dayStart, dayEnd);
+        Dictionary<Guid, List<GeothermalRecord>> geothermalRecords = LoadGeothermalRecords(dayStart, dayEnd);
+        Dictionary<Guid, List<FuelCellRecord>> fuelCellRecords = LoadFuelCellRecords(dayStart, dayEnd);
         List<EnergyConsumption> list = new List<EnergyConsumption>(96);
         for (int i = 0; i < 96; i++)
         {
             // The slot end is always its start plus 15 minutes, independent of how
             // Helper.DailyTrendTime places the start.
-            DateTime fromTime = Helper.DailyTrendTime(dateTime, i);
+            DateTime fromTime = Helper.DailyTrendTime(dayStart, i);
             DateTime toTime = fromTime.AddMinutes(15.0);
             list.Add(new EnergyConsumption(_buildingId, CalculatePower(powerRecords, fromTime, toTime), CalculateGas(gasRecords, fromTime, toTime), CalculateCalories(_heatingMeters, calorieRecords, fromTime, toTime), CalculateCalories(_coolingMeters, calorieRecords, fromTime, toTime), CalculateSolar(solarRecords, fromTime, toTime), CalculateGeothermal(geothermalRecords, fromTime, toTime), CalculateFuelCellPower(fuelCellRecords, fromTime, toTime), CalculateFuelCellHeat(fuelCellRecords, fromTime, toTime)));
         }
@@ -107,18 +107,18 @@ internal sealed class DailyEnergyTrendLoader
     /// </summary>
     public IReadOnlyList<EnergyConsumptionByPurpose> LoadByPurpose(DateTime date)
     {
-        DateTime dateTime = date.Date;
-        DateTime dateTime2 = dateTime.AddDays(1.0);
-        Dictionary<Guid, List<PowerRecord>> powerRecords = LoadPowerRecords(dateTime, dateTime2);
-        Dictionary<Guid, List<GasRecord>> gasRecords = LoadGasRecords(dateTime, dateTime2);
-        Dictionary<Guid, List<CalorieRecord>> calorieRecords = LoadCalorieRecords(dateTime, dateTime2);
+        DateTime dayStart = date.Date;
+        DateTime dayEnd = dayStart.AddDays(1.0);
+        Dictionary<Guid, List<PowerRecord>> powerRecords = LoadPowerRecords(dayStart, dayEnd);
+        Dictionary<Guid, List<GasRecord>> gasRecords = LoadGasRecords(dayStart, dayEnd);
+        Dictionary<Guid, List<CalorieRecord>> calorieRecords = LoadCalorieRecords(dayStart, dayEnd);
         // Season is decided once per call from the month, so every slot of the day uses the same
         // cooling/heating choice.
-        bool coolingSeason = Core.IsCoolingSeason(_buildingId, dateTime.Month);
+        bool coolingSeason = Core.IsCoolingSeason(_buildingId, dayStart.Month);
         List<EnergyConsumptionByPurpose> list = new List<EnergyConsumptionByPurpose>(96);
         for (int i = 0; i < 96; i++)
         {
-            DateTime fromTime = Helper.DailyTrendTime(dateTime, i);
+            DateTime fromTime = Helper.DailyTrendTime(dayStart, i);
             DateTime toTime = fromTime.AddMinutes(15.0);
             // Each of the eight purposes refilters the meter lists for every slot, so one call
             // runs 8 × 96 filtered sums over the same cached records.
@@ -134,18 +134,18 @@ internal sealed class DailyEnergyTrendLoader
     /// </summary>
     public IReadOnlyList<EnergyIndependence> LoadIndependence(DateTime date, bool includeGenerationInConsumption)
     {
-        DateTime dateTime = date.Date;
-        DateTime dateTime2 = dateTime.AddDays(1.0);
-        Dictionary<Guid, List<PowerRecord>> powerRecords = LoadPowerRecords(dateTime, dateTime2);
-        Dictionary<Guid, List<GasRecord>> gasRecords = LoadGasRecords(dateTime, dateTime2);
-        Dictionary<Guid, List<CalorieRecord>> calorieRecords = LoadCalorieRecords(dateTime, dateTime2);
-        Dictionary<Guid, List<SolarRecord>> solarRecords = LoadSolarRecords(dateTime, dateTime2);
-        Dictionary<Guid, List<GeothermalRecord>> geothermalRecords = LoadGeothermalRecords(dateTime, dateTime2);
-        Dictionary<Guid, List<FuelCellRecord>> fuelCellRecords = LoadFuelCellRecords(dateTime, dateTime2);
+        DateTime dayStart = date.Date;
+        DateTime dayEnd = dayStart.AddDays(1.0);
+        Dictionary<Guid, List<PowerRecord>> powerRecords = LoadPowerRecords(dayStart, dayEnd);
+        Dictionary<Guid, List<GasRecord>> gasRecords = LoadGasRecords(dayStart, dayEnd);
+        Dictionary<Guid, List<CalorieRecord>> calorieRecords = LoadCalorieRecords(dayStart, dayEnd);
+        Dictionary<Guid, List<SolarRecord>> solarRecords = LoadSolarRecords(dayStart, dayEnd);
+        Dictionary<Guid, List<GeothermalRecord>> geothermalRecords = LoadGeothermalRecords(dayStart, dayEnd);
+        Dictionary<Guid, List<FuelCellRecord>> fuelCellRecords = LoadFuelCellRecords(dayStart, dayEnd);
         List<EnergyIndependence> list = new List<EnergyIndependence>(96);
         for (int i = 0; i < 96; i++)
         {
-            DateTime fromTime = Helper.DailyTrendTime(dateTime, i);
+            DateTime fromTime = Helper.DailyTrendTime(dayStart, i);
             DateTime toTime = fromTime.AddMinutes(15.0);
             double? power = CalculatePower(powerRecords, fromTime, toTime);
             double? gas = CalculateGas(gasRecords, fromTime, toTime);
@@ -158,14 +158,14 @@ internal sealed class DailyEnergyTrendLoader
             // Geothermal-flagged power meters are taken from all meters, children included, so a
             // child meter with ForGeothermal counts here though it is left out of the plain power
             // total.
-            double? power2 = CalculatePower(_allPowerMeters.Where((PowerMeter x) => x.ForGeothermal), powerRecords, fromTime, toTime);
+            double? geothermalConsumption = CalculatePower(_allPowerMeters.Where((PowerMeter x) => x.ForGeothermal), powerRecords, fromTime, toTime);
             // Only gas meters whose GasRatePlanTypeId is 10 are summed here; the value is used as
             // it stands.
-            double? gas2 = CalculateGas(_allGasMeters.Where((GasMeter x) => x.GasRatePlanTypeId == 10), gasRecords, fromTime, toTime);
-            EnergyConsumption energyConsumption = new EnergyConsumption(_buildingId, power, gas, heat, cooling, solar, geothermal, fuelCellPower, fuelCellHeat);
+            double? fuelCellConsumption = CalculateGas(_allGasMeters.Where((GasMeter x) => x.GasRatePlanTypeId == 10), gasRecords, fromTime, toTime);
+            EnergyConsumption generationSource = new EnergyConsumption(_buildingId, power, gas, heat, cooling, solar, geothermal, fuelCellPower, fuelCellHeat);
             // With the flag true both arguments are the same instance.
-            EnergyConsumption energyConsumption2 = (includeGenerationInConsumption ? energyConsumption : new EnergyConsumption(_buildingId, power, gas, heat, cooling, null, null, null, null));
-            list.Add(new EnergyIndependence(_buildingId, energyConsumption, energyConsumption2, power2, gas2));
+            EnergyConsumption consumptionSource = (includeGenerationInConsumption ? generationSource : new EnergyConsumption(_buildingId, power, gas, heat, cooling, null, null, null, null));
+            list.Add(new EnergyIndependence(_buildingId, generationSource, consumptionSource, geothermalConsumption, fuelCellConsumption));
         }
         return list;
     }
@@ -251,7 +251,7 @@ internal sealed class DailyEnergyTrendLoader
     /// </summary>
     private static double? CalculatePower(IEnumerable<PowerMeter> meters, Dictionary<Guid, List<PowerRecord>> records, DateTime fromTime, DateTime toTime)
     {
-        double? num = null;
+        double? total = null;
         foreach (PowerMeter meter in meters)
         {
             List<PowerRecord> list = RecordsInRange(records, meter.PowerMeterId, fromTime, toTime, (PowerRecord x) => x.RecordTime);
@@ -260,11 +260,11 @@ internal sealed class DailyEnergyTrendLoader
                 // Watt-hours are divided by 1000 before Differnce is applied; if that yields 2.5
                 // for a meter with CTRatio 40 and PTRatio 1, the meter adds 2.5 × 40 × 1 = 100 to
                 // the slot.
-                double num2 = list.Differnce((PowerRecord x) => (double)x.WattHour / 1000.0);
-                num = (num ?? 0.0) + num2 * meter.CTRatio * meter.PTRatio;
+                double meterTotal = list.Differnce((PowerRecord x) => (double)x.WattHour / 1000.0);
+                total = (total ?? 0.0) + meterTotal * meter.CTRatio * meter.PTRatio;
             }
         }
-        return num;
+        return total;
     }
 
     private double? CalculateGas(Dictionary<Guid, List<GasRecord>> records, DateTime fromTime, DateTime toTime)
@@ -278,16 +278,16 @@ internal sealed class DailyEnergyTrendLoader
     /// </summary>
     private static double? CalculateGas(IEnumerable<GasMeter> meters, Dictionary<Guid, List<GasRecord>> records, DateTime fromTime, DateTime toTime)
     {
-        double? num = null;
+        double? total = null;
         foreach (GasMeter meter in meters)
         {
             List<GasRecord> list = RecordsInRange(records, meter.GasMeterId, fromTime, toTime, (GasRecord x) => x.RecordTime);
             if (list.Count > 0)
             {
-                num = (num ?? 0.0) + list.Differnce((GasRecord x) => x.CubicMeter);
+                total = (total ?? 0.0) + list.Differnce((GasRecord x) => x.CubicMeter);
             }
         }
-        return num;
+        return total;
     }
 
     /// <summary>
@@ -339,16 +339,16 @@ internal sealed class DailyEnergyTrendLoader
     /// </summary>
     private static double? CalculateCalories(IEnumerable<Calorimeter> meters, Dictionary<Guid, List<CalorieRecord>> records, DateTime fromTime, DateTime toTime)
     {
-        double? num = null;
+        double? total = null;
         foreach (Calorimeter meter in meters)
         {
             List<CalorieRecord> list = RecordsInRange(records, meter.CalorimeterId, fromTime, toTime, (CalorieRecord x) => x.RecordTime);
             if (list.Count > 0)
             {
-                num = (num ?? 0.0) + list.Differnce((CalorieRecord x) => x.Kilocalorie);
+                total = (total ?? 0.0) + list.Differnce((CalorieRecord x) => x.Kilocalorie);
             }
         }
-        return num;
+        return total;
     }
 
     /// <summary>
@@ -357,44 +357,44 @@ internal sealed class DailyEnergyTrendLoader
     /// </summary>
     private double? CalculateSolar(Dictionary<Guid, List<SolarRecord>> records, DateTime fromTime, DateTime toTime)
     {
-        double? num = null;
+        double? total = null;
         foreach (Solar solar in _solars)
         {
             List<SolarRecord> list = RecordsInRange(records, solar.SolarId, fromTime, toTime, (SolarRecord x) => x.RecordTime);
             if (list.Count > 0)
             {
-                num = (num ?? 0.0) + list.Differnce((SolarRecord x) => x.KilowattHour);
+                total = (total ?? 0.0) + list.Differnce((SolarRecord x) => x.KilowattHour);
             }
         }
-        return num;
+        return total;
     }
 
     private double? CalculateGeothermal(Dictionary<Guid, List<GeothermalRecord>> records, DateTime fromTime, DateTime toTime)
     {
-        double? num = null;
+        double? total = null;
         foreach (Geothermal geothermal in _geothermals)
         {
             List<GeothermalRecord> list = RecordsInRange(records, geothermal.GeothermalId, fromTime, toTime, (GeothermalRecord x) => x.RecordTime);
             if (list.Count > 0)
             {
-                num = (num ?? 0.0) + list.Differnce((GeothermalRecord x) => x.Kilocalorie);
+                total = (total ?? 0.0) + list.Differnce((GeothermalRecord x) => x.Kilocalorie);
             }
         }
-        return num;
+        return total;
     }
 
     private double? CalculateFuelCellPower(Dictionary<Guid, List<FuelCellRecord>> records, DateTime fromTime, DateTime toTime)
     {
-        double? num = null;
+        double? total = null;
         foreach (FuelCell fuelCell in _fuelCells)
         {
             List<FuelCellRecord> list = RecordsInRange(records, fuelCell.FuelCellId, fromTime, toTime, (FuelCellRecord x) => x.RecordTime);
             if (list.Count > 0)
             {
-                num = (num ?? 0.0) + list.Differnce((FuelCellRecord x) => x.KilowattHour);
+                total = (total ?? 0.0) + list.Differnce((FuelCellRecord x) => x.KilowattHour);
             }
         }
-        return num;
+        return total;
     }
 
     /// <summary>
@@ -403,16 +403,16 @@ internal sealed class DailyEnergyTrendLoader
     /// </summary>
     private double? CalculateFuelCellHeat(Dictionary<Guid, List<FuelCellRecord>> records, DateTime fromTime, DateTime toTime)
     {
-        double? num = null;
+        double? total = null;
         foreach (FuelCell fuelCell in _fuelCells)
         {
             List<FuelCellRecord> list = RecordsInRange(records, fuelCell.FuelCellId, fromTime, toTime, (FuelCellRecord x) => x.RecordTime);
             if (list.Count > 0)
             {
-                num = num.GetValueOrDefault() + list.Differnce((FuelCellRecord x) => x.Kilocalorie);
+                total = total.GetValueOrDefault() + list.Differnce((FuelCellRecord x) => x.Kilocalorie);
             }
         }
-        return num;
+        return total;
     }
 
     /// <summary>
