@@ -52,8 +52,8 @@ internal sealed class DailyEnergyTrendLoader
         // so meters added afterwards are not seen by this instance.
         _allPowerMeters = Core.GetPowerMeters(buildingId, true);
         _allGasMeters = Core.GetGasMeters(buildingId, true);
-        _powerMeters = _allPowerMeters.Where((PowerMeter x) => !x.ParentId.HasValue).ToList();
-        _gasMeters = _allGasMeters.Where((GasMeter x) => !x.ParentId.HasValue).ToList();
+        _powerMeters = _allPowerMeters.Where(x => !x.ParentId.HasValue).ToList();
+        _gasMeters = _allGasMeters.Where(x => !x.ParentId.HasValue).ToList();
         _heatingMeters = Core.GetCalorimetersForDistrictHeating(buildingId, true);
         _coolingMeters = Core.GetCalorimetersForDistrictCooling(buildingId, true);
         // Without generation the three lists are empty rather than null, so the generation
@@ -158,10 +158,10 @@ internal sealed class DailyEnergyTrendLoader
             // Geothermal-flagged power meters are taken from all meters, children included, so a
             // child meter with ForGeothermal counts here though it is left out of the plain power
             // total.
-            double? geothermalConsumption = CalculatePower(_allPowerMeters.Where((PowerMeter x) => x.ForGeothermal), powerRecords, fromTime, toTime);
+            double? geothermalConsumption = CalculatePower(_allPowerMeters.Where(x => x.ForGeothermal), powerRecords, fromTime, toTime);
             // Only gas meters whose GasRatePlanTypeId is 10 are summed here; the value is used as
             // it stands.
-            double? fuelCellConsumption = CalculateGas(_allGasMeters.Where((GasMeter x) => x.GasRatePlanTypeId == 10), gasRecords, fromTime, toTime);
+            double? fuelCellConsumption = CalculateGas(_allGasMeters.Where(x => x.GasRatePlanTypeId == 10), gasRecords, fromTime, toTime);
             EnergyConsumption generationSource = new EnergyConsumption(_buildingId, power, gas, heat, cooling, solar, geothermal, fuelCellPower, fuelCellHeat);
             // With the flag true both arguments are the same instance.
             EnergyConsumption consumptionSource = (includeGenerationInConsumption ? generationSource : new EnergyConsumption(_buildingId, power, gas, heat, cooling, null, null, null, null));
@@ -183,7 +183,7 @@ internal sealed class DailyEnergyTrendLoader
         // Grouping by meter id lets every slot fetch a meter's records by key instead of scanning
         // the whole day; records whose meter is not in the meter lists are kept but never read.
         return (from x in Core.GetPowerRecords(_buildingId, fromTime, toTime)
-            group x by x.PowerMeterId).ToDictionary((IGrouping<Guid, PowerRecord> x) => x.Key, (IGrouping<Guid, PowerRecord> x) => x.ToList());
+            group x by x.PowerMeterId).ToDictionary(x => x.Key, x => x.ToList());
     }
 
     private Dictionary<Guid, List<GasRecord>> LoadGasRecords(DateTime fromTime, DateTime toTime)
@@ -193,7 +193,7 @@ internal sealed class DailyEnergyTrendLoader
             return new Dictionary<Guid, List<GasRecord>>();
         }
         return (from x in Core.GetGasRecords(_buildingId, fromTime, toTime)
-            group x by x.GasMeterId).ToDictionary((IGrouping<Guid, GasRecord> x) => x.Key, (IGrouping<Guid, GasRecord> x) => x.ToList());
+            group x by x.GasMeterId).ToDictionary(x => x.Key, x => x.ToList());
     }
 
     private Dictionary<Guid, List<CalorieRecord>> LoadCalorieRecords(DateTime fromTime, DateTime toTime)
@@ -205,7 +205,7 @@ internal sealed class DailyEnergyTrendLoader
             return new Dictionary<Guid, List<CalorieRecord>>();
         }
         return (from x in Core.GetCalorieRecords(_buildingId, fromTime, toTime)
-            group x by x.CalorimeterId).ToDictionary((IGrouping<Guid, CalorieRecord> x) => x.Key, (IGrouping<Guid, CalorieRecord> x) => x.ToList());
+            group x by x.CalorimeterId).ToDictionary(x => x.Key, x => x.ToList());
     }
 
     private Dictionary<Guid, List<SolarRecord>> LoadSolarRecords(DateTime fromTime, DateTime toTime)
@@ -217,7 +217,7 @@ internal sealed class DailyEnergyTrendLoader
             return new Dictionary<Guid, List<SolarRecord>>();
         }
         return (from x in Core.GetSolarRecords(_buildingId, fromTime, toTime)
-            group x by x.SolarId).ToDictionary((IGrouping<Guid, SolarRecord> x) => x.Key, (IGrouping<Guid, SolarRecord> x) => x.ToList());
+            group x by x.SolarId).ToDictionary(x => x.Key, x => x.ToList());
     }
 
     private Dictionary<Guid, List<GeothermalRecord>> LoadGeothermalRecords(DateTime fromTime, DateTime toTime)
@@ -227,7 +227,7 @@ internal sealed class DailyEnergyTrendLoader
             return new Dictionary<Guid, List<GeothermalRecord>>();
         }
         return (from x in Core.GetGeothermalRecords(_buildingId, fromTime, toTime)
-            group x by x.GeothermalId).ToDictionary((IGrouping<Guid, GeothermalRecord> x) => x.Key, (IGrouping<Guid, GeothermalRecord> x) => x.ToList());
+            group x by x.GeothermalId).ToDictionary(x => x.Key, x => x.ToList());
     }
 
     private Dictionary<Guid, List<FuelCellRecord>> LoadFuelCellRecords(DateTime fromTime, DateTime toTime)
@@ -237,7 +237,7 @@ internal sealed class DailyEnergyTrendLoader
             return new Dictionary<Guid, List<FuelCellRecord>>();
         }
         return (from x in Core.GetFuelCellRecords(_buildingId, fromTime, toTime)
-            group x by x.FuelCellId).ToDictionary((IGrouping<Guid, FuelCellRecord> x) => x.Key, (IGrouping<Guid, FuelCellRecord> x) => x.ToList());
+            group x by x.FuelCellId).ToDictionary(x => x.Key, x => x.ToList());
     }
 
     private double? CalculatePower(Dictionary<Guid, List<PowerRecord>> records, DateTime fromTime, DateTime toTime)
@@ -254,13 +254,13 @@ internal sealed class DailyEnergyTrendLoader
         double? total = null;
         foreach (PowerMeter meter in meters)
         {
-            List<PowerRecord> list = RecordsInRange(records, meter.PowerMeterId, fromTime, toTime, (PowerRecord x) => x.RecordTime);
+            List<PowerRecord> list = RecordsInRange(records, meter.PowerMeterId, fromTime, toTime, x => x.RecordTime);
             if (list.Count > 0)
             {
                 // Watt-hours are divided by 1000 before Differnce is applied; if that yields 2.5
                 // for a meter with CTRatio 40 and PTRatio 1, the meter adds 2.5 × 40 × 1 = 100 to
                 // the slot.
-                double meterTotal = list.Differnce((PowerRecord x) => (double)x.WattHour / 1000.0);
+                double meterTotal = list.Differnce(x => x.WattHour / 1000.0);
                 total = (total ?? 0.0) + meterTotal * meter.CTRatio * meter.PTRatio;
             }
         }
@@ -281,10 +281,10 @@ internal sealed class DailyEnergyTrendLoader
         double? total = null;
         foreach (GasMeter meter in meters)
         {
-            List<GasRecord> list = RecordsInRange(records, meter.GasMeterId, fromTime, toTime, (GasRecord x) => x.RecordTime);
+            List<GasRecord> list = RecordsInRange(records, meter.GasMeterId, fromTime, toTime, x => x.RecordTime);
             if (list.Count > 0)
             {
-                total = (total ?? 0.0) + list.Differnce((GasRecord x) => x.CubicMeter);
+                total = (total ?? 0.0) + list.Differnce(x => x.CubicMeter);
             }
         }
         return total;
@@ -297,8 +297,8 @@ internal sealed class DailyEnergyTrendLoader
     /// </summary>
     private double? CalculatePurposeTotal(EnergyUse purpose, bool coolingSeason, Dictionary<Guid, List<PowerRecord>> powerRecords, Dictionary<Guid, List<GasRecord>> gasRecords, Dictionary<Guid, List<CalorieRecord>> calorieRecords, DateTime fromTime, DateTime toTime)
     {
-        double? power = CalculatePower(_allPowerMeters.Where((PowerMeter x) => x.EnergyPurposeId == (int)purpose), powerRecords, fromTime, toTime);
-        double? gas = CalculateGas(_allGasMeters.Where((GasMeter x) => x.EnergyPurposeId == (int)purpose), gasRecords, fromTime, toTime);
+        double? power = CalculatePower(_allPowerMeters.Where(x => x.EnergyPurposeId == (int)purpose), powerRecords, fromTime, toTime);
+        double? gas = CalculateGas(_allGasMeters.Where(x => x.EnergyPurposeId == (int)purpose), gasRecords, fromTime, toTime);
         double? heat = null;
         double? cooling = null;
         // The two branches are exclusive, so meters tagged 3 join at most one purpose per call: in
@@ -307,14 +307,14 @@ internal sealed class DailyEnergyTrendLoader
         {
             // Add is used instead of plain addition, so a purpose with no own records still takes
             // the season's values instead of staying null.
-            Add(ref power, CalculatePower(_allPowerMeters.Where((PowerMeter x) => x.EnergyPurposeId == 3), powerRecords, fromTime, toTime));
-            Add(ref gas, CalculateGas(_allGasMeters.Where((GasMeter x) => x.EnergyPurposeId == 3), gasRecords, fromTime, toTime));
+            Add(ref power, CalculatePower(_allPowerMeters.Where(x => x.EnergyPurposeId == 3), powerRecords, fromTime, toTime));
+            Add(ref gas, CalculateGas(_allGasMeters.Where(x => x.EnergyPurposeId == 3), gasRecords, fromTime, toTime));
             cooling = CalculateCalories(_coolingMeters, calorieRecords, fromTime, toTime);
         }
         else if (purpose == EnergyUse.Heating && !coolingSeason)
         {
-            Add(ref power, CalculatePower(_allPowerMeters.Where((PowerMeter x) => x.EnergyPurposeId == 3), powerRecords, fromTime, toTime));
-            Add(ref gas, CalculateGas(_allGasMeters.Where((GasMeter x) => x.EnergyPurposeId == 3), gasRecords, fromTime, toTime));
+            Add(ref power, CalculatePower(_allPowerMeters.Where(x => x.EnergyPurposeId == 3), powerRecords, fromTime, toTime));
+            Add(ref gas, CalculateGas(_allGasMeters.Where(x => x.EnergyPurposeId == 3), gasRecords, fromTime, toTime));
             heat = CalculateCalories(_heatingMeters, calorieRecords, fromTime, toTime);
         }
         EnergyConsumption energyConsumption = new EnergyConsumption(_buildingId, power, gas, heat, cooling, null, null, null, null);
@@ -342,10 +342,10 @@ internal sealed class DailyEnergyTrendLoader
         double? total = null;
         foreach (Calorimeter meter in meters)
         {
-            List<CalorieRecord> list = RecordsInRange(records, meter.CalorimeterId, fromTime, toTime, (CalorieRecord x) => x.RecordTime);
+            List<CalorieRecord> list = RecordsInRange(records, meter.CalorimeterId, fromTime, toTime, x => x.RecordTime);
             if (list.Count > 0)
             {
-                total = (total ?? 0.0) + list.Differnce((CalorieRecord x) => x.Kilocalorie);
+                total = (total ?? 0.0) + list.Differnce(x => x.Kilocalorie);
             }
         }
         return total;
@@ -360,10 +360,10 @@ internal sealed class DailyEnergyTrendLoader
         double? total = null;
         foreach (Solar solar in _solars)
         {
-            List<SolarRecord> list = RecordsInRange(records, solar.SolarId, fromTime, toTime, (SolarRecord x) => x.RecordTime);
+            List<SolarRecord> list = RecordsInRange(records, solar.SolarId, fromTime, toTime, x => x.RecordTime);
             if (list.Count > 0)
             {
-                total = (total ?? 0.0) + list.Differnce((SolarRecord x) => x.KilowattHour);
+                total = (total ?? 0.0) + list.Differnce(x => x.KilowattHour);
             }
         }
         return total;
@@ -374,10 +374,10 @@ internal sealed class DailyEnergyTrendLoader
         double? total = null;
         foreach (Geothermal geothermal in _geothermals)
         {
-            List<GeothermalRecord> list = RecordsInRange(records, geothermal.GeothermalId, fromTime, toTime, (GeothermalRecord x) => x.RecordTime);
+            List<GeothermalRecord> list = RecordsInRange(records, geothermal.GeothermalId, fromTime, toTime, x => x.RecordTime);
             if (list.Count > 0)
             {
-                total = (total ?? 0.0) + list.Differnce((GeothermalRecord x) => x.Kilocalorie);
+                total = (total ?? 0.0) + list.Differnce(x => x.Kilocalorie);
             }
         }
         return total;
@@ -388,10 +388,10 @@ internal sealed class DailyEnergyTrendLoader
         double? total = null;
         foreach (FuelCell fuelCell in _fuelCells)
         {
-            List<FuelCellRecord> list = RecordsInRange(records, fuelCell.FuelCellId, fromTime, toTime, (FuelCellRecord x) => x.RecordTime);
+            List<FuelCellRecord> list = RecordsInRange(records, fuelCell.FuelCellId, fromTime, toTime, x => x.RecordTime);
             if (list.Count > 0)
             {
-                total = (total ?? 0.0) + list.Differnce((FuelCellRecord x) => x.KilowattHour);
+                total = (total ?? 0.0) + list.Differnce(x => x.KilowattHour);
             }
         }
         return total;
@@ -406,10 +406,10 @@ internal sealed class DailyEnergyTrendLoader
         double? total = null;
         foreach (FuelCell fuelCell in _fuelCells)
         {
-            List<FuelCellRecord> list = RecordsInRange(records, fuelCell.FuelCellId, fromTime, toTime, (FuelCellRecord x) => x.RecordTime);
+            List<FuelCellRecord> list = RecordsInRange(records, fuelCell.FuelCellId, fromTime, toTime, x => x.RecordTime);
             if (list.Count > 0)
             {
-                total = total.GetValueOrDefault() + list.Differnce((FuelCellRecord x) => x.Kilocalorie);
+                total = total.GetValueOrDefault() + list.Differnce(x => x.Kilocalorie);
             }
         }
         return total;
