@@ -119,16 +119,16 @@ namespace MelroLix.ViewModels
                 // _FromTime's slots. This keeps index i in all three series on the same time of
                 // day.
                 DailyMeterGroupTrendLoader trendLoader = new DailyMeterGroupTrendLoader(_MeterGroupId);
-                var result = trendLoader.Load(_FromTime);
-                var result2 = trendLoader.Load(previousTime);
-                var result3 = trendLoader.Load(pastTime);
+                var currentTrend = trendLoader.Load(_FromTime);
+                var previousTrend = trendLoader.Load(previousTime);
+                var pastTrend = trendLoader.Load(pastTime);
                 
                 for (int i = 0; i < 96; i++)
                 {
                     var name = Helper.TimeToString(Helper.DailyTrendTime(_FromTime, i));
-                    ConsumptionPoints.Add(new DataValue { Name = name, Value = result[i] });
-                    PreviousPoints.Add(new DataValue { Name = name, Value = result2[i] });
-                    PastPoints.Add(new DataValue { Name = name, Value = result3[i] });
+                    ConsumptionPoints.Add(new DataValue { Name = name, Value = currentTrend[i] });
+                    PreviousPoints.Add(new DataValue { Name = name, Value = previousTrend[i] });
+                    PastPoints.Add(new DataValue { Name = name, Value = pastTrend[i] });
                 }
             }
             else if (_Period == SearchPeriod.Monthly)
@@ -163,13 +163,13 @@ namespace MelroLix.ViewModels
                 // reads 1 March, 1 February and 1 March of the year before.
                 for (int i = 0; i < monthDaysCount; i++)
                 {
-                    var temp = new EnergyConsumptionByGroup(_FromTime.Year, _FromTime.Month, _FromTime.AddDays(i).Day, _MeterGroupId, false);
-                    var temp2 = i < DateTime.DaysInMonth(previousTime.Year, previousTime.Month) ? new EnergyConsumptionByGroup(previousTime.Year, previousTime.Month, previousTime.AddDays(i).Day, _MeterGroupId, false) : null;
-                    var temp3 = i < DateTime.DaysInMonth(pastTime.Year, pastTime.Month) ? new EnergyConsumptionByGroup(pastTime.Year, pastTime.Month, pastTime.AddDays(i).Day, _MeterGroupId, false) : null;
+                    var currentDay = new EnergyConsumptionByGroup(_FromTime.Year, _FromTime.Month, _FromTime.AddDays(i).Day, _MeterGroupId, false);
+                    var previousDay = i < DateTime.DaysInMonth(previousTime.Year, previousTime.Month) ? new EnergyConsumptionByGroup(previousTime.Year, previousTime.Month, previousTime.AddDays(i).Day, _MeterGroupId, false) : null;
+                    var pastDay = i < DateTime.DaysInMonth(pastTime.Year, pastTime.Month) ? new EnergyConsumptionByGroup(pastTime.Year, pastTime.Month, pastTime.AddDays(i).Day, _MeterGroupId, false) : null;
                     var name = Helper.DayToString(_FromTime.AddDays(i).Day);
-                    ConsumptionPoints.Add(new DataValue { Name = name, Value = temp?.Total });
-                    PreviousPoints.Add(new DataValue { Name = name, Value = temp2?.Total });
-                    PastPoints.Add(new DataValue { Name = name, Value = temp3?.Total });
+                    ConsumptionPoints.Add(new DataValue { Name = name, Value = currentDay?.Total });
+                    PreviousPoints.Add(new DataValue { Name = name, Value = previousDay?.Total });
+                    PastPoints.Add(new DataValue { Name = name, Value = pastDay?.Total });
                 }
             }
             else if (_Period == SearchPeriod.Yearly)
@@ -199,11 +199,11 @@ namespace MelroLix.ViewModels
                 // like months.
                 for (int i = 0; i < 12; i++)
                 {
-                    var temp = new EnergyConsumptionByGroup(_FromTime.Year, _FromTime.AddMonths(i).Month, _MeterGroupId, false);
-                    var temp2 = new EnergyConsumptionByGroup(previousTime.Year, previousTime.AddMonths(i).Month, _MeterGroupId, false);
+                    var currentMonth = new EnergyConsumptionByGroup(_FromTime.Year, _FromTime.AddMonths(i).Month, _MeterGroupId, false);
+                    var previousMonth = new EnergyConsumptionByGroup(previousTime.Year, previousTime.AddMonths(i).Month, _MeterGroupId, false);
                     var name = Helper.MonthToShortString(_FromTime.AddMonths(i));
-                    ConsumptionPoints.Add(new DataValue { Name = name, Value = temp?.Total });
-                    PreviousPoints.Add(new DataValue { Name = name, Value = temp2?.Total });
+                    ConsumptionPoints.Add(new DataValue { Name = name, Value = currentMonth?.Total });
+                    PreviousPoints.Add(new DataValue { Name = name, Value = previousMonth?.Total });
                 }
             }
         }
