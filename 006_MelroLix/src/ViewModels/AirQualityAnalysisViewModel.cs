@@ -244,27 +244,27 @@ namespace MelroLix.ViewModels
 
                     for (int i = 0; i < 96; i++)
                     {
-                        var daily = Helper.DailyTrendTime(_fromTime, i);
-                        var daily2 = daily.AddMinutes(15);
+                        var slotStart = Helper.DailyTrendTime(_fromTime, i);
+                        var slotEnd = slotStart.AddMinutes(15);
 
-                        var key = Helper.TimeToString(daily);
+                        var key = Helper.TimeToString(slotStart);
 
-                        var temp = collection[i];
+                        var consumption = collection[i];
                         // Air quality is averaged by GetAverage over the 15-minute window from
-                        // daily to daily2. A null result makes every air-quality series null for
-                        // that slot through the ?. operator.
-                        var temp2 = _AirQualityAnalysis.GetAverage(daily, daily2);
+                        // slotStart to slotEnd. A null result makes every air-quality series null
+                        // for that slot through the ?. operator.
+                        var airQuality = _AirQualityAnalysis.GetAverage(slotStart, slotEnd);
 
-                        EnergyConsumptionPoints.Add(new DataValue { Name = key, Value = temp?.Total });
-                        TemperaturePoints.Add(new DataValue { Name = key, Value = temp2?.Temperature });
-                        RelativeHumidityPoints.Add(new DataValue { Name = key, Value = temp2?.RelativeHumidity });
-                        CarbonDioxidePoints.Add(new DataValue { Name = key, Value = temp2?.CarbonDioxide });
-                        CarbonMonoxidePoints.Add(new DataValue { Name = key, Value = temp2?.CarbonMonoxide });
-                        ParticulateMatterTenPoints.Add(new DataValue { Name = key, Value = temp2?.ParticulateMatterTen });
-                        ParticulateMatterTwoPointFivePoints.Add(new DataValue { Name = key, Value = temp2?.ParticulateMatterTwoPointFive });
-                        ParticulateMatterOnePoints.Add(new DataValue { Name = key, Value = temp2?.ParticulateMatterOne });
-                        FormaldehydePoints.Add(new DataValue { Name = key, Value = temp2?.Formaldehyde });
-                        TotalVolatileOrganicCompoundsPoints.Add(new DataValue { Name = key, Value = temp2?.TotalVolatileOrganicCompounds });
+                        EnergyConsumptionPoints.Add(new DataValue { Name = key, Value = consumption?.Total });
+                        TemperaturePoints.Add(new DataValue { Name = key, Value = airQuality?.Temperature });
+                        RelativeHumidityPoints.Add(new DataValue { Name = key, Value = airQuality?.RelativeHumidity });
+                        CarbonDioxidePoints.Add(new DataValue { Name = key, Value = airQuality?.CarbonDioxide });
+                        CarbonMonoxidePoints.Add(new DataValue { Name = key, Value = airQuality?.CarbonMonoxide });
+                        ParticulateMatterTenPoints.Add(new DataValue { Name = key, Value = airQuality?.ParticulateMatterTen });
+                        ParticulateMatterTwoPointFivePoints.Add(new DataValue { Name = key, Value = airQuality?.ParticulateMatterTwoPointFive });
+                        ParticulateMatterOnePoints.Add(new DataValue { Name = key, Value = airQuality?.ParticulateMatterOne });
+                        FormaldehydePoints.Add(new DataValue { Name = key, Value = airQuality?.Formaldehyde });
+                        TotalVolatileOrganicCompoundsPoints.Add(new DataValue { Name = key, Value = airQuality?.TotalVolatileOrganicCompounds });
                     }
                 }
                 else if (_period == SearchPeriod.Monthly)
@@ -281,21 +281,21 @@ namespace MelroLix.ViewModels
                     {
                         var key = Helper.DayToString(_fromTime.AddDays(i).Day);
 
-                        var temp = new EnergyConsumption(meter.BuildingId, _fromTime.Year, _fromTime.Month, _fromTime.AddDays(i).Day, isGeneration);
+                        var consumption = new EnergyConsumption(meter.BuildingId, _fromTime.Year, _fromTime.Month, _fromTime.AddDays(i).Day, isGeneration);
                         // Each day's air quality is averaged from that day's start to the next
                         // day's start, both offset by _fromTime's time of day.
-                        var temp2 = _AirQualityAnalysis.GetAverage(_fromTime.AddDays(i), _fromTime.AddDays(i + 1));
+                        var airQuality = _AirQualityAnalysis.GetAverage(_fromTime.AddDays(i), _fromTime.AddDays(i + 1));
 
-                        EnergyConsumptionPoints.Add(new DataValue { Name = key, Value = temp?.Total });
-                        TemperaturePoints.Add(new DataValue { Name = key, Value = temp2?.Temperature });
-                        RelativeHumidityPoints.Add(new DataValue { Name = key, Value = temp2?.RelativeHumidity });
-                        CarbonDioxidePoints.Add(new DataValue { Name = key, Value = temp2?.CarbonDioxide });
-                        CarbonMonoxidePoints.Add(new DataValue { Name = key, Value = temp2?.CarbonMonoxide });
-                        ParticulateMatterTenPoints.Add(new DataValue { Name = key, Value = temp2?.ParticulateMatterTen });
-                        ParticulateMatterTwoPointFivePoints.Add(new DataValue { Name = key, Value = temp2?.ParticulateMatterTwoPointFive });
-                        ParticulateMatterOnePoints.Add(new DataValue { Name = key, Value = temp2?.ParticulateMatterOne });
-                        FormaldehydePoints.Add(new DataValue { Name = key, Value = temp2?.Formaldehyde });
-                        TotalVolatileOrganicCompoundsPoints.Add(new DataValue { Name = key, Value = temp2?.TotalVolatileOrganicCompounds });
+                        EnergyConsumptionPoints.Add(new DataValue { Name = key, Value = consumption?.Total });
+                        TemperaturePoints.Add(new DataValue { Name = key, Value = airQuality?.Temperature });
+                        RelativeHumidityPoints.Add(new DataValue { Name = key, Value = airQuality?.RelativeHumidity });
+                        CarbonDioxidePoints.Add(new DataValue { Name = key, Value = airQuality?.CarbonDioxide });
+                        CarbonMonoxidePoints.Add(new DataValue { Name = key, Value = airQuality?.CarbonMonoxide });
+                        ParticulateMatterTenPoints.Add(new DataValue { Name = key, Value = airQuality?.ParticulateMatterTen });
+                        ParticulateMatterTwoPointFivePoints.Add(new DataValue { Name = key, Value = airQuality?.ParticulateMatterTwoPointFive });
+                        ParticulateMatterOnePoints.Add(new DataValue { Name = key, Value = airQuality?.ParticulateMatterOne });
+                        FormaldehydePoints.Add(new DataValue { Name = key, Value = airQuality?.Formaldehyde });
+                        TotalVolatileOrganicCompoundsPoints.Add(new DataValue { Name = key, Value = airQuality?.TotalVolatileOrganicCompounds });
                     }
                 }
                 else if (_period == SearchPeriod.Yearly)
@@ -310,19 +310,19 @@ namespace MelroLix.ViewModels
                     {
                         var key = Helper.MonthToShortString(i + 1);
 
-                        var temp = new EnergyConsumption(meter.BuildingId, _fromTime.Year, _fromTime.AddMonths(i).Month, isGeneration);
-                        var temp2 = _AirQualityAnalysis.GetAverage(_fromTime.AddMonths(i), _fromTime.AddMonths(i + 1));
+                        var consumption = new EnergyConsumption(meter.BuildingId, _fromTime.Year, _fromTime.AddMonths(i).Month, isGeneration);
+                        var airQuality = _AirQualityAnalysis.GetAverage(_fromTime.AddMonths(i), _fromTime.AddMonths(i + 1));
 
-                        EnergyConsumptionPoints.Add(new DataValue { Name = key, Value = temp?.Total });
-                        TemperaturePoints.Add(new DataValue { Name = key, Value = temp2?.Temperature });
-                        RelativeHumidityPoints.Add(new DataValue { Name = key, Value = temp2?.RelativeHumidity });
-                        CarbonDioxidePoints.Add(new DataValue { Name = key, Value = temp2?.CarbonDioxide });
-                        CarbonMonoxidePoints.Add(new DataValue { Name = key, Value = temp2?.CarbonMonoxide });
-                        ParticulateMatterTenPoints.Add(new DataValue { Name = key, Value = temp2?.ParticulateMatterTen });
-                        ParticulateMatterTwoPointFivePoints.Add(new DataValue { Name = key, Value = temp2?.ParticulateMatterTwoPointFive });
-                        ParticulateMatterOnePoints.Add(new DataValue { Name = key, Value = temp2?.ParticulateMatterOne });
-                        FormaldehydePoints.Add(new DataValue { Name = key, Value = temp2?.Formaldehyde });
-                        TotalVolatileOrganicCompoundsPoints.Add(new DataValue { Name = key, Value = temp2?.TotalVolatileOrganicCompounds });
+                        EnergyConsumptionPoints.Add(new DataValue { Name = key, Value = consumption?.Total });
+                        TemperaturePoints.Add(new DataValue { Name = key, Value = airQuality?.Temperature });
+                        RelativeHumidityPoints.Add(new DataValue { Name = key, Value = airQuality?.RelativeHumidity });
+                        CarbonDioxidePoints.Add(new DataValue { Name = key, Value = airQuality?.CarbonDioxide });
+                        CarbonMonoxidePoints.Add(new DataValue { Name = key, Value = airQuality?.CarbonMonoxide });
+                        ParticulateMatterTenPoints.Add(new DataValue { Name = key, Value = airQuality?.ParticulateMatterTen });
+                        ParticulateMatterTwoPointFivePoints.Add(new DataValue { Name = key, Value = airQuality?.ParticulateMatterTwoPointFive });
+                        ParticulateMatterOnePoints.Add(new DataValue { Name = key, Value = airQuality?.ParticulateMatterOne });
+                        FormaldehydePoints.Add(new DataValue { Name = key, Value = airQuality?.Formaldehyde });
+                        TotalVolatileOrganicCompoundsPoints.Add(new DataValue { Name = key, Value = airQuality?.TotalVolatileOrganicCompounds });
                     }
                 }
                 else
@@ -337,26 +337,26 @@ namespace MelroLix.ViewModels
 
                     for (int i = 0; i < hours; i++)
                     {
-                        var daily = _fromTime.AddHours(i);
+                        var hourStart = _fromTime.AddHours(i);
 
-                        var key = Helper.DateTimeToString(daily, true);
+                        var key = Helper.DateTimeToString(hourStart, true);
 
                         // Each hour is its own EnergyConsumption query through the DateTime
                         // overload, so a range costs one query per hour. Keys come from
                         // DateTimeToString of the hour's start.
-                        var temp = new EnergyConsumption(meter.BuildingId, daily, isGeneration);
-                        var temp2 = _AirQualityAnalysis.GetAverage(daily, daily.AddHours(1));
+                        var consumption = new EnergyConsumption(meter.BuildingId, hourStart, isGeneration);
+                        var airQuality = _AirQualityAnalysis.GetAverage(hourStart, hourStart.AddHours(1));
 
-                        EnergyConsumptionPoints.Add(new DataValue { Name = key, Value = temp?.Total });
-                        TemperaturePoints.Add(new DataValue { Name = key, Value = temp2?.Temperature });
-                        RelativeHumidityPoints.Add(new DataValue { Name = key, Value = temp2?.RelativeHumidity });
-                        CarbonDioxidePoints.Add(new DataValue { Name = key, Value = temp2?.CarbonDioxide });
-                        CarbonMonoxidePoints.Add(new DataValue { Name = key, Value = temp2?.CarbonMonoxide });
-                        ParticulateMatterTenPoints.Add(new DataValue { Name = key, Value = temp2?.ParticulateMatterTen });
-                        ParticulateMatterTwoPointFivePoints.Add(new DataValue { Name = key, Value = temp2?.ParticulateMatterTwoPointFive });
-                        ParticulateMatterOnePoints.Add(new DataValue { Name = key, Value = temp2?.ParticulateMatterOne });
-                        FormaldehydePoints.Add(new DataValue { Name = key, Value = temp2?.Formaldehyde });
-                        TotalVolatileOrganicCompoundsPoints.Add(new DataValue { Name = key, Value = temp2?.TotalVolatileOrganicCompounds });
+                        EnergyConsumptionPoints.Add(new DataValue { Name = key, Value = consumption?.Total });
+                        TemperaturePoints.Add(new DataValue { Name = key, Value = airQuality?.Temperature });
+                        RelativeHumidityPoints.Add(new DataValue { Name = key, Value = airQuality?.RelativeHumidity });
+                        CarbonDioxidePoints.Add(new DataValue { Name = key, Value = airQuality?.CarbonDioxide });
+                        CarbonMonoxidePoints.Add(new DataValue { Name = key, Value = airQuality?.CarbonMonoxide });
+                        ParticulateMatterTenPoints.Add(new DataValue { Name = key, Value = airQuality?.ParticulateMatterTen });
+                        ParticulateMatterTwoPointFivePoints.Add(new DataValue { Name = key, Value = airQuality?.ParticulateMatterTwoPointFive });
+                        ParticulateMatterOnePoints.Add(new DataValue { Name = key, Value = airQuality?.ParticulateMatterOne });
+                        FormaldehydePoints.Add(new DataValue { Name = key, Value = airQuality?.Formaldehyde });
+                        TotalVolatileOrganicCompoundsPoints.Add(new DataValue { Name = key, Value = airQuality?.TotalVolatileOrganicCompounds });
                     }
                 }
             }
