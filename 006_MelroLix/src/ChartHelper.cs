@@ -73,7 +73,7 @@ namespace MelroLix
                     .Max();
 
                 // KWH 조회는 15분 단위 96개 포인트를 사용하므로 1시간 단위로만 라벨을 배치합니다.
-                area.AxisX.Interval = pointCount == 96 ? 4 : 0;
+                area.AxisX.Interval = pointCount == Helper.DailyTrendPointCount ? 4 : 0;
             }
         }
 
@@ -154,14 +154,14 @@ namespace MelroLix
         /// </summary>
         private static bool HasDailyTimeLabels(Series series)
         {
-            if (series.Points.Count < 2 || series.Points.Count > 96) return false;
+            if (series.Points.Count < 2 || series.Points.Count > Helper.DailyTrendPointCount) return false;
 
             List<DateTime> times = new List<DateTime>();
             foreach (DataPoint point in series.Points)
             {
                 DateTime pointTime;
                 if (!TryParsePointTime(point.AxisLabel, out pointTime)) return false;
-                if (pointTime.Minute % 15 != 0 || pointTime.Second != 0) return false;
+                if (pointTime.Minute % Helper.DailyTrendIntervalMinutes != 0 || pointTime.Second != 0) return false;
                 times.Add(pointTime);
             }
 
@@ -824,9 +824,9 @@ namespace MelroLix
             {
                 if (!string.IsNullOrWhiteSpace(point.AxisLabel)) return point.AxisLabel;
 
-                if (pointCount == 96)
+                if (pointCount == Helper.DailyTrendPointCount)
                 {
-                    return TimeSpan.FromMinutes(pointIndex * 15).ToString("hh\\:mm");
+                    return TimeSpan.FromMinutes(pointIndex * Helper.DailyTrendIntervalMinutes).ToString("hh\\:mm");
                 }
 
                 return (pointIndex + 1).ToString(CultureInfo.CurrentCulture);

@@ -130,7 +130,7 @@ namespace MelroLix.ViewModels
             {
                 // The 96 slots are 15-minute steps across a day. Helper.DailyTrendTime maps index
                 // i to the slot time, the same mapping DataBinding pairs with 15-minute windows.
-                for (int i = 0; i < 96; i++)
+                for (int i = 0; i < Helper.DailyTrendPointCount; i++)
                 {
                     var key = Helper.TimeToString(Helper.DailyTrendTime(_fromTime, i));
 
@@ -242,10 +242,10 @@ namespace MelroLix.ViewModels
                     DailyEnergyTrendLoader load = new DailyEnergyTrendLoader(meter.BuildingId, isGeneration);
                     var collection = load.Load(_fromTime);
 
-                    for (int i = 0; i < 96; i++)
+                    for (int i = 0; i < Helper.DailyTrendPointCount; i++)
                     {
                         var slotStart = Helper.DailyTrendTime(_fromTime, i);
-                        var slotEnd = slotStart.AddMinutes(15);
+                        var slotEnd = slotStart.AddMinutes(Helper.DailyTrendIntervalMinutes);
 
                         var key = Helper.TimeToString(slotStart);
 

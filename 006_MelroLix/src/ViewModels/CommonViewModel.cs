@@ -575,7 +575,7 @@ namespace MelroLix.ViewModels
 
                 // All seven series get the same 96 labels, produced by DailyTrendTime for each
                 // index and formatted by TimeToString, so their points line up one to one.
-                for (int i = 0; i < 96; i++)
+                for (int i = 0; i < Helper.DailyTrendPointCount; i++)
                 {
                     var time = Helper.DailyTrendTime(_fromTime, i);
                     var todayData = todayDatas[i];
@@ -749,7 +749,7 @@ namespace MelroLix.ViewModels
                     {
                         // The demo uses the same 96 slot labels as the real daily binding, so demo
                         // and real charts have the same shape.
-                        for (var i = 0; i < 96; i++)
+                        for (var i = 0; i < Helper.DailyTrendPointCount; i++)
                         {
                             var trendTime = Helper.TimeToString(Helper.DailyTrendTime(_fromTime, i));
 

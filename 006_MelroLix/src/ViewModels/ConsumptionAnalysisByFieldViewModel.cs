@@ -147,7 +147,7 @@ namespace MelroLix.ViewModels
                 // into the time used for its label.
                 DailyEnergyTrendLoader trendLoader = new DailyEnergyTrendLoader(_buildingId, includeGenerated);
                 var result = trendLoader.Load(_fromTime);
-                for (int i = 0; i < 96; i++)
+                for (int i = 0; i < Helper.DailyTrendPointCount; i++)
                 {
                     var trendTime = Helper.DailyTrendTime(_fromTime, i);
                     var temp = result[i];
@@ -286,7 +286,7 @@ namespace MelroLix.ViewModels
             // Series lengths and labels follow the same pattern as DataBinding for each period.
             if (_period == SearchPeriod.Daily)
             {
-                for (int i = 0; i < 96; i++)
+                for (int i = 0; i < Helper.DailyTrendPointCount; i++)
                 {
                     var name = Helper.TimeToString(Helper.DailyTrendTime(_fromTime, i));
                     PerUnitAreaPoints.Add(new DataValue { Name = name, Value = rd.NextDouble() * 26 });

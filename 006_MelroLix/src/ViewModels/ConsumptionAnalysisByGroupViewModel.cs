@@ -123,7 +123,7 @@ namespace MelroLix.ViewModels
                 var previousTrend = trendLoader.Load(previousTime);
                 var pastTrend = trendLoader.Load(pastTime);
                 
-                for (int i = 0; i < 96; i++)
+                for (int i = 0; i < Helper.DailyTrendPointCount; i++)
                 {
                     var name = Helper.TimeToString(Helper.DailyTrendTime(_FromTime, i));
                     ConsumptionPoints.Add(new DataValue { Name = name, Value = currentTrend[i] });
@@ -246,7 +246,7 @@ namespace MelroLix.ViewModels
             // fills none at all.
             if (_Period == SearchPeriod.Daily)
             {
-                for (int i = 0; i < 96; i++)
+                for (int i = 0; i < Helper.DailyTrendPointCount; i++)
                 {
                     var name = Helper.TimeToString(Helper.DailyTrendTime(_FromTime, i));
                     ConsumptionPoints.Add(new DataValue { Name = name, Value = rd.NextDouble() * 17 });

@@ -130,7 +130,7 @@ namespace MelroLix.ViewModels
                 // The trend has 96 slots per day; each loader result is read at the same index and
                 // labelled with Helper.DailyTrendTime, so each of the three lists must hold at
                 // least 96 entries.
-                for (int i = 0; i < 96; i++)
+                for (int i = 0; i < Helper.DailyTrendPointCount; i++)
                 {
                     DateTime time = Helper.DailyTrendTime(_fromTime, i);
                     EnergyConsumptionByPurpose consumption = consumptions[i];
@@ -347,7 +347,7 @@ namespace MelroLix.ViewModels
             {
                 // NextDouble lies in [0, 1), so each sample lies between zero and its multiplier,
                 // for example below 17 for the current day's points.
-                for (int i = 0; i < 96; i++)
+                for (int i = 0; i < Helper.DailyTrendPointCount; i++)
                 {
                     string name = Helper.TimeToString(Helper.DailyTrendTime(_fromTime, i));
 

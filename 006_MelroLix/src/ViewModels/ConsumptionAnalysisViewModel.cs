@@ -121,7 +121,7 @@ namespace MelroLix.ViewModels
                 var baseLoader2 = loader.Load(baseTime);
                 var baseLoader3 = loader.Load(yearTime);
 
-                for (int i = 0; i < 96; i++)
+                for (int i = 0; i < Helper.DailyTrendPointCount; i++)
                 {
                     // The slot's time comes from DailyTrendTime and is formatted as the label
                     // shared by all series.
@@ -265,7 +265,7 @@ namespace MelroLix.ViewModels
             var target = _fromTime;
             if (_period == SearchPeriod.Daily) //일별
             {
-                for (int i = 0; i < 96; i++)
+                for (int i = 0; i < Helper.DailyTrendPointCount; i++)
                 {
                     var time = Helper.DailyTrendTime(_fromTime, i);
                     var title = Helper.TimeToString(time);

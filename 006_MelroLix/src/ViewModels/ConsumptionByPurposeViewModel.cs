@@ -63,7 +63,7 @@ namespace MelroLix.ViewModels
                 var loader = new DailyEnergyTrendLoader(_buildingId, false);
                 var baseLoader = loader.LoadByPurpose(_fromTime);
 
-                for (int i = 0; i < 96; i++)
+                for (int i = 0; i < Helper.DailyTrendPointCount; i++)
                 {
                     var time = Helper.DailyTrendTime(_fromTime, i);
                     var item = baseLoader[i];
@@ -178,7 +178,7 @@ namespace MelroLix.ViewModels
             {
                 // Each use is NextDouble() times a fixed ceiling. So cooling lies in [0, 17) and
                 // other in [0, 24), with the same ceilings in every period.
-                for (int i = 0; i < 96; i++)
+                for (int i = 0; i < Helper.DailyTrendPointCount; i++)
                 {
                     var time = Helper.DailyTrendTime(_fromTime, i);
                     var title = Helper.TimeToString(time);

@@ -85,10 +85,10 @@ namespace MelroLix.ViewModels
                 _SecondComparison = Helper.GetRelativeRatio(_EfficiencyAnalysis.Efficiency, prevEfficiencyAnalysis.Efficiency);
                 // There are 96 points because 96 windows of 15 minutes cover 24 hours; each point
                 // covers its start time up to 15 minutes later.
-                for (int i = 0; i < 96; i++)
+                for (int i = 0; i < Helper.DailyTrendPointCount; i++)
                 {
                     var time = Helper.DailyTrendTime(_FromTime, i);
-                    var eff = new EfficiencyAnalysis(_EfficiencyAnalyzerId, time, time.AddMinutes(15), powerTcvToCalorie, gasTcvToCalorie);
+                    var eff = new EfficiencyAnalysis(_EfficiencyAnalyzerId, time, time.AddMinutes(Helper.DailyTrendIntervalMinutes), powerTcvToCalorie, gasTcvToCalorie);
                     var name = Helper.TimeToString(time);
                     EfficiencyPoints.Add(new DataValue() { Name = name, Value = eff?.Efficiency });
                     InputEnergyPoints.Add(new DataValue() { Name = name, Value = eff?.TotalInputCalories });
@@ -181,7 +181,7 @@ namespace MelroLix.ViewModels
             DateTime time = _FromTime;
             if (_Period == SearchPeriod.Daily)
             {
-                for (int i = 0; i < 96; i++)
+                for (int i = 0; i < Helper.DailyTrendPointCount; i++)
                 {
                     var name = Helper.TimeToString(Helper.DailyTrendTime(_FromTime, i));
                     // Values fall in [0, 27) because NextDouble returns at least 0 and less than

@@ -114,7 +114,7 @@ namespace MelroLix.ViewModels
 
                 // All three series take their labels from the current day's slot times, so slot i
                 // of the previous day and of last year lines up with slot i of the current day.
-                for (int i = 0; i < 96; i++)
+                for (int i = 0; i < Helper.DailyTrendPointCount; i++)
                 {
                     var time = Helper.DailyTrendTime(_fromTime, i);
                     var current_ratio = current_results[i];
@@ -215,7 +215,7 @@ namespace MelroLix.ViewModels
             var time = _fromTime;
             if (_period == SearchPeriod.Daily)
             {
-                for (int i = 0; i < 96; i++)
+                for (int i = 0; i < Helper.DailyTrendPointCount; i++)
                 {
                     string name = Helper.TimeToString(Helper.DailyTrendTime(_fromTime, i));
                     CurrentPoints.Add(new DataValue() { Name = name, Value = random1.NextDouble() * 17 });

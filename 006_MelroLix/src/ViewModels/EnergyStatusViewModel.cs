@@ -78,7 +78,7 @@ namespace MelroLix.ViewModels
                 // Value instead of failing.
                 var results = dailyEnergyTrendLoader.Load(_fromTime);
 
-                for (int i = 0; i < 96; i++)
+                for (int i = 0; i < Helper.DailyTrendPointCount; i++)
                 {
                     var time = Helper.DailyTrendTime(_fromTime, i);
                     var result = results[i];
@@ -165,7 +165,7 @@ namespace MelroLix.ViewModels
             var time = _fromTime;
             if(_period == SearchPeriod.Daily)
             {
-                for(int i=0; i<96; i++)
+                for(int i=0; i<Helper.DailyTrendPointCount; i++)
                 {
                     string name = Helper.TimeToString(Helper.DailyTrendTime(_fromTime, i));
                     EnergyYieldPoints.Add(new DataValue() { Name = name, Value = random1.NextDouble() * 23 });

@@ -81,15 +81,15 @@ namespace MelroLix.ViewModels
 
                 // Uses 96 quarter-hour slots to cover one day (24 × 4). For all three days, each
                 // slot is queried as a 15-minute window starting at the slot time.
-                for (int i = 0; i < 96; i++)
+                for (int i = 0; i < Helper.DailyTrendPointCount; i++)
                 {
                     var timevalue = Helper.DailyTrendTime(_FromTime, i);
                     var previoustime = Helper.DailyTrendTime(previous, i);
                     var pasttime = Helper.DailyTrendTime(past, i);
 
-                    var uptime = Core.EquipmentUptime(timevalue, timevalue.AddMinutes(15), _EquipmentId);
-                    var previousvalue = Core.EquipmentUptime(previoustime, previoustime.AddMinutes(15), _EquipmentId);
-                    var pastvalue = Core.EquipmentUptime(pasttime, pasttime.AddMinutes(15), _EquipmentId);
+                    var uptime = Core.EquipmentUptime(timevalue, timevalue.AddMinutes(Helper.DailyTrendIntervalMinutes), _EquipmentId);
+                    var previousvalue = Core.EquipmentUptime(previoustime, previoustime.AddMinutes(Helper.DailyTrendIntervalMinutes), _EquipmentId);
+                    var pastvalue = Core.EquipmentUptime(pasttime, pasttime.AddMinutes(Helper.DailyTrendIntervalMinutes), _EquipmentId);
 
                     // All three series take their labels from the selected day's slot time rather
                     // than their own, so matching slots share one name.
@@ -189,7 +189,7 @@ namespace MelroLix.ViewModels
             var time = _FromTime;
             if (_Period == SearchPeriod.Daily)
             {
-                for (int i = 0; i < 96; i++)
+                for (int i = 0; i < Helper.DailyTrendPointCount; i++)
                 {
                     var name = Helper.TimeToString(Helper.DailyTrendTime(_FromTime, i));
                     // Random.Next's upper bound is exclusive, so sample values range from 0 to 98.

@@ -188,10 +188,10 @@ namespace MelroLix.ViewModels
 
                 // 96 slots cover 24 hours at 15 minutes each; Helper.DailyTrendTime supplies the
                 // start of slot i from _fromTime.
-                for (int i = 0; i < 96; i++)
+                for (int i = 0; i < Helper.DailyTrendPointCount; i++)
                 {
                     DateTime targetTime = Helper.DailyTrendTime(_fromTime, i);
-                    DateTime nextTime = targetTime.AddMinutes(15);
+                    DateTime nextTime = targetTime.AddMinutes(Helper.DailyTrendIntervalMinutes);
                     // Status is queried up to one second before the next slot starts, while
                     // consumption gets the full range from targetTime to nextTime.
                     var status = MelroLix.ZeroEnergy.Core.IndoorUnitStatus(_indoorUnitId, targetTime, nextTime.AddSeconds(-1));
@@ -312,7 +312,7 @@ namespace MelroLix.ViewModels
 
             if (_period == SearchPeriod.Daily)
             {
-                for (int i = 0; i < 96; i++)
+                for (int i = 0; i < Helper.DailyTrendPointCount; i++)
                 {
                     var generated = Helper.TimeToString(Helper.DailyTrendTime(_fromTime, i));
                     // Next(0, 9) returns 0 to 8, so values 5 to 8 mark the unit as running, four

@@ -165,7 +165,7 @@ namespace MelroLix.ViewModels
             // Reads indexes 0 to 95 from both loaded collections, so Load must return at least 96
             // entries or the indexer throws. A null entry yields a null Value, which shows as a
             // gap in that series.
-            for (int n = 0; n < 96; n++)
+            for (int n = 0; n < Helper.DailyTrendPointCount; n++)
             {
                 DateTime time = Helper.DailyTrendTime(_fromTime, n);
                 WaterConsumption thisDayWaterConsumption = thisDayWaterConsumptions[n];
@@ -249,7 +249,7 @@ namespace MelroLix.ViewModels
             var lastDayWaterConsumptions = thisDayLoader.Load(lastDay);
             // The same 96-slot contract applies as in the building overload: both collections from
             // Load must have at least 96 entries.
-            for (int n = 0; n < 96; n++)
+            for (int n = 0; n < Helper.DailyTrendPointCount; n++)
             {
                 DateTime time = Helper.DailyTrendTime(_fromTime, n);
                 WaterConsumption thisDayWaterConsumption = thisDayWaterConsumptions[n];
@@ -306,7 +306,7 @@ namespace MelroLix.ViewModels
             // series. Both therefore have the same length, unlike the real path.
             int lastDay = DateTime.DaysInMonth(time.Year, time.Month);
 
-            for (int n = 0; n < 96; n++)
+            for (int n = 0; n < Helper.DailyTrendPointCount; n++)
             {
                 DateTime t = Helper.DailyTrendTime(_fromTime, n);
                 var timeText = Helper.TimeToString(t);

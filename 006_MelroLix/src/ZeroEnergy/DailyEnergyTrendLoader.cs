@@ -89,13 +89,13 @@ internal sealed class DailyEnergyTrendLoader
         Dictionary<Guid, List<SolarRecord>> solarRecords = LoadSolarRecords(dayStart, dayEnd);
         Dictionary<Guid, List<GeothermalRecord>> geothermalRecords = LoadGeothermalRecords(dayStart, dayEnd);
         Dictionary<Guid, List<FuelCellRecord>> fuelCellRecords = LoadFuelCellRecords(dayStart, dayEnd);
-        List<EnergyConsumption> list = new List<EnergyConsumption>(96);
-        for (int i = 0; i < 96; i++)
+        List<EnergyConsumption> list = new List<EnergyConsumption>(Helper.DailyTrendPointCount);
+        for (int i = 0; i < Helper.DailyTrendPointCount; i++)
         {
             // The slot end is always its start plus 15 minutes, independent of how
             // Helper.DailyTrendTime places the start.
             DateTime fromTime = Helper.DailyTrendTime(dayStart, i);
-            DateTime toTime = fromTime.AddMinutes(15.0);
+            DateTime toTime = fromTime.AddMinutes(Helper.DailyTrendIntervalMinutes);
             list.Add(new EnergyConsumption(_buildingId, CalculatePower(powerRecords, fromTime, toTime), CalculateGas(gasRecords, fromTime, toTime), CalculateCalories(_heatingMeters, calorieRecords, fromTime, toTime), CalculateCalories(_coolingMeters, calorieRecords, fromTime, toTime), CalculateSolar(solarRecords, fromTime, toTime), CalculateGeothermal(geothermalRecords, fromTime, toTime), CalculateFuelCellPower(fuelCellRecords, fromTime, toTime), CalculateFuelCellHeat(fuelCellRecords, fromTime, toTime)));
         }
         return list;
@@ -115,11 +115,11 @@ internal sealed class DailyEnergyTrendLoader
         // Season is decided once per call from the month, so every slot of the day uses the same
         // cooling/heating choice.
         bool coolingSeason = Core.IsCoolingSeason(_buildingId, dayStart.Month);
-        List<EnergyConsumptionByPurpose> list = new List<EnergyConsumptionByPurpose>(96);
-        for (int i = 0; i < 96; i++)
+        List<EnergyConsumptionByPurpose> list = new List<EnergyConsumptionByPurpose>(Helper.DailyTrendPointCount);
+        for (int i = 0; i < Helper.DailyTrendPointCount; i++)
         {
             DateTime fromTime = Helper.DailyTrendTime(dayStart, i);
-            DateTime toTime = fromTime.AddMinutes(15.0);
+            DateTime toTime = fromTime.AddMinutes(Helper.DailyTrendIntervalMinutes);
             // Each of the eight purposes refilters the meter lists for every slot, so one call
             // runs 8 × 96 filtered sums over the same cached records.
             list.Add(new EnergyConsumptionByPurpose(CalculatePurposeTotal(EnergyUse.Cooling, coolingSeason, powerRecords, gasRecords, calorieRecords, fromTime, toTime), CalculatePurposeTotal(EnergyUse.Heating, coolingSeason, powerRecords, gasRecords, calorieRecords, fromTime, toTime), CalculatePurposeTotal(EnergyUse.HotWaterSupply, coolingSeason, powerRecords, gasRecords, calorieRecords, fromTime, toTime), CalculatePurposeTotal(EnergyUse.Ventilation, coolingSeason, powerRecords, gasRecords, calorieRecords, fromTime, toTime), CalculatePurposeTotal(EnergyUse.Lighting, coolingSeason, powerRecords, gasRecords, calorieRecords, fromTime, toTime), CalculatePurposeTotal(EnergyUse.ElectricHeat, coolingSeason, powerRecords, gasRecords, calorieRecords, fromTime, toTime), CalculatePurposeTotal(EnergyUse.Transit, coolingSeason, powerRecords, gasRecords, calorieRecords, fromTime, toTime), CalculatePurposeTotal(EnergyUse.Other, coolingSeason, powerRecords, gasRecords, calorieRecords, fromTime, toTime)));
@@ -142,11 +142,11 @@ internal sealed class DailyEnergyTrendLoader
         Dictionary<Guid, List<SolarRecord>> solarRecords = LoadSolarRecords(dayStart, dayEnd);
         Dictionary<Guid, List<GeothermalRecord>> geothermalRecords = LoadGeothermalRecords(dayStart, dayEnd);
         Dictionary<Guid, List<FuelCellRecord>> fuelCellRecords = LoadFuelCellRecords(dayStart, dayEnd);
-        List<EnergyIndependence> list = new List<EnergyIndependence>(96);
-        for (int i = 0; i < 96; i++)
+        List<EnergyIndependence> list = new List<EnergyIndependence>(Helper.DailyTrendPointCount);
+        for (int i = 0; i < Helper.DailyTrendPointCount; i++)
         {
             DateTime fromTime = Helper.DailyTrendTime(dayStart, i);
-            DateTime toTime = fromTime.AddMinutes(15.0);
+            DateTime toTime = fromTime.AddMinutes(Helper.DailyTrendIntervalMinutes);
             double? power = CalculatePower(powerRecords, fromTime, toTime);
             double? gas = CalculateGas(gasRecords, fromTime, toTime);
             double? heat = CalculateCalories(_heatingMeters, calorieRecords, fromTime, toTime);

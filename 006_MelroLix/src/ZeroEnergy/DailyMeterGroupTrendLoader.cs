@@ -45,13 +45,13 @@ namespace MelroLix.ZeroEnergy
                 x => x.CalorimeterId,
                 x => Core.GetCalorieRecords(day, nextDay, x.CalorimeterId));
 
-            var values = new List<double?>(96);
-            for (int index = 0; index < 96; index++)
+            var values = new List<double?>(Helper.DailyTrendPointCount);
+            for (int index = 0; index < Helper.DailyTrendPointCount; index++)
             {
                 DateTime fromTime = Helper.DailyTrendTime(day, index);
                 // Both ends of the slot are inclusive in the Calculate filters, so a reading
                 // stamped exactly on a boundary falls into two neighbouring slots.
-                DateTime toTime = fromTime.AddMinutes(15);
+                DateTime toTime = fromTime.AddMinutes(Helper.DailyTrendIntervalMinutes);
                 double? power = CalculatePower(powerRecords, fromTime, toTime);
                 double? gas = CalculateGas(gasRecords, fromTime, toTime);
                 double? heat = Core.CalorieToPower(CalculateCalories(calorieRecords, fromTime, toTime));

@@ -51,11 +51,11 @@ namespace MelroLix.ZeroEnergy
                 .GroupBy(x => x.WaterMeterId)
                 .ToDictionary(x => x.Key, x => x.ToList());
 
-            var values = new List<WaterConsumption>(96);
-            for (int index = 0; index < 96; index++)
+            var values = new List<WaterConsumption>(Helper.DailyTrendPointCount);
+            for (int index = 0; index < Helper.DailyTrendPointCount; index++)
             {
                 DateTime fromTime = Helper.DailyTrendTime(day, index);
-                DateTime toTime = fromTime.AddMinutes(15);
+                DateTime toTime = fromTime.AddMinutes(Helper.DailyTrendIntervalMinutes);
                 double? value = null;
                 foreach (WaterMeter meter in _meters)
                 {
