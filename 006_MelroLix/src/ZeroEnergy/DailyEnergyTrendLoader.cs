@@ -307,14 +307,14 @@ internal sealed class DailyEnergyTrendLoader
         {
             // Add is used instead of plain addition, so a purpose with no own records still takes
             // the season's values instead of staying null.
-            Add(ref power, CalculatePower(_allPowerMeters.Where(x => x.EnergyPurposeId == 3), powerRecords, fromTime, toTime));
-            Add(ref gas, CalculateGas(_allGasMeters.Where(x => x.EnergyPurposeId == 3), gasRecords, fromTime, toTime));
+            Add(ref power, CalculatePower(_allPowerMeters.Where(x => x.EnergyPurposeId == (int)EnergyUse.CoolingAndHeating), powerRecords, fromTime, toTime));
+            Add(ref gas, CalculateGas(_allGasMeters.Where(x => x.EnergyPurposeId == (int)EnergyUse.CoolingAndHeating), gasRecords, fromTime, toTime));
             cooling = CalculateCalories(_coolingMeters, calorieRecords, fromTime, toTime);
         }
         else if (purpose == EnergyUse.Heating && !coolingSeason)
         {
-            Add(ref power, CalculatePower(_allPowerMeters.Where(x => x.EnergyPurposeId == 3), powerRecords, fromTime, toTime));
-            Add(ref gas, CalculateGas(_allGasMeters.Where(x => x.EnergyPurposeId == 3), gasRecords, fromTime, toTime));
+            Add(ref power, CalculatePower(_allPowerMeters.Where(x => x.EnergyPurposeId == (int)EnergyUse.CoolingAndHeating), powerRecords, fromTime, toTime));
+            Add(ref gas, CalculateGas(_allGasMeters.Where(x => x.EnergyPurposeId == (int)EnergyUse.CoolingAndHeating), gasRecords, fromTime, toTime));
             heat = CalculateCalories(_heatingMeters, calorieRecords, fromTime, toTime);
         }
         EnergyConsumption energyConsumption = new EnergyConsumption(_buildingId, power, gas, heat, cooling, null, null, null, null);
