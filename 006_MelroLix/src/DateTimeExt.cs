@@ -86,7 +86,7 @@ namespace MelroLix
         /// Keeps the minute and drops seconds and milliseconds, so 10:17:42 becomes 10:17:00. The
         /// result's Kind is Unspecified.
         /// </summary>
-        public static DateTime GetDateOclock(this DateTime d)
+        public static DateTime TruncateToMinute(this DateTime d)
         {
             var day = new DateTime(d.Year, d.Month, d.Day, d.Hour, d.Minute, 0);
             return day;

@@ -613,13 +613,13 @@ namespace MelroLix
             // being recorded twice.
             while (!token.IsCancellationRequested)
             {
-                var oClock = DateTime.Now;
+                var now = DateTime.Now;
 
                 // Clears the slot flags once at the start of each day; WorkReset blocks further
                 // clears until the day's last-time check turns it off.
-                if (oClock.IsFirstTimeInDay() && !WorkReset)
+                if (now.IsFirstTimeInDay() && !WorkReset)
                     ResetWorkCheck();
-                if (oClock.IsLastTimeInDay())
+                if (now.IsLastTimeInDay())
                     WorkReset = false;
 
                 // RecordStop ends the loop without cancellation, so StopRecordingAsync later finds
@@ -627,20 +627,20 @@ namespace MelroLix
                 if (Program.SettingsManager.Settings.RecordStop)
                     break;
 
-                if (oClock.IsQuarterOfHours())
+                if (now.IsQuarterOfHours())
                 {
                     try
                     {
                     // The slot comes from the actual clock time. A pass whose saves all failed
                     // leaves the flag false, so a later one-second pass retries while
                     // IsQuarterOfHours still holds.
-                    var workIndex = GetWorkIndex(oClock);
+                    var workIndex = GetWorkIndex(now);
                     if (!WorkChecks[workIndex])
                     {
                         // Every record in this pass, across all buildings and meter kinds, shares
                         // this one recordTime, and the previous-value queries below read only rows
                         // strictly earlier than it.
-                        var recordTime = DateTimeExt.GetDateOclock(oClock);
+                        var recordTime = DateTimeExt.TruncateToMinute(now);
 
                         foreach (var item in buildings)
                         {
