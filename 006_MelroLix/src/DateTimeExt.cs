@@ -88,8 +88,7 @@ namespace MelroLix
         /// </summary>
         public static DateTime TruncateToMinute(this DateTime d)
         {
-            var day = new DateTime(d.Year, d.Month, d.Day, d.Hour, d.Minute, 0);
-            return day;
+            return new DateTime(d.Year, d.Month, d.Day, d.Hour, d.Minute, 0);
         }
 
         /// <summary>
