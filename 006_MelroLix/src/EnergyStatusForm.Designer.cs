@@ -555,7 +555,7 @@ namespace MelroLix
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.tableLayoutPanel1);
             this.Name = "EnergyStatusForm";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.GenerationVsConsumptionForm_FormClosing);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.EnergyStatusForm_FormClosing);
             this.Shown += new System.EventHandler(this.EnergyStatusForm_Shown);
             this.tableLayoutPanel1.ResumeLayout(false);
             this.panel2.ResumeLayout(false);

@@ -102,7 +102,7 @@ namespace MelroLix
             Searching();
         }
 
-        private void GenerationVsConsumptionForm_FormClosing(object sender, FormClosingEventArgs e)
+        private void EnergyStatusForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             // The picker handlers and the MainForm refresh subscription are detached so that the
             // parent no longer calls into a closing form.

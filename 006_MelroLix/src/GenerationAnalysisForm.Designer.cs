@@ -598,8 +598,8 @@ namespace MelroLix
             this.BackColor = System.Drawing.SystemColors.Control;
             this.Controls.Add(this.tableLayoutPanel1);
             this.Name = "GenerationAnalysisForm";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.YieldAnalysisForm_FormClosing);
-            this.Shown += new System.EventHandler(this.YieldAnalysisForm_Shown);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.GenerationAnalysisForm_FormClosing);
+            this.Shown += new System.EventHandler(this.GenerationAnalysisForm_Shown);
             this.tableLayoutPanel1.ResumeLayout(false);
             this.panel2.ResumeLayout(false);
             this.panel2.PerformLayout();

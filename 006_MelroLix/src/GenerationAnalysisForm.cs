@@ -85,7 +85,7 @@ namespace MelroLix
         /// Setting Ranges to index 0 raises Ranges_SelectedIndexChanged, so the toolbar starts in
         /// the single-day layout before the first search runs.
         /// </summary>
-        private void YieldAnalysisForm_Shown(object sender, EventArgs e)
+        private void GenerationAnalysisForm_Shown(object sender, EventArgs e)
         {
             Ranges.SelectedIndex = 0;
             // Selecting by value works because ValueMember is "Value"; the current year must fall
@@ -99,7 +99,7 @@ namespace MelroLix
         /// Detaching from the parent's refresh event stops MainForm from calling Searching on a
         /// form that is closing.
         /// </summary>
-        private void YieldAnalysisForm_FormClosing(object sender, FormClosingEventArgs e)
+        private void GenerationAnalysisForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             StartDatePicker.ValueChanged -= StartDatePicker_ValueChanged;
             EndDatePicker.ValueChanged -= EndDatePicker_ValueChanged;

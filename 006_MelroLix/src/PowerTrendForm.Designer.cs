@@ -489,8 +489,8 @@ namespace MelroLix
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.tableLayoutPanel1);
             this.Name = "PowerTrendForm";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.PointTrendForm_FormClosing);
-            this.Shown += new System.EventHandler(this.PointTrendForm_Shown);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.PowerTrendForm_FormClosing);
+            this.Shown += new System.EventHandler(this.PowerTrendForm_Shown);
             this.tableLayoutPanel1.ResumeLayout(false);
             this.panel2.ResumeLayout(false);
             this.panel2.PerformLayout();

@@ -80,7 +80,7 @@ namespace MelroLix
         /// visible. The current year and month are preselected so that switching to month or year
         /// mode starts at today, and then an initial search runs.
         /// </summary>
-        private void PointTrendForm_Shown(object sender, EventArgs e)
+        private void PowerTrendForm_Shown(object sender, EventArgs e)
         {
             Ranges.SelectedIndex = 0;
             Years.ComboBox.SelectedValue = DateTime.Today.Year;
@@ -92,7 +92,7 @@ namespace MelroLix
         /// Detaches the handlers that InitializeDatePicker attached, so the pickers' events no
         /// longer reference this form's handlers.
         /// </summary>
-        private void PointTrendForm_FormClosing(object sender, FormClosingEventArgs e)
+        private void PowerTrendForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             StartDatePicker.ValueChanged -= StartDatePicker_ValueChanged;
             EndDatePicker.ValueChanged -= EndDatePicker_ValueChanged;
