@@ -115,9 +115,9 @@ namespace Renmevik.Drivers.Omni
         /// </summary>
         private int ToInt(ushort[] r)
         {
-            var rHight = BitConverter.GetBytes(r[1]).ToArray().Reverse().ToArray();
+            var rHigh = BitConverter.GetBytes(r[1]).ToArray().Reverse().ToArray();
             var rLow = BitConverter.GetBytes(r[0]).ToArray().Reverse().ToArray();
-            return BitConverter.ToInt32(rLow.Concat(rHight).ToArray(), 0);
+            return BitConverter.ToInt32(rLow.Concat(rHigh).ToArray(), 0);
         }
         /// <summary>
         /// Every setter here passes its property name explicitly, so the CallerMemberName default

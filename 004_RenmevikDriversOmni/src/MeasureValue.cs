@@ -302,8 +302,8 @@ namespace Renmevik.Drivers.Omni
         private int GetInt32(ushort highOrderValue, ushort lowOrderValue)
         {
             var rLow = BitConverter.GetBytes(lowOrderValue).ToArray().Reverse().ToArray();
-            var rHight = BitConverter.GetBytes(highOrderValue).ToArray().Reverse().ToArray();
-            var result = BitConverter.ToInt32(rHight.Concat(rLow).ToArray(), 0);
+            var rHigh = BitConverter.GetBytes(highOrderValue).ToArray().Reverse().ToArray();
+            var result = BitConverter.ToInt32(rHigh.Concat(rLow).ToArray(), 0);
             return result;
         }
 

@@ -462,7 +462,7 @@ namespace MelroLix
                 BackColor = Color.FromArgb(12, 31, 53)
             };
 
-            var name_ = new Label
+            var nameLabel = new Label
             {
                 Dock = DockStyle.Top,
                 Height = 20,
@@ -473,7 +473,7 @@ namespace MelroLix
 
             // N1 also inserts the culture's group separator, so a reading of 1234.5 appears as
             // "1,234.5".
-            var amount_ = new Label
+            var valueLabel = new Label
             {
                 Dock = DockStyle.Fill,
                 Text = value.HasValue ? string.Format("{0:N1} {1}", value.Value, unit) : "-",
@@ -497,9 +497,9 @@ namespace MelroLix
 
             // As in the card, the name label is added last so it docks at the top first, the
             // threshold takes the bottom and the amount fills the middle.
-            block.Controls.Add(amount_);
+            block.Controls.Add(valueLabel);
             block.Controls.Add(threshold);
-            block.Controls.Add(name_);
+            block.Controls.Add(nameLabel);
             return block;
         }
     }

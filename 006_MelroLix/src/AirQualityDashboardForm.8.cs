@@ -111,8 +111,8 @@ namespace MelroLix
                 Margin = new Padding(0, 0, 0, 8)
             };
             filter.Controls.Add(FilterLabel("기간"));
-            var start_ui = new DateTimePicker { Width = 145, Format = DateTimePickerFormat.Custom, CustomFormat = "yyyy-MM-dd HH:mm", Value = _historyFrom, Margin = new Padding(4, 2, 4, 0) };
-            var end_ui = new DateTimePicker { Width = 145, Format = DateTimePickerFormat.Custom, CustomFormat = "yyyy-MM-dd HH:mm", Value = _historyTo, Margin = new Padding(4, 2, 12, 0) };
+            var fromPicker = new DateTimePicker { Width = 145, Format = DateTimePickerFormat.Custom, CustomFormat = "yyyy-MM-dd HH:mm", Value = _historyFrom, Margin = new Padding(4, 2, 4, 0) };
+            var toPicker = new DateTimePicker { Width = 145, Format = DateTimePickerFormat.Custom, CustomFormat = "yyyy-MM-dd HH:mm", Value = _historyTo, Margin = new Padding(4, 2, 12, 0) };
             // Location and sensor choices come from the current snapshots, with blanks removed,
             // duplicates merged and names sorted. A stored filter that is no longer among them
             // falls back to the "all" entry.
@@ -138,15 +138,15 @@ namespace MelroLix
             // old page number may not exist in the new result.
             search.Click += (_, __) =>
             {
-                _historyFrom = start_ui.Value;
-                _historyTo = end_ui.Value;
+                _historyFrom = fromPicker.Value;
+                _historyTo = toPicker.Value;
                 _historyLocationFilter = Convert.ToString(locationsCombo.SelectedItem);
                 _historySensorFilter = Convert.ToString(sensorsCombo.SelectedItem);
                 _historyStateFilter = Convert.ToString(statesCombo.SelectedItem);
                 _historyPage = 1;
                 Render();
             };
-            filter.Controls.Add(start_ui);
+            filter.Controls.Add(fromPicker);
             filter.Controls.Add(new Label
             {
                 AutoSize = true,
@@ -154,7 +154,7 @@ namespace MelroLix
                 ForeColor = Secondary,
                 Margin = new Padding(2, 9, 2, 0)
             });
-            filter.Controls.Add(end_ui);
+            filter.Controls.Add(toPicker);
             filter.Controls.Add(FilterLabel("위치"));
             filter.Controls.Add(locationsCombo);
             filter.Controls.Add(FilterLabel("센서"));

@@ -245,7 +245,7 @@ namespace MelroLix
         /// </summary>
         static string AverageText(IEnumerable<double?> values, string unit) { var value = Average(values); return value.HasValue ? $"{value.Value:N1} {unit}" : "-"; }
         static string NumberText(double? value) => value.HasValue ? value.Value.ToString("N1") : "-";
-        static string V(double? value, string unit) => value.HasValue ? value.Value.ToString("N1") + " " + unit : "-";
+        static string ValueWithUnit(double? value, string unit) => value.HasValue ? value.Value.ToString("N1") + " " + unit : "-";
         /// <summary>
         /// Renders a past local time as a relative age, truncating each unit down.
         /// </summary>

@@ -127,15 +127,15 @@ namespace MelroLix
 				this.IncludedPoints.Items.Clear();
 				// The selected row's position is used as an index into the driver's
 				// DetectedDevices, so rows must be added in the same order as that list.
-				int num = this.DetectedDevices.SelectedIndices[0];
-				BacnetDevice device = this._Driver.DetectedDevices[num];
+				int selectedIndex = this.DetectedDevices.SelectedIndices[0];
+				BacnetDevice device = this._Driver.DetectedDevices[selectedIndex];
 				// The scan runs inside this UI event handler and blocks it until it returns. Its
 				// results replace the earlier contents of IncludedPoints.
 				BacnetObjectCollection bacnetObjectCollection = this._Driver.ScanBacnetObjects(device);
 				foreach (BacnetObject bacnetObject in bacnetObjectCollection)
 				{
-					int num2 = this.IncludedPoints.Items.Count + 1;
-					ListViewItem listViewItem = new ListViewItem(num2.ToString())
+					int rowNumber = this.IncludedPoints.Items.Count + 1;
+					ListViewItem listViewItem = new ListViewItem(rowNumber.ToString())
 					{
 						Tag = bacnetObject
 					};
@@ -173,8 +173,8 @@ namespace MelroLix
 
 		private void AddDevice(string name, uint deviceId)
 		{
-			int num = this.DetectedDevices.Items.Count + 1;
-			ListViewItem listViewItem = new ListViewItem(num.ToString());
+			int rowNumber = this.DetectedDevices.Items.Count + 1;
+			ListViewItem listViewItem = new ListViewItem(rowNumber.ToString());
 			// The device column shows the name followed by the id in parentheses, for example
 			// "AHU(1001)".
 			listViewItem.SubItems.Add(string.Format("{0}({1})", name, deviceId));
@@ -184,8 +184,8 @@ namespace MelroLix
 		private void AddPoint(BacnetObject obj)
 		{
 			// The # column shows the count plus one, so the first row added is numbered 1.
-			int num = this.Points.Items.Count + 1;
-			ListViewItem listViewItem = new ListViewItem(num.ToString())
+			int rowNumber = this.Points.Items.Count + 1;
+			ListViewItem listViewItem = new ListViewItem(rowNumber.ToString())
 			{
 				Tag = obj
 			};

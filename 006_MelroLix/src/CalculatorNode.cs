@@ -119,11 +119,11 @@ namespace MelroLix
             if (outputOptions != null && outputOptions.Count == 2)
             {
                 OutputOptions.Add(PntNodeOption.Empty);
-                PntNodeOption ouput = new PntNodeOption(outputOptions[1].Text, typeof(IConnectionPoint), false, outputOptions[1].OptionId)
+                PntNodeOption output = new PntNodeOption(outputOptions[1].Text, typeof(IConnectionPoint), false, outputOptions[1].OptionId)
                 {
                     Data = outputOptions[1].Data
                 };
-                OutputOptions.Add(ouput);
+                OutputOptions.Add(output);
             }
         }
 

@@ -633,9 +633,9 @@ namespace MelroLix
         {
             int baseYear = Program.SettingsManager.Settings.BaseYear;
             // The range is inclusive, so the list holds 101 years.
-            int num = baseYear + 100;
+            int lastYear = baseYear + 100;
             this._yearsDataSource = new List<CustomValue>();
-            for (int i = baseYear; i <= num; i++)
+            for (int i = baseYear; i <= lastYear; i++)
             {
                 this._yearsDataSource.Add(new CustomValue()
                 {

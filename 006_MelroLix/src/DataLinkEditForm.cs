@@ -787,11 +787,11 @@ namespace MelroLix
                 }
             }
 
-            TreeNode rnNode = MeterTree.Nodes["RenewableEnergy"];
+            TreeNode renewableEnergyNode = MeterTree.Nodes["RenewableEnergy"];
 
-            for (int i = 0; i < rnNode.Nodes.Count; i++)
+            for (int i = 0; i < renewableEnergyNode.Nodes.Count; i++)
             {
-                TreeNode parent = rnNode.Nodes[i];
+                TreeNode parent = renewableEnergyNode.Nodes[i];
                 for (int j = 0; j < parent.Nodes.Count; j++)
                 {
                     Guid treeMeterId = (Guid)parent.Nodes[j].Tag;
@@ -805,14 +805,14 @@ namespace MelroLix
 
             // Equipment items have no category level, so they are scanned directly. This is why
             // DragDrop can pass equipment IDs to this method.
-            TreeNode etNode = MeterTree.Nodes["Equipment"];
+            TreeNode equipmentNode = MeterTree.Nodes["Equipment"];
 
-            for (int i = 0; i < etNode.Nodes.Count; i++)
+            for (int i = 0; i < equipmentNode.Nodes.Count; i++)
             {
-                Guid treeMeterId = (Guid)etNode.Nodes[i].Tag;
+                Guid treeMeterId = (Guid)equipmentNode.Nodes[i].Tag;
                 if (treeMeterId == meterId)
                 {
-                    etNode.Nodes.RemoveAt(i);
+                    equipmentNode.Nodes.RemoveAt(i);
                     break;
                 }
             }

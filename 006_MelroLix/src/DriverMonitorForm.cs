@@ -422,18 +422,18 @@ namespace MelroLix
                 return;
             }
 
-            bool flag = false;
+            bool anyDriverFailed = false;
             foreach (TreeNode child in driverSetTreeNode.Nodes)
             {
                 var node = child as DriverTreeNode;
                 if (node != null && Program.SettingsManager.GetDriver(node.Driver.DriverId)?.Failed == true)
                 {
-                    flag = true;
+                    anyDriverFailed = true;
                     SetDriverValuesUnavailable(node.Driver);
                 }
             }
 
-            if (!flag)
+            if (!anyDriverFailed)
             {
                 foreach (TreeNode child in driverSetTreeNode.Nodes)
                 {

@@ -76,9 +76,9 @@ namespace MelroLix
             {
                 DataGridViewRow row = ItemTable.Rows[e.RowIndex];
 
-                var builingTenant = row.DataBoundItem as FuelCell;
+                var fuelCell = row.DataBoundItem as FuelCell;
 
-                Editing(builingTenant);
+                Editing(fuelCell);
             }
         }
         private void HeaderCheckBox_Click(object sender, EventArgs e)

@@ -240,10 +240,10 @@ namespace MelroLix
         private void TrendChart_MouseMove(object sender, MouseEventArgs e)
         {
             TrendChart.HitTest(e.X, e.Y);
-            Point imgPos = new Point(e.X, e.Y);
+            Point mousePosition = new Point(e.X, e.Y);
             // Moves the chart's X cursor to the mouse position; true rounds it to the nearest axis
             // boundary.
-            TrendChart.ChartAreas[0].CursorX.SetCursorPixelPosition(imgPos, true);
+            TrendChart.ChartAreas[0].CursorX.SetCursorPixelPosition(mousePosition, true);
         }
 
         private void TrendTable_SelectedIndexChanged(object sender, EventArgs e)

@@ -183,7 +183,7 @@ namespace MelroLix
 
             // Every stored field is copied except the id and CreateTime, which are fresh; the
             // navigation collections start empty from the constructor.
-            GasMeter power = new GasMeter()
+            GasMeter gasMeter = new GasMeter()
             {
                 GasMeterId = Guid.NewGuid(),
                 BuildingId = BuildingId,
@@ -202,7 +202,7 @@ namespace MelroLix
                 CreateTime = DateTime.Now,
             };
 
-            return power;
+            return gasMeter;
         }
 
         public GasMeter Duplicate(string name)

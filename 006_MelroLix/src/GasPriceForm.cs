@@ -80,8 +80,8 @@ namespace MelroLix
             // RowIndex is -1 for a double click on the column header, which is ignored.
             if (e.RowIndex >= 0)
             {
-                var gasRecord = ItemTable.Rows[e.RowIndex].DataBoundItem as GasPrice;
-                Editing(gasRecord);
+                var gasPrice = ItemTable.Rows[e.RowIndex].DataBoundItem as GasPrice;
+                Editing(gasPrice);
             }
         }
 

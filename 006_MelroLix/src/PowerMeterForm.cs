@@ -456,7 +456,7 @@ namespace MelroLix
                 {
                     UseWaitCursor = true;
                     int totalRows = 0;
-                    int putInliers = 0;
+                    int importedRows = 0;
 
                     using (StreamReader sr = new StreamReader(openFileDialog.FileName, Encoding.UTF8))
                     {
@@ -479,7 +479,7 @@ namespace MelroLix
                                 ActionResult result = _viewModel.Add(powerMeter);
 
                                 if (result.State == ActionState.Success)
-                                    putInliers++;
+                                    importedRows++;
                             }
                             // Pauses the UI thread for 50 ms per row, so a file with 200 rows
                             // takes at least 10 seconds.
@@ -491,10 +491,10 @@ namespace MelroLix
                     // If every row was added, an information entry records the total. Otherwise a
                     // warning records both counts, for example 10 rows with 8 added. A file with
                     // only a header gives 0 and 0 and is logged as information.
-                    if ((totalRows - putInliers) == 0)
+                    if ((totalRows - importedRows) == 0)
                         Program.AlarmManager.Report(this, AlarmSource.Application, AlarmLevel.Information, string.Format("{0}개의 전력량계 정보를 일괄 등록했습니다.", totalRows));
                     else
-                        Program.AlarmManager.Report(this, AlarmSource.Application, AlarmLevel.Warning, string.Format("{0}개 중 {1}개의 전력량계 정보만 등록했습니다.", totalRows, putInliers));
+                        Program.AlarmManager.Report(this, AlarmSource.Application, AlarmLevel.Warning, string.Format("{0}개 중 {1}개의 전력량계 정보만 등록했습니다.", totalRows, importedRows));
                                         
                     Searching();
                 }

@@ -151,7 +151,7 @@ namespace MelroLix
             Initialize();
             // Declared outside the try so the catch can pass the failing terminal as sender. It
             // stays null if MonitoringStart's handlers throw before the loop begins.
-            ITerminal invokeer = null;
+            ITerminal terminal = null;
 
             try
             {
@@ -160,16 +160,16 @@ namespace MelroLix
 
                 for (int i = 0; i < _IndoorUnitTerminals.Count; i++)
                 {
-                    invokeer = _IndoorUnitTerminals[i];
+                    terminal = _IndoorUnitTerminals[i];
 
                     // Disabled drivers are neither started nor subscribed, so they raise no
                     // alarms.
-                    if (invokeer.Enabled)
+                    if (terminal.Enabled)
                     {
-                        invokeer.Started += Terminal_Started;
-                        invokeer.Stopped += Terminal_Stopped;
-                        invokeer.ErrorOccurred += Terminal_ErrorOccurred;
-                        invokeer.Start();
+                        terminal.Started += Terminal_Started;
+                        terminal.Stopped += Terminal_Stopped;
+                        terminal.ErrorOccurred += Terminal_ErrorOccurred;
+                        terminal.Start();
                     }
                 }
             }
@@ -179,7 +179,7 @@ namespace MelroLix
                 // started. Initialize runs before the try, so its exceptions reach the caller
                 // instead of this event.
                 if (MonitoringStartFailed != null)
-                    MonitoringStartFailed(invokeer, new ErrorEventArgs(ex));
+                    MonitoringStartFailed(terminal, new ErrorEventArgs(ex));
             }
         }
         #endregion

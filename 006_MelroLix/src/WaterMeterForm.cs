@@ -286,20 +286,20 @@ namespace MelroLix
                     // just committed values, and an empty cell formats as false.
                     if (Convert.ToBoolean(row.Cells[0].EditedFormattedValue))
                     {
-                        WaterMeter term = (WaterMeter)row.DataBoundItem;
-                        if (term != null)
+                        WaterMeter waterMeter = (WaterMeter)row.DataBoundItem;
+                        if (waterMeter != null)
                         {
-                            var actionResult = _viewModel.Remove(term.WaterMeterId);
+                            var actionResult = _viewModel.Remove(waterMeter.WaterMeterId);
 
                             if (actionResult.State == ActionState.Success)
                             {
                                 // A removed meter is also taken out of the data connection
                                 // settings; when the removal fails, the settings keep it.
-                                Program.SettingsManager.Settings.DataConnections.RemoveMeter(term.WaterMeterId);
+                                Program.SettingsManager.Settings.DataConnections.RemoveMeter(waterMeter.WaterMeterId);
 
                                 alarmSource = AlarmSource.InputDataModify;
                                 alarmLevel = AlarmLevel.Information;
-                                alarmMessage = $"{Translation.ItemDeletedMessage} \'{term.WaterMeterName}\'";
+                                alarmMessage = $"{Translation.ItemDeletedMessage} \'{waterMeter.WaterMeterName}\'";
                             }
                             else
                             {

@@ -502,48 +502,48 @@ namespace Renmevik.Drivers.Samsung
                                 // entries with no scanned match are ignored. Two scanned units
                                 // with the same address make SingleOrDefault throw, and the
                                 // general catch reports that.
-                                IndoorUnitStatus service = IndoorUnitStatuses.Where(w => w.Address == indoor.Addr).SingleOrDefault();
+                                IndoorUnitStatus unitStatus = IndoorUnitStatuses.Where(w => w.Address == indoor.Addr).SingleOrDefault();
 
-                                if (service != null && indoor.IndoorDetail != null)
+                                if (unitStatus != null && indoor.IndoorDetail != null)
                                 {
                                     // A value that does not parse leaves the previous reading in
                                     // place.
                                     if (double.TryParse(indoor.IndoorDetail.RoomTemp, out double currentTemp))
-                                        service.Temperature = currentTemp;
+                                        unitStatus.Temperature = currentTemp;
 
                                     if (double.TryParse(indoor.IndoorDetail.SetTemp, out double desireTemp))
-                                        service.DesiredTemperature = desireTemp;
+                                        unitStatus.DesiredTemperature = desireTemp;
 
                                     // Ordinal, case-sensitive comparison; any other text,
                                     // including null, maps to None.
                                     if (string.Equals(indoor.IndoorDetail.FanSpeed, "high"))
-                                        service.WindControl = WindControl.High;
+                                        unitStatus.WindControl = WindControl.High;
                                     else if (string.Equals(indoor.IndoorDetail.FanSpeed, "mid"))
-                                        service.WindControl = WindControl.Medium;
+                                        unitStatus.WindControl = WindControl.Medium;
                                     else if (string.Equals(indoor.IndoorDetail.FanSpeed, "low"))
-                                        service.WindControl = WindControl.Low;
+                                        unitStatus.WindControl = WindControl.Low;
                                     else if (string.Equals(indoor.IndoorDetail.FanSpeed, "auto"))
-                                        service.WindControl = WindControl.Automatic;
+                                        unitStatus.WindControl = WindControl.Automatic;
                                     else
-                                        service.WindControl = WindControl.None;
+                                        unitStatus.WindControl = WindControl.None;
 
 
                                     if (string.Equals(indoor.IndoorDetail.OpMode, "cool"))
-                                        service.OperationMode = OperationMode.Cooling;
+                                        unitStatus.OperationMode = OperationMode.Cooling;
                                     else if (string.Equals(indoor.IndoorDetail.OpMode, "heat"))
-                                        service.OperationMode = OperationMode.Heating;
+                                        unitStatus.OperationMode = OperationMode.Heating;
                                     else if (string.Equals(indoor.IndoorDetail.OpMode, "fan"))
-                                        service.OperationMode = OperationMode.Ventilation;
+                                        unitStatus.OperationMode = OperationMode.Ventilation;
                                     else if (string.Equals(indoor.IndoorDetail.OpMode, "dry"))
-                                        service.OperationMode = OperationMode.Dehumidification;
+                                        unitStatus.OperationMode = OperationMode.Dehumidification;
                                     else if (string.Equals(indoor.IndoorDetail.OpMode, "auto"))
-                                        service.OperationMode = OperationMode.Automatic;
+                                        unitStatus.OperationMode = OperationMode.Automatic;
                                     else
-                                        service.OperationMode = OperationMode.None;
+                                        unitStatus.OperationMode = OperationMode.None;
 
                                     // Anything other than exactly "off", null included, counts as
                                     // running.
-                                    service.Running = !string.Equals(indoor.IndoorDetail.Power, "off");
+                                    unitStatus.Running = !string.Equals(indoor.IndoorDetail.Power, "off");
                                 }
                             }
                         }

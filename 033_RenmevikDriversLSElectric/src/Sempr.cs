@@ -126,14 +126,14 @@ namespace Renmevik.Drivers.LSElectric
         /// </summary>
         private uint GetUInt32(ushort highOrderValue, ushort lowOrderValue)
         {
-            var arr1 = BitConverter.GetBytes(highOrderValue).ToArray();
-            var arr2 = BitConverter.GetBytes(lowOrderValue).ToArray();
+            var highBytes = BitConverter.GetBytes(highOrderValue).ToArray();
+            var lowBytes = BitConverter.GetBytes(lowOrderValue).ToArray();
 
             // Low-order bytes must come first so that ToUInt32 on a little-endian host places
             // highOrderValue in the upper half.
-            var arr = arr2.Concat(arr1).ToArray();
+            var bytes = lowBytes.Concat(highBytes).ToArray();
 
-            return BitConverter.ToUInt32(arr, 0);
+            return BitConverter.ToUInt32(bytes, 0);
         }
 
         private void Sempr_ModbusDataRead(object sender, ModbusDataReadEventArgs e)
