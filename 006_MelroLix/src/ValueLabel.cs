@@ -223,21 +223,21 @@ namespace MelroLix
                     UnitText.Text = "Wh";
                     return;
                 }
-                if (value >= Thousand && value < Math.Pow(1000d,2))
+                if (value >= Thousand && value < Math.Pow(Thousand,2))
                 {
-                    ValueText.Text = (value.Value / 1000d).ToString(_Format);
+                    ValueText.Text = (value.Value / Thousand).ToString(_Format);
                     UnitText.Text = "kWh";
                     return;
                 }
-                if (value >= Math.Pow(1000d, 2) && value < Math.Pow(1000d, 3))
+                if (value >= Math.Pow(Thousand, 2) && value < Math.Pow(Thousand, 3))
                 {
-                    ValueText.Text = (value.Value / Math.Pow(1000d, 2)).ToString(_Format);
+                    ValueText.Text = (value.Value / Math.Pow(Thousand, 2)).ToString(_Format);
                     UnitText.Text = "MWh";
                     return;
                 }
                 // Every value of 1000³ or more ends here, e.g. 5e9 Wh shows as 5 GWh; there is no
                 // further step.
-                ValueText.Text = (value.Value / Math.Pow(1000d, 3)).ToString(_Format);
+                ValueText.Text = (value.Value / Math.Pow(Thousand, 3)).ToString(_Format);
                 UnitText.Text = "GWh";
             }
             else if (_Unit == "kWh")
@@ -248,19 +248,19 @@ namespace MelroLix
                     UnitText.Text = "kWh";
                     return;
                 }
-                if (value >= Thousand && value < Math.Pow(1000d, 2))
+                if (value >= Thousand && value < Math.Pow(Thousand, 2))
                 {
-                    ValueText.Text = (value.Value / 1000d).ToString(_Format);
+                    ValueText.Text = (value.Value / Thousand).ToString(_Format);
                     UnitText.Text = "MWh";
                     return;
                 }
-                if (value >= Math.Pow(1000d, 2) && value < Math.Pow(1000d, 3))
+                if (value >= Math.Pow(Thousand, 2) && value < Math.Pow(Thousand, 3))
                 {
-                    ValueText.Text = (value.Value / Math.Pow(1000d, 2)).ToString(_Format);
+                    ValueText.Text = (value.Value / Math.Pow(Thousand, 2)).ToString(_Format);
                     UnitText.Text = "GWh";
                     return;
                 }
-                ValueText.Text = (value.Value / Math.Pow(1000d, 3)).ToString(_Format);
+                ValueText.Text = (value.Value / Math.Pow(Thousand, 3)).ToString(_Format);
                 UnitText.Text = "TWh";
             }
             else if (_Unit == "kcal")
@@ -271,19 +271,19 @@ namespace MelroLix
                     UnitText.Text = "kcal";
                     return;
                 }
-                if (value >= Thousand && value < Math.Pow(1000d, 2))
+                if (value >= Thousand && value < Math.Pow(Thousand, 2))
                 {
-                    ValueText.Text = (value.Value / 1000d).ToString(_Format);
+                    ValueText.Text = (value.Value / Thousand).ToString(_Format);
                     UnitText.Text = "Mcal";
                     return;
                 }
-                if (value >= Math.Pow(1000d, 2) && value < Math.Pow(1000d, 3))
+                if (value >= Math.Pow(Thousand, 2) && value < Math.Pow(Thousand, 3))
                 {
-                    ValueText.Text = (value.Value / Math.Pow(1000d, 2)).ToString(_Format);
+                    ValueText.Text = (value.Value / Math.Pow(Thousand, 2)).ToString(_Format);
                     UnitText.Text = "Gcal";
                     return;
                 }
-                ValueText.Text = (value.Value / Math.Pow(1000d, 3)).ToString(_Format);
+                ValueText.Text = (value.Value / Math.Pow(Thousand, 3)).ToString(_Format);
                 UnitText.Text = "Tcal";
             }
             else if (_Unit == "kJ")
@@ -294,19 +294,19 @@ namespace MelroLix
                     UnitText.Text = "kJ";
                     return;
                 }
-                if (value >= Thousand && value < Math.Pow(1000d, 2))
+                if (value >= Thousand && value < Math.Pow(Thousand, 2))
                 {
-                    ValueText.Text = (value.Value / 1000d).ToString(_Format);
+                    ValueText.Text = (value.Value / Thousand).ToString(_Format);
                     UnitText.Text = "MJ";
                     return;
                 }
-                if (value >= Math.Pow(1000d, 2) && value < Math.Pow(1000d, 3))
+                if (value >= Math.Pow(Thousand, 2) && value < Math.Pow(Thousand, 3))
                 {
-                    ValueText.Text = (value.Value / Math.Pow(1000d, 2)).ToString(_Format);
+                    ValueText.Text = (value.Value / Math.Pow(Thousand, 2)).ToString(_Format);
                     UnitText.Text = "GJ";
                     return;
                 }
-                ValueText.Text = (value.Value / Math.Pow(1000d, 3)).ToString(_Format);
+                ValueText.Text = (value.Value / Math.Pow(Thousand, 3)).ToString(_Format);
                 UnitText.Text = "TJ";
             }
             else

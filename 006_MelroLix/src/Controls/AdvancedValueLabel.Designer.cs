@@ -229,39 +229,39 @@ namespace MelroLix.Controls
                 if (_Unit == "Wh")
                 {
                     if (_Value < Thousand) { _ValueText = _Value.Value.ToString(_Format); _UnitText = "Wh"; }
-                    else if (_Value >= Thousand && _Value <  Math.Pow(1000d, 2)) { _ValueText = (_Value.Value / 1000.0f).ToString(_Format); _UnitText = "kWh"; }
-                    else if (_Value >= Math.Pow(1000d, 2) && _Value <  Math.Pow(1000d, 3)) { _ValueText = (_Value.Value / Math.Pow(1000d, 2)).ToString(_Format); _UnitText = "MWh"; }
-                    else { _ValueText = (_Value.Value / Math.Pow(1000d, 3)).ToString(_Format); _UnitText = "GWh";}
+                    else if (_Value >= Thousand && _Value <  Math.Pow(Thousand, 2)) { _ValueText = (_Value.Value / Thousand).ToString(_Format); _UnitText = "kWh"; }
+                    else if (_Value >= Math.Pow(Thousand, 2) && _Value <  Math.Pow(Thousand, 3)) { _ValueText = (_Value.Value / Math.Pow(Thousand, 2)).ToString(_Format); _UnitText = "MWh"; }
+                    else { _ValueText = (_Value.Value / Math.Pow(Thousand, 3)).ToString(_Format); _UnitText = "GWh";}
                 }
                 else if(_Unit == "kWh")
                 {
                     if (_Value < Thousand) { _ValueText = _Value.Value.ToString(_Format); _UnitText = "kWh"; }
-                    else if (_Value >= Thousand && _Value <  Math.Pow(1000d, 2)) { _ValueText = (_Value.Value  /1000.0f).ToString(_Format); _UnitText = "MWh"; }
-                    else if (_Value >= Math.Pow(1000d, 2) && _Value <  Math.Pow(1000d, 3)) { _ValueText = (_Value.Value / Math.Pow(1000d, 2)).ToString(_Format); _UnitText = "GWh"; }
-                    else { _ValueText = (_Value.Value /  Math.Pow(1000d, 3)).ToString(_Format); _UnitText = "TWh"; }
+                    else if (_Value >= Thousand && _Value <  Math.Pow(Thousand, 2)) { _ValueText = (_Value.Value  /Thousand).ToString(_Format); _UnitText = "MWh"; }
+                    else if (_Value >= Math.Pow(Thousand, 2) && _Value <  Math.Pow(Thousand, 3)) { _ValueText = (_Value.Value / Math.Pow(Thousand, 2)).ToString(_Format); _UnitText = "GWh"; }
+                    else { _ValueText = (_Value.Value /  Math.Pow(Thousand, 3)).ToString(_Format); _UnitText = "TWh"; }
                 }
                 else if (_Unit == "kcal")
                 {
                     if (_Value < Thousand) { _ValueText = _Value.Value.ToString(_Format); _UnitText = "kcal"; }
-                    else if (_Value >= Thousand && _Value <  Math.Pow(1000d, 2)) { _ValueText = (_Value.Value / 1000.0f).ToString(_Format); _UnitText = "Mcal"; }
-                    else if (_Value >= Math.Pow(1000d, 2) && _Value <  Math.Pow(1000d, 3)) { _ValueText = (_Value.Value / Math.Pow(1000d, 2)).ToString(_Format); _UnitText = "Gcal"; }
-                    else { _ValueText = (_Value.Value / Math.Pow(1000d, 3)).ToString(_Format); _UnitText = "Tcal"; }
+                    else if (_Value >= Thousand && _Value <  Math.Pow(Thousand, 2)) { _ValueText = (_Value.Value / Thousand).ToString(_Format); _UnitText = "Mcal"; }
+                    else if (_Value >= Math.Pow(Thousand, 2) && _Value <  Math.Pow(Thousand, 3)) { _ValueText = (_Value.Value / Math.Pow(Thousand, 2)).ToString(_Format); _UnitText = "Gcal"; }
+                    else { _ValueText = (_Value.Value / Math.Pow(Thousand, 3)).ToString(_Format); _UnitText = "Tcal"; }
                 }
                 else if (_Unit == "kJ")
                 {
                     // KiloJould, MegaJould, GigaJould, TeraJould
                     if (_Value < Thousand) { _ValueText = _Value.Value.ToString(_Format); _UnitText = "kJ"; }
-                    else if (_Value >= Thousand && _Value <  Math.Pow(1000d, 2)) { _ValueText = (_Value.Value / 1000.0f).ToString(_Format); _UnitText = "MJ"; }
-                    else if (_Value >= Math.Pow(1000d, 2) && _Value <  Math.Pow(1000d, 3)) { _ValueText = (_Value.Value / Math.Pow(1000d, 2)).ToString(_Format); _UnitText = "GJ"; }
-                    else { _ValueText = (_Value.Value / Math.Pow(1000d, 3)).ToString(_Format); _UnitText = "TJ"; }
+                    else if (_Value >= Thousand && _Value <  Math.Pow(Thousand, 2)) { _ValueText = (_Value.Value / Thousand).ToString(_Format); _UnitText = "MJ"; }
+                    else if (_Value >= Math.Pow(Thousand, 2) && _Value <  Math.Pow(Thousand, 3)) { _ValueText = (_Value.Value / Math.Pow(Thousand, 2)).ToString(_Format); _UnitText = "GJ"; }
+                    else { _ValueText = (_Value.Value / Math.Pow(Thousand, 3)).ToString(_Format); _UnitText = "TJ"; }
                 }
                 else if (_Unit == "kg")
                 {
                     // Kilogram, Ton, Kiloton, Megaton
                     if (_Value < Thousand) { _ValueText = _Value.Value.ToString(_Format); _UnitText = "kg"; }
-                    else if (_Value >= Thousand && _Value <  Math.Pow(1000d, 2)) { _ValueText = (_Value.Value / 1000.0f).ToString(_Format); _UnitText = "t"; }
-                    else if (_Value >= Math.Pow(1000d, 2) && _Value <  Math.Pow(1000d, 3)) { _ValueText = (_Value.Value / Math.Pow(1000d, 2)).ToString(_Format); _UnitText = "kt"; }
-                    else { _ValueText = (_Value.Value / Math.Pow(1000d, 3)).ToString(_Format); _UnitText = "mt"; }
+                    else if (_Value >= Thousand && _Value <  Math.Pow(Thousand, 2)) { _ValueText = (_Value.Value / Thousand).ToString(_Format); _UnitText = "t"; }
+                    else if (_Value >= Math.Pow(Thousand, 2) && _Value <  Math.Pow(Thousand, 3)) { _ValueText = (_Value.Value / Math.Pow(Thousand, 2)).ToString(_Format); _UnitText = "kt"; }
+                    else { _ValueText = (_Value.Value / Math.Pow(Thousand, 3)).ToString(_Format); _UnitText = "mt"; }
                 }
                 else
                 {
