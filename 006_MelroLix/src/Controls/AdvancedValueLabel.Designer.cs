@@ -249,7 +249,7 @@ namespace MelroLix.Controls
                 }
                 else if (_Unit == "kJ")
                 {
-                    // KiloJould, MegaJould, GigaJould, TeraJould
+                    // Kilojoule, Megajoule, Gigajoule, Terajoule
                     if (_Value < Thousand) { _ValueText = _Value.Value.ToString(_Format); _UnitText = "kJ"; }
                     else if (_Value >= Thousand && _Value <  Math.Pow(Thousand, 2)) { _ValueText = (_Value.Value / Thousand).ToString(_Format); _UnitText = "MJ"; }
                     else if (_Value >= Math.Pow(Thousand, 2) && _Value <  Math.Pow(Thousand, 3)) { _ValueText = (_Value.Value / Math.Pow(Thousand, 2)).ToString(_Format); _UnitText = "GJ"; }
