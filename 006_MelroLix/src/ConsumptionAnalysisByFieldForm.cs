@@ -252,7 +252,7 @@ namespace MelroLix
         /// </summary>
         private void TrendChart_MouseMove(object sender, MouseEventArgs e)
         {
-            HitTestResult hresult = this.TrendChart.HitTest(e.X, e.Y);
+            this.TrendChart.HitTest(e.X, e.Y);
             Point point = new Point(e.X, e.Y);
 
             this.TrendChart.ChartAreas[0].CursorX.SetCursorPixelPosition(point, true);

@@ -314,7 +314,7 @@ namespace MelroLix
         /// </summary>
         private void TrendChart_MouseMove(object sender, MouseEventArgs e)
         {
-            HitTestResult result = this.TrendChart.HitTest(e.X, e.Y);
+            this.TrendChart.HitTest(e.X, e.Y);
             var point = new Point(e.X, e.Y);
             this.TrendChart.ChartAreas[0].CursorX.SetCursorPixelPosition(point, true);
         }

@@ -248,7 +248,7 @@ namespace MelroLix
         /// </summary>
         private void TrendChart_MouseMove(object sender, MouseEventArgs e)
         {
-            HitTestResult results = TrendChart.HitTest(e.X, e.Y);
+            TrendChart.HitTest(e.X, e.Y);
 
             Point curLoc = new Point(e.X, e.Y);
             TrendChart.ChartAreas[0].CursorX.SetCursorPixelPosition(curLoc, true);

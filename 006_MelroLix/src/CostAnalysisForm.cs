@@ -253,7 +253,7 @@ namespace MelroLix
         /// </summary>
         private void TrendChart_MouseMove(object sender, MouseEventArgs e)
         {
-            var hitResult = TrendChart.HitTest(e.X, e.Y);
+            TrendChart.HitTest(e.X, e.Y);
             // The same pixel point is applied to both chart areas, so the vertical cursor lines
             // stay aligned across the power and gas charts.
             var newPosition = new Point { X = e.X, Y = e.Y };

@@ -292,7 +292,7 @@ namespace MelroLix
 
         private void TrendChart_MouseMove(object sender, MouseEventArgs e)
         {
-            HitTestResult hitTestResult = TrendChart.HitTest(e.X, e.Y);
+            TrendChart.HitTest(e.X, e.Y);
             Point mousePoint = new Point(e.X, e.Y);
             // Moves the chart's X cursor to the mouse position; passing true rounds it to the
             // nearest data point.
