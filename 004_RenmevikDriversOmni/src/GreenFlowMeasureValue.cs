@@ -115,8 +115,8 @@ namespace Renmevik.Drivers.Omni
         /// </summary>
         private int ToInt(ushort[] r)
         {
-            var rHigh = BitConverter.GetBytes(r[1]).ToArray().Reverse().ToArray();
-            var rLow = BitConverter.GetBytes(r[0]).ToArray().Reverse().ToArray();
+            var rHigh = BitConverter.GetBytes(r[1]).Reverse().ToArray();
+            var rLow = BitConverter.GetBytes(r[0]).Reverse().ToArray();
             return BitConverter.ToInt32(rLow.Concat(rHigh).ToArray(), 0);
         }
         /// <summary>

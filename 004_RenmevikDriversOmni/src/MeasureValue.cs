@@ -301,10 +301,9 @@ namespace Renmevik.Drivers.Omni
         /// </summary>
         private int GetInt32(ushort highOrderValue, ushort lowOrderValue)
         {
-            var rLow = BitConverter.GetBytes(lowOrderValue).ToArray().Reverse().ToArray();
-            var rHigh = BitConverter.GetBytes(highOrderValue).ToArray().Reverse().ToArray();
-            var result = BitConverter.ToInt32(rHigh.Concat(rLow).ToArray(), 0);
-            return result;
+            var rLow = BitConverter.GetBytes(lowOrderValue).Reverse().ToArray();
+            var rHigh = BitConverter.GetBytes(highOrderValue).Reverse().ToArray();
+            return BitConverter.ToInt32(rHigh.Concat(rLow).ToArray(), 0);
         }
 
         /// <summary>

@@ -81,7 +81,7 @@ namespace MelroLix
                 // Records are bucketed by truncating minutes to a multiple of 15 and dropping
                 // seconds; for example 10:37:42 and 10:44:59 both fall in the 10:30 bucket.
                 // Buckets are ordered by time so points are added left to right.
-                foreach (IGrouping<DateTime,AirQualityRecord> group in records.GroupBy(new Func<AirQualityRecord,DateTime>(x => new DateTime(x.RecordTime.Year,x.RecordTime.Month,x.RecordTime.Day,x.RecordTime.Hour,(x.RecordTime.Minute/15)*15,0))).OrderBy(x => x.Key))
+                foreach (IGrouping<DateTime,AirQualityRecord> group in records.GroupBy(x => new DateTime(x.RecordTime.Year,x.RecordTime.Month,x.RecordTime.Day,x.RecordTime.Hour,(x.RecordTime.Minute/15)*15,0)).OrderBy(x => x.Key))
                     for (int metricIndex = 0; metricIndex < metrics.Count; metricIndex++)
                     {
                         string metric = metrics[metricIndex];

@@ -236,8 +236,8 @@ namespace MelroLix
             // SelectedValue is the bound building's BuildingId because ValueMember names that
             // property. Both save buttons are disabled when no building exists.
             AirQualityMeter.BuildingId = (Guid)Buildings.SelectedValue;
-            AirQualityMeter.Manufacturer = Manufacturer.Text.ToString();
-            AirQualityMeter.ModelName = ModelName.Text.ToString();
+            AirQualityMeter.Manufacturer = Manufacturer.Text;
+            AirQualityMeter.ModelName = ModelName.Text;
             AirQualityMeter.Location = InstalledLocation.Text;
             // Stored as the list index, from 0 for "없음" to 3 for "A등급"; the constructor restores
             // it through SelectedIndex.

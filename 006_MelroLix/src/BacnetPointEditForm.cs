@@ -64,9 +64,8 @@ namespace MelroLix
 
 		private void AddSelectedPoints_Click(object sender, EventArgs e)
 		{
-			foreach (object obj in this.IncludedPoints.SelectedItems)
+			foreach (ListViewItem listViewItem in this.IncludedPoints.SelectedItems)
 			{
-				ListViewItem listViewItem = (ListViewItem)obj;
 				if (listViewItem.Tag != null)
 				{
 					BacnetObject bacnetObject = listViewItem.Tag as BacnetObject;
@@ -98,9 +97,8 @@ namespace MelroLix
 			// Builds a fresh collection from the Tag of each Points row, in row order, and skips
 			// rows whose Tag is null.
 			this._BacnetObjects = new BacnetObjectCollection();
-			foreach (object obj in this.Points.Items)
+			foreach (ListViewItem listViewItem in this.Points.Items)
 			{
-				ListViewItem listViewItem = (ListViewItem)obj;
 				if (listViewItem.Tag != null)
 				{
 					BacnetObject item = listViewItem.Tag as BacnetObject;
@@ -202,13 +200,12 @@ namespace MelroLix
 		/// </summary>
 		private bool ContainPoints(BacnetObject obj)
 		{
-			foreach (object obj2 in this.Points.Items)
+			foreach (ListViewItem listViewItem in this.Points.Items)
 			{
-				ListViewItem listViewItem = (ListViewItem)obj2;
 				if (listViewItem.Tag != null)
 				{
 					BacnetObject bacnetObject = listViewItem.Tag as BacnetObject;
-					if ((object)obj == (object)bacnetObject)
+					if (obj == bacnetObject)
 					{
 						return true;
 					}

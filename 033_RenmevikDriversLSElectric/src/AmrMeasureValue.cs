@@ -200,8 +200,8 @@ namespace Renmevik.Drivers.LSElectric
             // putting the low word's bytes first and the high word's after reads back as high *
             // 65536 + low, so high 0x0001 and low 0x0002 give 65538, and high 0xFFFF with low
             // 0xFFFF gives -1.
-            byte[] low = BitConverter.GetBytes(lowOrderValue).ToArray();
-            byte[] high = BitConverter.GetBytes(highOrderValue).ToArray();
+            byte[] low = BitConverter.GetBytes(lowOrderValue);
+            byte[] high = BitConverter.GetBytes(highOrderValue);
             byte[] buffer = low.Concat(high).ToArray();
 
             return BitConverter.ToInt32(buffer, 0);

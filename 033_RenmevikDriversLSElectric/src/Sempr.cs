@@ -126,8 +126,8 @@ namespace Renmevik.Drivers.LSElectric
         /// </summary>
         private uint GetUInt32(ushort highOrderValue, ushort lowOrderValue)
         {
-            var highBytes = BitConverter.GetBytes(highOrderValue).ToArray();
-            var lowBytes = BitConverter.GetBytes(lowOrderValue).ToArray();
+            var highBytes = BitConverter.GetBytes(highOrderValue);
+            var lowBytes = BitConverter.GetBytes(lowOrderValue);
 
             // Low-order bytes must come first so that ToUInt32 on a little-endian host places
             // highOrderValue in the upper half.
