@@ -1,5 +1,5 @@
 /*
- * Settings and help as a user reaches them (issue 14): saving with the default PIN, data links
+ * Settings and help as a user reaches them: saving with the default PIN, data links
  * opened and closed unchanged, app customization, the BACnet point picker, the SQL Server reader's
  * query editor, the adapters behind the licence and the manual beside the program.
  */
