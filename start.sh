@@ -4,7 +4,7 @@
 set -u
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
-exe=006_MelroLix/bin/Debug/MelroLix.exe
+exe=MelroLix/bin/Debug/MelroLix.exe
 [ -f "$exe" ] || dotnet build MelroLix.sln -nologo -v q -clp:ErrorsOnly || exit 1
 bash stubs/start.sh || exit 1
 [ "${1:-}" = "--devices" ] && bash stubs/devices/start.sh

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace SqlServer.Tests
 {
-    // 029's SqlServerReader against the SQL Server stand-in (stubs/SqlServer, started by stubs/start.sh).
+    // Renmevik.Drivers.SqlServer's SqlServerReader against the SQL Server stand-in (stubs/SqlServer, started by stubs/start.sh).
     public class SqlServerReaderTests
     {
         const string Password = "MelroLix123";   // stubs/SqlServer/SqlServer.ini: Logins=sa:MelroLix123

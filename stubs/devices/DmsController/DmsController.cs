@@ -1,5 +1,5 @@
 /*
- * Stand-in for the air-conditioning central controller (DMS) that the Dms driver (013) polls. It listens on
+ * Stand-in for the air-conditioning central controller (DMS) that the Dms driver (Renmevik.Drivers.Samsung) polls. It listens on
  * 127.0.0.1 and answers the driver's XML messages (a <root> with a <header> and one command element each, UTF-8,
  * no delimiter): passwordAuth (ack status true when the password matches), shakeSerialNo (echoes the serial),
  * treeInfoEx (the indoor units it is given), getMonitoring (each unit's power, mode, fan, set and room

@@ -1,5 +1,5 @@
 /*
- * Stand-in for the solar inverter's REST endpoint that the REST driver (019 RestApiDriver, 023 DordarioSolar)
+ * Stand-in for the solar inverter's REST endpoint that the REST driver (Renmevik.Drivers RestApiDriver, Renmevik.Drivers.Dordario DordarioSolar)
  * polls. It listens on 127.0.0.1 and answers HTTP GET /api/power with the day, month, year and total
  * generation (Wh) it is given, as a JSON object written inside a JSON string, the form the driver cleans up
  * before parsing: "{\"day\":\"12345\",\"month\":...}". Any other path gets 404, any other method 405.
