@@ -354,11 +354,7 @@ namespace Renmevik.Drivers
             // driver objects rather than sharing them; other drivers are added as they are.
             foreach (IDriver item in this.Drivers)
             {
-                if (item is ModbusTcpDriver modbusItem)
-                {
-                    driverSet.Drivers.Add((IDriver)modbusItem.Clone());
-                }
-                else if (item is ICloneable cloneable)
+                if (item is ICloneable cloneable)
                 {
                     driverSet.Drivers.Add((IDriver)cloneable.Clone());
                 }
