@@ -313,13 +313,7 @@ namespace Charts.Tests
                 Get<DateTimePicker>(page, "StartDatePicker").Value = AnalysisDatabase.Day;
                 FormsDatabase.Click(page, "Search");
                 FormsDatabase.Click(page, "Export");
-            }, dialog =>
-            {
-                var owner = (FileDialog)dialog.GetType().GetField("owner", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(dialog);
-                Func<string, object> field = name => typeof(FileDialog).GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(owner);
-                ((ComboBox)field("fileNameComboBox")).Text = path;
-                ((Button)field("openSaveButton")).PerformClick();
-            });
+            }, dialog => FormsDatabase.ChooseFile(dialog, path));
 
             string[] lines = System.IO.File.ReadAllLines(path);
             System.IO.File.Delete(path);

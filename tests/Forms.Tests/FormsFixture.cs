@@ -73,6 +73,18 @@ namespace Forms.Tests
         }
 
         /// <summary>
+        /// Answers a file dialog: Mono's open and save dialogs are managed forms, so the file name
+        /// box is typed in and the Open or Save button clicked.
+        /// </summary>
+        public static void ChooseFile(Form dialog, string path)
+        {
+            var owner = dialog.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
+            Func<string, object> field = name => typeof(FileDialog).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+            ((ComboBox)field("fileNameComboBox")).Text = path;
+            ((Button)field("openSaveButton")).PerformClick();
+        }
+
+        /// <summary>
         /// Runs the screen on a thread of its own: shows the page, then runs the action on it. Each
         /// dialog that opens gets the next answer; one left without an answer is cancelled. Message
         /// boxes are closed and their captions returned. Fails after 60 s.

@@ -125,14 +125,7 @@ namespace Forms.Tests
                     listed = Listed<PowerMeter>(page);
                 },
                 Answer(d => Get<ComboBox>(d, "Buildings").SelectedValue = seed.Building.BuildingId),
-                // Mono's OpenFileDialog is a managed form: its file name box is typed in and its Open button clicked.
-                d =>
-                {
-                    var dialog = d.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(d);
-                    Func<string, object> field = name => typeof(FileDialog).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
-                    ((ComboBox)field("fileNameComboBox")).Text = file;
-                    ((Button)field("openSaveButton")).PerformClick();
-                });
+                d => FormsDatabase.ChooseFile(d, file));
                 Assert.Empty(boxes);
             }
             finally { Directory.Delete(folder, true); }

@@ -202,13 +202,7 @@ namespace Forms.Tests
                 page.Controls.OfType<FlowLayoutPanel>().SelectMany(p => p.Controls.OfType<Button>()).Single(b => b.Text == "History").PerformClick();
                 shown = Grid(Descendants(page).OfType<DataGridView>().Single());
                 Descendants(page).OfType<Button>().Single(b => b.Text == "CSV 내보내기").PerformClick();
-            }, dialog =>
-            {
-                var owner = (FileDialog)dialog.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
-                Func<string, object> field = name => typeof(FileDialog).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
-                ((ComboBox)field("fileNameComboBox")).Text = path;
-                ((Button)field("openSaveButton")).PerformClick();
-            });
+            }, dialog => FormsDatabase.ChooseFile(dialog, path));
 
             string today = DateTime.Today.ToString("yyyy-MM-dd ");
             // Newest first; 1600 > 1.5 x 1000 is bad, 1400 only above the limit, 900 not listed.

@@ -326,13 +326,7 @@ namespace Forms.Tests
             FormsDatabase.SeedBuilding("Cell-less hall");
             string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "fuel-cell-trend-" + Guid.NewGuid().ToString("N") + ".csv");
 
-            FormsDatabase.Run(() => new FuelCellTrendForm(), page => FormsDatabase.Click(page, "Export"), dialog =>
-            {
-                var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
-                var owner = (FileDialog)dialog.GetType().GetField("owner", flags).GetValue(dialog);
-                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", flags).GetValue(owner)).Text = path;
-                ((Button)typeof(FileDialog).GetField("openSaveButton", flags).GetValue(owner)).PerformClick();
-            });
+            FormsDatabase.Run(() => new FuelCellTrendForm(), page => FormsDatabase.Click(page, "Export"), dialog => FormsDatabase.ChooseFile(dialog, path));
 
             Assert.False(System.IO.File.Exists(path));
         }

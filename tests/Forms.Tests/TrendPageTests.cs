@@ -65,6 +65,13 @@ namespace Forms.Tests
 
         static T Get<T>(object form, string name) => FormsDatabase.Control<T>(form, name);
 
+        /// <summary>Drops on the chart what the meter tree's ItemDrag hands it for a value leaf.</summary>
+        static void Drop(Control chart, string text, Guid meterId, DataValueType type)
+        {
+            var drop = new DragEventArgs(new DataObject("MeterPoint", new MultiTrendViewModel.MeterPoint(text, meterId, type)), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy);
+            typeof(Control).GetMethod("OnDragDrop", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(chart, new object[] { drop });
+        }
+
         /// <summary>
         /// Daily search of the seeded day on a page of the older layout; returns the table's given
         /// column and the page's summary label of that name.
@@ -176,13 +183,7 @@ namespace Forms.Tests
                 Get<DateTimePicker>(page, "StartDatePicker").Value = TrendDatabase.Day;
                 FormsDatabase.Click(page, "Search");
                 FormsDatabase.Click(page, "Export");
-            }, dialog =>
-            {
-                var owner = (FileDialog)dialog.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
-                Func<string, object> field = name => typeof(FileDialog).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
-                ((ComboBox)field("fileNameComboBox")).Text = path;
-                ((Button)field("openSaveButton")).PerformClick();
-            });
+            }, dialog => FormsDatabase.ChooseFile(dialog, path));
 
             string[] lines = File.ReadAllLines(path);
             File.Delete(path);
@@ -200,11 +201,8 @@ namespace Forms.Tests
                 var chart = Get<Control>(page, "TrendChart");
                 foreach (var (kind, id) in new[] { ("PowerMeter", _db.Power.PowerMeterId), ("GasMeter", _db.Gas.GasMeterId) })
                 {
-                    // What the tree's ItemDrag hands to the chart for the meter's value leaf.
                     TreeNode meter = meters.Nodes[kind].Nodes.Cast<TreeNode>().Single(n => (Guid)n.Tag == id);
-                    var point = new MultiTrendViewModel.MeterPoint(meter.Text, id, (DataValueType)meter.Nodes[0].Tag);
-                    var drop = new DragEventArgs(new DataObject("MeterPoint", point), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy);
-                    typeof(Control).GetMethod("OnDragDrop", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(chart, new object[] { drop });
+                    Drop(chart, meter.Text, id, (DataValueType)meter.Nodes[0].Tag);
                 }
                 foreach (ListViewItem row in Get<ListView>(page, "TrendTable").Items)
                     if (row.SubItems[2].Text != string.Empty || row.SubItems[3].Text != string.Empty)
@@ -226,10 +224,7 @@ namespace Forms.Tests
                 var meters = Get<TreeView>(page, "MeterTree").Nodes[0];
                 Func<TreeNode> power = () => meters.Nodes["PowerMeter"].Nodes.Cast<TreeNode>().Single(n => (Guid)n.Tag == _db.Power.PowerMeterId);
                 plotted = (DataValueType)power().Nodes[0].Tag;
-                // What the tree's ItemDrag hands to the chart for the meter's first value leaf.
-                var point = new MultiTrendViewModel.MeterPoint(power().Text, _db.Power.PowerMeterId, plotted);
-                var drop = new DragEventArgs(new DataObject("MeterPoint", point), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy);
-                typeof(Control).GetMethod("OnDragDrop", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(Get<Control>(page, "TrendChart"), new object[] { drop });
+                Drop(Get<Control>(page, "TrendChart"), power().Text, _db.Power.PowerMeterId, plotted);
                 var buildings = Get<ToolStripComboBox>(page, "Buildings");
                 buildings.SelectedIndex = 1;
                 buildings.SelectedIndex = 0;
@@ -260,9 +255,7 @@ namespace Forms.Tests
                 {
                     buildings.SelectedItem = buildings.Items.Cast<Building>().Single(b => b.BuildingId == building);
                     TreeNode meter = Get<TreeView>(page, "MeterTree").Nodes[0].Nodes["PowerMeter"].Nodes.Cast<TreeNode>().Single(n => (Guid)n.Tag == id);
-                    var point = new MultiTrendViewModel.MeterPoint(meter.Text, id, (DataValueType)meter.Nodes[0].Tag);
-                    var drop = new DragEventArgs(new DataObject("MeterPoint", point), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy);
-                    typeof(Control).GetMethod("OnDragDrop", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(chart, new object[] { drop });
+                    Drop(chart, meter.Text, id, (DataValueType)meter.Nodes[0].Tag);
                 }
                 highest = chart.Series.Select(s => s.Points.Where(p => !p.IsEmpty).Select(p => p.YValues[0]).DefaultIfEmpty(0).Max()).ToArray();
             });
