@@ -342,9 +342,9 @@ namespace Renmevik.Drivers.SqlServer
                 ReadInterval = this.ReadInterval
             };
 
-            // Only the list is new. The clone holds the same DataPoint objects, so a value written
-            // through either instance shows in both.
-            this._DataPoints.ForEach(f => { clone._DataPoints.Add(f); });
+            // Each point is copied into a new DataPoint with its name and value, so a value read
+            // by one instance does not show in the other.
+            this._DataPoints.ForEach(f => { clone._DataPoints.Add(new DataPoint(f.PointName, f.PointValue)); });
 
             return clone;
         }

@@ -55,6 +55,28 @@ namespace SqlServer.Tests
         }
 
         [Fact]
+        public void StartedCloneReadsIntoPointsOfItsOwn()
+        {
+            Sql("master", "IF db_id(N'DriverTest') IS NULL CREATE DATABASE [DriverTest]");
+            Sql("DriverTest", "IF OBJECT_ID(N'dbo.Readings', N'U') IS NOT NULL DROP TABLE dbo.Readings\n" +
+                "CREATE TABLE dbo.Readings (Tag nvarchar(50) NOT NULL PRIMARY KEY, Reading float NULL)\n" +
+                "INSERT INTO dbo.Readings (Tag, Reading) VALUES (N'Boiler.Temp', 61.5)");
+            var original = Reader(Password);
+            original.InitializeDataPoints();
+            Sql("DriverTest", "UPDATE dbo.Readings SET Reading = 70 WHERE Tag = N'Boiler.Temp'");
+
+            var clone = (SqlServerReader)original.Clone();
+            var read = new ManualResetEventSlim();
+            clone.DataRead += (s, e) => read.Set();
+            clone.Start();
+            try { Assert.True(read.Wait(TimeSpan.FromSeconds(20))); }
+            finally { clone.Stop(); }
+
+            Assert.Equal(70.0, clone.GetPointValue(0));
+            Assert.Equal(61.5, original.GetPointValue(0));
+        }
+
+        [Fact]
         public void WrongPasswordIsReportedAsAnError()
         {
             var reader = Reader("wrong");
