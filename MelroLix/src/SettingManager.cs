@@ -1,9 +1,11 @@
 using Renmevik.Drivers;
 using Renmevik.Drivers.Bacnet;
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Threading;
 using System.Threading.Tasks;
@@ -66,6 +68,7 @@ namespace MelroLix
 
                     // 바이너리 포매터를 준비합니다.
                     var bformatter = new BinaryFormatter();
+                    bformatter.Binder = new SettingsBinder();
 
                     // Settings 객체를 역직렬화 합니다.
                     Settings = (SettingObject)bformatter.Deserialize(stream);
@@ -634,6 +637,52 @@ namespace MelroLix
                 AlarmSource.DriverStart,
                 AlarmLevel.Information,
                 "[" + terminal.Name + "] " + Translation.Message14);
+        }
+
+        /// <summary>
+        /// Allows only the types SaveSettings writes: the program's and the drivers' own types,
+        /// enums, primitives, strings, Guid, ArrayList and List&lt;T&gt; of these, and the holders
+        /// of the ItemChanged handler that CustomModbus keeps on its points (EventHandler and Type
+        /// are the field types .NET names beside them).
+        /// </summary>
+        private sealed class SettingsBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName, false);
+
+                if (type == null || !IsAllowed(type))
+                {
+                    throw new SerializationException("Unexpected type: " + typeName);
+                }
+
+                return type;
+            }
+
+            private static bool IsAllowed(Type type)
+            {
+                if (type.IsArray)
+                {
+                    return IsAllowed(type.GetElementType());
+                }
+
+                if (type.IsGenericType)
+                {
+                    return type.GetGenericTypeDefinition() == typeof(List<>) && type.GetGenericArguments().All(IsAllowed);
+                }
+
+                string assembly = type.Assembly.GetName().Name;
+
+                return type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(Guid)
+                    || type == typeof(decimal) || type == typeof(DateTime) || type == typeof(ArrayList)
+                    || type == typeof(EventHandler) || type == typeof(Type)
+                    || (type.Assembly == typeof(object).Assembly
+                        && (type.FullName == "System.DelegateSerializationHolder"
+                            || type.FullName == "System.DelegateSerializationHolder+DelegateEntry"
+                            || type.FullName == "System.Reflection.MemberInfoSerializationHolder"))
+                    || type.Assembly == typeof(SettingManager).Assembly
+                    || assembly == "Renmevik.Drivers" || assembly.StartsWith("Renmevik.Drivers.", StringComparison.Ordinal);
+            }
         }
         #endregion
     }

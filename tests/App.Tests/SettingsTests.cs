@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.IO;
 using MelroLix;
 using Xunit;
@@ -45,6 +46,34 @@ namespace App.Tests
                 Assert.Equal(30, loaded.Settings.CentralBemsRequestTimeoutSeconds);
                 Assert.True(loaded.Settings.DataConnections.ContainsMeter(meterId));
                 Assert.Equal(2.5, loaded.GetPresentValue(meterId));
+            }
+            finally
+            {
+                Environment.CurrentDirectory = previous;
+            }
+        }
+
+        [Fact]
+        public void SettingsFileHoldingATypeTheProgramNeverWritesDoesNotLoad()
+        {
+            string previous = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = App.TempDirectory();
+            try
+            {
+                // A Version object where the program keeps its calculators.
+                var manager = new SettingManager();
+                ((ArrayList)App.Call(manager.Settings.Calculators, "get_InnerList")).Add(new System.Version(1, 0));
+                manager.SaveSettings();
+
+                var loaded = new SettingManager();
+                bool loadedEvent = false, failedEvent = false;
+                loaded.Loaded += (s, e) => loadedEvent = true;
+                loaded.LoadFailed += (s, e) => failedEvent = true;
+                loaded.LoadSettings();
+
+                Assert.False(loadedEvent);
+                Assert.True(failedEvent);
+                Assert.Equal(0, loaded.Settings.Calculators.Count);
             }
             finally
             {
