@@ -394,5 +394,15 @@ namespace Charts.Tests
             // One reading a quarter hour: running, running, stopped.
             Assert.Equal(new double?[] { 100, 100, 0 }, uptime);
         }
+
+        [Fact]
+        public void EquipmentPageCountsTheDaysRuns()
+        {
+            var summary = Search(() => new EquipmentAnalysisForm(new MainForm()), SearchPeriod.Daily, page => Get<Control>(page, "Summary").Text,
+                page => Get<ComboBox>(page, "Items").SelectedValue = _seed.Equipment);
+
+            // Running at 00:00 and 00:15, stopped at 00:30: two runs, shown second in the summary.
+            Assert.EndsWith(": " + 2.ToString("N1"), summary.Split(new[] { "   " }, StringSplitOptions.None)[1]);
+        }
     }
 }

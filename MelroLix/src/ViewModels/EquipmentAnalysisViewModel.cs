@@ -65,6 +65,9 @@ namespace MelroLix.ViewModels
             // year back. Both are derived from _FromTime only.
             DateTime previous, past;
 
+            // Running records in the selected range, counted as EquipmentUptime counts them.
+            RunCount = Core.GetEquipmentRecords(_FromTime, _ToTime, _EquipmentId).Count(w => w.Runnig);
+
             if (_Period == SearchPeriod.Daily)
             {
                 // For a selected day of 10 March, previous is 9 March and past is 10 March of the
