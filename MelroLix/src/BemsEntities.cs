@@ -143,8 +143,8 @@ namespace MelroLix
                             {
                                 // VersionName selects a chain of steps applied in ascending order
                                 // from the stored version. For example, a database at "4.5.0" runs
-                                // UpgradeToV460, UpgradeToV470 and UpgradeToV480 in that order. A
-                                // name not listed runs no step here.
+                                // UpgradeToV460, UpgradeToV470, UpgradeToV480 and UpgradeToV481 in
+                                // that order. A name not listed runs no step here.
                                 if (ver.VersionName == "4.0.0")
                                 {
                                     Helper.UpgradeDatabase(DatabaseQuery.FullUpgrade);
@@ -159,6 +159,7 @@ namespace MelroLix
                                     Helper.UpgradeDatabase(DatabaseQuery.UpgradeToV460);
                                     Helper.UpgradeDatabase(DatabaseQuery.UpgradeToV470);
                                     Helper.UpgradeDatabase(DatabaseQuery.UpgradeToV480);
+                                    Helper.UpgradeDatabase(DatabaseQuery.UpgradeToV481);
                                 }
                                 else if (ver.VersionName == "4.1.0")
                                 {
@@ -169,6 +170,7 @@ namespace MelroLix
                                     Helper.UpgradeDatabase(DatabaseQuery.UpgradeToV460);
                                     Helper.UpgradeDatabase(DatabaseQuery.UpgradeToV470);
                                     Helper.UpgradeDatabase(DatabaseQuery.UpgradeToV480);
+                                    Helper.UpgradeDatabase(DatabaseQuery.UpgradeToV481);
                                 }
                                 else if (ver.VersionName == "4.2.0")
                                 {
@@ -178,6 +180,7 @@ namespace MelroLix
                                     Helper.UpgradeDatabase(DatabaseQuery.UpgradeToV460);
                                     Helper.UpgradeDatabase(DatabaseQuery.UpgradeToV470);
                                     Helper.UpgradeDatabase(DatabaseQuery.UpgradeToV480);
+                                    Helper.UpgradeDatabase(DatabaseQuery.UpgradeToV481);
                                 }
                                 else if (ver.VersionName == "4.3.0")
                                 {
@@ -186,6 +189,7 @@ namespace MelroLix
                                     Helper.UpgradeDatabase(DatabaseQuery.UpgradeToV460);
                                     Helper.UpgradeDatabase(DatabaseQuery.UpgradeToV470);
                                     Helper.UpgradeDatabase(DatabaseQuery.UpgradeToV480);
+                                    Helper.UpgradeDatabase(DatabaseQuery.UpgradeToV481);
                                 }
                                 else if (ver.VersionName == "4.4.0")
                                 {
@@ -193,21 +197,25 @@ namespace MelroLix
                                     Helper.UpgradeDatabase(DatabaseQuery.UpgradeToV460);
                                     Helper.UpgradeDatabase(DatabaseQuery.UpgradeToV470);
                                     Helper.UpgradeDatabase(DatabaseQuery.UpgradeToV480);
+                                    Helper.UpgradeDatabase(DatabaseQuery.UpgradeToV481);
                                 }
                                 else if (ver.VersionName == "4.5.0")
                                 {
                                     Helper.UpgradeDatabase(DatabaseQuery.UpgradeToV460);
                                     Helper.UpgradeDatabase(DatabaseQuery.UpgradeToV470);
                                     Helper.UpgradeDatabase(DatabaseQuery.UpgradeToV480);
+                                    Helper.UpgradeDatabase(DatabaseQuery.UpgradeToV481);
                                 }
                                 else if (ver.VersionName == "4.6.0")
                                 {
                                     Helper.UpgradeDatabase(DatabaseQuery.UpgradeToV470);
                                     Helper.UpgradeDatabase(DatabaseQuery.UpgradeToV480);
+                                    Helper.UpgradeDatabase(DatabaseQuery.UpgradeToV481);
                                 }
                                 else if (ver.VersionName == "4.7.0")
                                 {
                                     Helper.UpgradeDatabase(DatabaseQuery.UpgradeToV480);
+                                    Helper.UpgradeDatabase(DatabaseQuery.UpgradeToV481);
                                 }
                                 else if (ver.VersionName == "4.8.0")
                                 {

@@ -78,6 +78,17 @@ namespace Database.Tests
         }
 
         [Fact]
+        public void ValidationBringsAnOlderDatabaseToTheNewestVersion()
+        {
+            using (var context = new BemsEntities(Helper.ConnectionString))
+            {
+                context.Database.ExecuteSqlCommand("UPDATE [dbo].[Version] SET [VersionName] = N'4.7.0'");
+                Assert.Equal(DatabaseState.Exist, context.Validation());
+                Assert.Equal("4.8.1", context.Version.AsNoTracking().Single().VersionName);
+            }
+        }
+
+        [Fact]
         public void ValidationAnswersNotExistForAMissingDatabase()
         {
             GeneratedDatabase.Settings.Database = "DbTestMissing" + Guid.NewGuid().ToString("N").Substring(0, 8);
