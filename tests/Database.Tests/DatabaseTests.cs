@@ -180,6 +180,21 @@ namespace Database.Tests
             Assert.Equal(2.0, Core.GeothermalTotalConsumption(building.BuildingId, month, month.AddMonths(1)));
         }
 
+        [Fact]
+        public void WaterMetersOfAGroupLeaveOutItsSolarUnit()
+        {
+            var building = AddBuilding();
+            using (var context = new BemsEntities(Helper.ConnectionString))
+            {
+                var solar = context.Solar.Add(new Solar { BuildingId = building.BuildingId, SolarName = "Roof", SolarTypeId = 1 }.NewSolar());
+                var group = context.MeterGroup.Add(new MeterGroup { BuildingId = building.BuildingId, MeterGroupName = "Plant" }.NewMeterGroup());
+                context.MeterGroupMap.Add(new MeterGroupMap { MeterGroupId = group.MeterGroupId, MeterId = solar.SolarId, CreateTime = DateTime.Now });
+                context.SaveChanges();
+
+                Assert.Empty(Core.GetWaterMetersFromMeterGroup(group.MeterGroupId));
+            }
+        }
+
         /// <summary>
         /// Two top-level power meters, the older one read 1,000 then 3,000 Wh in the month (2 kWh),
         /// the newer one never read.

@@ -4451,7 +4451,7 @@ namespace MelroLix.ZeroEnergy
         {
             // Map order decides the result order.
             var mapList = Core.GetMeterGroupMaps(meterGroupId);
-            // Empty list when no map is classified as a water meter.
+            // Empty list when the group has no enabled water meters.
             List<WaterMeter> waterMeterList = new List<WaterMeter>();
 
             // One GetMeterType call plus one lookup per map classified as water.
@@ -4462,14 +4462,15 @@ namespace MelroLix.ZeroEnergy
                 if (Core.GetMeterType(map.MeterId) == MeterType.WaterMeter)
                 {
                     // GetWaterMeter returns null for an id that is not an enabled water meter, and
-                    // that value is added as it is.
+                    // such an id is left out.
                     WaterMeter waterMeter = Core.GetWaterMeter(map.MeterId);
                     // Added in map order.
-                    waterMeterList.Add(waterMeter);
+                    if (waterMeter != null)
+                        waterMeterList.Add(waterMeter);
                 }
             });
 
-            // Every map classified as water, in map order.
+            // The group's enabled water meters, in map order.
             return waterMeterList;
         }
         #endregion
