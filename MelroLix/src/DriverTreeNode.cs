@@ -168,8 +168,10 @@ namespace MelroLix
         private void Terminal_DataRead(object sender, DataReadEventArgs e)
         {
             // While the node is outside a tree view, nothing is queued and the event is not
-            // forwarded.
-            if (TreeView != null)
+            // forwarded. The view is read once, so a node removed meanwhile cannot leave a null
+            // view to call.
+            var treeView = this.TreeView;
+            if (treeView != null)
             {
                 var terminal = sender as ITerminal;
                 _Reads.Enqueue(e);
@@ -179,7 +181,7 @@ namespace MelroLix
                 {
                     try
                     {
-                    TreeView.BeginInvoke(new System.Action(() =>
+                    treeView.BeginInvoke(new System.Action(() =>
                     {
                         // Status is set before the response text. For nodes whose text UpdateStatus
                         // leaves alone, the response text is what remains.
