@@ -636,7 +636,7 @@ namespace MelroLix
 
 		private void AddDmvcMenu_Click(object sender, EventArgs e)
 		{
-			NewModbusTcpDriverNode(new GlbRs485(), false);
+			NewModbusTcpDriverNode(new Renmevik.Drivers.VeldaVio.dmvc100(), false);
 		}
 
 		private void AddDevc1400Menu_Click(object sender, EventArgs e)

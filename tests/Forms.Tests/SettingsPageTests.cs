@@ -176,6 +176,24 @@ namespace Forms.Tests
         }
 
         [Fact]
+        public void DmvcMenuAddsADmvcDriver()
+        {
+            object added = null;
+            Run(page =>
+            {
+                Open(page, "tabPage3");
+                Get<ToolStripMenuItem>(page, "AddDmvcMenu").PerformClick();
+                added = Get<DriverTreeView>(page, "DriverTree").Nodes[0].Nodes.Cast<DriverTreeNode>().Single(n => n.Name == "Gas corrector").Driver;
+            }, dialog =>
+            {
+                Get<TextBox>(dialog, "DriverName").Text = "Gas corrector";
+                FormsDatabase.Click(dialog, "OK");
+            });
+
+            Assert.IsType<Renmevik.Drivers.VeldaVio.dmvc100>(added);
+        }
+
+        [Fact]
         public void DatabaseBrowserListsTheBuildingTable()
         {
             FormsDatabase.SeedBuilding("Browser hall");
