@@ -414,9 +414,11 @@ namespace MelroLix
 
         void Searching()
         {
-            // The direct casts expect a building, a year and a month to be selected. With no
-            // building selected, the BuildingId access fails.
+            // The direct casts expect a year and a month to be selected. With no building
+            // selected, as when the building list is empty, nothing is searched.
             Building building = (Building)this.Buildings.SelectedItem;
+            if (building is null)
+                return;
             int year = ((CustomValue)Years.SelectedItem).Value;
             int month = ((CustomValue)Monthes.SelectedItem).Value;
             _ViewModel = new ViewModels.DailyPlanViewModel(building.BuildingId, year, month);

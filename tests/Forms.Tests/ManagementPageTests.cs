@@ -321,6 +321,27 @@ namespace Forms.Tests
         }
 
         [Fact]
+        public void DailyPlanPageOpensWhenThereIsNoBuilding()
+        {
+            // A database of its own with no building, for this page only.
+            object settings = Program.GetProperty("SettingsManager").GetValue(null), alarms = Program.GetProperty("AlarmManager").GetValue(null);
+            try
+            {
+                new FormsDatabase();
+                int rows = -1;
+                var boxes = FormsDatabase.Run(() => new DailyPlanForm(), page => rows = Get<DataGridView>(page, "ItemTable").Rows.Count);
+
+                Assert.Empty(boxes);
+                Assert.Equal(0, rows);
+            }
+            finally
+            {
+                Program.GetProperty("SettingsManager").SetValue(null, settings);
+                Program.GetProperty("AlarmManager").SetValue(null, alarms);
+            }
+        }
+
+        [Fact]
         public void MonthlyPlanPageListsThePlanUnderItsYear()
         {
             int year = DateTime.Today.Year + 1;
