@@ -582,7 +582,8 @@ namespace MelroLix
         /// <summary>
         /// Writes a CSV in blocks separated by ",,," rows: a title line, per-source totals with
         /// percentage shares, the total and comparison rates, a per-slot table of totals with
-        /// comparison columns, and a per-slot table per source. Rows are padded to four columns.
+        /// comparison columns, and a per-slot table per source. Rows are padded to four columns,
+        /// except the per-source table, which has five.
         /// Values go through default string formatting, so a null value becomes an empty cell.
         /// </summary>
         private void Exporting()
@@ -606,6 +607,7 @@ namespace MelroLix
                     // 25.
                     double? powerRatio = _viewModel.EnergyConsumption.Power * 100 / _viewModel.EnergyConsumption.Total;
                     double? gasRatio = _viewModel.EnergyConsumption.GasToKwh * 100 / _viewModel.EnergyConsumption.Total;
+                    double? districtHeatingAndCoolingRatio = _viewModel.EnergyConsumption.DistrictHeatingAndCoolingToKwh * 100 / _viewModel.EnergyConsumption.Total;
                     double? renewableRatio = _viewModel.EnergyConsumption.GenerationTotal * 100 / _viewModel.EnergyConsumption.Total;
 
                     sw.WriteLine(GetPageTitle());   //csv파일 제목과 조회기간
@@ -614,6 +616,7 @@ namespace MelroLix
                     sw.WriteLine($"{Translation.RatioByConsumption},,,");      //소비량 비율 제목
                     sw.WriteLine($"{Translation.Power}(kWh),{_viewModel.EnergyConsumption.Power},{Translation.Ratio}(%),{powerRatio}");
                     sw.WriteLine($"{Translation.Gas}(kWh),{_viewModel.EnergyConsumption.GasToKwh},{Translation.Ratio}(%),{gasRatio}");
+                    sw.WriteLine($"지역냉난방(kWh),{_viewModel.EnergyConsumption.DistrictHeatingAndCoolingToKwh},{Translation.Ratio}(%),{districtHeatingAndCoolingRatio}");
                     if(isDisplayed)
                         sw.WriteLine($"{Translation.Renewable}(kWh),{_viewModel.EnergyConsumption.GenerationTotal},{Translation.Ratio}(%),{renewableRatio}");
 
@@ -705,19 +708,21 @@ namespace MelroLix
                     sw.WriteLine($"{Translation.ConsumptionByEnergy},,,");      //항목별 소비량 제목
 
                     if(isDisplayed)
-                        sw.WriteLine($"{Translation.Time}," + Translation.Power + "(kWh)," + Translation.Gas + "(kWh)," + Translation.Renewable + "(kWh)");
+                        sw.WriteLine($"{Translation.Time}," + Translation.Power + "(kWh)," + Translation.Gas + "(kWh),지역냉난방(kWh)," + Translation.Renewable + "(kWh)");
                     else
-                        sw.WriteLine($"{Translation.Time}," + Translation.Power + "(kWh)," + Translation.Gas + "(kWh),");
+                        sw.WriteLine($"{Translation.Time}," + Translation.Power + "(kWh)," + Translation.Gas + "(kWh),지역냉난방(kWh),");
 
                     // Also bounded by EnergyConsumptionPoints.Count while reading PowerPoints,
-                    // GasPoints and, when enabled, RenewablePoints at the same index, so it relies
-                    // on these lists sharing one length and slot order.
+                    // GasPoints, DistrictHeatingAndCoolingPoints and, when enabled, RenewablePoints
+                    // at the same index, so it relies on these lists sharing one length and slot
+                    // order.
                     for (int i = 0; i < _viewModel.EnergyConsumptionPoints.Count; i++)
                     {
                         StringBuilder sb = new StringBuilder();
                         sb.Append(_viewModel.PowerPoints[i].Name + ",");
                         sb.Append($"{_viewModel.PowerPoints[i].Value},");
                         sb.Append($"{_viewModel.GasPoints[i].Value},");
+                        sb.Append($"{_viewModel.DistrictHeatingAndCoolingPoints[i].Value},");
                         if (isDisplayed)
                             sb.Append($"{_viewModel.RenewablePoints[i].Value}");
                         sw.WriteLine(sb.ToString());

@@ -223,6 +223,29 @@ namespace Charts.Tests
         }
 
         [Fact]
+        public void ConsumptionExportWritesTheDistrictHeatTotalAndSlots()
+        {
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "consumption-" + Guid.NewGuid().ToString("N") + ".csv");
+            FormsDatabase.Run(() => new ConsumptionAnalysisForm(new MainForm()), page =>
+            {
+                Get<ToolStripComboBox>(page, "Buildings").ComboBox.SelectedValue = _seed.Building.BuildingId;
+                Get<ToolStripComboBox>(page, "Ranges").SelectedIndex = 0;
+                Get<DateTimePicker>(page, "StartDatePicker").Value = AnalysisDatabase.Day;
+                FormsDatabase.Click(page, "Search");
+                FormsDatabase.Click(page, "Export");
+            }, dialog => FormsDatabase.ChooseFile(dialog, path));
+
+            string[] lines = System.IO.File.ReadAllLines(path);
+            System.IO.File.Delete(path);
+            // Heat 229 Mcal is 100 kWh, in the totals and over the slots of the per-source table.
+            Assert.Contains(lines, l => l.StartsWith("지역냉난방(kWh),100,"));
+            int header = Array.FindIndex(lines, l => l.Contains(",지역냉난방(kWh)"));
+            Assert.True(header >= 0);
+            int column = Array.IndexOf(lines[header].Split(','), "지역냉난방(kWh)");
+            Assert.Equal(100, Math.Round(lines.Skip(header + 1).Sum(l => double.TryParse(l.Split(',')[column], out double v) ? v : 0), 6));
+        }
+
+        [Fact]
         public void MonthlyConsumptionShowsNothingForDaysTheLastMonthLacks()
         {
             // The power meter read 2 kWh on 1 February 2001 and nothing else that month.
