@@ -614,6 +614,7 @@ namespace MelroLix
                     sw.WriteLine($"{Translation.EnergyConsumption}(kWh),{_viewModel.EnergyConsumption.Total},,");
                     sw.WriteLine($"{Translation.Power},{_viewModel.EnergyConsumption.Power},,");
                     sw.WriteLine($"{Translation.Gas},{_viewModel.EnergyConsumption.GasToKwh},,");
+                    sw.WriteLine($"지역냉난방,{_viewModel.EnergyConsumption.DistrictHeatingAndCoolingToKwh},,");
                     sw.WriteLine($"{Translation.CarbonEmission}(tCO₂/MWh),{_viewModel.EnergyConsumption.CarbonEmissions},,");
                     sw.WriteLine($",,,");
 
