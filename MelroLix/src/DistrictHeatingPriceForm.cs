@@ -391,6 +391,8 @@ namespace MelroLix
         private void Searching()
         {
             var building = (Building)this.Buildings.SelectedItem;
+            if (building is null)
+                return;
             var comboBox = (CustomValue)this.Years.SelectedItem;
 
             // A new view model loads the prices for this building and year, and the grid is

@@ -461,8 +461,10 @@ namespace MelroLix
         {
             // 검색 조건
             var Building = (Building)Buildings.SelectedItem;
-            // Expects a building and a year to be selected; both are cast directly from the combo
-            // box items.
+            if (Building is null)
+                return;
+            // Expects a year to be selected; it is cast directly from the combo box item. With no
+            // building selected, as when the building list is empty, nothing is searched.
             var TargetYear = ((CustomValue)Years.SelectedItem).Value;
 
             // A fresh view model is built for each search, so the grid always shows the plans for

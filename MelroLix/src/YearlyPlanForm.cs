@@ -343,6 +343,8 @@ namespace MelroLix
         private void Searching()
         {
             var building = (Building)Buildings.SelectedItem;
+            if (building is null)
+                return;
             _ViewModel = new YearlyPlanViewModel(building.BuildingId);
 
             ItemsBindingSource.DataSource = _ViewModel.Plans;
